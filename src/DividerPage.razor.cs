@@ -14,7 +14,7 @@ using System.Collections.Generic;
 using System;
 using System.Linq;
 using BrinoRex.Blazor;
-using BrinoRex.Blazor.Components.SxPropertyInspector;
+using static BrinoRex.Blazor.Components.SxPropertyInspector;
 using BrinoRex.Workbench.Components;
 
 namespace BrinoRex.Workbench.Pages;

@@ -13,7 +13,7 @@ using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
 using BrinoRex.App.Components;
 using BrinoRex.Blazor.Components;
-using BrinoRex.Blazor.Components.SxPropertyInspector;
+using static BrinoRex.Blazor.Components.SxPropertyInspector;
 using BrinoRex.Workbench.Components;
 
 namespace BrinoRex.Workbench.Pages

@@ -9,7 +9,7 @@
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
 using BrinoRex.Blazor.Components;
-using BrinoRex.Blazor.Components.SxPropertyInspector;
+using static BrinoRex.Blazor.Components.SxPropertyInspector;
 using BrinoRex.App.Components;
 
 namespace BrinoRex.Workbench.Pages;

@@ -3,7 +3,7 @@ using BrinoRex.Blazor.Components.App;
 using BrinoRex.App.Components;
 using BrinoRex.Workbench.Components;
 using Microsoft.AspNetCore.Components;
-using BrinoRex.Blazor.Components.SxPropertyInspector;
+using static BrinoRex.Blazor.Components.SxPropertyInspector;
 using System.Collections.Generic;
 
 namespace BrinoRex.Workbench.Pages;

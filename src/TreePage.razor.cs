@@ -12,7 +12,7 @@ using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
 using BrinoRex.App.Components;
 using BrinoRex.Blazor.Components;
-using BrinoRex.Blazor.Components.SxPropertyInspector;
+using static BrinoRex.Blazor.Components.SxPropertyInspector;
 using BrinoRex.Blazor.Components.SxTree;
 using BrinoRex.Blazor.Models;
 using BrinoRex.Workbench.Components;

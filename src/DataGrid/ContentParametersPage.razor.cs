@@ -13,7 +13,7 @@ using BrinoRex.App.Components;
 using BrinoRex.Blazor.Components;
 using BrinoRex.Workbench.Components;
 using BrinoRex.Workbench.Models;
-using BrinoRex.Blazor.Components.SxPropertyInspector;
+using static BrinoRex.Blazor.Components.SxPropertyInspector;
 
 namespace BrinoRex.Workbench.Pages.DataGrid;
 

@@ -9,7 +9,7 @@
  */
 using BrinoRex.App.Components;
 using BrinoRex.Blazor.Components;
-using BrinoRex.Blazor.Components.SxPropertyInspector;
+using static BrinoRex.Blazor.Components.SxPropertyInspector;
 using BrinoRex.Workbench.Components;
 using BrinoRex.Workbench.Models;
 using Microsoft.AspNetCore.Components;

@@ -3,5 +3,5 @@
  */
 namespace Microsoft.CodeAnalysis
 {
-    internal sealed class EmbeddedAttribute : Attribute { }
+    internal sealed partial class EmbeddedAttribute : Attribute { }
 }

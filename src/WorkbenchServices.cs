@@ -1,0 +1,53 @@
+/*
+ * Registers every service the workbench's pages, layouts and components inject. Program.cs calls
+ * it for the running app, and the tests call it so that pages render with the same services.
+ */
+using System.Text.Json;
+using Microsoft.Extensions.Configuration;
+using Microsoft.Extensions.DependencyInjection;
+using BrinoRex.Core;
+
+namespace BrinoRex.Workbench;
+
+/// <summary>
+/// The workbench's service registrations, shared by the app's start and its tests.
+/// </summary>
+public static class WorkbenchServices
+{
+    /// <summary>
+    /// Adds the services the workbench needs; <paramref name="baseAddress"/> is the app's own origin.
+    /// </summary>
+    public static IServiceCollection AddWorkbenchServices(this IServiceCollection services, IConfiguration configuration, string baseAddress)
+    {
+        services.AddScoped(_ => new HttpClient { BaseAddress = new Uri(baseAddress) });
+
+        // Shell, theme and language.
+        services.AddScoped<ILocaleState>(_ => new LocaleState());
+        services.AddScoped<IBrinoRexLocalizer>(sp => new BrinoRexLocalizer(sp.GetRequiredService<ILocaleState>(), LoadStrings()));
+
+        // Component playground and docs.
+
+        // Input, display and content components.
+
+        // Navigation, overlays, layout and lists.
+
+        // Data grid.
+
+        // Charts.
+
+        // Identity.
+
+        // Admin.
+
+        return services;
+    }
+
+    /// <summary>
+    /// Reads the UI strings (culture, key, text) shipped with the workbench as an embedded data file.
+    /// </summary>
+    private static Dictionary<string, Dictionary<string, string>> LoadStrings()
+    {
+        using var stream = typeof(WorkbenchServices).Assembly.GetManifestResourceStream("BrinoRex.Workbench.strings.json");
+        return stream is null ? new() : JsonSerializer.Deserialize<Dictionary<string, Dictionary<string, string>>>(stream) ?? new();
+    }
+}

@@ -1,0 +1,38 @@
+/*
+ * Stand-in for the library's SxCalendar component: a plain element carrying the parameters its callers
+ * set, rendered by the shared stand-in base.
+ */
+using System.Linq.Expressions;
+using Microsoft.AspNetCore.Components;
+
+namespace BrinoRex.Blazor.Components;
+
+/// <summary>
+/// Stand-in for SxCalendar.
+/// </summary>
+public partial class SxCalendar : global::BrinoRex.Blazor.Components.SxStandIn
+{
+    /// <inheritdoc />
+    protected override string CssName => "sx-calendar";
+
+    /// <summary>The Class that callers set.</summary>
+    [Parameter] public string Class { get; set; }
+    /// <summary>The Disabled that callers set.</summary>
+    [Parameter] public bool Disabled { get; set; }
+    /// <summary>The Id that callers set.</summary>
+    [Parameter] public string Id { get; set; }
+    /// <summary>The Max that callers set.</summary>
+    [Parameter] public DateTime? Max { get; set; }
+    /// <summary>The Min that callers set.</summary>
+    [Parameter] public DateTime? Min { get; set; }
+    /// <summary>The ReadOnly that callers set.</summary>
+    [Parameter] public bool ReadOnly { get; set; }
+    /// <summary>The Style that callers set.</summary>
+    [Parameter] public string Style { get; set; }
+    /// <summary>The Title that callers set.</summary>
+    [Parameter] public string Title { get; set; }
+    /// <summary>The Value that callers set.</summary>
+    [Parameter] public DateTime? Value { get; set; }
+    /// <summary>The ValueChanged that callers set.</summary>
+    [Parameter] public EventCallback<DateTime?> ValueChanged { get; set; }
+}

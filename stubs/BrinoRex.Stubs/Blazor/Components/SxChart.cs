@@ -1,0 +1,30 @@
+/*
+ * Stand-in for the library's SxChart component: a plain element carrying the parameters its callers
+ * set, rendered by the shared stand-in base.
+ */
+using System.Linq.Expressions;
+using Microsoft.AspNetCore.Components;
+
+namespace BrinoRex.Blazor.Components;
+
+/// <summary>
+/// Stand-in for SxChart.
+/// </summary>
+public partial class SxChart : global::BrinoRex.Blazor.Components.SxStandIn
+{
+    /// <inheritdoc />
+    protected override string CssName => "sx-chart";
+
+    /// <summary>The Class that callers set.</summary>
+    [Parameter] public string? Class { get; set; }
+    /// <summary>The Disabled that callers set.</summary>
+    [Parameter] public bool Disabled { get; set; }
+    /// <summary>The Id that callers set.</summary>
+    [Parameter] public string? Id { get; set; }
+    /// <summary>The OptionJson that callers set.</summary>
+    [Parameter] public string OptionJson { get; set; }
+    /// <summary>The Style that callers set.</summary>
+    [Parameter] public string Style { get; set; }
+    /// <summary>The Title that callers set.</summary>
+    [Parameter] public string? Title { get; set; }
+}

@@ -1,0 +1,54 @@
+/*
+ * Stand-in for the library's SxCheckbox component: a plain element carrying the parameters its callers
+ * set, rendered by the shared stand-in base.
+ */
+using System.Linq.Expressions;
+using Microsoft.AspNetCore.Components;
+
+namespace BrinoRex.Blazor.Components;
+
+/// <summary>
+/// Stand-in for SxCheckbox.
+/// </summary>
+public partial class SxCheckbox : global::BrinoRex.Blazor.Components.SxStandIn
+{
+    /// <inheritdoc />
+    protected override string CssName => "sx-checkbox";
+
+    /// <summary>The AccessKey that callers set.</summary>
+    [Parameter] public string AccessKey { get; set; }
+    /// <summary>The AriaLabel that callers set.</summary>
+    [Parameter] public string AriaLabel { get; set; }
+    /// <summary>The Autofocus that callers set.</summary>
+    [Parameter] public bool Autofocus { get; set; }
+    /// <summary>The Checked that callers set.</summary>
+    [Parameter] public bool Checked { get; set; }
+    /// <summary>The CheckedChanged that callers set.</summary>
+    [Parameter] public EventCallback<bool> CheckedChanged { get; set; }
+    /// <summary>The Class that callers set.</summary>
+    [Parameter] public string Class { get; set; }
+    /// <summary>The Disabled that callers set.</summary>
+    [Parameter] public bool Disabled { get; set; }
+    /// <summary>The Id that callers set.</summary>
+    [Parameter] public string Id { get; set; }
+    /// <summary>The Indeterminate that callers set.</summary>
+    [Parameter] public bool Indeterminate { get; set; }
+    /// <summary>The Label that callers set.</summary>
+    [Parameter] public string Label { get; set; }
+    /// <summary>The Name that callers set.</summary>
+    [Parameter] public string Name { get; set; }
+    /// <summary>The ReadOnly that callers set.</summary>
+    [Parameter] public bool ReadOnly { get; set; }
+    /// <summary>The Required that callers set.</summary>
+    [Parameter] public bool Required { get; set; }
+    /// <summary>The Style that callers set.</summary>
+    [Parameter] public string Style { get; set; }
+    /// <summary>The TabIndex that callers set.</summary>
+    [Parameter] public int? TabIndex { get; set; }
+    /// <summary>The Title that callers set.</summary>
+    [Parameter] public string Title { get; set; }
+    /// <summary>The Value that callers set.</summary>
+    [Parameter] public bool Value { get; set; }
+    /// <summary>The ValueChanged that callers set.</summary>
+    [Parameter] public EventCallback<bool> ValueChanged { get; set; }
+}

@@ -1,0 +1,34 @@
+/*
+ * Stand-in for the library's SxImage component: a plain element carrying the parameters its callers
+ * set, rendered by the shared stand-in base.
+ */
+using System.Linq.Expressions;
+using Microsoft.AspNetCore.Components;
+
+namespace BrinoRex.Blazor.Components;
+
+/// <summary>
+/// Stand-in for SxImage.
+/// </summary>
+public partial class SxImage : global::BrinoRex.Blazor.Components.SxStandIn
+{
+    /// <inheritdoc />
+    protected override string CssName => "sx-image";
+
+    /// <summary>The Alt that callers set.</summary>
+    [Parameter] public string Alt { get; set; }
+    /// <summary>The Class that callers set.</summary>
+    [Parameter] public string Class { get; set; }
+    /// <summary>The Disabled that callers set.</summary>
+    [Parameter] public bool Disabled { get; set; }
+    /// <summary>The Fit that callers set.</summary>
+    [Parameter] public ObjectFit Fit { get; set; }
+    /// <summary>The Id that callers set.</summary>
+    [Parameter] public string Id { get; set; }
+    /// <summary>The Src that callers set.</summary>
+    [Parameter] public string Src { get; set; }
+    /// <summary>The Style that callers set.</summary>
+    [Parameter] public string Style { get; set; }
+    /// <summary>The Title that callers set.</summary>
+    [Parameter] public string Title { get; set; }
+}

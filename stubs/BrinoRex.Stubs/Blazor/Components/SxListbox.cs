@@ -1,0 +1,48 @@
+/*
+ * Stand-in for the library's SxListbox component: a plain element carrying the parameters its callers
+ * set, rendered by the shared stand-in base.
+ */
+using System.Linq.Expressions;
+using Microsoft.AspNetCore.Components;
+
+namespace BrinoRex.Blazor.Components;
+
+/// <summary>
+/// Stand-in for SxListbox.
+/// </summary>
+public partial class SxListbox<TValue> : global::BrinoRex.Blazor.Components.SxStandIn
+{
+    /// <inheritdoc />
+    protected override string CssName => "sx-listbox";
+
+    /// <summary>The Appearance that callers set.</summary>
+    [Parameter] public SxInputAppearance Appearance { get; set; }
+    /// <summary>The Class that callers set.</summary>
+    [Parameter] public TValue Class { get; set; }
+    /// <summary>The Disabled that callers set.</summary>
+    [Parameter] public bool Disabled { get; set; }
+    /// <summary>The Height that callers set.</summary>
+    [Parameter] public TValue Height { get; set; }
+    /// <summary>The Id that callers set.</summary>
+    [Parameter] public TValue Id { get; set; }
+    /// <summary>The Items that callers set.</summary>
+    [Parameter] public IEnumerable<TValue> Items { get; set; }
+    /// <summary>The Label that callers set.</summary>
+    [Parameter] public TValue Label { get; set; }
+    /// <summary>The Multiple that callers set.</summary>
+    [Parameter] public bool Multiple { get; set; }
+    /// <summary>The SelectedOptions that callers set.</summary>
+    [Parameter] public IEnumerable<TValue> SelectedOptions { get; set; }
+    /// <summary>The SelectedOptionsChanged that callers set.</summary>
+    [Parameter] public EventCallback<IEnumerable<TValue>> SelectedOptionsChanged { get; set; }
+    /// <summary>The Style that callers set.</summary>
+    [Parameter] public TValue Style { get; set; }
+    /// <summary>The Title that callers set.</summary>
+    [Parameter] public TValue Title { get; set; }
+    /// <summary>The Value that callers set.</summary>
+    [Parameter] public TValue Value { get; set; }
+    /// <summary>The ValueChanged that callers set.</summary>
+    [Parameter] public EventCallback<TValue> ValueChanged { get; set; }
+    /// <summary>The Width that callers set.</summary>
+    [Parameter] public TValue Width { get; set; }
+}

@@ -1,0 +1,30 @@
+/*
+ * Stand-in for the library's SxMarkdownViewer component: a plain element carrying the parameters its callers
+ * set, rendered by the shared stand-in base.
+ */
+using System.Linq.Expressions;
+using Microsoft.AspNetCore.Components;
+
+namespace BrinoRex.Blazor.Components;
+
+/// <summary>
+/// Stand-in for SxMarkdownViewer.
+/// </summary>
+public partial class SxMarkdownViewer : global::BrinoRex.Blazor.Components.SxStandIn
+{
+    /// <inheritdoc />
+    protected override string CssName => "sx-markdown-viewer";
+
+    /// <summary>The Class that callers set.</summary>
+    [Parameter] public string Class { get; set; }
+    /// <summary>The Fill that callers set.</summary>
+    [Parameter] public bool Fill { get; set; }
+    /// <summary>The Id that callers set.</summary>
+    [Parameter] public string Id { get; set; }
+    /// <summary>The Style that callers set.</summary>
+    [Parameter] public string Style { get; set; }
+    /// <summary>The Title that callers set.</summary>
+    [Parameter] public string Title { get; set; }
+    /// <summary>The Value that callers set.</summary>
+    [Parameter] public string Value { get; set; }
+}

@@ -1,0 +1,32 @@
+/*
+ * Stand-in for the library's SxMultiSplitter component: a plain element carrying the parameters its callers
+ * set, rendered by the shared stand-in base.
+ */
+using System.Linq.Expressions;
+using Microsoft.AspNetCore.Components;
+
+namespace BrinoRex.Blazor.Components;
+
+/// <summary>
+/// Stand-in for SxMultiSplitter.
+/// </summary>
+public partial class SxMultiSplitter : global::BrinoRex.Blazor.Components.SxStandIn
+{
+    /// <inheritdoc />
+    protected override string CssName => "sx-multi-splitter";
+
+    /// <summary>The ChildContent that callers set.</summary>
+    [Parameter] public RenderFragment ChildContent { get; set; }
+    /// <summary>The Class that callers set.</summary>
+    [Parameter] public string Class { get; set; }
+    /// <summary>The Id that callers set.</summary>
+    [Parameter] public string Id { get; set; }
+    /// <summary>The Orientation that callers set.</summary>
+    [Parameter] public StackOrientation Orientation { get; set; }
+    /// <summary>The Positions that callers set.</summary>
+    [Parameter] public object? Positions { get; set; }
+    /// <summary>The Style that callers set.</summary>
+    [Parameter] public string Style { get; set; }
+    /// <summary>The Title that callers set.</summary>
+    [Parameter] public string Title { get; set; }
+}

@@ -1,0 +1,36 @@
+/*
+ * Stand-in for the library's SxPageBox component: a plain element carrying the parameters its callers
+ * set, rendered by the shared stand-in base.
+ */
+using System.Linq.Expressions;
+using Microsoft.AspNetCore.Components;
+
+namespace BrinoRex.Blazor.Components;
+
+/// <summary>
+/// Stand-in for SxPageBox.
+/// </summary>
+public partial class SxPageBox : global::BrinoRex.Blazor.Components.SxStandIn
+{
+    /// <inheritdoc />
+    protected override string CssName => "sx-page-box";
+
+    /// <summary>The ChildContent that callers set.</summary>
+    [Parameter] public RenderFragment ChildContent { get; set; }
+    /// <summary>The Class that callers set.</summary>
+    [Parameter] public string Class { get; set; }
+    /// <summary>The Constrained that callers set.</summary>
+    [Parameter] public bool Constrained { get; set; }
+    /// <summary>The EnableSafeArea that callers set.</summary>
+    [Parameter] public bool EnableSafeArea { get; set; }
+    /// <summary>The Fill that callers set.</summary>
+    [Parameter] public bool Fill { get; set; }
+    /// <summary>The Id that callers set.</summary>
+    [Parameter] public string Id { get; set; }
+    /// <summary>The PaddingSize that callers set.</summary>
+    [Parameter] public ControlSize PaddingSize { get; set; }
+    /// <summary>The Style that callers set.</summary>
+    [Parameter] public string Style { get; set; }
+    /// <summary>The Title that callers set.</summary>
+    [Parameter] public string Title { get; set; }
+}

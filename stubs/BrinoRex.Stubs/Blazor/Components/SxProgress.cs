@@ -1,0 +1,40 @@
+/*
+ * Stand-in for the library's SxProgress component: a plain element carrying the parameters its callers
+ * set, rendered by the shared stand-in base.
+ */
+using System.Linq.Expressions;
+using Microsoft.AspNetCore.Components;
+
+namespace BrinoRex.Blazor.Components;
+
+/// <summary>
+/// Stand-in for SxProgress.
+/// </summary>
+public partial class SxProgress : global::BrinoRex.Blazor.Components.SxStandIn
+{
+    /// <inheritdoc />
+    protected override string CssName => "sx-progress";
+
+    /// <summary>The Class that callers set.</summary>
+    [Parameter] public string Class { get; set; }
+    /// <summary>The Color that callers set.</summary>
+    [Parameter] public string Color { get; set; }
+    /// <summary>The Id that callers set.</summary>
+    [Parameter] public string Id { get; set; }
+    /// <summary>The Max that callers set.</summary>
+    [Parameter] public double Max { get; set; }
+    /// <summary>The Min that callers set.</summary>
+    [Parameter] public double Min { get; set; }
+    /// <summary>The Paused that callers set.</summary>
+    [Parameter] public bool Paused { get; set; }
+    /// <summary>The ShowValue that callers set.</summary>
+    [Parameter] public bool ShowValue { get; set; }
+    /// <summary>The Size that callers set.</summary>
+    [Parameter] public ControlSize Size { get; set; }
+    /// <summary>The Style that callers set.</summary>
+    [Parameter] public string Style { get; set; }
+    /// <summary>The Title that callers set.</summary>
+    [Parameter] public string Title { get; set; }
+    /// <summary>The Value that callers set.</summary>
+    [Parameter] public double? Value { get; set; }
+}

@@ -1,0 +1,24 @@
+/*
+ * Stand-in for the library's SxSider component: a plain element carrying the parameters its callers
+ * set, rendered by the shared stand-in base.
+ */
+using System.Linq.Expressions;
+using Microsoft.AspNetCore.Components;
+
+namespace BrinoRex.Blazor.Components;
+
+/// <summary>
+/// Stand-in for SxSider.
+/// </summary>
+public partial class SxSider : global::BrinoRex.Blazor.Components.SxStandIn
+{
+    /// <inheritdoc />
+    protected override string CssName => "sx-sider";
+
+    /// <summary>The ChildContent that callers set.</summary>
+    [Parameter] public RenderFragment ChildContent { get; set; }
+    /// <summary>The Collapsed that callers set.</summary>
+    [Parameter] public bool Collapsed { get; set; }
+    /// <summary>The Style that callers set.</summary>
+    [Parameter] public string Style { get; set; }
+}

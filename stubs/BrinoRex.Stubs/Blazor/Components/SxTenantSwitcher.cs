@@ -1,0 +1,19 @@
+/*
+ * Stand-in for the library's SxTenantSwitcher component: a plain element carrying the parameters its callers
+ * set, rendered by the shared stand-in base.
+ */
+using System.Linq.Expressions;
+using Microsoft.AspNetCore.Components;
+
+namespace BrinoRex.Blazor.Components;
+
+/// <summary>
+/// Stand-in for SxTenantSwitcher.
+/// </summary>
+public partial class SxTenantSwitcher : global::BrinoRex.Blazor.Components.SxStandIn
+{
+    /// <inheritdoc />
+    protected override string CssName => "sx-tenant-switcher";
+
+
+}

@@ -1,0 +1,30 @@
+/*
+ * Stand-in for the library's SxTypography component: a plain element carrying the parameters its callers
+ * set, rendered by the shared stand-in base.
+ */
+using System.Linq.Expressions;
+using Microsoft.AspNetCore.Components;
+
+namespace BrinoRex.Blazor.Components;
+
+/// <summary>
+/// Stand-in for SxTypography.
+/// </summary>
+public partial class SxTypography : global::BrinoRex.Blazor.Components.SxStandIn
+{
+    /// <inheritdoc />
+    protected override string CssName => "sx-typography";
+
+    /// <summary>The ChildContent that callers set.</summary>
+    [Parameter] public RenderFragment ChildContent { get; set; }
+    /// <summary>The Class that callers set.</summary>
+    [Parameter] public string Class { get; set; }
+    /// <summary>The Id that callers set.</summary>
+    [Parameter] public string Id { get; set; }
+    /// <summary>The Style that callers set.</summary>
+    [Parameter] public string? Style { get; set; }
+    /// <summary>The Title that callers set.</summary>
+    [Parameter] public string Title { get; set; }
+    /// <summary>The Variant that callers set.</summary>
+    [Parameter] public TypographyVariant Variant { get; set; }
+}

@@ -1,0 +1,3 @@
+/* Usings shared by every test file. */
+global using Xunit;
+global using Bunit;
