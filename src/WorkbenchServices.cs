@@ -30,6 +30,7 @@ public static class WorkbenchServices
         // Input, display and content components.
 
         // Navigation, overlays, layout and lists.
+        services.AddScoped<BrinoRex.Blazor.Services.ISxToastService, BrinoRex.Blazor.Services.SxToastService>();
 
         // Data grid.
 

@@ -1,6 +1,8 @@
 /*
- * Stand-in for the library's SxDialog component: a plain element carrying the parameters its callers
- * set, rendered by the shared stand-in base.
+ * Stand-in for the library's SxDialog component: while Visible (or Open) it shows a role="dialog"
+ * box (over a backdrop when Modal) with its title, a dismiss button, its content and a footer (the
+ * caller's Footer, else buttons for PrimaryAction and SecondaryAction). The dismiss button and the
+ * action buttons close it, raising VisibleChanged and OpenChanged with false.
  */
 using System.Linq.Expressions;
 using Microsoft.AspNetCore.Components;
@@ -26,7 +28,7 @@ public partial class SxDialog : global::BrinoRex.Blazor.Components.SxStandIn
     /// <summary>The Id that callers set.</summary>
     [Parameter] public string Id { get; set; }
     /// <summary>The Modal that callers set.</summary>
-    [Parameter] public bool Modal { get; set; }
+    [Parameter] public bool Modal { get; set; } = true;
     /// <summary>The Open that callers set.</summary>
     [Parameter] public bool Open { get; set; }
     /// <summary>The OpenChanged that callers set.</summary>
@@ -36,7 +38,7 @@ public partial class SxDialog : global::BrinoRex.Blazor.Components.SxStandIn
     /// <summary>The SecondaryAction that callers set.</summary>
     [Parameter] public string SecondaryAction { get; set; }
     /// <summary>The ShowDismiss that callers set.</summary>
-    [Parameter] public bool ShowDismiss { get; set; }
+    [Parameter] public bool ShowDismiss { get; set; } = true;
     /// <summary>The Size that callers set.</summary>
     [Parameter] public ControlSize Size { get; set; }
     /// <summary>The Style that callers set.</summary>
@@ -51,4 +53,86 @@ public partial class SxDialog : global::BrinoRex.Blazor.Components.SxStandIn
     [Parameter] public EventCallback<bool> VisibleChanged { get; set; }
     /// <summary>The Width that callers set.</summary>
     [Parameter] public string Width { get; set; }
+
+    /// <summary>Whether the dialog is shown now.</summary>
+    private bool _shown;
+
+    /// <inheritdoc />
+    protected override void OnParametersSet() => _shown = Visible || Open;
+
+    /// <summary>Hides the dialog and tells the caller through both of its callbacks.</summary>
+    private async Task CloseAsync()
+    {
+        _shown = false;
+        await VisibleChanged.InvokeAsync(false);
+        await OpenChanged.InvokeAsync(false);
+    }
+
+    /// <inheritdoc />
+    protected override void BuildRenderTree(RenderTreeBuilder builder)
+    {
+        if (!_shown) return;
+        if (Modal)
+        {
+            builder.OpenElement(0, "div");
+            builder.AddAttribute(1, "class", "sx-dialog-backdrop");
+            builder.CloseElement();
+        }
+        builder.OpenElement(2, "div");
+        builder.AddAttribute(3, "class", CssClass($"sx-size-{Size.ToString().ToLowerInvariant()}"));
+        if (!string.IsNullOrEmpty(Id)) builder.AddAttribute(4, "id", Id);
+        builder.AddAttribute(5, "role", "dialog");
+        builder.AddAttribute(6, "aria-modal", Modal ? "true" : "false");
+        var style = (string.IsNullOrEmpty(Width) ? "" : $"width:{Width};") + Style;
+        if (style.Length > 0) builder.AddAttribute(7, "style", style);
+
+        builder.OpenElement(8, "div");
+        builder.AddAttribute(9, "class", "sx-dialog-header");
+        builder.OpenElement(10, "h2");
+        builder.AddAttribute(10, "class", "sx-dialog-title");
+        builder.AddContent(11, Title);
+        builder.CloseElement();
+        if (ShowDismiss)
+        {
+            builder.OpenElement(12, "button");
+            builder.AddAttribute(13, "type", "button");
+            builder.AddAttribute(14, "class", "sx-dialog-dismiss");
+            builder.AddAttribute(15, "aria-label", "Close");
+            builder.AddAttribute(16, "onclick", EventCallback.Factory.Create(this, CloseAsync));
+            builder.AddContent(17, "×");
+            builder.CloseElement();
+        }
+        builder.CloseElement();
+
+        builder.OpenElement(18, "div");
+        builder.AddAttribute(19, "class", "sx-dialog-body");
+        if (!string.IsNullOrEmpty(Height)) builder.AddAttribute(20, "style", $"max-height:{Height};overflow:auto;");
+        builder.AddContent(21, ChildContent);
+        builder.CloseElement();
+
+        builder.OpenElement(22, "div");
+        builder.AddAttribute(23, "class", "sx-dialog-footer");
+        if (Footer is not null) builder.AddContent(24, Footer);
+        else
+        {
+            AddAction(builder, 25, SecondaryAction, "sx-dialog-secondary");
+            AddAction(builder, 26, PrimaryAction, "sx-dialog-primary");
+        }
+        builder.CloseElement();
+        builder.CloseElement();
+    }
+
+    /// <summary>Adds an action button that closes the dialog, when it has a text.</summary>
+    private void AddAction(RenderTreeBuilder builder, int sequence, string? text, string cssClass)
+    {
+        if (string.IsNullOrEmpty(text)) return;
+        builder.OpenRegion(sequence);
+        builder.OpenElement(0, "button");
+        builder.AddAttribute(1, "type", "button");
+        builder.AddAttribute(2, "class", cssClass);
+        builder.AddAttribute(3, "onclick", EventCallback.Factory.Create(this, CloseAsync));
+        builder.AddContent(4, text);
+        builder.CloseElement();
+        builder.CloseRegion();
+    }
 }

@@ -1,6 +1,7 @@
 /*
- * Stand-in for the library's SxDrawer component: a plain element carrying the parameters its callers
- * set, rendered by the shared stand-in base.
+ * Stand-in for the library's SxDrawer component: while IsOpen it shows a panel on its Position side
+ * with the header text, a close button, its content and footer. The close button raises
+ * IsOpenChanged with false (a disabled drawer's close button does nothing).
  */
 using System.Linq.Expressions;
 using Microsoft.AspNetCore.Components;
@@ -47,4 +48,64 @@ public partial class SxDrawer : global::BrinoRex.Blazor.Components.SxStandIn
     [Parameter] public string Title { get; set; }
     /// <summary>The Width that callers set.</summary>
     [Parameter] public string? Width { get; set; }
+
+    /// <summary>Whether the drawer is shown now.</summary>
+    private bool _open;
+
+    /// <inheritdoc />
+    protected override void OnParametersSet() => _open = IsOpen;
+
+    /// <summary>Hides the drawer and tells the caller.</summary>
+    private async Task CloseAsync()
+    {
+        if (Disabled) return;
+        _open = false;
+        await IsOpenChanged.InvokeAsync(false);
+    }
+
+    /// <inheritdoc />
+    protected override void BuildRenderTree(RenderTreeBuilder builder)
+    {
+        if (!_open) return;
+        var side = Position.ToString().ToLowerInvariant();
+        builder.OpenElement(0, "aside");
+        builder.AddAttribute(1, "class", CssClass($"sx-drawer-{side}" + (Disabled ? " sx-disabled" : "")));
+        if (!string.IsNullOrEmpty(Id)) builder.AddAttribute(2, "id", Id);
+        var style = (string.IsNullOrEmpty(Width) ? "" : $"width:{Width};") + (string.IsNullOrEmpty(Height) ? "" : $"height:{Height};") + Style;
+        if (style.Length > 0) builder.AddAttribute(3, "style", style);
+        builder.AddAttribute(4, "role", "dialog");
+        builder.AddAttribute(5, "data-position", Position.ToString());
+        if (!string.IsNullOrEmpty(Title)) builder.AddAttribute(6, "title", Title);
+
+        builder.OpenElement(7, "div");
+        builder.AddAttribute(8, "class", "sx-drawer-header");
+        builder.OpenElement(9, "h2");
+        builder.AddAttribute(10, "class", "sx-drawer-title");
+        builder.AddContent(11, HeaderText);
+        builder.CloseElement();
+        builder.OpenElement(12, "button");
+        builder.AddAttribute(13, "type", "button");
+        builder.AddAttribute(14, "class", "sx-drawer-close");
+        builder.AddAttribute(15, "aria-label", "Close");
+        builder.AddAttribute(16, "disabled", Disabled);
+        builder.AddAttribute(17, "onclick", EventCallback.Factory.Create(this, CloseAsync));
+        builder.AddContent(18, "×");
+        builder.CloseElement();
+        builder.CloseElement();
+
+        builder.OpenElement(19, "div");
+        builder.AddAttribute(20, "class", "sx-drawer-body");
+        if (!string.IsNullOrEmpty(BodyPadding)) builder.AddAttribute(21, "style", $"padding:{BodyPadding};");
+        builder.AddContent(22, ChildContent);
+        builder.CloseElement();
+
+        if (Footer is not null)
+        {
+            builder.OpenElement(23, "div");
+            builder.AddAttribute(24, "class", "sx-drawer-footer");
+            builder.AddContent(25, Footer);
+            builder.CloseElement();
+        }
+        builder.CloseElement();
+    }
 }

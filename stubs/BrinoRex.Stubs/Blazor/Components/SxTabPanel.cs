@@ -23,6 +23,8 @@ public partial class SxTabPanel : global::BrinoRex.Blazor.Components.SxStandIn
     [Parameter] public object? Icon { get; set; }
     /// <summary>The Id that callers set.</summary>
     [Parameter] public string Id { get; set; }
+    /// <summary>The MinContentHeight that callers set.</summary>
+    [Parameter] public string? MinContentHeight { get; set; }
     /// <summary>The Label that callers set.</summary>
     [Parameter] public string Label { get; set; }
 }
