@@ -5,7 +5,7 @@
 using System.Linq.Expressions;
 using Microsoft.AspNetCore.Components;
 
-namespace BrinoRex.Blazor.Components;
+namespace BrinoRex.Blazor.Components.Identity;
 
 /// <summary>
 /// Stand-in for SxIdentityAdminMenuItems.

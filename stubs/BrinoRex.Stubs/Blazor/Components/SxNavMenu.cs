@@ -1,19 +1,21 @@
 /*
- * Stand-in for the library's SxNavMenu component: a plain element carrying the parameters its callers
- * set, rendered by the shared stand-in base.
+ * Stand-in for the library's SxNavMenu: a navigation list holding its groups and links, with an
+ * optional filter box whose text goes into the SxNavMenuContext around it (or its own), and an
+ * expander that raises ExpandedChanged.
  */
-using System.Linq.Expressions;
-using Microsoft.AspNetCore.Components;
-
 namespace BrinoRex.Blazor.Components;
 
 /// <summary>
 /// Stand-in for SxNavMenu.
 /// </summary>
-public partial class SxNavMenu : global::BrinoRex.Blazor.Components.SxStandIn
+public class SxNavMenu : ComponentBase
 {
-    /// <inheritdoc />
-    protected override string CssName => "sx-nav-menu";
+    private readonly SxNavMenuContext _ownContext = new();
+
+    /// <summary>The context the shell shares, if any.</summary>
+    [CascadingParameter] private SxNavMenuContext? SharedContext { get; set; }
+
+    private SxNavMenuContext Context => SharedContext ?? _ownContext;
 
     /// <summary>The AccessKey that callers set.</summary>
     [Parameter] public string AccessKey { get; set; }
@@ -65,4 +67,36 @@ public partial class SxNavMenu : global::BrinoRex.Blazor.Components.SxStandIn
     [Parameter] public string Title { get; set; }
     /// <summary>The Width that callers set.</summary>
     [Parameter] public int? Width { get; set; }
+
+    /// <inheritdoc />
+    protected override void BuildRenderTree(RenderTreeBuilder builder)
+    {
+        builder.OpenElement(0, "nav");
+        builder.AddAttribute(1, "class", string.IsNullOrEmpty(Class) ? "sx-nav-menu" : $"sx-nav-menu {Class}");
+        builder.AddAttribute(2, "style", Style);
+        builder.AddAttribute(3, "id", Id);
+        if (Collapsible)
+        {
+            builder.OpenElement(4, "button");
+            builder.AddAttribute(5, "class", "sx-nav-menu-expander");
+            builder.AddAttribute(6, "onclick", EventCallback.Factory.Create(this, () => ExpandedChanged.InvokeAsync(!Expanded)));
+            builder.AddContent(7, Expanded ? "«" : "»");
+            builder.CloseElement();
+        }
+        if (ShowFilter)
+        {
+            builder.OpenElement(8, "input");
+            builder.AddAttribute(9, "class", "sx-nav-menu-filter");
+            builder.AddAttribute(10, "type", "search");
+            builder.AddAttribute(11, "placeholder", FilterPlaceholder ?? "Filter");
+            builder.AddAttribute(12, "value", Context.FilterText);
+            builder.AddAttribute(13, "oninput", EventCallback.Factory.Create<ChangeEventArgs>(this, e => Context.SetFilterText(e.Value?.ToString())));
+            builder.CloseElement();
+        }
+        builder.OpenComponent<CascadingValue<SxNavMenuContext>>(14);
+        builder.AddComponentParameter(15, "Value", Context);
+        builder.AddComponentParameter(16, "ChildContent", ChildContent);
+        builder.CloseComponent();
+        builder.CloseElement();
+    }
 }

@@ -1,19 +1,15 @@
 /*
- * Stand-in for the library's SxNavMenuGroup component: a plain element carrying the parameters its callers
- * set, rendered by the shared stand-in base.
+ * Stand-in for the library's SxNavMenuGroup: a titled, expandable group of navigation links. Its
+ * header toggles it and raises ExpandedChanged; its header actions sit beside the title.
  */
-using System.Linq.Expressions;
-using Microsoft.AspNetCore.Components;
-
 namespace BrinoRex.Blazor.Components;
 
 /// <summary>
 /// Stand-in for SxNavMenuGroup.
 /// </summary>
-public partial class SxNavMenuGroup : global::BrinoRex.Blazor.Components.SxStandIn
+public class SxNavMenuGroup : ComponentBase
 {
-    /// <inheritdoc />
-    protected override string CssName => "sx-nav-menu-group";
+    private bool _expanded;
 
     /// <summary>The AccessKey that callers set.</summary>
     [Parameter] public string AccessKey { get; set; }
@@ -63,4 +59,45 @@ public partial class SxNavMenuGroup : global::BrinoRex.Blazor.Components.SxStand
     [Parameter] public string Value { get; set; }
     /// <summary>The Width that callers set.</summary>
     [Parameter] public int? Width { get; set; }
+
+    /// <inheritdoc />
+    protected override void OnParametersSet() => _expanded = Expanded || (InitiallyExpanded && !_seen);
+
+    private bool _seen;
+
+    private async Task Toggle()
+    {
+        if (Disabled) return;
+        _seen = true;
+        _expanded = !_expanded;
+        await ExpandedChanged.InvokeAsync(_expanded);
+    }
+
+    /// <inheritdoc />
+    protected override void BuildRenderTree(RenderTreeBuilder builder)
+    {
+        builder.OpenElement(0, "div");
+        builder.AddAttribute(1, "class", string.IsNullOrEmpty(Class) ? "sx-nav-menu-group" : $"sx-nav-menu-group {Class}");
+        builder.AddAttribute(2, "style", Style);
+        builder.AddAttribute(3, "id", Id);
+        builder.OpenElement(4, "div");
+        builder.AddAttribute(5, "class", "sx-nav-menu-group-header");
+        builder.OpenElement(6, "button");
+        builder.AddAttribute(7, "class", "sx-nav-menu-group-toggle");
+        builder.AddAttribute(8, "aria-expanded", _expanded ? "true" : "false");
+        builder.AddAttribute(9, "disabled", Disabled);
+        builder.AddAttribute(10, "onclick", EventCallback.Factory.Create(this, Toggle));
+        builder.AddContent(11, (_expanded ? "▾ " : "▸ ") + (Text ?? Title));
+        builder.CloseElement();
+        builder.AddContent(12, HeaderActions);
+        builder.CloseElement();
+        if (_expanded)
+        {
+            builder.OpenElement(13, "div");
+            builder.AddAttribute(14, "class", "sx-nav-menu-group-items");
+            builder.AddContent(15, ChildContent);
+            builder.CloseElement();
+        }
+        builder.CloseElement();
+    }
 }

@@ -1,19 +1,15 @@
 /*
- * Stand-in for the library's SxNavMenuLink component: a plain element carrying the parameters its callers
- * set, rendered by the shared stand-in base.
+ * Stand-in for the library's SxNavMenuLink: a navigation link to its Href, marked active while the
+ * address matches it (whole address or prefix, by Match).
  */
-using System.Linq.Expressions;
-using Microsoft.AspNetCore.Components;
-
 namespace BrinoRex.Blazor.Components;
 
 /// <summary>
 /// Stand-in for SxNavMenuLink.
 /// </summary>
-public partial class SxNavMenuLink : global::BrinoRex.Blazor.Components.SxStandIn
+public class SxNavMenuLink : ComponentBase, IDisposable
 {
-    /// <inheritdoc />
-    protected override string CssName => "sx-nav-menu-link";
+    [Inject] private NavigationManager Navigation { get; set; } = default!;
 
     /// <summary>The AccessKey that callers set.</summary>
     [Parameter] public string AccessKey { get; set; }
@@ -53,4 +49,40 @@ public partial class SxNavMenuLink : global::BrinoRex.Blazor.Components.SxStandI
     [Parameter] public string Value { get; set; }
     /// <summary>The Width that callers set.</summary>
     [Parameter] public int? Width { get; set; }
+
+    /// <inheritdoc />
+    protected override void OnInitialized() => Navigation.LocationChanged += OnLocationChanged;
+
+    private void OnLocationChanged(object? sender, LocationChangedEventArgs e) => InvokeAsync(StateHasChanged);
+
+    /// <inheritdoc />
+    public void Dispose() => Navigation.LocationChanged -= OnLocationChanged;
+
+    private bool IsActive()
+    {
+        if (Href is null) return false;
+        var current = "/" + Navigation.ToBaseRelativePath(Navigation.Uri).Split('?', '#')[0];
+        var target = "/" + Href.TrimStart('/');
+        return Match == NavLinkMatch.All
+            ? string.Equals(current.TrimEnd('/'), target.TrimEnd('/'), StringComparison.OrdinalIgnoreCase)
+            : current.StartsWith(target, StringComparison.OrdinalIgnoreCase);
+    }
+
+    /// <inheritdoc />
+    protected override void BuildRenderTree(RenderTreeBuilder builder)
+    {
+        var css = "sx-nav-menu-link" + (IsActive() || Selected ? " active" : "") + (string.IsNullOrEmpty(Class) ? "" : " " + Class);
+        builder.OpenElement(0, Disabled ? "span" : "a");
+        builder.AddAttribute(1, "class", css);
+        if (!Disabled) builder.AddAttribute(2, "href", Href);
+        builder.AddAttribute(3, "style", Style);
+        builder.AddAttribute(4, "id", Id);
+        builder.AddAttribute(5, "title", Title);
+        builder.OpenElement(6, "span");
+        builder.AddAttribute(7, "class", "sx-nav-menu-link-text");
+        builder.AddContent(8, Text);
+        builder.CloseElement();
+        builder.AddContent(9, ChildContent);
+        builder.CloseElement();
+    }
 }

@@ -1,8 +1,10 @@
 /*
- * Stand-in for the library's SxAppRoot component: a plain element carrying the parameters its callers
- * set, rendered by the shared stand-in base.
+ * Stand-in for the library's SxAppRoot: the outermost element of an app. It applies the theme's
+ * seed colours as --sx- CSS variables and its mode as a data attribute, follows IThemeState's
+ * changes, and holds the app's overlay hosts. A root nested inside another root only renders its
+ * content.
  */
-using System.Linq.Expressions;
+using BrinoRex.Core;
 using Microsoft.AspNetCore.Components;
 
 namespace BrinoRex.Blazor.Components.App;
@@ -10,11 +12,41 @@ namespace BrinoRex.Blazor.Components.App;
 /// <summary>
 /// Stand-in for SxAppRoot.
 /// </summary>
-public partial class SxAppRoot : global::BrinoRex.Blazor.Components.SxStandIn
+public class SxAppRoot : ComponentBase, IDisposable
 {
-    /// <inheritdoc />
-    protected override string CssName => "sx-app-root";
+    [Inject] private IThemeState Theme { get; set; } = default!;
 
-    /// <summary>The ChildContent that callers set.</summary>
+    /// <summary>The root around this one, if any.</summary>
+    [CascadingParameter] private SxAppRoot? OuterRoot { get; set; }
+
+    /// <summary>The app's content.</summary>
     [Parameter] public RenderFragment? ChildContent { get; set; }
+
+    /// <inheritdoc />
+    protected override void OnInitialized() => Theme.Changed += OnThemeChanged;
+
+    private void OnThemeChanged() => InvokeAsync(StateHasChanged);
+
+    /// <inheritdoc />
+    public void Dispose() => Theme.Changed -= OnThemeChanged;
+
+    /// <inheritdoc />
+    protected override void BuildRenderTree(RenderTreeBuilder builder)
+    {
+        if (OuterRoot is not null)
+        {
+            builder.AddContent(0, ChildContent);
+            return;
+        }
+        builder.OpenElement(1, "div");
+        builder.AddAttribute(2, "class", "sx-app-root");
+        builder.AddAttribute(3, "data-theme", Theme.ResolvedMode.ToString().ToLowerInvariant());
+        builder.AddAttribute(4, "style", SxThemeStyle.Variables(Theme.PrimarySeedHex, Theme.BackgroundSeedHex));
+        builder.OpenComponent<CascadingValue<SxAppRoot>>(5);
+        builder.AddComponentParameter(6, "Value", this);
+        builder.AddComponentParameter(7, "IsFixed", true);
+        builder.AddComponentParameter(8, "ChildContent", ChildContent);
+        builder.CloseComponent();
+        builder.CloseElement();
+    }
 }
