@@ -617,7 +617,7 @@ public class TabsPage : ComponentBase
     private RenderFragment RenderDisabled => __builder =>
     {
         __builder.OpenComponent<SxTabs>(0);
-        __builder.AddComponentParameter(1, "IsDisabled", "true");
+        __builder.AddComponentParameter(1, "IsDisabled", true);
         __builder.AddComponentParameter(2, "ChildContent", (RenderFragment)(tabs =>
         {
             AddTabPanel(tabs, 0, "dis-tab1", "个人信息", null, true);

@@ -26,6 +26,7 @@ public static class WorkbenchServices
         services.AddScoped<IBrinoRexLocalizer>(sp => new BrinoRexLocalizer(sp.GetRequiredService<ILocaleState>(), LoadStrings()));
 
         // Component playground and docs.
+        services.AddSingleton<BrinoRex.Blazor.Components.ISxDocService, BrinoRex.Workbench.Services.DocService>();
 
         // Input, display and content components.
 
