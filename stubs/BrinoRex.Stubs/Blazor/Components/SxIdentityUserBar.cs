@@ -22,7 +22,7 @@ public partial class SxIdentityUserBar : global::BrinoRex.Blazor.Components.SxSt
     /// <summary>The LoginText that callers set.</summary>
     [Parameter] public string LoginText { get; set; }
     /// <summary>The MenuContent that callers set.</summary>
-    [Parameter] public string MenuContent { get; set; }
+    [Parameter] public RenderFragment? MenuContent { get; set; }
     /// <summary>The OnSettings that callers set.</summary>
     [Parameter] public EventCallback OnSettings { get; set; }
     /// <summary>The Placement that callers set.</summary>
