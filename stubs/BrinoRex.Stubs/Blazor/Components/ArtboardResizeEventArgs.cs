@@ -1,15 +1,16 @@
 /*
- * Stand-in for the library's ArtboardResizeEventArgs: the size SxArtboard reports through OnResize.
- * (Placeholder so the navigation pages compile; the playground family owns SxArtboard.)
+ * Stand-in for the library's ArtboardResizeEventArgs: the size an artboard reports when it is
+ * resized.
  */
 namespace BrinoRex.Blazor.Components;
 
-/// <summary>The artboard's new size.</summary>
+/// <summary>
+/// The artboard's new size, in pixels.
+/// </summary>
 public class ArtboardResizeEventArgs
 {
-    /// <summary>The width in pixels.</summary>
+    /// <summary>The new width.</summary>
     public double Width { get; set; }
-
-    /// <summary>The height in pixels.</summary>
+    /// <summary>The new height.</summary>
     public double Height { get; set; }
 }
