@@ -22,6 +22,7 @@ public static class WorkbenchServices
         services.AddScoped(_ => new HttpClient { BaseAddress = new Uri(baseAddress) });
 
         // Shell, theme and language.
+        services.AddScoped<BrinoRex.Blazor.Services.SxErrorService>();
         services.AddScoped<IThemeState, ThemeState>();
         services.AddScoped<ILocaleState>(_ => new LocaleState());
         services.AddScoped<IBrinoRexLocalizer>(sp => new BrinoRexLocalizer(sp.GetRequiredService<ILocaleState>(), LoadStrings()));

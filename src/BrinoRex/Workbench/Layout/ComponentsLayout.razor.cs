@@ -25,6 +25,7 @@ public class ComponentsLayout : LayoutComponentBase, IDisposable
             __builder2.AddComponentParameter(6, "PersistenceKey", "components-shell");
             __builder2.AddComponentParameter(7, "InitialRoute", "/components");
             __builder2.AddComponentParameter(8, "RouteAppAssembly", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<System.Reflection.Assembly>(typeof(ComponentsLayout).Assembly));
+            __builder2.AddComponentParameter(8, "RouteAdditionalAssemblies", new[] { typeof(BrinoRex.Showcase.ShowcaseServiceCollectionExtensions).Assembly });
             __builder2.AddComponentParameter(9, "RouteFound", (RenderFragment<RouteData>)(RenderRouteContent));
             __builder2.AddComponentParameter(10, "RouteNotFound", (RenderFragment)(RenderNotFound));
             __builder2.AddAttribute(11, "Navigation", (RenderFragment)((__builder3) => {

@@ -1,7 +1,7 @@
 /*
  * Stand-in for the library's SxAppRoot: the outermost element of an app. It applies the theme's
  * seed colours as --sx- CSS variables and its mode as a data attribute, follows IThemeState's
- * changes, and holds the app's overlay hosts. A root nested inside another root only renders its
+ * changes, and holds the app's overlay hosts (the error host among them). A root nested inside another root only renders its
  * content.
  */
 using BrinoRex.Core;
@@ -46,6 +46,8 @@ public class SxAppRoot : ComponentBase, IDisposable
         builder.AddComponentParameter(6, "Value", this);
         builder.AddComponentParameter(7, "IsFixed", true);
         builder.AddComponentParameter(8, "ChildContent", ChildContent);
+        builder.CloseComponent();
+        builder.OpenComponent<SxErrorHost>(9);
         builder.CloseComponent();
         builder.CloseElement();
     }
