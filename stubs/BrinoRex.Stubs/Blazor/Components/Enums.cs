@@ -733,6 +733,12 @@ public enum IconRotation
 {
     /// <summary>Deg0.</summary>
     Deg0,
+    /// <summary>Deg90.</summary>
+    Deg90,
+    /// <summary>Deg180.</summary>
+    Deg180,
+    /// <summary>Deg270.</summary>
+    Deg270,
 }
 
 /// <summary>Stand-in for the library's IconFlip.</summary>
@@ -740,6 +746,12 @@ public enum IconFlip
 {
     /// <summary>None.</summary>
     None,
+    /// <summary>Horizontal.</summary>
+    Horizontal,
+    /// <summary>Vertical.</summary>
+    Vertical,
+    /// <summary>Both.</summary>
+    Both,
 }
 
 /// <summary>Stand-in for the library's IconAnimation.</summary>
@@ -747,6 +759,10 @@ public enum IconAnimation
 {
     /// <summary>None.</summary>
     None,
+    /// <summary>Spin.</summary>
+    Spin,
+    /// <summary>Pulse.</summary>
+    Pulse,
 }
 
 /// <summary>Stand-in for the library's HorizontalScrollView.</summary>
@@ -778,6 +794,14 @@ public enum GridJustify
 {
     /// <summary>Start.</summary>
     Start,
+    /// <summary>Center.</summary>
+    Center,
+    /// <summary>End.</summary>
+    End,
+    /// <summary>SpaceBetween.</summary>
+    SpaceBetween,
+    /// <summary>SpaceAround.</summary>
+    SpaceAround,
 }
 
 /// <summary>Stand-in for the library's GridAlignItems.</summary>
@@ -785,6 +809,12 @@ public enum GridAlignItems
 {
     /// <summary>Stretch.</summary>
     Stretch,
+    /// <summary>Start.</summary>
+    Start,
+    /// <summary>Center.</summary>
+    Center,
+    /// <summary>End.</summary>
+    End,
 }
 
 /// <summary>Stand-in for the library's GenerateHeaderOption.</summary>

@@ -1,22 +1,34 @@
 /*
- * Stand-in for the library's SxPageHeader component: a plain element carrying the parameters its callers
- * set, rendered by the shared stand-in base.
+ * Stand-in for the library's SxPageHeader: a page's title and description.
  */
-using System.Linq.Expressions;
-using Microsoft.AspNetCore.Components;
-
 namespace BrinoRex.Blazor.Components;
 
 /// <summary>
 /// Stand-in for SxPageHeader.
 /// </summary>
-public partial class SxPageHeader : global::BrinoRex.Blazor.Components.SxStandIn
+public class SxPageHeader : ComponentBase
 {
-    /// <inheritdoc />
-    protected override string CssName => "sx-page-header";
+    /// <summary>The text under the title.</summary>
+    [Parameter] public string? Description { get; set; }
+    /// <summary>The page's title.</summary>
+    [Parameter] public string? Title { get; set; }
 
-    /// <summary>The Description that callers set.</summary>
-    [Parameter] public string Description { get; set; }
-    /// <summary>The Title that callers set.</summary>
-    [Parameter] public string Title { get; set; }
+    /// <inheritdoc />
+    protected override void BuildRenderTree(RenderTreeBuilder builder)
+    {
+        builder.OpenElement(0, "header");
+        builder.AddAttribute(1, "class", "sx-page-header");
+        builder.OpenElement(2, "h1");
+        builder.AddAttribute(3, "class", "sx-page-header-title");
+        builder.AddContent(4, Title);
+        builder.CloseElement();
+        if (!string.IsNullOrEmpty(Description))
+        {
+            builder.OpenElement(5, "p");
+            builder.AddAttribute(6, "class", "sx-page-header-description");
+            builder.AddContent(7, Description);
+            builder.CloseElement();
+        }
+        builder.CloseElement();
+    }
 }

@@ -1,32 +1,43 @@
 /*
- * Stand-in for the library's SxSection component: a plain element carrying the parameters its callers
- * set, rendered by the shared stand-in base.
+ * Stand-in for the library's SxSection: a <section> band with its background and gutter around
+ * its content; with an Orientation it lays its children out in a row or a column.
  */
-using System.Linq.Expressions;
-using Microsoft.AspNetCore.Components;
-
 namespace BrinoRex.Blazor.Components;
 
 /// <summary>
 /// Stand-in for SxSection.
 /// </summary>
-public partial class SxSection : global::BrinoRex.Blazor.Components.SxStandIn
+public class SxSection : ComponentBase
 {
-    /// <inheritdoc />
-    protected override string CssName => "sx-section";
-
-    /// <summary>The Background that callers set.</summary>
-    [Parameter] public string Background { get; set; }
-    /// <summary>The Bleed that callers set.</summary>
+    /// <summary>Background of the band.</summary>
+    [Parameter] public string? Background { get; set; }
+    /// <summary>Whether the content runs to the band's edges.</summary>
     [Parameter] public bool Bleed { get; set; }
-    /// <summary>The ChildContent that callers set.</summary>
-    [Parameter] public RenderFragment ChildContent { get; set; }
-    /// <summary>The Class that callers set.</summary>
+    /// <summary>The section's content.</summary>
+    [Parameter] public RenderFragment? ChildContent { get; set; }
+    /// <summary>Extra class.</summary>
     [Parameter] public string? Class { get; set; }
-    /// <summary>The Fill that callers set.</summary>
+    /// <summary>Whether the section fills its container's height.</summary>
     [Parameter] public bool Fill { get; set; }
-    /// <summary>The GutterSize that callers set.</summary>
+    /// <summary>Space around the content.</summary>
     [Parameter] public ControlSize GutterSize { get; set; }
-    /// <summary>The Orientation that callers set.</summary>
-    [Parameter] public Orientation Orientation { get; set; }
+    /// <summary>Lays the children out in a row or a column.</summary>
+    [Parameter] public Orientation? Orientation { get; set; }
+
+    /// <inheritdoc />
+    protected override void BuildRenderTree(RenderTreeBuilder builder)
+    {
+        var style = string.Concat(
+            string.IsNullOrEmpty(Background) ? "" : $"background: {Background}; ",
+            $"padding: {(Bleed ? "0" : SxCss.Spacing(GutterSize))};",
+            Fill ? " flex: 1 1 auto; min-height: 100%;" : "",
+            Orientation is { } o ? $" display: flex; flex-direction: {(o == Components.Orientation.Vertical ? "column" : "row")};" : "");
+        builder.OpenElement(0, "section");
+        builder.AddAttribute(1, "class", SxCss.Join("sx-section",
+            Orientation is { } orientation ? $"sx-section--{orientation.ToString().ToLowerInvariant()}" : null,
+            Fill ? "sx-section--fill" : null, Bleed ? "sx-section--bleed" : null, Class));
+        builder.AddAttribute(2, "style", style);
+        builder.AddContent(3, ChildContent);
+        builder.CloseElement();
+    }
 }
