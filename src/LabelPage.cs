@@ -67,13 +67,13 @@ namespace BrinoRex.Workbench.Pages
             builder.CloseComponent();
 
             builder.OpenComponent<SxSection>(3);
-            builder.AddComponentParameter(4, "GutterSize", ControlSize.xs);
+            builder.AddComponentParameter(4, "GutterSize", ControlSize.Xs);
             builder.AddComponentParameter(5, "Fill", true);
             builder.AddComponentParameter(6, "ChildContent", (RenderFragment)(section =>
             {
                 section.OpenComponent<SxPageBox>(7);
                 section.AddComponentParameter(8, "Fill", true);
-                section.AddComponentParameter(9, "PaddingSize", ControlSize.xs);
+                section.AddComponentParameter(9, "PaddingSize", ControlSize.Xs);
                 section.AddComponentParameter(10, "EnableSafeArea", false);
                 section.AddComponentParameter(11, "ChildContent", (RenderFragment)(box =>
                 {
@@ -215,7 +215,7 @@ namespace BrinoRex.Workbench.Pages
         {
             builder.OpenComponent<SxStack>(0);
             builder.AddComponentParameter(1, "Orientation", StackOrientation.Vertical);
-            builder.AddComponentParameter(2, "Gap", ControlSize.md);
+            builder.AddComponentParameter(2, "Gap", ControlSize.Md);
             builder.AddComponentParameter(3, "ChildContent", (RenderFragment)(stack =>
             {
                 stack.OpenComponent<WorkbenchScenarioGroup>(4);
@@ -293,7 +293,7 @@ namespace BrinoRex.Workbench.Pages
         {
             builder.OpenComponent<SxStack>(0);
             builder.AddComponentParameter(1, "Orientation", StackOrientation.Vertical);
-            builder.AddComponentParameter(2, "Gap", ControlSize.sm);
+            builder.AddComponentParameter(2, "Gap", ControlSize.Sm);
             builder.AddComponentParameter(3, "ChildContent", (RenderFragment)(stack =>
             {
                 stack.OpenComponent<SxLabel>(4);

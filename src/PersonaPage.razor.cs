@@ -9,7 +9,6 @@
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
 using BrinoRex.Blazor.Components;
-using BrinoRex.Blazor.Behaviors;
 using BrinoRex.Workbench.Components;
 using System;
 using System.Collections.Generic;

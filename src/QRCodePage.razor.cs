@@ -16,7 +16,6 @@ using Microsoft.AspNetCore.Components.Rendering;
 using Microsoft.AspNetCore.Components.Web;
 using BrinoRex.Blazor.Components;
 using BrinoRex.App.Components;
-using BrinoRex.Blazor.Services;
 using System.Collections.Generic;
 
 [Route("/components/SxQRCode")]

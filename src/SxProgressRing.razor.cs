@@ -8,7 +8,6 @@
  * before the first render, since BuildRenderTree passes them straight through.
  */
 using BrinoRex.Blazor.Components;
-using BrinoRex.Blazor.Foundation.Element;
 using BrinoRex.App.Components;
 using BrinoRex.Workbench.Components;
 using Microsoft.AspNetCore.Components;

@@ -36,7 +36,7 @@ public partial class SxInput : global::BrinoRex.Blazor.Components.SxStandIn
     /// <summary>The IconStart that callers set.</summary>
     [Parameter] public string IconStart { get; set; }
     /// <summary>The IconStartContent that callers set.</summary>
-    [Parameter] public string? IconStartContent { get; set; }
+    [Parameter] public RenderFragment? IconStartContent { get; set; }
     /// <summary>The Id that callers set.</summary>
     [Parameter] public string Id { get; set; }
     /// <summary>The Immediate that callers set.</summary>
