@@ -1,30 +1,46 @@
 /*
- * Stand-in for the library's SxMarkdownViewer component: a plain element carrying the parameters its callers
- * set, rendered by the shared stand-in base.
+ * Stand-in for the library's SxMarkdownViewer component: its markdown Value rendered to HTML by
+ * Markdig (headings, lists, emphasis, code, tables, links). An empty value renders nothing.
  */
-using System.Linq.Expressions;
-using Microsoft.AspNetCore.Components;
+using Markdig;
 
 namespace BrinoRex.Blazor.Components;
 
 /// <summary>
-/// Stand-in for SxMarkdownViewer.
+/// Stand-in for SxMarkdownViewer: markdown shown as HTML.
 /// </summary>
-public partial class SxMarkdownViewer : global::BrinoRex.Blazor.Components.SxStandIn
+public class SxMarkdownViewer : SxStandIn
 {
+    /// <summary>Markdig's pipeline with its common extensions (tables, task lists, auto links).</summary>
+    private static readonly MarkdownPipeline Pipeline = new MarkdownPipelineBuilder().UseAdvancedExtensions().Build();
+
     /// <inheritdoc />
     protected override string CssName => "sx-markdown-viewer";
 
-    /// <summary>The Class that callers set.</summary>
+    /// <summary>Extra CSS classes.</summary>
     [Parameter] public string Class { get; set; }
-    /// <summary>The Fill that callers set.</summary>
+    /// <summary>Whether the viewer fills its container.</summary>
     [Parameter] public bool Fill { get; set; }
-    /// <summary>The Id that callers set.</summary>
+    /// <summary>The element id.</summary>
     [Parameter] public string Id { get; set; }
-    /// <summary>The Style that callers set.</summary>
+    /// <summary>Inline CSS.</summary>
     [Parameter] public string Style { get; set; }
-    /// <summary>The Title that callers set.</summary>
+    /// <summary>Tooltip text.</summary>
     [Parameter] public string Title { get; set; }
-    /// <summary>The Value that callers set.</summary>
+    /// <summary>The markdown shown.</summary>
     [Parameter] public string Value { get; set; }
+
+    /// <summary>The HTML of a markdown text; empty for an empty text.</summary>
+    internal static string ToHtml(string? markdown) =>
+        string.IsNullOrWhiteSpace(markdown) ? "" : Markdown.ToHtml(markdown, Pipeline);
+
+    /// <inheritdoc />
+    protected override void BuildRenderTree(RenderTreeBuilder builder)
+    {
+        builder.OpenElement(0, "div");
+        AddCommonAttributes(builder, Fill ? "sx-fill" : null);
+        if (!string.IsNullOrEmpty(Title)) builder.AddAttribute(10, "title", Title);
+        builder.AddMarkupContent(11, ToHtml(Value));
+        builder.CloseElement();
+    }
 }

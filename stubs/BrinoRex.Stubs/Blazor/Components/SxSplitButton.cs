@@ -1,36 +1,82 @@
 /*
- * Stand-in for the library's SxSplitButton component: a plain element carrying the parameters its callers
- * set, rendered by the shared stand-in base.
+ * Stand-in for the library's SxSplitButton component: a main button beside a chevron button that
+ * opens and closes its menu (MenuContent). Open sets the menu's state from outside; a disabled
+ * split button opens nothing.
  */
-using System.Linq.Expressions;
-using Microsoft.AspNetCore.Components;
-
 namespace BrinoRex.Blazor.Components;
 
 /// <summary>
-/// Stand-in for SxSplitButton.
+/// Stand-in for SxSplitButton: a button with an attached menu.
 /// </summary>
-public partial class SxSplitButton : global::BrinoRex.Blazor.Components.SxStandIn
+public class SxSplitButton : SxStandIn
 {
+    private bool _open;
+    private bool _lastOpenParameter;
+
     /// <inheritdoc />
     protected override string CssName => "sx-split-button";
 
-    /// <summary>The Appearance that callers set.</summary>
+    /// <summary>The buttons' appearance.</summary>
     [Parameter] public ButtonAppearance Appearance { get; set; }
-    /// <summary>The Disabled that callers set.</summary>
+    /// <summary>Whether both buttons are disabled.</summary>
     [Parameter] public bool Disabled { get; set; }
-    /// <summary>The Fluid that callers set.</summary>
+    /// <summary>Whether the split button fills its row.</summary>
     [Parameter] public bool Fluid { get; set; }
-    /// <summary>The IconStart that callers set.</summary>
+    /// <summary>Icon before the main button's text.</summary>
     [Parameter] public string? IconStart { get; set; }
-    /// <summary>The MenuContent that callers set.</summary>
-    [Parameter] public object? MenuContent { get; set; }
-    /// <summary>The Open that callers set.</summary>
+    /// <summary>The menu's items, shown while the menu is open.</summary>
+    [Parameter] public RenderFragment? MenuContent { get; set; }
+    /// <summary>Whether the menu is open.</summary>
     [Parameter] public bool Open { get; set; }
-    /// <summary>The Shape that callers set.</summary>
+    /// <summary>The buttons' shape.</summary>
     [Parameter] public ButtonShape Shape { get; set; }
-    /// <summary>The Size that callers set.</summary>
+    /// <summary>The buttons' size.</summary>
     [Parameter] public ControlSize Size { get; set; }
-    /// <summary>The Text that callers set.</summary>
+    /// <summary>The main button's text.</summary>
     [Parameter] public string Text { get; set; }
+
+    /// <inheritdoc />
+    protected override void OnParametersSet()
+    {
+        if (Open != _lastOpenParameter) _open = Open;
+        _lastOpenParameter = Open;
+    }
+
+    /// <summary>Opens or closes the menu unless the button is disabled.</summary>
+    private void ToggleMenu()
+    {
+        if (!Disabled) _open = !_open;
+    }
+
+    /// <inheritdoc />
+    protected override void BuildRenderTree(RenderTreeBuilder builder)
+    {
+        builder.OpenElement(0, "div");
+        AddCommonAttributes(builder, string.Join(" ", SxDisplayParts.Modifier(CssName, Appearance),
+            SxDisplayParts.Modifier(CssName, Shape), SxDisplayParts.Modifier(CssName, Size), Fluid ? "sx-fluid" : ""));
+        builder.OpenElement(10, "button");
+        builder.AddAttribute(11, "type", "button");
+        builder.AddAttribute(12, "class", "sx-split-button-main");
+        builder.AddAttribute(13, "disabled", Disabled);
+        SxDisplayParts.Icon(builder, 14, IconStart);
+        builder.AddContent(18, Text);
+        builder.CloseElement();
+        builder.OpenElement(20, "button");
+        builder.AddAttribute(21, "type", "button");
+        builder.AddAttribute(22, "class", "sx-split-button-toggle");
+        builder.AddAttribute(23, "aria-expanded", _open && !Disabled ? "true" : "false");
+        builder.AddAttribute(24, "disabled", Disabled);
+        builder.AddAttribute(25, "onclick", EventCallback.Factory.Create(this, ToggleMenu));
+        SxDisplayParts.Icon(builder, 26, "chevron-down");
+        builder.CloseElement();
+        if (_open && !Disabled && MenuContent is not null)
+        {
+            builder.OpenElement(30, "div");
+            builder.AddAttribute(31, "class", "sx-split-button-menu");
+            builder.AddAttribute(32, "role", "menu");
+            builder.AddContent(33, MenuContent);
+            builder.CloseElement();
+        }
+        builder.CloseElement();
+    }
 }

@@ -1,58 +1,90 @@
 /*
- * Stand-in for the library's SxToggleButton component: a plain element carrying the parameters its callers
- * set, rendered by the shared stand-in base.
+ * Stand-in for the library's SxToggleButton component: a plain button that holds a pressed state.
+ * A click flips Value and raises ValueChanged with the new state; a disabled button raises nothing.
  */
-using System.Linq.Expressions;
-using Microsoft.AspNetCore.Components;
-
 namespace BrinoRex.Blazor.Components;
 
 /// <summary>
-/// Stand-in for SxToggleButton.
+/// Stand-in for SxToggleButton: a button pressed or not.
 /// </summary>
-public partial class SxToggleButton : global::BrinoRex.Blazor.Components.SxStandIn
+public class SxToggleButton : SxStandIn
 {
     /// <inheritdoc />
     protected override string CssName => "sx-toggle-button";
 
-    /// <summary>The AccessKey that callers set.</summary>
+    /// <summary>The access key of the button.</summary>
     [Parameter] public string AccessKey { get; set; }
-    /// <summary>The Appearance that callers set.</summary>
+    /// <summary>The button's appearance.</summary>
     [Parameter] public ButtonAppearance Appearance { get; set; }
-    /// <summary>The AriaLabel that callers set.</summary>
+    /// <summary>The accessible label.</summary>
     [Parameter] public string AriaLabel { get; set; }
-    /// <summary>The Autofocus that callers set.</summary>
+    /// <summary>Whether the button takes focus when shown.</summary>
     [Parameter] public bool Autofocus { get; set; }
-    /// <summary>The Class that callers set.</summary>
+    /// <summary>Extra CSS classes.</summary>
     [Parameter] public string Class { get; set; }
-    /// <summary>The Disabled that callers set.</summary>
+    /// <summary>Whether the button is disabled: clicks then change nothing.</summary>
     [Parameter] public bool Disabled { get; set; }
-    /// <summary>The Fluid that callers set.</summary>
+    /// <summary>Whether the button fills its row.</summary>
     [Parameter] public bool Fluid { get; set; }
-    /// <summary>The IconEnd that callers set.</summary>
+    /// <summary>Icon after the label.</summary>
     [Parameter] public string IconEnd { get; set; }
-    /// <summary>The IconOnly that callers set.</summary>
+    /// <summary>Whether only the icons are shown.</summary>
     [Parameter] public bool IconOnly { get; set; }
-    /// <summary>The IconStart that callers set.</summary>
+    /// <summary>Icon before the label.</summary>
     [Parameter] public string IconStart { get; set; }
-    /// <summary>The IconStyle that callers set.</summary>
+    /// <summary>Style of the icons.</summary>
     [Parameter] public IconStyle IconStyle { get; set; }
-    /// <summary>The Id that callers set.</summary>
+    /// <summary>The element id.</summary>
     [Parameter] public string Id { get; set; }
-    /// <summary>The Label that callers set.</summary>
+    /// <summary>The button's text.</summary>
     [Parameter] public string Label { get; set; }
-    /// <summary>The Shape that callers set.</summary>
+    /// <summary>The button's shape.</summary>
     [Parameter] public ButtonShape Shape { get; set; }
-    /// <summary>The Size that callers set.</summary>
+    /// <summary>The button's size.</summary>
     [Parameter] public ControlSize Size { get; set; }
-    /// <summary>The Style that callers set.</summary>
+    /// <summary>Inline CSS.</summary>
     [Parameter] public string Style { get; set; }
-    /// <summary>The TabIndex that callers set.</summary>
+    /// <summary>Tab order.</summary>
     [Parameter] public int? TabIndex { get; set; }
-    /// <summary>The Title that callers set.</summary>
+    /// <summary>Tooltip text.</summary>
     [Parameter] public string Title { get; set; }
-    /// <summary>The Value that callers set.</summary>
+    /// <summary>Whether the button is pressed.</summary>
     [Parameter] public bool Value { get; set; }
-    /// <summary>The ValueChanged that callers set.</summary>
+    /// <summary>Raised with the new pressed state after a click.</summary>
     [Parameter] public EventCallback<bool> ValueChanged { get; set; }
+
+    /// <summary>Flips the pressed state unless the button is disabled.</summary>
+    private async Task ToggleAsync()
+    {
+        if (Disabled) return;
+        Value = !Value;
+        await ValueChanged.InvokeAsync(Value);
+    }
+
+    /// <inheritdoc />
+    protected override void BuildRenderTree(RenderTreeBuilder builder)
+    {
+        builder.OpenElement(0, "button");
+        AddCommonAttributes(builder, string.Join(" ", SxDisplayParts.Modifier(CssName, Appearance),
+            Value ? "sx-toggle-button-pressed" : "", Fluid ? "sx-fluid" : ""));
+        builder.AddAttribute(10, "type", "button");
+        builder.AddAttribute(11, "aria-pressed", Value ? "true" : "false");
+        builder.AddAttribute(12, "disabled", Disabled);
+        if (!string.IsNullOrEmpty(Title)) builder.AddAttribute(13, "title", Title);
+        if (!string.IsNullOrEmpty(AriaLabel)) builder.AddAttribute(14, "aria-label", AriaLabel);
+        if (!string.IsNullOrEmpty(AccessKey)) builder.AddAttribute(15, "accesskey", AccessKey);
+        if (TabIndex.HasValue) builder.AddAttribute(16, "tabindex", TabIndex.Value);
+        builder.AddAttribute(17, "autofocus", Autofocus);
+        builder.AddAttribute(18, "onclick", EventCallback.Factory.Create(this, ToggleAsync));
+        SxDisplayParts.Icon(builder, 20, IconStart, IconStyle);
+        if (!IconOnly && !string.IsNullOrEmpty(Label))
+        {
+            builder.OpenElement(30, "span");
+            builder.AddAttribute(31, "class", "sx-toggle-button-label");
+            builder.AddContent(32, Label);
+            builder.CloseElement();
+        }
+        SxDisplayParts.Icon(builder, 40, IconEnd, IconStyle);
+        builder.CloseElement();
+    }
 }
