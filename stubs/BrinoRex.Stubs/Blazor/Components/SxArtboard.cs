@@ -31,6 +31,8 @@ public partial class SxArtboard : global::BrinoRex.Blazor.Components.SxStandIn
     [Parameter] public double MinHeight { get; set; }
     /// <summary>The MinWidth that callers set.</summary>
     [Parameter] public double MinWidth { get; set; }
+    /// <summary>The OnResize that callers set.</summary>
+    [Parameter] public EventCallback<ArtboardResizeEventArgs> OnResize { get; set; }
     /// <summary>The Style that callers set.</summary>
     [Parameter] public string Style { get; set; }
 }
