@@ -282,7 +282,7 @@ public class SxAnimatePage : ComponentBase
             {
                 b2.OpenComponent(12, typeof(BrinoRex.Blazor.Components.SxTypography));
                 b2.AddAttribute(13, "Variant", BrinoRex.Blazor.Components.TypographyVariant.Body);
-                b2.AddContent(14, _content);
+                b2.AddAttribute(14, "ChildContent", (RenderFragment)(text => text.AddContent(0, _content)));
                 b2.CloseComponent();
             }));
             b.CloseComponent();

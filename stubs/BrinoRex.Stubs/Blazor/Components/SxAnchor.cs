@@ -64,7 +64,8 @@ public class SxAnchor : SxStandIn
     {
         var inactive = Disabled || Loading;
         builder.OpenElement(0, "a");
-        AddCommonAttributes(builder, string.Join(" ", SxDisplayParts.Modifier(CssName, Appearance), Disabled ? "sx-disabled" : ""));
+        AddCommonAttributes(builder, string.Join(" ", SxDisplayParts.Modifier(CssName, Appearance), SxDisplayParts.Modifier("sx-icon-style", IconStyle),
+            Disabled ? "sx-disabled" : ""));
         if (!inactive && !string.IsNullOrEmpty(Href)) builder.AddAttribute(10, "href", Href);
         builder.AddAttribute(11, "aria-disabled", inactive ? "true" : null);
         builder.AddAttribute(12, "aria-busy", Loading ? "true" : null);

@@ -66,7 +66,9 @@ public class SxMenuButton : SxStandIn
     protected override void BuildRenderTree(RenderTreeBuilder builder)
     {
         builder.OpenElement(0, "div");
-        AddCommonAttributes(builder, Disabled ? "sx-disabled" : null);
+        AddCommonAttributes(builder, string.Join(" ", SxDisplayParts.Modifier("sx-menu-placement", Placement), SxDisplayParts.Modifier("sx-menu-alignment", Alignment),
+            Disabled ? "sx-disabled" : ""));
+        builder.AddAttribute(4, "data-menu-service", UseMenuService ? "true" : "false");
         if (!string.IsNullOrEmpty(Title)) builder.AddAttribute(5, "title", Title);
         if (Trigger is not null)
         {

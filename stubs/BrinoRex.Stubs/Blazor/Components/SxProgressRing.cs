@@ -42,9 +42,11 @@ public class SxProgressRing : SxStandIn
         AddCommonAttributes(builder, string.Join(" ", SxDisplayParts.Modifier(CssName, Size), Value.HasValue ? "" : "sx-progress-ring-indeterminate",
             Paused ? "sx-progress-ring-paused" : ""));
         builder.AddAttribute(10, "role", "progressbar");
-        if (Value.HasValue) builder.AddAttribute(11, "aria-valuenow", Value.Value);
-        if (!string.IsNullOrEmpty(Title)) builder.AddAttribute(12, "title", Title);
-        builder.AddMarkupContent(13, FormattableString.Invariant(
+        builder.AddAttribute(11, "aria-valuemin", Min);
+        builder.AddAttribute(12, "aria-valuemax", Max);
+        if (Value.HasValue) builder.AddAttribute(13, "aria-valuenow", Value.Value);
+        if (!string.IsNullOrEmpty(Title)) builder.AddAttribute(14, "title", Title);
+        builder.AddMarkupContent(15, FormattableString.Invariant(
             $"<svg viewBox=\"0 0 16 16\" width=\"100%\" height=\"100%\"><circle cx=\"8\" cy=\"8\" r=\"7\" fill=\"none\" stroke-width=\"2\" class=\"sx-progress-ring-track\" stroke=\"currentColor\" opacity=\"0.2\"/><circle cx=\"8\" cy=\"8\" r=\"7\" fill=\"none\" stroke-width=\"2\" stroke=\"currentColor\" class=\"sx-progress-ring-arc\" stroke-dasharray=\"{Circumference * percent / 100:0.###} {Circumference:0.###}\" transform=\"rotate(-90 8 8)\"/></svg>"));
         builder.CloseElement();
     }

@@ -65,7 +65,8 @@ public class SxToggleButton : SxStandIn
     protected override void BuildRenderTree(RenderTreeBuilder builder)
     {
         builder.OpenElement(0, "button");
-        AddCommonAttributes(builder, string.Join(" ", SxDisplayParts.Modifier(CssName, Appearance),
+        AddCommonAttributes(builder, string.Join(" ", SxDisplayParts.Modifier(CssName, Appearance), SxDisplayParts.Modifier(CssName, Shape),
+            SxDisplayParts.Modifier(CssName, Size), SxDisplayParts.Modifier("sx-icon-style", IconStyle),
             Value ? "sx-toggle-button-pressed" : "", Fluid ? "sx-fluid" : ""));
         builder.AddAttribute(10, "type", "button");
         builder.AddAttribute(11, "aria-pressed", Value ? "true" : "false");
