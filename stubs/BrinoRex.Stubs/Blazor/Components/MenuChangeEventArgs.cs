@@ -1,20 +1,20 @@
 /*
- * Stand-in for the library's MenuChangeEventArgs: what a menu hands its OnMenuChanged callback
- * when one of its items is picked (the item's id, text and value).
+ * Stand-in for the library's MenuChangeEventArgs: what SxMenu raises through OnMenuChanged when
+ * one of its items is chosen.
  */
 namespace BrinoRex.Blazor.Components;
 
 /// <summary>
-/// The item picked in a menu.
+/// The menu item that was chosen.
 /// </summary>
-public class MenuChangeEventArgs : EventArgs
+public class MenuChangeEventArgs
 {
-    /// <summary>The picked item's id, where it has one.</summary>
+    /// <summary>The item's id (its Id, else its Value, else its Text).</summary>
     public string? Id { get; set; }
 
-    /// <summary>The picked item's text.</summary>
+    /// <summary>The item's text.</summary>
     public string? Text { get; set; }
 
-    /// <summary>The picked item's value.</summary>
+    /// <summary>The item's value.</summary>
     public object? Value { get; set; }
 }

@@ -1,6 +1,7 @@
 /*
- * Stand-in for the library's SxMenu component: a plain element carrying the parameters its callers
- * set, rendered by the shared stand-in base.
+ * Stand-in for the library's SxMenu component: a plain role="menu" list of its SxMenuItem children,
+ * shown while open. Open(), Close() and Toggle() change the state from code and raise
+ * IsOpenChanged; choosing an item raises OnMenuChanged and closes the menu.
  */
 using System.Linq.Expressions;
 using Microsoft.AspNetCore.Components;
@@ -10,6 +11,7 @@ namespace BrinoRex.Blazor.Components;
 /// <summary>
 /// Stand-in for SxMenu.
 /// </summary>
+/// <remarks>Items reach the menu through a cascading value.</remarks>
 public partial class SxMenu : global::BrinoRex.Blazor.Components.SxStandIn
 {
     /// <inheritdoc />
@@ -41,4 +43,61 @@ public partial class SxMenu : global::BrinoRex.Blazor.Components.SxStandIn
     [Parameter] public string Title { get; set; }
     /// <summary>The UseMenuService that callers set.</summary>
     [Parameter] public bool UseMenuService { get; set; }
+
+    /// <summary>Whether the menu is shown now (IsOpen, or what code or a choice made it since).</summary>
+    private bool _open;
+
+    /// <inheritdoc />
+    protected override void OnParametersSet() => _open = IsOpen;
+
+    /// <summary>Opens the menu.</summary>
+    public Task Open() => SetOpenAsync(true);
+
+    /// <summary>Closes the menu.</summary>
+    public Task Close() => SetOpenAsync(false);
+
+    /// <summary>Opens a closed menu and closes an open one.</summary>
+    public Task Toggle() => SetOpenAsync(!_open);
+
+    /// <summary>Raises OnMenuChanged for the chosen item, then closes the menu.</summary>
+    internal async Task ItemChosenAsync(SxMenuItem item)
+    {
+        await OnMenuChanged.InvokeAsync(new MenuChangeEventArgs
+        {
+            Id = item.Value?.ToString() ?? item.Text,
+            Text = item.Text,
+            Value = item.Value
+        });
+        await Close();
+    }
+
+    /// <summary>Changes the open state and tells the caller.</summary>
+    private async Task SetOpenAsync(bool open)
+    {
+        if (_open == open) return;
+        _open = open;
+        await IsOpenChanged.InvokeAsync(open);
+        StateHasChanged();
+    }
+
+    /// <inheritdoc />
+    protected override void BuildRenderTree(RenderTreeBuilder builder)
+    {
+        builder.OpenElement(0, "div");
+        AddCommonAttributes(builder, _open ? "sx-menu-open" : null);
+        builder.AddAttribute(4, "role", "menu");
+        if (!string.IsNullOrEmpty(Title)) builder.AddAttribute(5, "title", Title);
+        if (!string.IsNullOrEmpty(AnchorId)) builder.AddAttribute(6, "data-anchor", AnchorId);
+        builder.AddAttribute(7, "data-placement", Placement.ToString());
+        builder.AddAttribute(8, "hidden", !_open);
+        if (_open)
+        {
+            builder.OpenComponent<CascadingValue<SxMenu>>(9);
+            builder.AddComponentParameter(10, "Value", this);
+            builder.AddComponentParameter(11, "IsFixed", true);
+            builder.AddComponentParameter(12, "ChildContent", ChildContent);
+            builder.CloseComponent();
+        }
+        builder.CloseElement();
+    }
 }
