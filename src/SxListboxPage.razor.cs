@@ -7,9 +7,6 @@ using System.Linq;
 using BrinoRex.Blazor.Components;
 using BrinoRex.Workbench.Components;
 using BrinoRex.App.Components;
-using BrinoRex.App.IO;
-using BrinoRex.App.Services;
-using BrinoRex.Blazor.Services;
 
 namespace BrinoRex.Workbench.Pages;
 

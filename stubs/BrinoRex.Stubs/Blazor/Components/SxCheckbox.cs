@@ -1,9 +1,10 @@
 /*
- * Stand-in for the library's SxCheckbox component: a plain element carrying the parameters its callers
- * set, rendered by the shared stand-in base.
+ * Stand-in for the library's SxCheckbox component: a labelled <input type="checkbox"> checked by
+ * Value or Checked; a change raises ValueChanged and CheckedChanged with the new state. Disabled or
+ * read-only checkboxes raise nothing.
  */
-using System.Linq.Expressions;
 using Microsoft.AspNetCore.Components;
+using Microsoft.AspNetCore.Components.Rendering;
 
 namespace BrinoRex.Blazor.Components;
 
@@ -21,7 +22,7 @@ public partial class SxCheckbox : global::BrinoRex.Blazor.Components.SxStandIn
     [Parameter] public string AriaLabel { get; set; }
     /// <summary>The Autofocus that callers set.</summary>
     [Parameter] public bool Autofocus { get; set; }
-    /// <summary>The Checked that callers set.</summary>
+    /// <summary>The Checked that callers set (the same state as Value).</summary>
     [Parameter] public bool Checked { get; set; }
     /// <summary>The CheckedChanged that callers set.</summary>
     [Parameter] public EventCallback<bool> CheckedChanged { get; set; }
@@ -51,4 +52,42 @@ public partial class SxCheckbox : global::BrinoRex.Blazor.Components.SxStandIn
     [Parameter] public bool Value { get; set; }
     /// <summary>The ValueChanged that callers set.</summary>
     [Parameter] public EventCallback<bool> ValueChanged { get; set; }
+
+    /// <summary>Raises the new state unless the checkbox is disabled or read-only.</summary>
+    private async Task SetAsync(bool state)
+    {
+        if (Disabled || ReadOnly) return;
+        Value = Checked = state;
+        await ValueChanged.InvokeAsync(state);
+        await CheckedChanged.InvokeAsync(state);
+    }
+
+    /// <inheritdoc />
+    protected override void BuildRenderTree(RenderTreeBuilder builder)
+    {
+        builder.OpenElement(0, "label");
+        AddCommonAttributes(builder, (Indeterminate ? "sx-indeterminate " : "") + (Disabled ? "sx-disabled" : ""));
+        if (!string.IsNullOrEmpty(Title)) builder.AddAttribute(4, "title", Title);
+        builder.OpenElement(5, "input");
+        builder.AddAttribute(6, "type", "checkbox");
+        builder.AddAttribute(7, "checked", Value || Checked);
+        builder.AddAttribute(8, "name", Name);
+        builder.AddAttribute(9, "accesskey", AccessKey);
+        builder.AddAttribute(10, "aria-label", AriaLabel);
+        builder.AddAttribute(11, "autofocus", Autofocus);
+        builder.AddAttribute(12, "tabindex", TabIndex);
+        builder.AddAttribute(13, "disabled", Disabled);
+        builder.AddAttribute(14, "required", Required);
+        builder.AddAttribute(15, "aria-checked", Indeterminate ? "mixed" : (Value || Checked) ? "true" : "false");
+        builder.AddAttribute(16, "onchange", EventCallback.Factory.Create<ChangeEventArgs>(this, e => SetAsync(e.Value is true or "true" or "on")));
+        builder.CloseElement();
+        if (!string.IsNullOrEmpty(Label))
+        {
+            builder.OpenElement(17, "span");
+            builder.AddAttribute(18, "class", "sx-checkbox-label");
+            builder.AddContent(19, Label);
+            builder.CloseElement();
+        }
+        builder.CloseElement();
+    }
 }

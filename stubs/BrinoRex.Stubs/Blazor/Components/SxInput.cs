@@ -1,9 +1,10 @@
 /*
- * Stand-in for the library's SxInput component: a plain element carrying the parameters its callers
- * set, rendered by the shared stand-in base.
+ * Stand-in for the library's SxInput component: a labelled <input> showing Value and raising
+ * ValueChanged with the typed text (on input when Immediate, otherwise on change), with start/end
+ * icons, a prefix slot and a clear button. Disabled or read-only inputs raise nothing.
  */
-using System.Linq.Expressions;
 using Microsoft.AspNetCore.Components;
+using Microsoft.AspNetCore.Components.Rendering;
 
 namespace BrinoRex.Blazor.Components;
 
@@ -19,9 +20,11 @@ public partial class SxInput : global::BrinoRex.Blazor.Components.SxStandIn
     [Parameter] public SxInputAppearance Appearance { get; set; }
     /// <summary>The Borderless that callers set.</summary>
     [Parameter] public bool Borderless { get; set; }
+    /// <summary>Content placed after the input.</summary>
+    [Parameter] public RenderFragment? ChildContent { get; set; }
     /// <summary>The Class that callers set.</summary>
     [Parameter] public string Class { get; set; }
-    /// <summary>The Clearable that callers set.</summary>
+    /// <summary>The Clearable that callers set: shows a button that empties the value.</summary>
     [Parameter] public bool Clearable { get; set; }
     /// <summary>The Compact that callers set.</summary>
     [Parameter] public bool Compact { get; set; }
@@ -31,15 +34,15 @@ public partial class SxInput : global::BrinoRex.Blazor.Components.SxStandIn
     [Parameter] public bool FloatingLabel { get; set; }
     /// <summary>The Fluid that callers set.</summary>
     [Parameter] public string Fluid { get; set; }
-    /// <summary>The IconEnd that callers set.</summary>
+    /// <summary>The IconEnd that callers set: an icon name shown after the input.</summary>
     [Parameter] public string IconEnd { get; set; }
-    /// <summary>The IconStart that callers set.</summary>
+    /// <summary>The IconStart that callers set: an icon name shown before the input.</summary>
     [Parameter] public string IconStart { get; set; }
-    /// <summary>The IconStartContent that callers set.</summary>
-    [Parameter] public string? IconStartContent { get; set; }
+    /// <summary>Markup shown before the input instead of IconStart.</summary>
+    [Parameter] public RenderFragment? IconStartContent { get; set; }
     /// <summary>The Id that callers set.</summary>
     [Parameter] public string Id { get; set; }
-    /// <summary>The Immediate that callers set.</summary>
+    /// <summary>The Immediate that callers set: raise ValueChanged while typing.</summary>
     [Parameter] public bool Immediate { get; set; }
     /// <summary>The ImmediateDelay that callers set.</summary>
     [Parameter] public int ImmediateDelay { get; set; }
@@ -47,6 +50,8 @@ public partial class SxInput : global::BrinoRex.Blazor.Components.SxStandIn
     [Parameter] public string? Label { get; set; }
     /// <summary>The Placeholder that callers set.</summary>
     [Parameter] public string Placeholder { get; set; }
+    /// <summary>Markup shown before the input.</summary>
+    [Parameter] public RenderFragment? Prefix { get; set; }
     /// <summary>The ReadOnly that callers set.</summary>
     [Parameter] public bool ReadOnly { get; set; }
     /// <summary>The Required that callers set.</summary>
@@ -63,4 +68,62 @@ public partial class SxInput : global::BrinoRex.Blazor.Components.SxStandIn
     [Parameter] public string Value { get; set; }
     /// <summary>The ValueChanged that callers set.</summary>
     [Parameter] public EventCallback<string> ValueChanged { get; set; }
+
+    /// <summary>Reports new text unless the input is disabled or read-only.</summary>
+    private Task SetAsync(string? text)
+    {
+        if (Disabled || ReadOnly) return Task.CompletedTask;
+        Value = text ?? "";
+        return ValueChanged.InvokeAsync(Value);
+    }
+
+    /// <inheritdoc />
+    protected override void BuildRenderTree(RenderTreeBuilder builder)
+    {
+        builder.OpenElement(0, "div");
+        AddCommonAttributes(builder, $"sx-input-{Appearance.ToString().ToLowerInvariant()} sx-input-{Shape.ToString().ToLowerInvariant()}" + (Disabled ? " sx-disabled" : ""));
+        if (!string.IsNullOrEmpty(Title)) builder.AddAttribute(4, "title", Title);
+        if (!string.IsNullOrEmpty(Label))
+        {
+            builder.OpenElement(5, "label");
+            builder.AddAttribute(6, "class", "sx-input-label");
+            builder.AddContent(7, Required ? Label + " *" : Label);
+            builder.CloseElement();
+        }
+        builder.AddContent(8, Prefix);
+        if (IconStartContent != null) builder.AddContent(9, IconStartContent);
+        else if (!string.IsNullOrEmpty(IconStart)) AddIcon(builder, 10, IconStart);
+        builder.OpenElement(11, "input");
+        builder.AddAttribute(12, "type", Type.ToString().ToLowerInvariant());
+        builder.AddAttribute(13, "value", Value);
+        builder.AddAttribute(14, "placeholder", Placeholder);
+        builder.AddAttribute(15, "disabled", Disabled);
+        builder.AddAttribute(16, "readonly", ReadOnly);
+        builder.AddAttribute(17, "required", Required);
+        builder.AddAttribute(18, Immediate ? "oninput" : "onchange",
+            EventCallback.Factory.Create<ChangeEventArgs>(this, e => SetAsync(e.Value as string)));
+        builder.CloseElement();
+        if (!string.IsNullOrEmpty(IconEnd)) AddIcon(builder, 19, IconEnd);
+        if (Clearable && !string.IsNullOrEmpty(Value))
+        {
+            builder.OpenElement(20, "button");
+            builder.AddAttribute(21, "type", "button");
+            builder.AddAttribute(22, "class", "sx-input-clear");
+            builder.AddAttribute(23, "onclick", EventCallback.Factory.Create(this, () => SetAsync("")));
+            builder.AddContent(24, "×");
+            builder.CloseElement();
+        }
+        builder.AddContent(25, ChildContent);
+        builder.CloseElement();
+    }
+
+    /// <summary>Renders a named icon through SxIcon.</summary>
+    private static void AddIcon(RenderTreeBuilder builder, int sequence, string name)
+    {
+        builder.OpenRegion(sequence);
+        builder.OpenComponent<SxIcon>(0);
+        builder.AddComponentParameter(1, "Name", name);
+        builder.CloseComponent();
+        builder.CloseRegion();
+    }
 }

@@ -1,9 +1,9 @@
 /*
- * Stand-in for the library's SxOption component: a plain element carrying the parameters its callers
- * set, rendered by the shared stand-in base.
+ * Stand-in for the library's SxOption component: one <option> of an SxSelect, its Value chosen
+ * when picked and its content shown.
  */
-using System.Linq.Expressions;
 using Microsoft.AspNetCore.Components;
+using Microsoft.AspNetCore.Components.Rendering;
 
 namespace BrinoRex.Blazor.Components;
 
@@ -15,6 +15,18 @@ public partial class SxOption : global::BrinoRex.Blazor.Components.SxStandIn
     /// <inheritdoc />
     protected override string CssName => "sx-option";
 
+    /// <summary>The text shown for the option.</summary>
+    [Parameter] public RenderFragment? ChildContent { get; set; }
     /// <summary>The Value that callers set.</summary>
-    [Parameter] public object? Value { get; set; }
+    [Parameter] public string? Value { get; set; }
+
+    /// <inheritdoc />
+    protected override void BuildRenderTree(RenderTreeBuilder builder)
+    {
+        builder.OpenElement(0, "option");
+        builder.AddAttribute(1, "class", CssName);
+        builder.AddAttribute(2, "value", Value);
+        builder.AddContent(3, ChildContent ?? (b => b.AddContent(0, Value)));
+        builder.CloseElement();
+    }
 }

@@ -1,9 +1,11 @@
 /*
- * Stand-in for the library's SxSearch component: a plain element carrying the parameters its callers
- * set, rendered by the shared stand-in base.
+ * Stand-in for the library's SxSearch component: a labelled search <input> with a search icon and
+ * a clear button. ValueChanged carries the typed text (on input when Immediate is "true",
+ * otherwise on change) and OnSearch the text when Enter is pressed. Disabled searches raise nothing.
  */
-using System.Linq.Expressions;
 using Microsoft.AspNetCore.Components;
+using Microsoft.AspNetCore.Components.Rendering;
+using Microsoft.AspNetCore.Components.Web;
 
 namespace BrinoRex.Blazor.Components;
 
@@ -12,6 +14,9 @@ namespace BrinoRex.Blazor.Components;
 /// </summary>
 public partial class SxSearch : global::BrinoRex.Blazor.Components.SxStandIn
 {
+    /// <summary>The text typed so far, ahead of the next ValueChanged.</summary>
+    private string? _text;
+
     /// <inheritdoc />
     protected override string CssName => "sx-search";
 
@@ -27,10 +32,12 @@ public partial class SxSearch : global::BrinoRex.Blazor.Components.SxStandIn
     [Parameter] public bool HideIcon { get; set; }
     /// <summary>The Id that callers set.</summary>
     [Parameter] public string Id { get; set; }
-    /// <summary>The Immediate that callers set.</summary>
+    /// <summary>The Immediate that callers set ("true": raise ValueChanged while typing).</summary>
     [Parameter] public string Immediate { get; set; }
     /// <summary>The Label that callers set.</summary>
     [Parameter] public string Label { get; set; }
+    /// <summary>Raised with the text when Enter is pressed.</summary>
+    [Parameter] public EventCallback<string> OnSearch { get; set; }
     /// <summary>The Placeholder that callers set.</summary>
     [Parameter] public string Placeholder { get; set; }
     /// <summary>The Shape that callers set.</summary>
@@ -43,4 +50,74 @@ public partial class SxSearch : global::BrinoRex.Blazor.Components.SxStandIn
     [Parameter] public string Value { get; set; }
     /// <summary>The ValueChanged that callers set.</summary>
     [Parameter] public EventCallback<string> ValueChanged { get; set; }
+
+    /// <summary>Whether ValueChanged follows every keystroke.</summary>
+    private bool IsImmediate => string.Equals(Immediate, "true", StringComparison.OrdinalIgnoreCase);
+
+    /// <inheritdoc />
+    protected override void OnParametersSet() => _text = Value;
+
+    /// <summary>Reports new text unless the search is disabled.</summary>
+    private Task SetAsync(string? text)
+    {
+        if (Disabled) return Task.CompletedTask;
+        _text = Value = text ?? "";
+        return ValueChanged.InvokeAsync(Value);
+    }
+
+    /// <summary>Keeps the typed text; raises ValueChanged at once when immediate.</summary>
+    private Task OnInputAsync(ChangeEventArgs e)
+    {
+        if (Disabled) return Task.CompletedTask;
+        _text = e.Value as string ?? "";
+        return IsImmediate ? SetAsync(_text) : Task.CompletedTask;
+    }
+
+    /// <summary>Raises OnSearch with the typed text on Enter.</summary>
+    private async Task OnKeyDownAsync(KeyboardEventArgs e)
+    {
+        if (Disabled || e.Key != "Enter") return;
+        if (_text != Value) await SetAsync(_text);
+        await OnSearch.InvokeAsync(_text ?? "");
+    }
+
+    /// <inheritdoc />
+    protected override void BuildRenderTree(RenderTreeBuilder builder)
+    {
+        builder.OpenElement(0, "div");
+        AddCommonAttributes(builder, Disabled ? "sx-disabled" : null);
+        if (!string.IsNullOrEmpty(Title)) builder.AddAttribute(4, "title", Title);
+        if (!string.IsNullOrEmpty(Label))
+        {
+            builder.OpenElement(5, "label");
+            builder.AddAttribute(6, "class", "sx-search-label");
+            builder.AddContent(7, Label);
+            builder.CloseElement();
+        }
+        if (!HideIcon)
+        {
+            builder.OpenComponent<SxIcon>(8);
+            builder.AddComponentParameter(9, "Name", "search");
+            builder.CloseComponent();
+        }
+        builder.OpenElement(10, "input");
+        builder.AddAttribute(11, "type", "search");
+        builder.AddAttribute(12, "value", Value);
+        builder.AddAttribute(13, "placeholder", Placeholder);
+        builder.AddAttribute(14, "disabled", Disabled);
+        builder.AddAttribute(15, "oninput", EventCallback.Factory.Create<ChangeEventArgs>(this, OnInputAsync));
+        builder.AddAttribute(16, "onchange", EventCallback.Factory.Create<ChangeEventArgs>(this, e => SetAsync(e.Value as string)));
+        builder.AddAttribute(17, "onkeydown", EventCallback.Factory.Create<KeyboardEventArgs>(this, OnKeyDownAsync));
+        builder.CloseElement();
+        if (Clearable && !string.IsNullOrEmpty(Value))
+        {
+            builder.OpenElement(18, "button");
+            builder.AddAttribute(19, "type", "button");
+            builder.AddAttribute(20, "class", "sx-search-clear");
+            builder.AddAttribute(21, "onclick", EventCallback.Factory.Create(this, () => SetAsync("")));
+            builder.AddContent(22, "×");
+            builder.CloseElement();
+        }
+        builder.CloseElement();
+    }
 }

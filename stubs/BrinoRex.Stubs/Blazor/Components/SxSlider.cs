@@ -1,9 +1,11 @@
 /*
- * Stand-in for the library's SxSlider component: a plain element carrying the parameters its callers
- * set, rendered by the shared stand-in base.
+ * Stand-in for the library's SxSlider component: an <input type="range"> between Min and Max
+ * (0 to 100 unless set) in steps of Step (1 unless set), with its value shown beside it; moving it
+ * raises ValueChanged as TValue. A disabled slider raises nothing.
  */
-using System.Linq.Expressions;
+using System.Globalization;
 using Microsoft.AspNetCore.Components;
+using Microsoft.AspNetCore.Components.Rendering;
 
 namespace BrinoRex.Blazor.Components;
 
@@ -12,6 +14,15 @@ namespace BrinoRex.Blazor.Components;
 /// </summary>
 public partial class SxSlider<TValue> : global::BrinoRex.Blazor.Components.SxStandIn
 {
+    /// <summary>Sets the bounds a slider has when its caller leaves them out.</summary>
+    public SxSlider()
+    {
+        SxFieldText.TryParse("100", out TValue max);
+        SxFieldText.TryParse("1", out TValue step);
+        Max = max;
+        Step = step;
+    }
+
     /// <inheritdoc />
     protected override string CssName => "sx-slider";
 
@@ -39,4 +50,36 @@ public partial class SxSlider<TValue> : global::BrinoRex.Blazor.Components.SxSta
     [Parameter] public TValue Value { get; set; }
     /// <summary>The ValueChanged that callers set.</summary>
     [Parameter] public EventCallback<TValue> ValueChanged { get; set; }
+
+    /// <summary>Raises the moved-to value unless the slider is disabled.</summary>
+    private Task SetAsync(object? raw)
+    {
+        if (Disabled || !SxFieldText.TryParse<TValue>(raw, out var value)) return Task.CompletedTask;
+        Value = value;
+        return ValueChanged.InvokeAsync(value);
+    }
+
+    /// <inheritdoc />
+    protected override void BuildRenderTree(RenderTreeBuilder builder)
+    {
+        builder.OpenElement(0, "div");
+        AddCommonAttributes(builder, $"sx-{Orientation.ToString().ToLowerInvariant()}" + (Disabled ? " sx-disabled" : ""));
+        if (!string.IsNullOrEmpty(Title)) builder.AddAttribute(4, "title", Title);
+        builder.OpenElement(5, "input");
+        builder.AddAttribute(6, "type", "range");
+        builder.AddAttribute(7, "min", SxFieldText.Format(Min));
+        builder.AddAttribute(8, "max", SxFieldText.Format(Max));
+        builder.AddAttribute(9, "step", SxFieldText.Format(Step));
+        builder.AddAttribute(10, "value", SxFieldText.Format(Value));
+        builder.AddAttribute(11, "aria-label", AriaLabel);
+        builder.AddAttribute(12, "aria-orientation", Orientation.ToString().ToLowerInvariant());
+        builder.AddAttribute(13, "disabled", Disabled);
+        builder.AddAttribute(14, "oninput", EventCallback.Factory.Create<ChangeEventArgs>(this, e => SetAsync(e.Value)));
+        builder.CloseElement();
+        builder.OpenElement(15, "span");
+        builder.AddAttribute(16, "class", "sx-slider-value");
+        builder.AddContent(17, SxFieldText.Format(Value));
+        builder.CloseElement();
+        builder.CloseElement();
+    }
 }

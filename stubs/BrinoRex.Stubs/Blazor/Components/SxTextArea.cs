@@ -1,9 +1,10 @@
 /*
- * Stand-in for the library's SxTextArea component: a plain element carrying the parameters its callers
- * set, rendered by the shared stand-in base.
+ * Stand-in for the library's SxTextArea component: a labelled <textarea> showing Value and raising
+ * ValueChanged with the typed text (on input when Immediate, otherwise on change). Disabled or
+ * read-only text areas raise nothing.
  */
-using System.Linq.Expressions;
 using Microsoft.AspNetCore.Components;
+using Microsoft.AspNetCore.Components.Rendering;
 
 namespace BrinoRex.Blazor.Components;
 
@@ -25,7 +26,7 @@ public partial class SxTextArea : global::BrinoRex.Blazor.Components.SxStandIn
     [Parameter] public bool Disabled { get; set; }
     /// <summary>The Id that callers set.</summary>
     [Parameter] public string Id { get; set; }
-    /// <summary>The Immediate that callers set.</summary>
+    /// <summary>The Immediate that callers set: raise ValueChanged while typing.</summary>
     [Parameter] public bool Immediate { get; set; }
     /// <summary>The ImmediateDelay that callers set.</summary>
     [Parameter] public int ImmediateDelay { get; set; }
@@ -47,4 +48,39 @@ public partial class SxTextArea : global::BrinoRex.Blazor.Components.SxStandIn
     [Parameter] public string Value { get; set; }
     /// <summary>The ValueChanged that callers set.</summary>
     [Parameter] public EventCallback<string> ValueChanged { get; set; }
+
+    /// <summary>Reports new text unless the text area is disabled or read-only.</summary>
+    private Task SetAsync(string? text)
+    {
+        if (Disabled || ReadOnly) return Task.CompletedTask;
+        Value = text ?? "";
+        return ValueChanged.InvokeAsync(Value);
+    }
+
+    /// <inheritdoc />
+    protected override void BuildRenderTree(RenderTreeBuilder builder)
+    {
+        builder.OpenElement(0, "div");
+        AddCommonAttributes(builder, Disabled ? "sx-disabled" : null);
+        if (!string.IsNullOrEmpty(Title)) builder.AddAttribute(4, "title", Title);
+        if (!string.IsNullOrEmpty(Label))
+        {
+            builder.OpenElement(5, "label");
+            builder.AddAttribute(6, "class", "sx-text-area-label");
+            builder.AddContent(7, Label);
+            builder.CloseElement();
+        }
+        builder.OpenElement(8, "textarea");
+        builder.AddAttribute(9, "value", Value);
+        builder.AddAttribute(10, "rows", Rows);
+        builder.AddAttribute(11, "cols", Cols);
+        builder.AddAttribute(12, "placeholder", Placeholder);
+        builder.AddAttribute(13, "disabled", Disabled);
+        builder.AddAttribute(14, "readonly", ReadOnly);
+        builder.AddAttribute(15, "style", $"resize: {Resize.ToString().ToLowerInvariant()}");
+        builder.AddAttribute(16, Immediate ? "oninput" : "onchange",
+            EventCallback.Factory.Create<ChangeEventArgs>(this, e => SetAsync(e.Value as string)));
+        builder.CloseElement();
+        builder.CloseElement();
+    }
 }
