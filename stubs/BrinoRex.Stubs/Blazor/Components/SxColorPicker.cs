@@ -1,9 +1,10 @@
 /*
- * Stand-in for the library's SxColorPicker component: a plain element carrying the parameters its callers
- * set, rendered by the shared stand-in base.
+ * Stand-in for the library's SxColorPicker component: a labelled <input type="color"> with the hex
+ * value shown beside it; picking a colour raises ValueChanged with its hex text. Disabled or
+ * read-only pickers raise nothing.
  */
-using System.Linq.Expressions;
 using Microsoft.AspNetCore.Components;
+using Microsoft.AspNetCore.Components.Rendering;
 
 namespace BrinoRex.Blazor.Components;
 
@@ -37,8 +38,46 @@ public partial class SxColorPicker : global::BrinoRex.Blazor.Components.SxStandI
     [Parameter] public int? TabIndex { get; set; }
     /// <summary>The Title that callers set.</summary>
     [Parameter] public string Title { get; set; }
-    /// <summary>The Value that callers set.</summary>
+    /// <summary>The Value that callers set: a hex colour such as #0078d4.</summary>
     [Parameter] public string Value { get; set; }
     /// <summary>The ValueChanged that callers set.</summary>
     [Parameter] public EventCallback<string> ValueChanged { get; set; }
+
+    /// <summary>Raises the picked colour unless the picker is disabled or read-only.</summary>
+    private Task SetAsync(string? hex)
+    {
+        if (Disabled || ReadOnly || string.IsNullOrEmpty(hex)) return Task.CompletedTask;
+        Value = hex;
+        return ValueChanged.InvokeAsync(hex);
+    }
+
+    /// <inheritdoc />
+    protected override void BuildRenderTree(RenderTreeBuilder builder)
+    {
+        builder.OpenElement(0, "div");
+        AddCommonAttributes(builder, Disabled ? "sx-disabled" : null);
+        if (!string.IsNullOrEmpty(Title)) builder.AddAttribute(4, "title", Title);
+        if (!string.IsNullOrEmpty(Label))
+        {
+            builder.OpenElement(5, "label");
+            builder.AddAttribute(6, "class", "sx-color-picker-label");
+            builder.AddContent(7, Label);
+            builder.CloseElement();
+        }
+        builder.OpenElement(8, "input");
+        builder.AddAttribute(9, "type", "color");
+        builder.AddAttribute(10, "value", Value);
+        builder.AddAttribute(11, "accesskey", AccessKey);
+        builder.AddAttribute(12, "aria-label", AriaLabel);
+        builder.AddAttribute(13, "autofocus", Autofocus);
+        builder.AddAttribute(14, "tabindex", TabIndex);
+        builder.AddAttribute(15, "disabled", Disabled || ReadOnly);
+        builder.AddAttribute(16, "onchange", EventCallback.Factory.Create<ChangeEventArgs>(this, e => SetAsync(e.Value as string)));
+        builder.CloseElement();
+        builder.OpenElement(17, "span");
+        builder.AddAttribute(18, "class", "sx-color-picker-value");
+        builder.AddContent(19, Value);
+        builder.CloseElement();
+        builder.CloseElement();
+    }
 }

@@ -1,9 +1,11 @@
 /*
- * Stand-in for the library's SxDateTimePicker component: a plain element carrying the parameters its callers
- * set, rendered by the shared stand-in base.
+ * Stand-in for the library's SxDateTimePicker component: a labelled <input type="datetime-local">;
+ * picking a date and time raises ValueChanged with the DateTime, emptying it raises null. Disabled
+ * or read-only pickers raise nothing.
  */
-using System.Linq.Expressions;
+using System.Globalization;
 using Microsoft.AspNetCore.Components;
+using Microsoft.AspNetCore.Components.Rendering;
 
 namespace BrinoRex.Blazor.Components;
 
@@ -12,6 +14,9 @@ namespace BrinoRex.Blazor.Components;
 /// </summary>
 public partial class SxDateTimePicker : global::BrinoRex.Blazor.Components.SxStandIn
 {
+    /// <summary>The text form an input of type datetime-local takes.</summary>
+    private const string InputFormat = "yyyy-MM-ddTHH:mm";
+
     /// <inheritdoc />
     protected override string CssName => "sx-date-time-picker";
 
@@ -41,4 +46,45 @@ public partial class SxDateTimePicker : global::BrinoRex.Blazor.Components.SxSta
     [Parameter] public DateTime? Value { get; set; }
     /// <summary>The ValueChanged that callers set.</summary>
     [Parameter] public EventCallback<DateTime?> ValueChanged { get; set; }
+
+    /// <summary>Raises the picked date and time unless the picker is disabled or read-only.</summary>
+    private Task SetAsync(string? text)
+    {
+        if (Disabled || ReadOnly) return Task.CompletedTask;
+        DateTime? value = null;
+        if (!string.IsNullOrEmpty(text))
+        {
+            if (!DateTime.TryParse(text, CultureInfo.InvariantCulture, DateTimeStyles.None, out var parsed)) return Task.CompletedTask;
+            value = parsed;
+        }
+        Value = value;
+        return ValueChanged.InvokeAsync(value);
+    }
+
+    /// <inheritdoc />
+    protected override void BuildRenderTree(RenderTreeBuilder builder)
+    {
+        builder.OpenElement(0, "div");
+        AddCommonAttributes(builder, Disabled ? "sx-disabled" : null);
+        if (!string.IsNullOrEmpty(Title)) builder.AddAttribute(4, "title", Title);
+        if (!string.IsNullOrEmpty(Label))
+        {
+            builder.OpenElement(5, "label");
+            builder.AddAttribute(6, "class", "sx-date-time-picker-label");
+            builder.AddContent(7, Label);
+            builder.CloseElement();
+        }
+        builder.OpenElement(8, "input");
+        builder.AddAttribute(9, "type", "datetime-local");
+        builder.AddAttribute(10, "value", Value?.ToString(InputFormat, CultureInfo.InvariantCulture));
+        builder.AddAttribute(11, "accesskey", AccessKey);
+        builder.AddAttribute(12, "aria-label", AriaLabel);
+        builder.AddAttribute(13, "autofocus", Autofocus);
+        builder.AddAttribute(14, "tabindex", TabIndex);
+        builder.AddAttribute(15, "disabled", Disabled);
+        builder.AddAttribute(16, "readonly", ReadOnly);
+        builder.AddAttribute(17, "onchange", EventCallback.Factory.Create<ChangeEventArgs>(this, e => SetAsync(e.Value as string)));
+        builder.CloseElement();
+        builder.CloseElement();
+    }
 }

@@ -1,9 +1,10 @@
 /*
- * Stand-in for the library's SxTimeRangePicker component: a plain element carrying the parameters its callers
- * set, rendered by the shared stand-in base.
+ * Stand-in for the library's SxTimeRangePicker component: a labelled pair of <input type="time">
+ * (start and end) keeping the picked range and showing it in the chosen TimeFormat; an end before
+ * the start is refused. A disabled picker takes nothing.
  */
-using System.Linq.Expressions;
 using Microsoft.AspNetCore.Components;
+using Microsoft.AspNetCore.Components.Rendering;
 
 namespace BrinoRex.Blazor.Components;
 
@@ -12,6 +13,9 @@ namespace BrinoRex.Blazor.Components;
 /// </summary>
 public partial class SxTimeRangePicker : global::BrinoRex.Blazor.Components.SxStandIn
 {
+    /// <summary>The picked start and end.</summary>
+    private TimeSpan? _start, _end;
+
     /// <inheritdoc />
     protected override string CssName => "sx-time-range-picker";
 
@@ -29,4 +33,54 @@ public partial class SxTimeRangePicker : global::BrinoRex.Blazor.Components.SxSt
     [Parameter] public TimeFormat TimeFormat { get; set; }
     /// <summary>The Title that callers set.</summary>
     [Parameter] public string Title { get; set; }
+
+    /// <summary>Takes a picked start or end, refusing a range that ends before it starts.</summary>
+    private void Set(bool isStart, string? text)
+    {
+        if (Disabled) return;
+        var time = SxTimePicker.ParseTime(text);
+        var (start, end) = isStart ? (time, _end) : (_start, time);
+        if (start is TimeSpan s && end is TimeSpan e && e < s) return;
+        (_start, _end) = (start, end);
+    }
+
+    /// <inheritdoc />
+    protected override void BuildRenderTree(RenderTreeBuilder builder)
+    {
+        builder.OpenElement(0, "div");
+        AddCommonAttributes(builder, Disabled ? "sx-disabled" : null);
+        if (!string.IsNullOrEmpty(Title)) builder.AddAttribute(4, "title", Title);
+        if (!string.IsNullOrEmpty(Label))
+        {
+            builder.OpenElement(5, "label");
+            builder.AddAttribute(6, "class", "sx-time-range-picker-label");
+            builder.AddContent(7, Label);
+            builder.CloseElement();
+        }
+        AddTimeInput(builder, 8, "sx-time-range-start", _start, true);
+        builder.AddContent(9, " – ");
+        AddTimeInput(builder, 10, "sx-time-range-end", _end, false);
+        if (_start is TimeSpan start && _end is TimeSpan end)
+        {
+            builder.OpenElement(11, "span");
+            builder.AddAttribute(12, "class", "sx-time-range-picker-value");
+            builder.AddContent(13, $"{SxTimePicker.Show(start, TimeFormat)} – {SxTimePicker.Show(end, TimeFormat)}");
+            builder.CloseElement();
+        }
+        builder.CloseElement();
+    }
+
+    /// <summary>Renders the start or end input.</summary>
+    private void AddTimeInput(RenderTreeBuilder builder, int sequence, string css, TimeSpan? value, bool isStart)
+    {
+        builder.OpenRegion(sequence);
+        builder.OpenElement(0, "input");
+        builder.AddAttribute(1, "type", "time");
+        builder.AddAttribute(2, "class", css);
+        builder.AddAttribute(3, "value", value?.ToString(@"hh\:mm"));
+        builder.AddAttribute(4, "disabled", Disabled);
+        builder.AddAttribute(5, "onchange", EventCallback.Factory.Create<ChangeEventArgs>(this, e => Set(isStart, e.Value as string)));
+        builder.CloseElement();
+        builder.CloseRegion();
+    }
 }
