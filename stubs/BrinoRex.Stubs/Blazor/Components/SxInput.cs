@@ -1,6 +1,6 @@
 /*
  * Stand-in for the library's SxInput component: a labelled <input> showing Value and raising
- * ValueChanged with the typed text (on input when Immediate, otherwise on change), with start/end
+ * ValueChanged with the typed text (on change, and on every input when Immediate), with start/end
  * icons, a prefix slot and a clear button. Disabled or read-only inputs raise nothing.
  */
 using Microsoft.AspNetCore.Components;
@@ -100,20 +100,20 @@ public partial class SxInput : global::BrinoRex.Blazor.Components.SxStandIn
         builder.AddAttribute(15, "disabled", Disabled);
         builder.AddAttribute(16, "readonly", ReadOnly);
         builder.AddAttribute(17, "required", Required);
-        builder.AddAttribute(18, Immediate ? "oninput" : "onchange",
-            EventCallback.Factory.Create<ChangeEventArgs>(this, e => SetAsync(e.Value as string)));
+        if (Immediate) builder.AddAttribute(18, "oninput", EventCallback.Factory.Create<ChangeEventArgs>(this, e => SetAsync(e.Value as string)));
+        builder.AddAttribute(19, "onchange", EventCallback.Factory.Create<ChangeEventArgs>(this, e => SetAsync(e.Value as string)));
         builder.CloseElement();
-        if (!string.IsNullOrEmpty(IconEnd)) AddIcon(builder, 19, IconEnd);
+        if (!string.IsNullOrEmpty(IconEnd)) AddIcon(builder, 20, IconEnd);
         if (Clearable && !string.IsNullOrEmpty(Value))
         {
-            builder.OpenElement(20, "button");
-            builder.AddAttribute(21, "type", "button");
-            builder.AddAttribute(22, "class", "sx-input-clear");
-            builder.AddAttribute(23, "onclick", EventCallback.Factory.Create(this, () => SetAsync("")));
-            builder.AddContent(24, "×");
+            builder.OpenElement(21, "button");
+            builder.AddAttribute(22, "type", "button");
+            builder.AddAttribute(23, "class", "sx-input-clear");
+            builder.AddAttribute(24, "onclick", EventCallback.Factory.Create(this, () => SetAsync("")));
+            builder.AddContent(25, "×");
             builder.CloseElement();
         }
-        builder.AddContent(25, ChildContent);
+        builder.AddContent(26, ChildContent);
         builder.CloseElement();
     }
 

@@ -1,6 +1,6 @@
 /*
  * Stand-in for the library's SxTextArea component: a labelled <textarea> showing Value and raising
- * ValueChanged with the typed text (on input when Immediate, otherwise on change). Disabled or
+ * ValueChanged with the typed text (on change, and on every input when Immediate). Disabled or
  * read-only text areas raise nothing.
  */
 using Microsoft.AspNetCore.Components;
@@ -78,8 +78,8 @@ public partial class SxTextArea : global::BrinoRex.Blazor.Components.SxStandIn
         builder.AddAttribute(13, "disabled", Disabled);
         builder.AddAttribute(14, "readonly", ReadOnly);
         builder.AddAttribute(15, "style", $"resize: {Resize.ToString().ToLowerInvariant()}");
-        builder.AddAttribute(16, Immediate ? "oninput" : "onchange",
-            EventCallback.Factory.Create<ChangeEventArgs>(this, e => SetAsync(e.Value as string)));
+        if (Immediate) builder.AddAttribute(16, "oninput", EventCallback.Factory.Create<ChangeEventArgs>(this, e => SetAsync(e.Value as string)));
+        builder.AddAttribute(17, "onchange", EventCallback.Factory.Create<ChangeEventArgs>(this, e => SetAsync(e.Value as string)));
         builder.CloseElement();
         builder.CloseElement();
     }

@@ -1,0 +1,167 @@
+/*
+ * The input family's pages as a user tries them: typing, choosing, sliding, rating, entering a
+ * security code, picking dates, times and files, and an inspector edit reaching the preview; then
+ * the rules they rest on (disabled controls raise nothing, empty or bad text is refused).
+ */
+using BrinoRex.Blazor.Components;
+using BrinoRex.Workbench.Pages;
+using Microsoft.AspNetCore.Components;
+
+namespace BrinoRex.Workbench.Tests;
+
+/// <summary>
+/// Text inputs, choices and pickers through their pages.
+/// </summary>
+public class InputTests : WorkbenchContext
+{
+    /// <summary>Renders a page by its type.</summary>
+    private IRenderedComponent<IComponent> RenderPage(Type page) =>
+        Render(b => { b.OpenComponent(0, page); b.CloseComponent(); });
+
+    [Theory]
+    [InlineData(typeof(InputPage), ".sx-input input")]
+    [InlineData(typeof(TextAreaPage), ".sx-text-area textarea")]
+    [InlineData(typeof(SearchPage), ".sx-search input")]
+    [InlineData(typeof(NumberInputPage), ".sx-number-input input")]
+    public void TypingUpdatesTheBoundText(Type page, string field)
+    {
+        var cut = RenderPage(page);
+        cut.Find($".sx-playground-preview {field}").Change("42");
+        Assert.Equal("42", cut.Find($".sx-playground-preview {field}").GetAttribute("value"));
+    }
+
+    [Fact]
+    public void InspectorEditReachesThePreview()
+    {
+        var cut = Render<InputPage>();
+        cut.Find("[data-prop-id=label]").Change("Your name");
+        Assert.Equal("Your name", cut.Find(".sx-playground-preview .sx-input-label").TextContent);
+    }
+
+    [Fact]
+    public void ChoosingInSelectRadioListboxAndComboboxShowsTheChoice()
+    {
+        var select = Render<SelectPage>();
+        select.Find(".sx-playground-preview select").Change("Option 3");
+        Assert.Equal("Option 3", select.Find(".sx-playground-preview select").GetAttribute("value"));
+
+        var radios = Render<RadioGroupPage>();
+        radios.Find(".sx-playground-preview input[value=banana]").Change(true);
+        Assert.True(radios.Find(".sx-playground-preview input[value=banana]").HasAttribute("checked"));
+
+        var listbox = Render<SxListboxPage>();
+        listbox.FindAll(".sx-playground-preview li").Single(li => li.TextContent == "Item 3").Click();
+        Assert.Equal("Item 3", listbox.Find(".sx-playground-preview li[aria-selected=true]").TextContent);
+
+        var combobox = Render<SxComboboxPage>();
+        combobox.Find(".sx-playground-preview .sx-combobox-toggle").Click();
+        combobox.FindAll(".sx-playground-preview li").Single(li => li.TextContent == "Cherry").Click();
+        Assert.Equal("Cherry", combobox.Find(".sx-playground-preview .sx-combobox input").GetAttribute("value"));
+        Assert.Empty(combobox.FindAll(".sx-playground-preview .sx-combobox-list"));
+    }
+
+    [Fact]
+    public void SliderAndRatingMoveTheValue()
+    {
+        var slider = Render<SliderPage>();
+        slider.Find(".sx-playground-preview input[type=range]").Input("70");
+        Assert.Equal("70", slider.Find(".sx-playground-preview .sx-slider-value").TextContent);
+
+        var rating = Render<RatingPage>();
+        rating.FindAll(".sx-playground-preview .sx-rating-star")[4].Click();
+        Assert.Equal(5, rating.FindAll(".sx-playground-preview .sx-rating-star.sx-filled").Count);
+    }
+
+    [Fact]
+    public void SecurityCodeReportsCompletionOnlyWhenEveryCellIsFilled()
+    {
+        var cut = Render<SecurityCodePage>();
+        var cells = cut.FindAll(".sx-playground-preview .sx-security-code-cell");
+        for (var i = 0; i < cells.Count - 1; i++) cut.FindAll(".sx-playground-preview .sx-security-code-cell")[i].Input((i + 1).ToString());
+        Assert.Empty(cut.FindAll(".sx-playground-preview .sx-security-code-complete"));
+        cut.FindAll(".sx-playground-preview .sx-security-code-cell")[^1].Input("6");
+        Assert.NotNull(cut.Find(".sx-playground-preview .sx-security-code.sx-complete .sx-security-code-complete"));
+    }
+
+    [Fact]
+    public void SecurityCodeRaisesCompletedOnceWithTheWholeCode()
+    {
+        var completed = new List<string>();
+        var cut = Render<SxSecurityCode>(p => p.Add(c => c.Length, 4).Add(c => c.OnCompleted, code => completed.Add(code)));
+        foreach (var (digit, i) in "1234".Select((d, i) => (d, i)))
+            cut.FindAll("input")[i].Input(digit.ToString());
+        cut.FindAll("input")[1].Input("");
+        Assert.Equal(["1234"], completed);
+    }
+
+    [Fact]
+    public void PickersHandTheirValues()
+    {
+        var time = Render<TimePickerPage>();
+        time.Find(".sx-playground-preview input[type=time]").Change("14:30");
+        Assert.Equal("14:30", time.Find(".sx-playground-preview input[type=time]").GetAttribute("value"));
+
+        var dateTime = Render<DateTimePickerPage>();
+        dateTime.Find(".sx-playground-preview input").Change("2026-03-04T05:06");
+        Assert.Equal("2026-03-04T05:06", dateTime.Find(".sx-playground-preview input").GetAttribute("value"));
+
+        var calendar = Render<SxCalendarPage>();
+        var tomorrow = DateTime.Today.AddDays(1).ToString("yyyy-MM-dd");
+        calendar.Find($".sx-playground-preview [data-date='{tomorrow}']").Click();
+        Assert.Equal(tomorrow, calendar.Find(".sx-playground-preview .sx-calendar-day.sx-selected").GetAttribute("data-date"));
+
+        var color = Render<ColorPickerPage>();
+        color.Find(".sx-playground-preview input[type=color]").Change("#ff0000");
+        Assert.Equal("#ff0000", color.Find(".sx-playground-preview .sx-color-picker-value").TextContent);
+    }
+
+    [Fact]
+    public void FileUploadListsTheChosenFilesAndRefusesTooMany()
+    {
+        var chosen = new List<string>();
+        var cut = Render<SxFileUpload>(p => p.Add(c => c.Multiple, true).Add(c => c.MaximumFileCount, 2)
+            .Add(c => c.OnFilesSelected, files => chosen.AddRange(files.Select(f => f.Name))));
+        cut.FindComponent<Microsoft.AspNetCore.Components.Forms.InputFile>().UploadFiles(
+            InputFileContent.CreateFromText("a", "a.txt"), InputFileContent.CreateFromText("b", "b.txt"), InputFileContent.CreateFromText("c", "c.txt"));
+        Assert.Equal(["a.txt", "b.txt"], chosen);
+        Assert.Contains("c.txt", cut.Find(".sx-refused").TextContent);
+    }
+
+    [Fact]
+    public void DisabledControlsRaiseNothing()
+    {
+        var raised = 0;
+        Render<SxInput>(p => p.Add(c => c.Disabled, true).Add(c => c.ValueChanged, _ => raised++)).Find("input").Change("x");
+        Render<SxCheckbox>(p => p.Add(c => c.Disabled, true).Add(c => c.ValueChanged, _ => raised++)).Find("input").Change(true);
+        Render<SxSwitch>(p => p.Add(c => c.Disabled, true).Add(c => c.ValueChanged, _ => raised++)).Find("input").Change(true);
+        Render<SxSlider<int>>(p => p.Add(c => c.Disabled, true).Add(c => c.ValueChanged, _ => raised++)).Find("input").Input("5");
+        Render<SxRating>(p => p.Add(c => c.Disabled, true).Add(c => c.ValueChanged, _ => raised++)).Find("button").Click();
+        Render<SxListbox<string>>(p => p.Add(c => c.Disabled, true).Add(c => c.Items, ["a"]).Add(c => c.ValueChanged, _ => raised++)).Find("li").Click();
+        Render<SxSelect<string>>(p => p.Add(c => c.Disabled, true).Add(c => c.Items, ["a"]).Add(c => c.ValueChanged, _ => raised++)).Find("select").Change("a");
+        Assert.Equal(0, raised);
+    }
+
+    [Theory]
+    [InlineData("", null)]
+    [InlineData("abc", null)]
+    [InlineData("150", 100d)]
+    public void NumberInputRefusesEmptyOrBadTextAndKeepsWithinMax(string typed, double? expected)
+    {
+        double? raised = null;
+        var cut = Render<SxNumberInput<double>>(p => p.Add(c => c.Max, "100").Add(c => c.ValueChanged, v => raised = v));
+        cut.Find("input").Change(typed);
+        Assert.Equal(expected, raised);
+    }
+
+    [Fact]
+    public void CalendarDaysOutsideMinAndMaxRaiseNothing()
+    {
+        var raised = 0;
+        var cut = Render<SxCalendar>(p => p.Add(c => c.Value, new DateTime(2026, 5, 15))
+            .Add(c => c.Min, new DateTime(2026, 5, 10)).Add(c => c.Max, new DateTime(2026, 5, 20))
+            .Add(c => c.ValueChanged, _ => raised++));
+        Assert.True(cut.Find("[data-date='2026-05-09']").HasAttribute("disabled"));
+        cut.Find("[data-date='2026-05-09']").Click();
+        Assert.Equal(0, raised);
+    }
+}
