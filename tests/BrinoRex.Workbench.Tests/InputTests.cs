@@ -30,6 +30,17 @@ public class InputTests : WorkbenchContext
         Assert.Equal("42", cut.Find($".sx-playground-preview {field}").GetAttribute("value"));
     }
 
+    [Theory]
+    [InlineData(typeof(CheckboxPage), ".sx-checkbox input")]
+    [InlineData(typeof(SwitchPage), ".sx-switch input")]
+    public void TogglingFlipsTheShownState(Type page, string box)
+    {
+        var cut = RenderPage(page);
+        var wasOn = cut.Find($".sx-playground-preview {box}").HasAttribute("checked");
+        cut.Find($".sx-playground-preview {box}").Change(!wasOn);
+        Assert.NotEqual(wasOn, cut.Find($".sx-playground-preview {box}").HasAttribute("checked"));
+    }
+
     [Fact]
     public void InspectorEditReachesThePreview()
     {

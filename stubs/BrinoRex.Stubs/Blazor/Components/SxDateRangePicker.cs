@@ -17,6 +17,9 @@ public partial class SxDateRangePicker : global::BrinoRex.Blazor.Components.SxSt
     /// <summary>The picked start and end.</summary>
     private DateTime? _start, _end;
 
+    /// <summary>The StartValue and EndValue the range was last taken from.</summary>
+    private (DateTime?, DateTime?)? _takenFrom;
+
     /// <inheritdoc />
     protected override string CssName => "sx-date-range-picker";
 
@@ -38,7 +41,12 @@ public partial class SxDateRangePicker : global::BrinoRex.Blazor.Components.SxSt
     [Parameter] public string Title { get; set; }
 
     /// <inheritdoc />
-    protected override void OnParametersSet() => (_start, _end) = (StartValue, EndValue);
+    protected override void OnParametersSet()
+    {
+        if (_takenFrom == (StartValue, EndValue)) return;
+        _takenFrom = (StartValue, EndValue);
+        (_start, _end) = (StartValue, EndValue);
+    }
 
     /// <summary>Takes a picked start or end, refusing a range that ends before it starts.</summary>
     private void Set(bool isStart, string? text)
