@@ -36,14 +36,3 @@ public partial class SxArtboard : global::BrinoRex.Blazor.Components.SxStandIn
     /// <summary>The Style that callers set.</summary>
     [Parameter] public string Style { get; set; }
 }
-
-/// <summary>
-/// Stand-in for the library's ArtboardResizeEventArgs: the artboard's new size.
-/// </summary>
-public class ArtboardResizeEventArgs : EventArgs
-{
-    /// <summary>The new width in pixels.</summary>
-    public double Width { get; set; }
-    /// <summary>The new height in pixels.</summary>
-    public double Height { get; set; }
-}
