@@ -121,13 +121,17 @@ public class InputTests : WorkbenchContext
         calendar.Find($".sx-playground-preview [data-date='{tomorrow}']").Click();
         Assert.Equal(tomorrow, calendar.Find(".sx-playground-preview .sx-calendar-day.sx-selected").GetAttribute("data-date"));
 
+        var upload = Render<FileUploadPage>();
+        upload.FindComponent<Microsoft.AspNetCore.Components.Forms.InputFile>().UploadFiles(InputFileContent.CreateFromText("hi", "notes.txt"));
+        Assert.Contains("notes.txt", upload.Find(".sx-playground-preview .sx-file-upload-item").TextContent);
+
         var color = Render<ColorPickerPage>();
         color.Find(".sx-playground-preview input[type=color]").Change("#ff0000");
         Assert.Equal("#ff0000", color.Find(".sx-playground-preview .sx-color-picker-value").TextContent);
     }
 
     [Fact]
-    public void FileUploadListsTheChosenFilesAndRefusesTooMany()
+    public void FileUploadHandsOnAcceptedFilesAndRefusesTooMany()
     {
         var chosen = new List<string>();
         var cut = Render<SxFileUpload>(p => p.Add(c => c.Multiple, true).Add(c => c.MaximumFileCount, 2)
