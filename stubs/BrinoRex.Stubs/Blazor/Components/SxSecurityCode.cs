@@ -1,8 +1,7 @@
 /*
  * Stand-in for the library's SxSecurityCode component: Length one-character cells filled from
- * Value. Typing in a cell keeps its character; ValueChanged carries the code typed so far, and
- * OnCompleted the whole code once every cell is filled (the component then also shows itself
- * complete). A disabled code takes nothing.
+ * Value. Typing in a cell keeps its character; once every cell is filled the component shows itself
+ * complete and raises OnCompleted with the whole code. A disabled code takes nothing.
  */
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
@@ -39,8 +38,6 @@ public partial class SxSecurityCode : global::BrinoRex.Blazor.Components.SxStand
     [Parameter] public string Title { get; set; }
     /// <summary>The Value that callers set: the code shown in the cells.</summary>
     [Parameter] public string Value { get; set; }
-    /// <summary>Raised with the code typed so far.</summary>
-    [Parameter] public EventCallback<string> ValueChanged { get; set; }
 
     /// <summary>Whether every cell holds a character.</summary>
     private bool IsComplete => _cells.Length > 0 && _cells.All(c => c.Length == 1);
@@ -54,14 +51,12 @@ public partial class SxSecurityCode : global::BrinoRex.Blazor.Components.SxStand
         _cells = Enumerable.Range(0, Math.Max(Length, 0)).Select(i => i < code.Length ? code[i].ToString() : "").ToArray();
     }
 
-    /// <summary>Keeps the character typed in a cell and reports the code.</summary>
+    /// <summary>Keeps the character typed in a cell and reports the code once it is complete.</summary>
     private async Task TypeAsync(int index, string? text)
     {
         if (Disabled) return;
         _cells[index] = string.IsNullOrEmpty(text) ? "" : text[^1].ToString();
-        var code = string.Concat(_cells);
-        await ValueChanged.InvokeAsync(code);
-        if (IsComplete) await OnCompleted.InvokeAsync(code);
+        if (IsComplete) await OnCompleted.InvokeAsync(string.Concat(_cells));
     }
 
     /// <inheritdoc />
