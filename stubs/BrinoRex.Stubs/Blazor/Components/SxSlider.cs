@@ -1,7 +1,7 @@
 /*
  * Stand-in for the library's SxSlider component: an <input type="range"> between Min and Max
- * (0 to 100 unless set) in steps of Step (1 unless set), with its value shown beside it; moving it
- * raises ValueChanged as TValue. A disabled slider raises nothing.
+ * (0 to 100 unless set) in steps of Step (1 unless set); moving it raises ValueChanged as TValue.
+ * A disabled slider raises nothing.
  */
 using System.Globalization;
 using Microsoft.AspNetCore.Components;
@@ -75,10 +75,6 @@ public partial class SxSlider<TValue> : global::BrinoRex.Blazor.Components.SxSta
         builder.AddAttribute(12, "aria-orientation", Orientation.ToString().ToLowerInvariant());
         builder.AddAttribute(13, "disabled", Disabled);
         builder.AddAttribute(14, "oninput", EventCallback.Factory.Create<ChangeEventArgs>(this, e => SetAsync(e.Value)));
-        builder.CloseElement();
-        builder.OpenElement(15, "span");
-        builder.AddAttribute(16, "class", "sx-slider-value");
-        builder.AddContent(17, SxFieldText.Format(Value));
         builder.CloseElement();
         builder.CloseElement();
     }
