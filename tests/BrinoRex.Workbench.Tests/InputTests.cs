@@ -179,4 +179,26 @@ public class InputTests : WorkbenchContext
         cut.Find("[data-date='2026-05-09']").Click();
         Assert.Equal(0, raised);
     }
+
+    [Fact]
+    public void SearchRaisesOnSearchOnlyOnEnter()
+    {
+        var searched = new List<string>();
+        var cut = Render<SxSearch>(p => p.Add(c => c.OnSearch, text => searched.Add(text)));
+        cut.Find("input").Input("blazor");
+        cut.Find("input").KeyDown("a");
+        cut.Find("input").KeyDown("Enter");
+        Assert.Equal(["blazor"], searched);
+    }
+
+    [Fact]
+    public void DateRangeRefusesAnEndBeforeItsStart()
+    {
+        var cut = Render<DateRangePickerPage>();
+        var start = cut.Find(".sx-playground-preview .sx-date-range-start").GetAttribute("value");
+        cut.Find(".sx-playground-preview .sx-date-range-end").Change("2000-01-01");
+        Assert.NotEqual("2000-01-01", cut.Find(".sx-playground-preview .sx-date-range-end").GetAttribute("value"));
+        cut.Find(".sx-playground-preview .sx-date-range-end").Change(start);
+        Assert.Equal("1 d", cut.Find(".sx-playground-preview .sx-date-range-picker-days").TextContent);
+    }
 }
