@@ -41,12 +41,37 @@ public class InputTests : WorkbenchContext
         Assert.NotEqual(wasOn, cut.Find($".sx-playground-preview {box}").HasAttribute("checked"));
     }
 
-    [Fact]
-    public void InspectorEditReachesThePreview()
+    [Theory]
+    [InlineData(typeof(InputPage))]
+    [InlineData(typeof(NumberInputPage))]
+    [InlineData(typeof(TextAreaPage))]
+    [InlineData(typeof(SearchPage))]
+    [InlineData(typeof(CheckboxPage))]
+    [InlineData(typeof(RadioGroupPage))]
+    [InlineData(typeof(SwitchPage))]
+    [InlineData(typeof(SelectPage))]
+    [InlineData(typeof(ColorPickerPage))]
+    [InlineData(typeof(DateRangePickerPage))]
+    [InlineData(typeof(DateTimePickerPage))]
+    [InlineData(typeof(TimePickerPage))]
+    [InlineData(typeof(TimeRangePickerPage))]
+    [InlineData(typeof(SxListboxPage))]
+    [InlineData(typeof(SxComboboxPage))]
+    public void InspectorLabelEditReachesThePreview(Type page)
     {
-        var cut = Render<InputPage>();
-        cut.Find("[data-prop-id=label]").Change("Your name");
-        Assert.Equal("Your name", cut.Find(".sx-playground-preview .sx-input-label").TextContent);
+        var cut = RenderPage(page);
+        cut.Find("[data-prop-id=label]").Change("Edited label");
+        Assert.Contains("Edited label", cut.Find(".sx-playground-preview").TextContent);
+    }
+
+    [Theory]
+    [InlineData(typeof(RatingPage), "max", ".sx-rating-star")]
+    [InlineData(typeof(SecurityCodePage), "length", ".sx-security-code-cell")]
+    public void InspectorCountEditReachesThePreview(Type page, string prop, string part)
+    {
+        var cut = RenderPage(page);
+        cut.Find($"[data-prop-id={prop}]").Change("4");
+        Assert.Equal(4, cut.FindAll($".sx-playground-preview {part}").Count);
     }
 
     [Fact]
