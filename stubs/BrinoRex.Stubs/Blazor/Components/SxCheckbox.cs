@@ -80,12 +80,13 @@ public partial class SxCheckbox : global::BrinoRex.Blazor.Components.SxStandIn
         builder.AddAttribute(14, "required", Required);
         builder.AddAttribute(15, "aria-checked", Indeterminate ? "mixed" : (Value || Checked) ? "true" : "false");
         builder.AddAttribute(16, "onchange", EventCallback.Factory.Create<ChangeEventArgs>(this, e => SetAsync(e.Value is true or "true" or "on")));
+        builder.AddEventPreventDefaultAttribute(17, "onclick", ReadOnly);
         builder.CloseElement();
         if (!string.IsNullOrEmpty(Label))
         {
-            builder.OpenElement(17, "span");
-            builder.AddAttribute(18, "class", "sx-checkbox-label");
-            builder.AddContent(19, Label);
+            builder.OpenElement(18, "span");
+            builder.AddAttribute(19, "class", "sx-checkbox-label");
+            builder.AddContent(20, Label);
             builder.CloseElement();
         }
         builder.CloseElement();

@@ -66,13 +66,14 @@ public partial class SxSwitch : global::BrinoRex.Blazor.Components.SxStandIn
         builder.AddAttribute(11, "checked", Value);
         builder.AddAttribute(12, "disabled", Disabled);
         builder.AddAttribute(13, "onchange", EventCallback.Factory.Create<ChangeEventArgs>(this, e => SetAsync(e.Value is true or "true" or "on")));
+        builder.AddEventPreventDefaultAttribute(14, "onclick", ReadOnly);
         builder.CloseElement();
         var stateText = Value ? LabelOn : LabelOff;
         if (!string.IsNullOrEmpty(stateText))
         {
-            builder.OpenElement(14, "span");
-            builder.AddAttribute(15, "class", "sx-switch-state");
-            builder.AddContent(16, stateText);
+            builder.OpenElement(15, "span");
+            builder.AddAttribute(16, "class", "sx-switch-state");
+            builder.AddContent(17, stateText);
             builder.CloseElement();
         }
         builder.CloseElement();
