@@ -13,7 +13,7 @@ using Microsoft.AspNetCore.Components.Rendering;
 using BrinoRex.App.Components;
 using BrinoRex.Blazor.Components;
 using static BrinoRex.Blazor.Components.SxPropertyInspector;
-using BrinoRex.Blazor.Components.SxTree;
+using static BrinoRex.Blazor.Components.SxTree;
 using BrinoRex.Blazor.Models;
 using BrinoRex.Workbench.Components;
 using System;

@@ -401,6 +401,8 @@ public enum TimelineOrientation
 {
     /// <summary>Horizontal.</summary>
     Horizontal,
+    /// <summary>Vertical (the timeline's default).</summary>
+    Vertical,
 }
 
 /// <summary>Stand-in for the library's TimelineLinePosition.</summary>
@@ -408,6 +410,8 @@ public enum TimelineLinePosition
 {
     /// <summary>Alternate.</summary>
     Alternate,
+    /// <summary>Start (the timeline's default): all items on one side of the line.</summary>
+    Start,
 }
 
 /// <summary>Stand-in for the library's TileButtonVariant.</summary>
