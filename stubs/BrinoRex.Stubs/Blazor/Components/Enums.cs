@@ -588,6 +588,8 @@ public enum SplitterAppearance
 {
     /// <summary>Subtle.</summary>
     Subtle,
+    /// <summary>Standard.</summary>
+    Standard,
 }
 
 /// <summary>Stand-in for the library's SortDirection.</summary>

@@ -1,30 +1,35 @@
 /*
- * Stand-in for the library's SxFooter component: a plain element carrying the parameters its callers
- * set, rendered by the shared stand-in base.
+ * Stand-in for the library's SxFooter component: the bottom bar of a layout or page, with its
+ * background.
  */
-using System.Linq.Expressions;
 using Microsoft.AspNetCore.Components;
+using Microsoft.AspNetCore.Components.Rendering;
 
 namespace BrinoRex.Blazor.Components;
 
 /// <summary>
-/// Stand-in for SxFooter.
+/// Stand-in for SxFooter: a bottom bar.
 /// </summary>
-public partial class SxFooter : global::BrinoRex.Blazor.Components.SxStandIn
+public partial class SxFooter : SxStandIn
 {
     /// <inheritdoc />
     protected override string CssName => "sx-footer";
 
-    /// <summary>The Background that callers set.</summary>
+    /// <summary>The CSS background.</summary>
     [Parameter] public string Background { get; set; }
-    /// <summary>The ChildContent that callers set.</summary>
+    /// <summary>The bar's content.</summary>
     [Parameter] public RenderFragment ChildContent { get; set; }
-    /// <summary>The Class that callers set.</summary>
+    /// <summary>Extra CSS classes.</summary>
     [Parameter] public string Class { get; set; }
-    /// <summary>The Id that callers set.</summary>
+    /// <summary>The element id.</summary>
     [Parameter] public string Id { get; set; }
-    /// <summary>The Style that callers set.</summary>
+    /// <summary>Inline style, applied after Background.</summary>
     [Parameter] public string Style { get; set; }
-    /// <summary>The Title that callers set.</summary>
+    /// <summary>The element's title (tooltip).</summary>
     [Parameter] public string Title { get; set; }
+
+    /// <inheritdoc />
+    protected override void BuildRenderTree(RenderTreeBuilder builder) =>
+        LayoutMarkup.Element(builder, "footer", CssClass(), Id, Title, ChildContent, "flex: 0 0 auto",
+            string.IsNullOrEmpty(Background) ? null : $"background: {Background}", Style);
 }

@@ -1,32 +1,38 @@
 /*
- * Stand-in for the library's SxHeader component: a plain element carrying the parameters its callers
- * set, rendered by the shared stand-in base.
+ * Stand-in for the library's SxHeader component: the top bar of a layout or page, with its height
+ * and background.
  */
-using System.Linq.Expressions;
 using Microsoft.AspNetCore.Components;
+using Microsoft.AspNetCore.Components.Rendering;
 
 namespace BrinoRex.Blazor.Components;
 
 /// <summary>
-/// Stand-in for SxHeader.
+/// Stand-in for SxHeader: a top bar.
 /// </summary>
-public partial class SxHeader : global::BrinoRex.Blazor.Components.SxStandIn
+public partial class SxHeader : SxStandIn
 {
     /// <inheritdoc />
     protected override string CssName => "sx-header";
 
-    /// <summary>The Background that callers set.</summary>
+    /// <summary>The CSS background.</summary>
     [Parameter] public string Background { get; set; }
-    /// <summary>The ChildContent that callers set.</summary>
+    /// <summary>The bar's content.</summary>
     [Parameter] public RenderFragment ChildContent { get; set; }
-    /// <summary>The Class that callers set.</summary>
+    /// <summary>Extra CSS classes.</summary>
     [Parameter] public string Class { get; set; }
-    /// <summary>The Height that callers set.</summary>
+    /// <summary>The CSS height.</summary>
     [Parameter] public string Height { get; set; }
-    /// <summary>The Id that callers set.</summary>
+    /// <summary>The element id.</summary>
     [Parameter] public string Id { get; set; }
-    /// <summary>The Style that callers set.</summary>
+    /// <summary>Inline style, applied after Height and Background.</summary>
     [Parameter] public string Style { get; set; }
-    /// <summary>The Title that callers set.</summary>
+    /// <summary>The element's title (tooltip).</summary>
     [Parameter] public string Title { get; set; }
+
+    /// <inheritdoc />
+    protected override void BuildRenderTree(RenderTreeBuilder builder) =>
+        LayoutMarkup.Element(builder, "header", CssClass(), Id, Title, ChildContent, "flex: 0 0 auto",
+            string.IsNullOrEmpty(Height) ? null : $"height: {Height}",
+            string.IsNullOrEmpty(Background) ? null : $"background: {Background}", Style);
 }

@@ -1,28 +1,38 @@
 /*
- * Stand-in for the library's SxList component: a plain element carrying the parameters its callers
- * set, rendered by the shared stand-in base.
+ * Stand-in for the library's SxList component: a plain list holding SxListItem children.
  */
-using System.Linq.Expressions;
 using Microsoft.AspNetCore.Components;
+using Microsoft.AspNetCore.Components.Rendering;
 
 namespace BrinoRex.Blazor.Components;
 
 /// <summary>
-/// Stand-in for SxList.
+/// Stand-in for SxList: a list of items.
 /// </summary>
-public partial class SxList : global::BrinoRex.Blazor.Components.SxStandIn
+public partial class SxList : SxStandIn
 {
     /// <inheritdoc />
     protected override string CssName => "sx-list";
 
-    /// <summary>The ChildContent that callers set.</summary>
+    /// <summary>The SxListItem children.</summary>
     [Parameter] public RenderFragment ChildContent { get; set; }
-    /// <summary>The Class that callers set.</summary>
+    /// <summary>Extra CSS classes.</summary>
     [Parameter] public string Class { get; set; }
-    /// <summary>The Id that callers set.</summary>
+    /// <summary>The element id.</summary>
     [Parameter] public string Id { get; set; }
-    /// <summary>The Style that callers set.</summary>
+    /// <summary>Inline style.</summary>
     [Parameter] public string Style { get; set; }
-    /// <summary>The Title that callers set.</summary>
+    /// <summary>The element's title (tooltip).</summary>
     [Parameter] public string Title { get; set; }
+
+    /// <inheritdoc />
+    protected override void BuildRenderTree(RenderTreeBuilder builder)
+    {
+        builder.OpenElement(0, "div");
+        AddCommonAttributes(builder);
+        builder.AddAttribute(4, "role", "list");
+        if (!string.IsNullOrEmpty(Title)) builder.AddAttribute(5, "title", Title);
+        builder.AddContent(6, ChildContent);
+        builder.CloseElement();
+    }
 }

@@ -1,28 +1,69 @@
 /*
- * Stand-in for the library's SxListItem component: a plain element carrying the parameters its callers
- * set, rendered by the shared stand-in base.
+ * Stand-in for the library's SxListItem component: one row of a list with an icon, its text (or
+ * content) and a secondary line. With an OnClick it is a button-like row raising OnClick when
+ * clicked.
  */
-using System.Linq.Expressions;
 using Microsoft.AspNetCore.Components;
+using Microsoft.AspNetCore.Components.Rendering;
 
 namespace BrinoRex.Blazor.Components;
 
 /// <summary>
-/// Stand-in for SxListItem.
+/// Stand-in for SxListItem: one row of a list.
 /// </summary>
-public partial class SxListItem : global::BrinoRex.Blazor.Components.SxStandIn
+public partial class SxListItem : SxStandIn
 {
     /// <inheritdoc />
     protected override string CssName => "sx-list-item";
 
-    /// <summary>The ChildContent that callers set.</summary>
+    /// <summary>Content shown after Text (or instead of it).</summary>
     [Parameter] public RenderFragment ChildContent { get; set; }
-    /// <summary>The Icon that callers set.</summary>
+    /// <summary>The name of the icon shown first.</summary>
     [Parameter] public string Icon { get; set; }
-    /// <summary>The OnClick that callers set.</summary>
+    /// <summary>Raised when the row is clicked; the row is clickable only where this is set.</summary>
     [Parameter] public EventCallback OnClick { get; set; }
-    /// <summary>The SecondaryText that callers set.</summary>
+    /// <summary>The secondary line under the text.</summary>
     [Parameter] public string SecondaryText { get; set; }
-    /// <summary>The Text that callers set.</summary>
+    /// <summary>The row's main text.</summary>
     [Parameter] public string Text { get; set; }
+
+    /// <inheritdoc />
+    protected override void BuildRenderTree(RenderTreeBuilder builder)
+    {
+        var clickable = OnClick.HasDelegate;
+        builder.OpenElement(0, "div");
+        AddCommonAttributes(builder, clickable ? "sx-list-item--clickable" : null);
+        builder.AddAttribute(4, "role", "listitem");
+        if (clickable)
+        {
+            builder.AddAttribute(5, "tabindex", "0");
+            builder.AddAttribute(6, "onclick", OnClick);
+        }
+        if (!string.IsNullOrEmpty(Icon))
+        {
+            builder.OpenElement(7, "span");
+            builder.AddAttribute(8, "class", $"sx-list-item-icon sx-icon-{Icon}");
+            builder.AddAttribute(9, "data-icon", Icon);
+            builder.CloseElement();
+        }
+        builder.OpenElement(10, "div");
+        builder.AddAttribute(11, "class", "sx-list-item-text");
+        if (!string.IsNullOrEmpty(Text))
+        {
+            builder.OpenElement(12, "div");
+            builder.AddAttribute(13, "class", "sx-list-item-primary");
+            builder.AddContent(14, Text);
+            builder.CloseElement();
+        }
+        builder.AddContent(15, ChildContent);
+        if (!string.IsNullOrEmpty(SecondaryText))
+        {
+            builder.OpenElement(16, "div");
+            builder.AddAttribute(17, "class", "sx-list-item-secondary");
+            builder.AddContent(18, SecondaryText);
+            builder.CloseElement();
+        }
+        builder.CloseElement();
+        builder.CloseElement();
+    }
 }

@@ -1,32 +1,45 @@
 /*
- * Stand-in for the library's SxTimeline component: a plain element carrying the parameters its callers
- * set, rendered by the shared stand-in base.
+ * Stand-in for the library's SxTimeline component: an ordered list of SxTimelineItem children along
+ * a vertical (or horizontal) line, all on one side of it or alternating.
  */
-using System.Linq.Expressions;
 using Microsoft.AspNetCore.Components;
+using Microsoft.AspNetCore.Components.Rendering;
 
 namespace BrinoRex.Blazor.Components;
 
 /// <summary>
-/// Stand-in for SxTimeline.
+/// Stand-in for SxTimeline: events along a line.
 /// </summary>
-public partial class SxTimeline : global::BrinoRex.Blazor.Components.SxStandIn
+public partial class SxTimeline : SxStandIn
 {
     /// <inheritdoc />
     protected override string CssName => "sx-timeline";
 
-    /// <summary>The ChildContent that callers set.</summary>
+    /// <summary>The SxTimelineItem children.</summary>
     [Parameter] public RenderFragment ChildContent { get; set; }
-    /// <summary>The Class that callers set.</summary>
+    /// <summary>Extra CSS classes.</summary>
     [Parameter] public string Class { get; set; }
-    /// <summary>The Id that callers set.</summary>
+    /// <summary>The element id.</summary>
     [Parameter] public string Id { get; set; }
-    /// <summary>The LinePosition that callers set.</summary>
-    [Parameter] public TimelineLinePosition LinePosition { get; set; }
-    /// <summary>The Orientation that callers set.</summary>
-    [Parameter] public TimelineOrientation Orientation { get; set; }
-    /// <summary>The Style that callers set.</summary>
+    /// <summary>Whether the items sit on one side of the line or alternate.</summary>
+    [Parameter] public TimelineLinePosition LinePosition { get; set; } = TimelineLinePosition.Start;
+    /// <summary>The direction of the line.</summary>
+    [Parameter] public TimelineOrientation Orientation { get; set; } = TimelineOrientation.Vertical;
+    /// <summary>Inline style.</summary>
     [Parameter] public string Style { get; set; }
-    /// <summary>The Title that callers set.</summary>
+    /// <summary>The element's title (tooltip).</summary>
     [Parameter] public string Title { get; set; }
+
+    /// <inheritdoc />
+    protected override void BuildRenderTree(RenderTreeBuilder builder)
+    {
+        var horizontal = Orientation == TimelineOrientation.Horizontal;
+        builder.OpenElement(0, "ol");
+        builder.AddAttribute(1, "class", CssClass($"sx-timeline--{Orientation.ToString().ToLowerInvariant()} sx-timeline--{LinePosition.ToString().ToLowerInvariant()}"));
+        builder.AddAttribute(2, "style", $"display: flex; flex-direction: {(horizontal ? "row" : "column")}; list-style: none; padding: 0; gap: 1rem; {Style}");
+        if (!string.IsNullOrEmpty(Id)) builder.AddAttribute(3, "id", Id);
+        if (!string.IsNullOrEmpty(Title)) builder.AddAttribute(4, "title", Title);
+        builder.AddContent(5, ChildContent);
+        builder.CloseElement();
+    }
 }
