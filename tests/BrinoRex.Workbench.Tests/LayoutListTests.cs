@@ -133,4 +133,17 @@ public class LayoutListTests : WorkbenchContext
             overflow.QuerySelectorAll(".sx-overflow-item").Select(i => i.TextContent.Trim()));
         Assert.Contains("更多", overflow.QuerySelector(".sx-overflow-menu")!.TextContent);
     }
+
+    [Fact]
+    public void LayoutPlacesSiderBesideContentAndCollapsesIt()
+    {
+        var cut = Render<LayoutPage>();
+        var inner = cut.Find(".sx-layout--has-sider");
+        Assert.NotNull(inner.QuerySelector(":scope > .sx-sider"));
+        Assert.NotNull(inner.QuerySelector(":scope > .sx-content"));
+
+        cut.FindAll(".sx-content .sx-button").First(b => b.TextContent.Contains("切换侧边栏")).Click();
+
+        Assert.Contains("sx-sider--collapsed", cut.Find(".sx-sider").ClassName);
+    }
 }
