@@ -42,25 +42,27 @@ public partial class SxListItem : SxStandIn
         if (!string.IsNullOrEmpty(Icon))
         {
             builder.OpenElement(7, "span");
-            builder.AddAttribute(8, "class", $"sx-list-item-icon sx-icon-{Icon}");
-            builder.AddAttribute(9, "data-icon", Icon);
+            builder.AddAttribute(8, "class", "sx-list-item-icon");
+            builder.OpenComponent<SxIcon>(9);
+            builder.AddComponentParameter(10, "Name", Icon);
+            builder.CloseComponent();
             builder.CloseElement();
         }
-        builder.OpenElement(10, "div");
-        builder.AddAttribute(11, "class", "sx-list-item-text");
+        builder.OpenElement(11, "div");
+        builder.AddAttribute(12, "class", "sx-list-item-text");
         if (!string.IsNullOrEmpty(Text))
         {
-            builder.OpenElement(12, "div");
-            builder.AddAttribute(13, "class", "sx-list-item-primary");
-            builder.AddContent(14, Text);
+            builder.OpenElement(13, "div");
+            builder.AddAttribute(14, "class", "sx-list-item-primary");
+            builder.AddContent(15, Text);
             builder.CloseElement();
         }
-        builder.AddContent(15, ChildContent);
+        builder.AddContent(16, ChildContent);
         if (!string.IsNullOrEmpty(SecondaryText))
         {
-            builder.OpenElement(16, "div");
-            builder.AddAttribute(17, "class", "sx-list-item-secondary");
-            builder.AddContent(18, SecondaryText);
+            builder.OpenElement(17, "div");
+            builder.AddAttribute(18, "class", "sx-list-item-secondary");
+            builder.AddContent(19, SecondaryText);
             builder.CloseElement();
         }
         builder.CloseElement();

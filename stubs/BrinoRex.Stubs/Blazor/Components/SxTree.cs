@@ -110,13 +110,15 @@ public partial class SxTree : SxStandIn
                 builder.AddAttribute(24, "aria-label", item.IsExpanded ? "Collapse" : "Expand");
                 builder.AddAttribute(25, "onclick", EventCallback.Factory.Create(this, () => ToggleAsync(item)));
                 var icon = item.IsExpanded ? ExpandIcon : CollapseIcon;
-                builder.AddContent(26, icon ?? (item.IsExpanded ? "▾" : "▸"));
+                if (icon is null) builder.AddContent(26, item.IsExpanded ? "▾" : "▸");
+                else Icon(builder, icon);
                 builder.CloseElement();
             }
             if (!string.IsNullOrEmpty(item.Icon))
             {
                 builder.OpenElement(27, "span");
-                builder.AddAttribute(28, "class", $"sx-tree-icon sx-icon-{item.Icon}");
+                builder.AddAttribute(28, "class", "sx-tree-icon");
+                Icon(builder, item.Icon);
                 builder.CloseElement();
             }
             builder.OpenElement(29, "span");
@@ -130,6 +132,14 @@ public partial class SxTree : SxStandIn
             builder.CloseElement();
         }
         builder.CloseElement();
+    }
+
+    /// <summary>Renders the named icon.</summary>
+    private static void Icon(RenderTreeBuilder builder, string name)
+    {
+        builder.OpenComponent<SxIcon>(40);
+        builder.AddComponentParameter(41, "Name", name);
+        builder.CloseComponent();
     }
 
     /// <summary>Flips a node's expansion and tells the caller.</summary>
