@@ -49,6 +49,7 @@ public class SxAppRoot : ComponentBase, IDisposable
         builder.CloseComponent();
         builder.OpenComponent<SxErrorHost>(9);
         builder.CloseComponent();
+        builder.OpenComponent<SxToastHost>(10); builder.CloseComponent();
         builder.CloseElement();
     }
 }
