@@ -32,10 +32,11 @@ public class NavigationTests : WorkbenchContext
         Assert.Empty(dialog.FindAll(".sx-playground-preview .sx-dialog"));
 
         var drawer = Render<DrawerPage>();
+        Assert.True(drawer.Find(".sx-playground-preview .sx-drawer").HasAttribute("hidden"));
         drawer.Find(".sx-playground-preview button").Click();
-        Assert.NotNull(drawer.Find(".sx-playground-preview .sx-drawer"));
+        Assert.False(drawer.Find(".sx-playground-preview .sx-drawer").HasAttribute("hidden"));
         drawer.Find(".sx-playground-preview .sx-drawer-close").Click();
-        Assert.Empty(drawer.FindAll(".sx-playground-preview .sx-drawer"));
+        Assert.True(drawer.Find(".sx-playground-preview .sx-drawer").HasAttribute("hidden"));
     }
 
     [Fact]
@@ -143,7 +144,7 @@ public class NavigationTests : WorkbenchContext
         toasts.Notify("same", timeout: 60_000);
 
         Assert.Equal(2, toasts.Toasts.Count);
-        Thread.Sleep(300);
+        SpinWait.SpinUntil(() => toasts.Toasts.Count < 2, TimeSpan.FromSeconds(5));
         var left = Assert.Single(toasts.Toasts);
         Assert.Equal("same", left.Message);
     }

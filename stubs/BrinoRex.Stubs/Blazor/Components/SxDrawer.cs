@@ -1,7 +1,8 @@
 /*
- * Stand-in for the library's SxDrawer component: while IsOpen it shows a panel on its Position side
- * with the header text, a close button, its content and footer. The close button raises
- * IsOpenChanged with false (a disabled drawer's close button does nothing).
+ * Stand-in for the library's SxDrawer component: a panel on its Position side with the header text,
+ * a close button, its content and footer, shown while IsOpen (kept, hidden, while closed, so its
+ * content keeps its state). The close button raises IsOpenChanged with false (a disabled drawer's
+ * close button does nothing).
  */
 using System.Linq.Expressions;
 using Microsoft.AspNetCore.Components;
@@ -66,7 +67,6 @@ public partial class SxDrawer : global::BrinoRex.Blazor.Components.SxStandIn
     /// <inheritdoc />
     protected override void BuildRenderTree(RenderTreeBuilder builder)
     {
-        if (!_open) return;
         var side = Position.ToString().ToLowerInvariant();
         builder.OpenElement(0, "aside");
         builder.AddAttribute(1, "class", CssClass($"sx-drawer-{side}" + (Disabled ? " sx-disabled" : "")));
@@ -75,7 +75,8 @@ public partial class SxDrawer : global::BrinoRex.Blazor.Components.SxStandIn
         if (style.Length > 0) builder.AddAttribute(3, "style", style);
         builder.AddAttribute(4, "role", "dialog");
         builder.AddAttribute(5, "data-position", Position.ToString());
-        if (!string.IsNullOrEmpty(Title)) builder.AddAttribute(6, "title", Title);
+        builder.AddAttribute(6, "hidden", !_open);
+        if (!string.IsNullOrEmpty(Title)) builder.AddAttribute(7, "title", Title);
 
         builder.OpenElement(7, "div");
         builder.AddAttribute(8, "class", "sx-drawer-header");
