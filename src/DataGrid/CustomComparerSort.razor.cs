@@ -379,7 +379,7 @@ public class StringLengthComparer : IComparer<string>
     private static void AddColumn<TProp>(RenderTreeBuilder builder, int sequence,
         Expression<Func<CountryMedals, TProp>> property, string title,
         string? width = null, DataGridAlign? align = null, bool sortable = false,
-        IComparer<TProp>? comparer = null, string? sortBy = null,
+        IComparer<TProp>? comparer = null, SxGridSort<CountryMedals>? sortBy = null,
         SortDirection? initialSortDirection = null, bool isDefaultSortColumn = false)
     {
         // The region gives each call its own sequence space, so the inner numbers 0 to 9 repeat
@@ -392,8 +392,7 @@ public class StringLengthComparer : IComparer<string>
         if (align.HasValue) builder.AddComponentParameter(4, "Align", align.Value);
         if (sortable) builder.AddComponentParameter(5, "Sortable", (bool?)true);
         if (comparer != null) builder.AddComponentParameter(6, "Comparer", comparer);
-        // The sort is passed as a name string, for example "RankSort", not as the RankSort object
-        // itself.
+        // The sort is passed as the RankSort object itself.
         if (sortBy != null) builder.AddComponentParameter(7, "SortBy", sortBy);
         if (initialSortDirection.HasValue) builder.AddComponentParameter(8, "InitialSortDirection", initialSortDirection.Value);
         // Added only when true, so every other column is left at the grid's own default-sort
@@ -448,11 +447,11 @@ public class StringLengthComparer : IComparer<string>
                 AddColumn(columns, 27, c => c.Silver, "Silver", width: "80px", align: DataGridAlign.Right, sortable: true);
                 AddColumn(columns, 28, c => c.Bronze, "Bronze", width: "80px", align: DataGridAlign.Right, sortable: true);
                 AddColumn(columns, 29, c => c.Total, "Total", width: "80px", align: DataGridAlign.Right, sortable: true);
-                // Displays the Gold value but is sorted through the name RankSort; the RankSort
+                // Displays the Gold value but is sorted through RankSort; the RankSort
                 // property orders by gold, then silver, then bronze, all descending. For example,
                 // 10/5/2 and 10/7/1 tie on gold, so 10/7/1 ranks first on silver.
                 AddColumn(columns, 30, c => c.Gold, "Rank", width: "80px", align: DataGridAlign.Right, sortable: true,
-                    sortBy: "RankSort");
+                    sortBy: RankSort);
             }));
             content.CloseComponent();
             content.CloseElement();
@@ -544,7 +543,7 @@ public class StringLengthComparer : IComparer<string>
             AddColumn(columns, 6, c => c.Silver, "Silver", width: "80px", align: DataGridAlign.Right);
             AddColumn(columns, 7, c => c.Bronze, "Bronze", width: "80px", align: DataGridAlign.Right);
             AddColumn(columns, 8, c => c.Gold, "Rank", width: "80px", align: DataGridAlign.Right, sortable: true,
-                sortBy: "RankSort",
+                sortBy: RankSort,
                 initialSortDirection: SortDirection.Descending,
                 isDefaultSortColumn: true);
         }));

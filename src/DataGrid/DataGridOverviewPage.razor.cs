@@ -842,14 +842,14 @@ public class DataGridOverviewPage : ComponentBase
             __builder2.AddComponentParameter(265, "Property", (Expression<Func<DataGridPersonData, string>>)(p => p.Name));
             __builder2.AddComponentParameter(266, "Title", "姓名");
             __builder2.AddComponentParameter(267, "Sortable", (bool?)true);
-            __builder2.AddComponentParameter(268, "Filterable", "true");
+            __builder2.AddComponentParameter(268, "Filterable", true);
             __builder2.CloseComponent();
             __builder2.AddMarkupContent(269, "\n            ");
             __builder2.OpenComponent<SxPropertyColumn<DataGridPersonData, string>>(270);
             __builder2.AddComponentParameter(271, "Property", (Expression<Func<DataGridPersonData, string>>)(p => p.Department));
             __builder2.AddComponentParameter(272, "Title", "部门");
             __builder2.AddComponentParameter(273, "Sortable", (bool?)true);
-            __builder2.AddComponentParameter(274, "Filterable", "true");
+            __builder2.AddComponentParameter(274, "Filterable", true);
             __builder2.CloseComponent();
         }));
         __builder.CloseComponent();

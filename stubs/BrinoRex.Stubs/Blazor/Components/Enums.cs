@@ -870,12 +870,12 @@ public enum DataGridSelectMode
 /// <summary>Stand-in for the library's DataGridRowSize.</summary>
 public enum DataGridRowSize
 {
-    /// <summary>Large.</summary>
-    Large,
-    /// <summary>Medium.</summary>
-    Medium,
-    /// <summary>Small.</summary>
-    Small,
+    /// <summary>Large (row height in pixels).</summary>
+    Large = 48,
+    /// <summary>Medium (row height in pixels).</summary>
+    Medium = 40,
+    /// <summary>Small (row height in pixels).</summary>
+    Small = 32,
 }
 
 /// <summary>Stand-in for the library's DataGridResizeType.</summary>

@@ -25,4 +25,6 @@ public partial class SxTabPanel : global::BrinoRex.Blazor.Components.SxStandIn
     [Parameter] public string Id { get; set; }
     /// <summary>The Label that callers set.</summary>
     [Parameter] public string Label { get; set; }
+    /// <summary>The MinContentHeight that callers set.</summary>
+    [Parameter] public string MinContentHeight { get; set; }
 }

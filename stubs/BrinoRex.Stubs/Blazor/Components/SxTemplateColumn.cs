@@ -1,30 +1,23 @@
 /*
- * Stand-in for the library's SxTemplateColumn component: a plain element carrying the parameters its callers
- * set, rendered by the shared stand-in base.
+ * Stand-in for the library's SxTemplateColumn: a data grid column whose cell is the caller's
+ * template, rendered per item.
  */
-using System.Linq.Expressions;
-using Microsoft.AspNetCore.Components;
-
 namespace BrinoRex.Blazor.Components;
 
 /// <summary>
-/// Stand-in for SxTemplateColumn.
+/// A data grid column rendering a template per item.
 /// </summary>
-public partial class SxTemplateColumn<TGridItem> : global::BrinoRex.Blazor.Components.SxStandIn
+public class SxTemplateColumn<TGridItem> : SxGridColumn<TGridItem>
 {
-    /// <inheritdoc />
-    protected override string CssName => "sx-template-column";
+    /// <summary>The cell template, given the row's item.</summary>
+    [Parameter] public RenderFragment<TGridItem>? ChildContent { get; set; }
+    /// <summary>Extra class of the cells.</summary>
+    [Parameter] public string? CellClass { get; set; }
 
-    /// <summary>The Align that callers set.</summary>
-    [Parameter] public DataGridAlign Align { get; set; }
-    /// <summary>The CellClass that callers set.</summary>
-    [Parameter] public string CellClass { get; set; }
-    /// <summary>The ChildContent that callers set.</summary>
-    [Parameter] public RenderFragment<TGridItem> ChildContent { get; set; }
-    /// <summary>The ColumnOptions that callers set.</summary>
-    [Parameter] public RenderFragment ColumnOptions { get; set; }
-    /// <summary>The Title that callers set.</summary>
-    [Parameter] public string Title { get; set; }
-    /// <summary>The Width that callers set.</summary>
-    [Parameter] public string Width { get; set; }
+    internal override string? CellClassName => CellClass;
+
+    internal override void RenderCell(RenderTreeBuilder builder, TGridItem item)
+    {
+        if (ChildContent is not null) builder.AddContent(0, ChildContent(item));
+    }
 }
