@@ -1,0 +1,144 @@
+/*
+ * Tests of the data grid family through its real pages: rows from the page's data, sorting by the
+ * page's own comparer and sort chain, paging, rows through an items provider, selection and
+ * filtering; plus the filter syntax and single selection they rest on.
+ */
+using AngleSharp.Dom;
+using BrinoRex.Blazor.Components;
+using BrinoRex.Workbench.Models;
+using BrinoRex.Workbench.Pages.DataGrid;
+using Bunit;
+
+namespace BrinoRex.Workbench.Tests;
+
+/// <summary>
+/// The data grid pages show, sort, page, select and filter their data.
+/// </summary>
+public class DataGridTests : WorkbenchContext
+{
+    /// <summary>The grid table whose header holds the given title.</summary>
+    private static IElement Grid<T>(IRenderedComponent<T> cut, string headerTitle) where T : Microsoft.AspNetCore.Components.IComponent =>
+        cut.FindAll("table.sx-datagrid-table").First(t => t.QuerySelectorAll("th").Any(th => th.TextContent.Contains(headerTitle)));
+
+    /// <summary>The texts of one column's cells, top to bottom.</summary>
+    private static List<string> Column(IElement table, int index) =>
+        table.QuerySelectorAll("tbody tr.sx-datagrid-row").Select(tr => tr.QuerySelectorAll("td")[index].TextContent.Trim()).ToList();
+
+    private static IElement SortButton(IElement table, string title) =>
+        table.QuerySelectorAll("th").First(th => th.TextContent.Contains(title)).QuerySelector("button.sx-datagrid-sort-button")!;
+
+    [Fact]
+    public void CustomComparerSort_HeaderClickSortsByTheComparerAndASecondClickReverses()
+    {
+        var cut = Render<DataGridCustomComparerSortPage>();
+        const string title = "Name (sort by length)";
+        var names = CountryMedalsGenerator.GetOlympicMedals().Select(c => c.Name).ToList();
+        Assert.Equal(names, Column(Grid(cut, title), 1));
+
+        SortButton(Grid(cut, title), title).Click();
+        var ascending = Column(Grid(cut, title), 1);
+        Assert.Equal(names.OrderBy(n => n.Length), ascending);
+
+        SortButton(Grid(cut, title), title).Click();
+        Assert.Equal(names.OrderByDescending(n => n.Length), Column(Grid(cut, title), 1));
+    }
+
+    [Fact]
+    public void CustomGridSort_GridOpensInThePageSortChainAndAHeaderClickReversesIt()
+    {
+        var cut = Render<DataGridCustomGridSortPage>();
+        const string title = "部门 (Multi-Sort)";
+        var people = DataGridSampleDataGenerator.Generate(30);
+        var chain = people.OrderBy(p => p.Department).ThenByDescending(p => p.Age).Select(p => p.Id.ToString()).ToList();
+        Assert.Equal(chain, Column(Grid(cut, title), 0));
+
+        SortButton(Grid(cut, title), title).Click();
+        var reversed = people.OrderByDescending(p => p.Department).ThenBy(p => p.Age).Select(p => p.Id.ToString());
+        Assert.Equal(reversed, Column(Grid(cut, title), 0));
+
+        SortButton(Grid(cut, title), title).Click();
+        Assert.Equal(chain, Column(Grid(cut, title), 0));
+    }
+
+    [Fact]
+    public void CustomPaging_PaginatorShowsTheNextPage()
+    {
+        var cut = Render<DataGridCustomPagingPage>();
+        var ids = DataGridSampleDataGenerator.Generate(100).Select(p => p.Id.ToString()).ToList();
+        Assert.Equal(ids.Take(10), Column(cut.FindAll("table.sx-datagrid-table")[0], 0));
+
+        cut.FindAll(".sx-paginator-next")[0].Click();
+
+        Assert.Equal(ids.Skip(10).Take(10), Column(cut.FindAll("table.sx-datagrid-table")[0], 0));
+    }
+
+    [Fact]
+    public void RemoteData_RowsComeThroughTheItemsProvider()
+    {
+        var cut = Render<DataGridRemoteDataPage>();
+        var names = DataGridSampleDataGenerator.Generate(500).Take(20).Select(p => p.Name).ToList();
+
+        cut.WaitForAssertion(() => Assert.Equal(names, Column(Grid(cut, "姓名"), 1)), TimeSpan.FromSeconds(5));
+    }
+
+    [Fact]
+    public void Selection_ShowsTheRowsTickedInTheSelectColumn()
+    {
+        var cut = Render<DataGridSelectionPage>();
+        var people = DataGridSampleDataGenerator.Generate(100);
+
+        Grid(cut, "状态").QuerySelectorAll("input.sx-datagrid-select")[0].Click();
+        Grid(cut, "状态").QuerySelectorAll("input.sx-datagrid-select")[2].Click();
+
+        Assert.Contains($"已选择: 2 项", cut.Markup);
+        Assert.Contains($"{people[0].Name}, {people[2].Name}", cut.Markup);
+        Assert.Equal(2, Grid(cut, "状态").QuerySelectorAll("tr.sx-datagrid-row--selected").Length);
+    }
+
+    [Fact]
+    public void SingleSelect_ARowClickReplacesTheSelection()
+    {
+        var cut = Render<DataGridSelectionPage>();
+        IElement Single() => cut.FindAll("table.sx-datagrid-table").First(t => t.QuerySelector("input[type=radio]") is not null);
+
+        Single().QuerySelectorAll("input.sx-datagrid-select")[0].Click();
+        Single().QuerySelectorAll("input.sx-datagrid-select")[3].Click();
+
+        var selected = Single().QuerySelectorAll("tr.sx-datagrid-row--selected");
+        Assert.Equal(DataGridSampleDataGenerator.Generate(100)[3].Name, Assert.Single(selected).QuerySelectorAll("td")[1].TextContent);
+    }
+
+    [Fact]
+    public void Filter_NarrowsToTheTypedTextAndShowsAllRowsWhenEmptied()
+    {
+        var cut = Render<DataGridFilterPage>();
+        var names = DataGridSampleDataGenerator.Generate(50).Select(p => p.Name).ToList();
+        IElement Basic() => cut.FindAll("table.sx-datagrid-table").First(t => t.QuerySelectorAll("th").Any(th => th.TextContent.Contains("状态")));
+        var header = Basic().QuerySelectorAll("th").First(th => th.TextContent.Contains("姓名"));
+        header.QuerySelector(".sx-datagrid-menu-trigger")!.Click();
+        var typed = names[7][..3];
+
+        Basic().QuerySelector(".sx-datagrid-filter-input")!.Input(typed);
+        Assert.Equal(names.Where(n => n.Contains(typed, StringComparison.OrdinalIgnoreCase)), Column(Basic(), 1));
+
+        Basic().QuerySelector(".sx-datagrid-filter-input")!.Input("");
+        Assert.Equal(names, Column(Basic(), 1));
+    }
+
+    [Theory]
+    [InlineData(35, "20-40", true)]
+    [InlineData(45, "20-40", false)]
+    [InlineData(30, ">=30", true)]
+    [InlineData(30, ">30", false)]
+    [InlineData(30, "abc", false)]
+    [InlineData(true, "yes", true)]
+    [InlineData(false, "1", false)]
+    [InlineData(DataGridSelectMode.Single, "1", true)]
+    [InlineData(DataGridSelectMode.Single, "multiple", false)]
+    [InlineData("Alice Smith", "ali*", true)]
+    [InlineData("Alice Smith", "*son", false)]
+    [InlineData("Alice Smith", "=alice", false)]
+    [InlineData("Alice Smith", "smith", true)]
+    public void FilterSyntax_MatchesByTheValueType(object value, string filter, bool expected) =>
+        Assert.Equal(expected, SxFilterState.Matches(value, filter));
+}
