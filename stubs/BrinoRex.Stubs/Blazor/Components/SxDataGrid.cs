@@ -65,7 +65,7 @@ public class SxDataGrid<TGridItem> : SxStandIn, IDisposable
     [Parameter] public DataGridResizeType ResizeType { get; set; }
     /// <summary>The row height.</summary>
     [Parameter] public DataGridRowSize RowSize { get; set; }
-    /// <summary>Whether column menus are offered.</summary>
+    /// <summary>Whether column menus are offered (the stand-in offers one wherever a column has a filter or options).</summary>
     [Parameter] public bool ShowColumnOptions { get; set; }
     /// <summary>Whether rows highlight on hover.</summary>
     [Parameter] public bool ShowHover { get; set; }
@@ -325,7 +325,7 @@ public class SxDataGrid<TGridItem> : SxStandIn, IDisposable
             builder.CloseRegion();
         }
         var filterable = IsFilterable(column);
-        if (filterable || (column.ColumnOptions is not null && ShowColumnOptions))
+        if (filterable || column.ColumnOptions is not null)
         {
             builder.OpenElement(7, "button");
             builder.AddAttribute(8, "type", "button");
