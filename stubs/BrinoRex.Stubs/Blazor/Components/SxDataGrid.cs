@@ -353,7 +353,7 @@ public class SxDataGrid<TGridItem> : SxStandIn, IDisposable
         builder.CloseRegion();
     }
 
-    private static string CellStyle(SxGridColumn<TGridItem> column, bool header)
+    private static string? CellStyle(SxGridColumn<TGridItem> column, bool header)
     {
         var align = column.Align switch
         {
@@ -362,9 +362,10 @@ public class SxDataGrid<TGridItem> : SxStandIn, IDisposable
             DataGridAlign.Start => "left",
             _ => null,
         };
-        return string.Concat(
+        var style = string.Concat(
             header && column.Width is not null ? $"width: {column.Width}; " : "",
             align is not null ? $"text-align: {align};" : "").Trim();
+        return style.Length > 0 ? style : null;
     }
 
     private async Task OnRowClickAsync(IReadOnlyList<SxGridColumn<TGridItem>> columns, TGridItem item)
