@@ -36,15 +36,3 @@ public partial class SxArtboard : global::BrinoRex.Blazor.Components.SxStandIn
     /// <summary>The Style that callers set.</summary>
     [Parameter] public string Style { get; set; }
 }
-
-/// <summary>
-/// The artboard's new size, as its resize callback reports it (kept here with the artboard until
-/// the playground's owner completes both).
-/// </summary>
-public class ArtboardResizeEventArgs
-{
-    /// <summary>The new width in pixels.</summary>
-    public double Width { get; set; }
-    /// <summary>The new height in pixels.</summary>
-    public double Height { get; set; }
-}
