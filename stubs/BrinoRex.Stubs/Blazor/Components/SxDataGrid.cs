@@ -98,7 +98,8 @@ public class SxDataGrid<TGridItem> : SxStandIn, IDisposable
             if (Pagination is not null) Pagination.CurrentPageChanged += OnPageChanged;
             _subscribed = Pagination;
         }
-        if (ItemsProvider is not null && _rendered && !Equals(ItemsProvider, _lastProvider)) await LoadAsync();
+        if (ItemsProvider is null) _lastProvider = null;
+        else if (_rendered && !Equals(ItemsProvider, _lastProvider)) await LoadAsync();
     }
 
     /// <inheritdoc />
