@@ -125,6 +125,22 @@ public class DataGridTests : WorkbenchContext
         Assert.Equal(names, Column(Basic(), 1));
     }
 
+    [Fact]
+    public void ItemsProvider_AFailureShowsTheErrorContent()
+    {
+        var cut = Render<SxDataGrid<int>>(p => p
+            .Add(g => g.ItemsProvider, _ => throw new InvalidOperationException("offline"))
+            .Add(g => g.ErrorContent, ex => b => b.AddContent(0, "failed: " + ex.Message))
+            .Add(g => g.ChildContent, b =>
+            {
+                b.OpenComponent<SxTemplateColumn<int>>(0);
+                b.AddComponentParameter(1, "ChildContent", (Microsoft.AspNetCore.Components.RenderFragment<int>)(i => t => t.AddContent(0, i)));
+                b.CloseComponent();
+            }));
+
+        cut.WaitForAssertion(() => Assert.Equal("failed: offline", cut.Find("td.sx-datagrid-message").TextContent));
+    }
+
     [Theory]
     [InlineData(35, "20-40", true)]
     [InlineData(45, "20-40", false)]
