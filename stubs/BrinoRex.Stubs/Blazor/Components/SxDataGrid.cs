@@ -132,7 +132,7 @@ public class SxDataGrid<TGridItem> : SxStandIn, IDisposable
     /// <summary>Reloads the rows: fetches the current window again, or recomputes them from Items.</summary>
     public Task RefreshDataAsync() => InvokeAsync(Reload);
 
-    private void OnPageChanged(object? sender, int page) => _ = InvokeAsync(Reload);
+    private void OnPageChanged(object? sender, EventArgs e) => _ = InvokeAsync(Reload);
 
     private Task Reload()
     {
@@ -148,10 +148,11 @@ public class SxDataGrid<TGridItem> : SxStandIn, IDisposable
         return Reload();
     }
 
-    private Task FilterAsync(SxGridColumn<TGridItem> column, string? text)
+    private async Task FilterAsync(SxGridColumn<TGridItem> column, string? text)
     {
         Filters.SetFilter(column.FilterKey, text);
-        return Pagination is not null ? Pagination.SetCurrentPageIndexAsync(0) : Reload();
+        if (Pagination is not null) await Pagination.SetCurrentPageIndexAsync(0);
+        await Reload();
     }
 
     private bool IsFilterable(SxGridColumn<TGridItem> column) => column.FilterableSetting ?? !_filterStateGiven;

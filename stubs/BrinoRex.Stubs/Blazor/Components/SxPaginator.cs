@@ -42,7 +42,7 @@ public class SxPaginator : ComponentBase, IDisposable
         State.TotalItemCountChanged += OnStateChanged;
     }
 
-    private void OnStateChanged<T>(object? sender, T e) => _ = InvokeAsync(StateHasChanged);
+    private void OnStateChanged(object? sender, EventArgs e) => _ = InvokeAsync(StateHasChanged);
 
     private void Unsubscribe()
     {
@@ -65,11 +65,7 @@ public class SxPaginator : ComponentBase, IDisposable
             builder.AddAttribute(3, "class", "sx-paginator-size");
             builder.AddAttribute(4, "value", State.ItemsPerPage.ToString());
             builder.AddAttribute(5, "onchange", EventCallback.Factory.Create<ChangeEventArgs>(this, e =>
-            {
-                if (!int.TryParse(e.Value?.ToString(), out var size)) return Task.CompletedTask;
-                State.ItemsPerPage = size;
-                return State.SetCurrentPageIndexAsync(0);
-            }));
+                int.TryParse(e.Value?.ToString(), out var size) ? State.SetItemsPerPageAsync(size) : Task.CompletedTask));
             foreach (var size in (ItemsPerPageOptions ?? [State.ItemsPerPage]).Append(State.ItemsPerPage).Distinct())
             {
                 builder.OpenElement(6, "option");
