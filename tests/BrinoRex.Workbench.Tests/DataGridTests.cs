@@ -8,6 +8,7 @@ using BrinoRex.Blazor.Components;
 using BrinoRex.Workbench.Models;
 using BrinoRex.Workbench.Pages.DataGrid;
 using Bunit;
+using Microsoft.AspNetCore.Components;
 
 namespace BrinoRex.Workbench.Tests;
 
@@ -17,13 +18,14 @@ namespace BrinoRex.Workbench.Tests;
 public class DataGridTests : WorkbenchContext
 {
     /// <summary>The grid table whose header holds the given title.</summary>
-    private static IElement Grid<T>(IRenderedComponent<T> cut, string headerTitle) where T : Microsoft.AspNetCore.Components.IComponent =>
+    private static IElement Grid<T>(IRenderedComponent<T> cut, string headerTitle) where T : IComponent =>
         cut.FindAll("table.sx-datagrid-table").First(t => t.QuerySelectorAll("th").Any(th => th.TextContent.Contains(headerTitle)));
 
     /// <summary>The texts of one column's cells, top to bottom.</summary>
     private static List<string> Column(IElement table, int index) =>
         table.QuerySelectorAll("tbody tr.sx-datagrid-row").Select(tr => tr.QuerySelectorAll("td")[index].TextContent.Trim()).ToList();
 
+    /// <summary>The sort button in the header cell with the given title.</summary>
     private static IElement SortButton(IElement table, string title) =>
         table.QuerySelectorAll("th").First(th => th.TextContent.Contains(title)).QuerySelector("button.sx-datagrid-sort-button")!;
 
@@ -36,8 +38,7 @@ public class DataGridTests : WorkbenchContext
         Assert.Equal(names, Column(Grid(cut, title), 1));
 
         SortButton(Grid(cut, title), title).Click();
-        var ascending = Column(Grid(cut, title), 1);
-        Assert.Equal(names.OrderBy(n => n.Length), ascending);
+        Assert.Equal(names.OrderBy(n => n.Length), Column(Grid(cut, title), 1));
 
         SortButton(Grid(cut, title), title).Click();
         Assert.Equal(names.OrderByDescending(n => n.Length), Column(Grid(cut, title), 1));
@@ -134,7 +135,7 @@ public class DataGridTests : WorkbenchContext
             .Add(g => g.ChildContent, b =>
             {
                 b.OpenComponent<SxTemplateColumn<int>>(0);
-                b.AddComponentParameter(1, "ChildContent", (Microsoft.AspNetCore.Components.RenderFragment<int>)(i => t => t.AddContent(0, i)));
+                b.AddComponentParameter(1, "ChildContent", (RenderFragment<int>)(i => t => t.AddContent(0, i)));
                 b.CloseComponent();
             }));
 
