@@ -1,46 +1,41 @@
 /*
- * Stand-in for the library's SxBarChart component: a plain element carrying the parameters its callers
- * set, rendered by the shared stand-in base.
+ * Stand-in for the library's SxBarChart, the bar chart: declares the parameters its callers set and
+ * shows its title, settings and data as plain HTML through SxChartStandIn (no drawing engine).
  */
-using System.Linq.Expressions;
-using Microsoft.AspNetCore.Components;
-
 namespace BrinoRex.Blazor.Components;
 
 /// <summary>
 /// Stand-in for SxBarChart.
 /// </summary>
-public partial class SxBarChart : global::BrinoRex.Blazor.Components.SxStandIn
+public partial class SxBarChart : SxChartStandIn
 {
     /// <inheritdoc />
     protected override string CssName => "sx-bar-chart";
 
-    /// <summary>The BarWidth that callers set.</summary>
-    [Parameter] public string BarWidth { get; set; }
-    /// <summary>The BorderRadius that callers set.</summary>
+    /// <summary>Width of the bars, such as 40% or 20.</summary>
+    [Parameter] public string? BarWidth { get; set; }
+
+    /// <summary>Corner radius of the bars.</summary>
     [Parameter] public int BorderRadius { get; set; }
-    /// <summary>The ChartTitle that callers set.</summary>
-    [Parameter] public string ChartTitle { get; set; }
-    /// <summary>The Class that callers set.</summary>
-    [Parameter] public string Class { get; set; }
-    /// <summary>The Data that callers set.</summary>
-    [Parameter] public double[] Data { get; set; }
-    /// <summary>The Disabled that callers set.</summary>
-    [Parameter] public bool Disabled { get; set; }
-    /// <summary>The Horizontal that callers set.</summary>
+
+    /// <summary>The chart's heading.</summary>
+    [Parameter] public string? ChartTitle { get; set; }
+
+    /// <summary>The values, one per label.</summary>
+    [Parameter] public double[] Data { get; set; } = [];
+
+    /// <summary>Lays the bars out horizontally.</summary>
     [Parameter] public bool Horizontal { get; set; }
-    /// <summary>The Id that callers set.</summary>
-    [Parameter] public string Id { get; set; }
-    /// <summary>The LabelPosition that callers set.</summary>
-    [Parameter] public string LabelPosition { get; set; }
-    /// <summary>The Labels that callers set.</summary>
-    [Parameter] public string[] Labels { get; set; }
-    /// <summary>The Options that callers set.</summary>
+
+    /// <summary>Where value labels sit.</summary>
+    [Parameter] public string? LabelPosition { get; set; } = "top";
+
+    /// <summary>The category labels.</summary>
+    [Parameter] public string[] Labels { get; set; } = [];
+
+    /// <summary>Engine options (series, axes ...) for advanced use.</summary>
     [Parameter] public object? Options { get; set; }
-    /// <summary>The ShowLabel that callers set.</summary>
+
+    /// <summary>Shows the value labels.</summary>
     [Parameter] public bool ShowLabel { get; set; }
-    /// <summary>The Style that callers set.</summary>
-    [Parameter] public string Style { get; set; }
-    /// <summary>The Title that callers set.</summary>
-    [Parameter] public string Title { get; set; }
 }

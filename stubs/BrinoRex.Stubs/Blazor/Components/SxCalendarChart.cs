@@ -1,32 +1,20 @@
 /*
- * Stand-in for the library's SxCalendarChart component: a plain element carrying the parameters its callers
- * set, rendered by the shared stand-in base.
+ * Stand-in for the library's SxCalendarChart, the calendar chart: declares the parameters its callers set and
+ * shows its title, settings and data as plain HTML through SxChartStandIn (no drawing engine).
  */
-using System.Linq.Expressions;
-using Microsoft.AspNetCore.Components;
-
 namespace BrinoRex.Blazor.Components;
 
 /// <summary>
 /// Stand-in for SxCalendarChart.
 /// </summary>
-public partial class SxCalendarChart : global::BrinoRex.Blazor.Components.SxStandIn
+public partial class SxCalendarChart : SxChartStandIn
 {
     /// <inheritdoc />
     protected override string CssName => "sx-calendar-chart";
 
-    /// <summary>The ChartTitle that callers set.</summary>
-    [Parameter] public string ChartTitle { get; set; }
-    /// <summary>The Class that callers set.</summary>
-    [Parameter] public string? Class { get; set; }
-    /// <summary>The Disabled that callers set.</summary>
-    [Parameter] public bool Disabled { get; set; }
-    /// <summary>The Id that callers set.</summary>
-    [Parameter] public string? Id { get; set; }
-    /// <summary>The Options that callers set.</summary>
+    /// <summary>The chart's heading.</summary>
+    [Parameter] public string? ChartTitle { get; set; }
+
+    /// <summary>Engine options (series, data, nodes, links ...) that carry the chart's data.</summary>
     [Parameter] public object? Options { get; set; }
-    /// <summary>The Style that callers set.</summary>
-    [Parameter] public string Style { get; set; }
-    /// <summary>The Title that callers set.</summary>
-    [Parameter] public string? Title { get; set; }
 }

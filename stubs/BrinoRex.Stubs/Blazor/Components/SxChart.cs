@@ -1,30 +1,17 @@
 /*
- * Stand-in for the library's SxChart component: a plain element carrying the parameters its callers
- * set, rendered by the shared stand-in base.
+ * Stand-in for the library's SxChart, the general chart: declares the parameters its callers set and
+ * shows its title, settings and data as plain HTML through SxChartStandIn (no drawing engine).
  */
-using System.Linq.Expressions;
-using Microsoft.AspNetCore.Components;
-
 namespace BrinoRex.Blazor.Components;
 
 /// <summary>
 /// Stand-in for SxChart.
 /// </summary>
-public partial class SxChart : global::BrinoRex.Blazor.Components.SxStandIn
+public partial class SxChart : SxChartStandIn
 {
     /// <inheritdoc />
     protected override string CssName => "sx-chart";
 
-    /// <summary>The Class that callers set.</summary>
-    [Parameter] public string? Class { get; set; }
-    /// <summary>The Disabled that callers set.</summary>
-    [Parameter] public bool Disabled { get; set; }
-    /// <summary>The Id that callers set.</summary>
-    [Parameter] public string? Id { get; set; }
-    /// <summary>The OptionJson that callers set.</summary>
-    [Parameter] public string OptionJson { get; set; }
-    /// <summary>The Style that callers set.</summary>
-    [Parameter] public string Style { get; set; }
-    /// <summary>The Title that callers set.</summary>
-    [Parameter] public string? Title { get; set; }
+    /// <summary>The engine options as JSON text.</summary>
+    [Parameter] public string? OptionJson { get; set; }
 }

@@ -1,48 +1,44 @@
 /*
- * Stand-in for the library's SxGaugeChart component: a plain element carrying the parameters its callers
- * set, rendered by the shared stand-in base.
+ * Stand-in for the library's SxGaugeChart, the gauge chart: declares the parameters its callers set and
+ * shows its title, settings and data as plain HTML through SxChartStandIn (no drawing engine).
  */
-using System.Linq.Expressions;
-using Microsoft.AspNetCore.Components;
-
 namespace BrinoRex.Blazor.Components;
 
 /// <summary>
 /// Stand-in for SxGaugeChart.
 /// </summary>
-public partial class SxGaugeChart : global::BrinoRex.Blazor.Components.SxStandIn
+public partial class SxGaugeChart : SxChartStandIn
 {
     /// <inheritdoc />
     protected override string CssName => "sx-gauge-chart";
 
-    /// <summary>The ChartTitle that callers set.</summary>
-    [Parameter] public string ChartTitle { get; set; }
-    /// <summary>The Class that callers set.</summary>
-    [Parameter] public string? Class { get; set; }
-    /// <summary>The DataName that callers set.</summary>
-    [Parameter] public string DataName { get; set; }
-    /// <summary>The Disabled that callers set.</summary>
-    [Parameter] public bool Disabled { get; set; }
-    /// <summary>The EndAngle that callers set.</summary>
-    [Parameter] public int EndAngle { get; set; }
-    /// <summary>The Id that callers set.</summary>
-    [Parameter] public string? Id { get; set; }
-    /// <summary>The Max that callers set.</summary>
-    [Parameter] public double Max { get; set; }
-    /// <summary>The Min that callers set.</summary>
+    /// <summary>The chart's heading.</summary>
+    [Parameter] public string? ChartTitle { get; set; }
+
+    /// <summary>Name of the shown value.</summary>
+    [Parameter] public string? DataName { get; set; } = "Score";
+
+    /// <summary>Angle where the dial ends.</summary>
+    [Parameter] public int EndAngle { get; set; } = -45;
+
+    /// <summary>Largest value of the dial.</summary>
+    [Parameter] public double Max { get; set; } = 100;
+
+    /// <summary>Smallest value of the dial.</summary>
     [Parameter] public double Min { get; set; }
-    /// <summary>The Options that callers set.</summary>
+
+    /// <summary>Engine options (series, axes ...) for advanced use.</summary>
     [Parameter] public object? Options { get; set; }
-    /// <summary>The ShowProgress that callers set.</summary>
+
+    /// <summary>Shows a progress arc.</summary>
     [Parameter] public bool ShowProgress { get; set; }
-    /// <summary>The SplitNumber that callers set.</summary>
-    [Parameter] public int SplitNumber { get; set; }
-    /// <summary>The StartAngle that callers set.</summary>
-    [Parameter] public int StartAngle { get; set; }
-    /// <summary>The Style that callers set.</summary>
-    [Parameter] public string Style { get; set; }
-    /// <summary>The Title that callers set.</summary>
-    [Parameter] public string? Title { get; set; }
-    /// <summary>The Value that callers set.</summary>
-    [Parameter] public double Value { get; set; }
+
+    /// <summary>Number of dial segments.</summary>
+    [Parameter] public int SplitNumber { get; set; } = 10;
+
+    /// <summary>Angle where the dial starts.</summary>
+    [Parameter] public int StartAngle { get; set; } = 225;
+
+    /// <summary>The shown value.</summary>
+    [Parameter] public double Value { get; set; } = 50;
 }

@@ -1,46 +1,41 @@
 /*
- * Stand-in for the library's SxLineChart component: a plain element carrying the parameters its callers
- * set, rendered by the shared stand-in base.
+ * Stand-in for the library's SxLineChart, the line chart: declares the parameters its callers set and
+ * shows its title, settings and data as plain HTML through SxChartStandIn (no drawing engine).
  */
-using System.Linq.Expressions;
-using Microsoft.AspNetCore.Components;
-
 namespace BrinoRex.Blazor.Components;
 
 /// <summary>
 /// Stand-in for SxLineChart.
 /// </summary>
-public partial class SxLineChart : global::BrinoRex.Blazor.Components.SxStandIn
+public partial class SxLineChart : SxChartStandIn
 {
     /// <inheritdoc />
     protected override string CssName => "sx-line-chart";
 
-    /// <summary>The AreaStyle that callers set.</summary>
+    /// <summary>Fills the area under the line.</summary>
     [Parameter] public bool AreaStyle { get; set; }
-    /// <summary>The ChartTitle that callers set.</summary>
-    [Parameter] public string ChartTitle { get; set; }
-    /// <summary>The Class that callers set.</summary>
-    [Parameter] public string Class { get; set; }
-    /// <summary>The Data that callers set.</summary>
-    [Parameter] public double[] Data { get; set; }
-    /// <summary>The Disabled that callers set.</summary>
-    [Parameter] public bool Disabled { get; set; }
-    /// <summary>The Id that callers set.</summary>
-    [Parameter] public string Id { get; set; }
-    /// <summary>The Labels that callers set.</summary>
-    [Parameter] public string[] Labels { get; set; }
-    /// <summary>The LineWidth that callers set.</summary>
-    [Parameter] public int LineWidth { get; set; }
-    /// <summary>The Options that callers set.</summary>
+
+    /// <summary>The chart's heading.</summary>
+    [Parameter] public string? ChartTitle { get; set; }
+
+    /// <summary>The values, one per label.</summary>
+    [Parameter] public double[] Data { get; set; } = [];
+
+    /// <summary>The category labels.</summary>
+    [Parameter] public string[] Labels { get; set; } = [];
+
+    /// <summary>Width of the line.</summary>
+    [Parameter] public int LineWidth { get; set; } = 2;
+
+    /// <summary>Engine options (series, axes ...) for advanced use.</summary>
     [Parameter] public object? Options { get; set; }
-    /// <summary>The ShowSymbol that callers set.</summary>
-    [Parameter] public bool ShowSymbol { get; set; }
-    /// <summary>The Smooth that callers set.</summary>
+
+    /// <summary>Shows a symbol on each point.</summary>
+    [Parameter] public bool ShowSymbol { get; set; } = true;
+
+    /// <summary>Draws the line smooth.</summary>
     [Parameter] public bool Smooth { get; set; }
-    /// <summary>The Style that callers set.</summary>
-    [Parameter] public string Style { get; set; }
-    /// <summary>The SymbolSize that callers set.</summary>
-    [Parameter] public int SymbolSize { get; set; }
-    /// <summary>The Title that callers set.</summary>
-    [Parameter] public string Title { get; set; }
+
+    /// <summary>Size of the point symbols.</summary>
+    [Parameter] public int SymbolSize { get; set; } = 4;
 }

@@ -1,30 +1,17 @@
 /*
- * Stand-in for the library's SxLinesChart component: a plain element carrying the parameters its callers
- * set, rendered by the shared stand-in base.
+ * Stand-in for the library's SxLinesChart, the lines (flow) chart: declares the parameters its callers set and
+ * shows its title, settings and data as plain HTML through SxChartStandIn (no drawing engine).
  */
-using System.Linq.Expressions;
-using Microsoft.AspNetCore.Components;
-
 namespace BrinoRex.Blazor.Components;
 
 /// <summary>
 /// Stand-in for SxLinesChart.
 /// </summary>
-public partial class SxLinesChart : global::BrinoRex.Blazor.Components.SxStandIn
+public partial class SxLinesChart : SxChartStandIn
 {
     /// <inheritdoc />
     protected override string CssName => "sx-lines-chart";
 
-    /// <summary>The Class that callers set.</summary>
-    [Parameter] public string? Class { get; set; }
-    /// <summary>The Disabled that callers set.</summary>
-    [Parameter] public bool Disabled { get; set; }
-    /// <summary>The Id that callers set.</summary>
-    [Parameter] public string? Id { get; set; }
-    /// <summary>The Options that callers set.</summary>
+    /// <summary>Engine options (series, geo ...) for advanced use.</summary>
     [Parameter] public object? Options { get; set; }
-    /// <summary>The Style that callers set.</summary>
-    [Parameter] public string Style { get; set; }
-    /// <summary>The Title that callers set.</summary>
-    [Parameter] public string? Title { get; set; }
 }

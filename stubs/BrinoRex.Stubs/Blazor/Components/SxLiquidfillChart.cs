@@ -1,32 +1,20 @@
 /*
- * Stand-in for the library's SxLiquidfillChart component: a plain element carrying the parameters its callers
- * set, rendered by the shared stand-in base.
+ * Stand-in for the library's SxLiquidfillChart, the liquid fill chart: declares the parameters its callers set and
+ * shows its title, settings and data as plain HTML through SxChartStandIn (no drawing engine).
  */
-using System.Linq.Expressions;
-using Microsoft.AspNetCore.Components;
-
 namespace BrinoRex.Blazor.Components;
 
 /// <summary>
 /// Stand-in for SxLiquidfillChart.
 /// </summary>
-public partial class SxLiquidfillChart : global::BrinoRex.Blazor.Components.SxStandIn
+public partial class SxLiquidfillChart : SxChartStandIn
 {
     /// <inheritdoc />
     protected override string CssName => "sx-liquidfill-chart";
 
-    /// <summary>The ChartTitle that callers set.</summary>
-    [Parameter] public string ChartTitle { get; set; }
-    /// <summary>The Class that callers set.</summary>
-    [Parameter] public string? Class { get; set; }
-    /// <summary>The Disabled that callers set.</summary>
-    [Parameter] public bool Disabled { get; set; }
-    /// <summary>The Id that callers set.</summary>
-    [Parameter] public string? Id { get; set; }
-    /// <summary>The Options that callers set.</summary>
+    /// <summary>The chart's heading.</summary>
+    [Parameter] public string? ChartTitle { get; set; }
+
+    /// <summary>Engine options (series, data, nodes, links ...) that carry the chart's data.</summary>
     [Parameter] public object? Options { get; set; }
-    /// <summary>The Style that callers set.</summary>
-    [Parameter] public string Style { get; set; }
-    /// <summary>The Title that callers set.</summary>
-    [Parameter] public string? Title { get; set; }
 }

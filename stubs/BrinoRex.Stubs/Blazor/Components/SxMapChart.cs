@@ -1,32 +1,20 @@
 /*
- * Stand-in for the library's SxMapChart component: a plain element carrying the parameters its callers
- * set, rendered by the shared stand-in base.
+ * Stand-in for the library's SxMapChart, the map chart: declares the parameters its callers set and
+ * shows its title, settings and data as plain HTML through SxChartStandIn (no drawing engine).
  */
-using System.Linq.Expressions;
-using Microsoft.AspNetCore.Components;
-
 namespace BrinoRex.Blazor.Components;
 
 /// <summary>
 /// Stand-in for SxMapChart.
 /// </summary>
-public partial class SxMapChart : global::BrinoRex.Blazor.Components.SxStandIn
+public partial class SxMapChart : SxChartStandIn
 {
     /// <inheritdoc />
     protected override string CssName => "sx-map-chart";
 
-    /// <summary>The Class that callers set.</summary>
-    [Parameter] public string? Class { get; set; }
-    /// <summary>The Disabled that callers set.</summary>
-    [Parameter] public bool Disabled { get; set; }
-    /// <summary>The Id that callers set.</summary>
-    [Parameter] public string? Id { get; set; }
-    /// <summary>The MapName that callers set.</summary>
-    [Parameter] public string MapName { get; set; }
-    /// <summary>The Options that callers set.</summary>
+    /// <summary>Name of the registered map, such as world or china.</summary>
+    [Parameter] public string? MapName { get; set; }
+
+    /// <summary>Engine options (series, visual map ...) for advanced use.</summary>
     [Parameter] public object? Options { get; set; }
-    /// <summary>The Style that callers set.</summary>
-    [Parameter] public string Style { get; set; }
-    /// <summary>The Title that callers set.</summary>
-    [Parameter] public string? Title { get; set; }
 }

@@ -1,36 +1,26 @@
 /*
- * Stand-in for the library's SxScatterChart component: a plain element carrying the parameters its callers
- * set, rendered by the shared stand-in base.
+ * Stand-in for the library's SxScatterChart, the scatter chart: declares the parameters its callers set and
+ * shows its title, settings and data as plain HTML through SxChartStandIn (no drawing engine).
  */
-using System.Linq.Expressions;
-using Microsoft.AspNetCore.Components;
-
 namespace BrinoRex.Blazor.Components;
 
 /// <summary>
 /// Stand-in for SxScatterChart.
 /// </summary>
-public partial class SxScatterChart : global::BrinoRex.Blazor.Components.SxStandIn
+public partial class SxScatterChart : SxChartStandIn
 {
     /// <inheritdoc />
     protected override string CssName => "sx-scatter-chart";
 
-    /// <summary>The ChartTitle that callers set.</summary>
-    [Parameter] public string ChartTitle { get; set; }
-    /// <summary>The Class that callers set.</summary>
-    [Parameter] public string? Class { get; set; }
-    /// <summary>The Disabled that callers set.</summary>
-    [Parameter] public bool Disabled { get; set; }
-    /// <summary>The Id that callers set.</summary>
-    [Parameter] public string? Id { get; set; }
-    /// <summary>The Options that callers set.</summary>
+    /// <summary>The chart's heading.</summary>
+    [Parameter] public string? ChartTitle { get; set; }
+
+    /// <summary>Engine options (series, axes ...) for advanced use.</summary>
     [Parameter] public object? Options { get; set; }
-    /// <summary>The Style that callers set.</summary>
-    [Parameter] public string Style { get; set; }
-    /// <summary>The Symbol that callers set.</summary>
-    [Parameter] public string Symbol { get; set; }
-    /// <summary>The SymbolSize that callers set.</summary>
-    [Parameter] public int SymbolSize { get; set; }
-    /// <summary>The Title that callers set.</summary>
-    [Parameter] public string? Title { get; set; }
+
+    /// <summary>Point symbol.</summary>
+    [Parameter] public string? Symbol { get; set; } = "circle";
+
+    /// <summary>Size of the point symbols.</summary>
+    [Parameter] public int SymbolSize { get; set; } = 10;
 }
