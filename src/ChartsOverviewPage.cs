@@ -217,7 +217,7 @@ public class ChartsOverviewPage : ComponentBase
         AddText(builder, 0, TypographyVariant.Title3, "扩展图表（需要额外依赖）");
 
         builder.OpenComponent<SxMessageBar>(1);
-        builder.AddComponentParameter(2, "Appearance", "MessageBarAppearance.Warning");
+        builder.AddComponentParameter(2, "Intent", MessageIntent.Warning);
         builder.AddComponentParameter(3, "ChildContent", (RenderFragment)(bar =>
             bar.AddMarkupContent(0, "以下图表类型需要安装额外的 ECharts 扩展包才能正常使用。")));
         builder.CloseComponent();

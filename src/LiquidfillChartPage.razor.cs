@@ -57,7 +57,7 @@ namespace BrinoRex.Workbench.Pages
                 __builder2.AddAttribute(10, "ChildContent", (RenderFragment)(__builder3 =>
                 {
                     __builder3.OpenComponent<SxMessageBar>(11);
-                    __builder3.AddComponentParameter(12, "Appearance", "MessageBarAppearance.Warning");
+                    __builder3.AddComponentParameter(12, "Intent", MessageIntent.Warning);
                     __builder3.AddComponentParameter(13, "Style", "margin-top: var(--sx-spacing-md);");
                     __builder3.AddAttribute(14, "ChildContent", (RenderFragment)(__builder4 =>
                     {

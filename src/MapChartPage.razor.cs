@@ -212,7 +212,7 @@ public class MapChartPage : ComponentBase
         __builder.AddAttribute(60, "ChildContent", (RenderFragment)(__builder2 =>
         {
             __builder2.OpenComponent<SxMessageBar>(61);
-            __builder2.AddComponentParameter(62, "Type", "MessageBarType.Warning");
+            __builder2.AddComponentParameter(62, "Intent", MessageIntent.Warning);
             __builder2.AddAttribute(63, "ChildContent", (RenderFragment)(__builder3 =>
                 __builder3.AddContent(64, "地图组件需要预先注册 GeoJSON 数据才能正常显示。请参考 ECharts 文档获取地图数据。")));
             __builder2.CloseComponent();
@@ -242,7 +242,7 @@ public class MapChartPage : ComponentBase
             __builder2.CloseComponent();
 
             __builder2.OpenComponent<SxMessageBar>(86);
-            __builder2.AddComponentParameter(87, "Type", "MessageBarType.Info");
+            __builder2.AddComponentParameter(87, "Intent", MessageIntent.Info);
             __builder2.AddAttribute(88, "ChildContent", (RenderFragment)(__builder3 =>
                 __builder3.AddContent(89, "下方示例使用模拟数据展示地图配合其他图表类型的效果。")));
             __builder2.CloseComponent();
