@@ -132,7 +132,7 @@ public abstract class SxChartStandIn : SxStandIn
         else if (Param("Options") is { } value)
         {
             try { options = JsonSerializer.SerializeToElement(value, JsonOptions); }
-            catch (Exception ex) when (ex is NotSupportedException or JsonException) { error = ex.Message; }
+            catch (Exception ex) when (ex is NotSupportedException or JsonException or ArgumentException or InvalidOperationException) { error = ex.Message; }
         }
         if (error is not null)
         {
