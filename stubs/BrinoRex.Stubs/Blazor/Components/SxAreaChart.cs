@@ -12,6 +12,9 @@ public partial class SxAreaChart : SxChartStandIn
     /// <inheritdoc />
     protected override string CssName => "sx-area-chart";
 
+    /// <summary>Marks the chart disabled.</summary>
+    [Parameter] public bool Disabled { get; set; }
+
     /// <summary>Opacity of the filled area.</summary>
     [Parameter] public double AreaOpacity { get; set; } = 0.7;
 

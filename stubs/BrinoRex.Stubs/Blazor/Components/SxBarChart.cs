@@ -12,6 +12,9 @@ public partial class SxBarChart : SxChartStandIn
     /// <inheritdoc />
     protected override string CssName => "sx-bar-chart";
 
+    /// <summary>Marks the chart disabled.</summary>
+    [Parameter] public bool Disabled { get; set; }
+
     /// <summary>Width of the bars, such as 40% or 20.</summary>
     [Parameter] public string? BarWidth { get; set; }
 

@@ -12,6 +12,9 @@ public partial class SxChart : SxChartStandIn
     /// <inheritdoc />
     protected override string CssName => "sx-chart";
 
+    /// <summary>Marks the chart disabled.</summary>
+    [Parameter] public bool Disabled { get; set; }
+
     /// <summary>The engine options as JSON text.</summary>
     [Parameter] public string? OptionJson { get; set; }
 }

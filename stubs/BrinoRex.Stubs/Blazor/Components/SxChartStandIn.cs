@@ -14,7 +14,7 @@ namespace BrinoRex.Blazor.Components;
 
 /// <summary>
 /// Plain rendering shared by the chart stand-ins. Derived charts declare their own parameters;
-/// the ones named Data, Labels, Options, OptionJson and ChartTitle are read by name.
+/// the ones named Data, Labels, Options, OptionJson, ChartTitle and Disabled are read by name.
 /// </summary>
 public abstract class SxChartStandIn : SxStandIn
 {
@@ -22,7 +22,7 @@ public abstract class SxChartStandIn : SxStandIn
     private const int MaxItems = 40;
 
     /// <summary>Parameters shown by their own part of the chart rather than in the settings list.</summary>
-    private static readonly HashSet<string> OwnParts = ["Data", "Labels", "Options", "OptionJson", "ChartTitle"];
+    private static readonly HashSet<string> OwnParts = ["Data", "Labels", "Options", "OptionJson", "ChartTitle", "Disabled"];
 
     /// <summary>Writes option objects as the JSON the charting engine would receive.</summary>
     private static readonly JsonSerializerOptions JsonOptions = new() { Encoder = JavaScriptEncoder.UnsafeRelaxedJsonEscaping };
@@ -39,16 +39,14 @@ public abstract class SxChartStandIn : SxStandIn
     /// <summary>The element's title (its hover text); shown as the heading when no ChartTitle is given.</summary>
     [Parameter] public string? Title { get; set; }
 
-    /// <summary>Marks the chart disabled.</summary>
-    [Parameter] public bool Disabled { get; set; }
-
     /// <inheritdoc />
     protected override void BuildRenderTree(RenderTreeBuilder builder)
     {
+        var disabled = Param("Disabled") is true;
         builder.OpenElement(0, "div");
-        AddCommonAttributes(builder, (CssName == "sx-chart" ? "" : "sx-chart") + (Disabled ? " sx-chart-disabled" : ""));
+        AddCommonAttributes(builder, (CssName == "sx-chart" ? "" : "sx-chart") + (disabled ? " sx-chart-disabled" : ""));
         if (!string.IsNullOrEmpty(Title)) builder.AddAttribute(4, "title", Title);
-        if (Disabled) builder.AddAttribute(5, "aria-disabled", "true");
+        if (disabled) builder.AddAttribute(5, "aria-disabled", "true");
 
         var heading = Param("ChartTitle") as string;
         if (string.IsNullOrEmpty(heading)) heading = Title;

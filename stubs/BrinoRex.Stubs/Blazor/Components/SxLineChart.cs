@@ -12,6 +12,9 @@ public partial class SxLineChart : SxChartStandIn
     /// <inheritdoc />
     protected override string CssName => "sx-line-chart";
 
+    /// <summary>Marks the chart disabled.</summary>
+    [Parameter] public bool Disabled { get; set; }
+
     /// <summary>Fills the area under the line.</summary>
     [Parameter] public bool AreaStyle { get; set; }
 

@@ -12,6 +12,9 @@ public partial class SxLinesChart : SxChartStandIn
     /// <inheritdoc />
     protected override string CssName => "sx-lines-chart";
 
+    /// <summary>Marks the chart disabled.</summary>
+    [Parameter] public bool Disabled { get; set; }
+
     /// <summary>Engine options (series, geo ...) for advanced use.</summary>
     [Parameter] public object? Options { get; set; }
 }

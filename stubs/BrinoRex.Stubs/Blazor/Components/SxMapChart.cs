@@ -12,6 +12,9 @@ public partial class SxMapChart : SxChartStandIn
     /// <inheritdoc />
     protected override string CssName => "sx-map-chart";
 
+    /// <summary>Marks the chart disabled.</summary>
+    [Parameter] public bool Disabled { get; set; }
+
     /// <summary>Name of the registered map, such as world or china.</summary>
     [Parameter] public string? MapName { get; set; }
 

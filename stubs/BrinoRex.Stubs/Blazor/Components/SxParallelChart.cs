@@ -12,6 +12,9 @@ public partial class SxParallelChart : SxChartStandIn
     /// <inheritdoc />
     protected override string CssName => "sx-parallel-chart";
 
+    /// <summary>Marks the chart disabled.</summary>
+    [Parameter] public bool Disabled { get; set; }
+
     /// <summary>The chart's heading.</summary>
     [Parameter] public string? ChartTitle { get; set; }
 

@@ -12,6 +12,9 @@ public partial class SxSankeyChart : SxChartStandIn
     /// <inheritdoc />
     protected override string CssName => "sx-sankey-chart";
 
+    /// <summary>Marks the chart disabled.</summary>
+    [Parameter] public bool Disabled { get; set; }
+
     /// <summary>The chart's heading.</summary>
     [Parameter] public string? ChartTitle { get; set; }
 

@@ -12,6 +12,9 @@ public partial class SxThemeRiverChart : SxChartStandIn
     /// <inheritdoc />
     protected override string CssName => "sx-theme-river-chart";
 
+    /// <summary>Marks the chart disabled.</summary>
+    [Parameter] public bool Disabled { get; set; }
+
     /// <summary>Engine options (series, axes ...) for advanced use.</summary>
     [Parameter] public object? Options { get; set; }
 }

@@ -12,6 +12,9 @@ public partial class SxTreeMapChart : SxChartStandIn
     /// <inheritdoc />
     protected override string CssName => "sx-tree-map-chart";
 
+    /// <summary>Marks the chart disabled.</summary>
+    [Parameter] public bool Disabled { get; set; }
+
     /// <summary>The chart's heading.</summary>
     [Parameter] public string? ChartTitle { get; set; }
 
