@@ -62,11 +62,18 @@ public abstract class SxChartStandIn : SxStandIn
         RenderSettings(builder);
         builder.CloseRegion();
         builder.OpenRegion(10);
-        RenderDataTable(builder);
+        var hasData = RenderDataTable(builder);
         builder.CloseRegion();
         builder.OpenRegion(11);
-        RenderOptions(builder);
+        hasData |= RenderOptions(builder);
         builder.CloseRegion();
+        if (!hasData)
+        {
+            builder.OpenElement(12, "div");
+            builder.AddAttribute(13, "class", "sx-chart-empty");
+            builder.AddContent(14, "No data");
+            builder.CloseElement();
+        }
         builder.CloseElement();
     }
 
@@ -94,13 +101,13 @@ public abstract class SxChartStandIn : SxStandIn
         builder.CloseElement();
     }
 
-    /// <summary>Shows Labels and Data side by side, one row per point.</summary>
-    private void RenderDataTable(RenderTreeBuilder builder)
+    /// <summary>Shows Labels and Data side by side, one row per point; false when there are none.</summary>
+    private bool RenderDataTable(RenderTreeBuilder builder)
     {
         var values = (Param("Data") as IEnumerable)?.Cast<object?>().ToList() ?? [];
         var labels = (Param("Labels") as IEnumerable<string>)?.ToList() ?? [];
         var rows = Math.Max(values.Count, labels.Count);
-        if (rows == 0) return;
+        if (rows == 0) return false;
         builder.OpenElement(0, "table");
         builder.AddAttribute(1, "class", "sx-chart-data");
         for (var i = 0; i < rows; i++)
@@ -115,10 +122,11 @@ public abstract class SxChartStandIn : SxStandIn
             builder.CloseElement();
         }
         builder.CloseElement();
+        return true;
     }
 
-    /// <summary>Shows what the option object or the option JSON carries as a nested list.</summary>
-    private void RenderOptions(RenderTreeBuilder builder)
+    /// <summary>Shows what the option object or the option JSON carries as a nested list; false when there is nothing to show.</summary>
+    private bool RenderOptions(RenderTreeBuilder builder)
     {
         JsonElement? options = null;
         string? error = null;
@@ -139,11 +147,12 @@ public abstract class SxChartStandIn : SxStandIn
             builder.AddContent(2, error);
             builder.CloseElement();
         }
-        if (options is not { } root) return;
+        if (options is not { } root) return error is not null;
         builder.OpenElement(3, "div");
         builder.AddAttribute(4, "class", "sx-chart-options");
         RenderJson(builder, root);
         builder.CloseElement();
+        return true;
     }
 
     /// <summary>Renders one JSON value: objects as key lists, arrays of plain values on one line, other arrays as item lists.</summary>
