@@ -35,7 +35,27 @@ public static class WorkbenchServices
 
         // Charts.
 
-        // Identity.
+        // Identity: the built-in demo users by default, OpenID Connect when the settings choose it.
+        var identity = new BrinoRex.Identity.IdentityOptions();
+        configuration.GetSection("Identity").Bind(identity);
+        services.AddSingleton(identity);
+        services.AddScoped<BrinoRex.Core.Identity.CurrentUser>();
+        services.AddScoped<BrinoRex.Core.Identity.ICurrentUser>(sp => sp.GetRequiredService<BrinoRex.Core.Identity.CurrentUser>());
+        services.AddScoped<BrinoRex.Core.Identity.ITenantContext, BrinoRex.Core.Identity.TenantContext>();
+        services.AddScoped<BrinoRex.Identity.Builtin.BuiltinIdentityService>();
+        services.AddScoped<BrinoRex.Identity.IIdentityService>(sp => identity.Mode == BrinoRex.Identity.AuthenticationMode.Builtin
+            ? sp.GetRequiredService<BrinoRex.Identity.Builtin.BuiltinIdentityService>()
+            : ActivatorUtilities.CreateInstance<BrinoRex.Identity.OidcIdentityService>(sp));
+        services.AddScoped<BrinoRex.Identity.SharedProfileStore>();
+        services.AddScoped<BrinoRex.Identity.ISharedProfileService, BrinoRex.Identity.SharedProfileService>();
+        services.AddScoped<BrinoRex.Identity.Admin.ISharedProfileAdminService, BrinoRex.Identity.Admin.SharedProfileAdminService>();
+        services.AddScoped<BrinoRex.Identity.Preferences.IUserPreferencesService, BrinoRex.Identity.Preferences.UserPreferencesService>();
+        services.AddOidcAuthentication(options =>
+        {
+            options.ProviderOptions.Authority = identity.OpenIdConnect?.Authority;
+            options.ProviderOptions.ClientId = identity.OpenIdConnect?.ClientId;
+            options.ProviderOptions.ResponseType = "code";
+        });
 
         // Admin.
 

@@ -55,7 +55,7 @@ public partial class UserBarPage : ComponentBase, IDisposable
     private RenderFragment RenderNavBarUserBar => __builder =>
     {
         __builder.OpenComponent<SxIdentityUserBar>(0);
-        __builder.AddComponentParameter(1, "Compact", "true");
+        __builder.AddComponentParameter(1, "Compact", true);
         __builder.CloseComponent();
     };
 

@@ -48,7 +48,7 @@ public partial class SxSelect<TValue> : global::BrinoRex.Blazor.Components.SxSta
     /// <summary>The SelectedValues that callers set.</summary>
     [Parameter] public object? SelectedValues { get; set; }
     /// <summary>The Style that callers set.</summary>
-    [Parameter] public TValue Style { get; set; }
+    [Parameter] public string? Style { get; set; }
     /// <summary>The Title that callers set.</summary>
     [Parameter] public TValue Title { get; set; }
     /// <summary>The Value that callers set.</summary>

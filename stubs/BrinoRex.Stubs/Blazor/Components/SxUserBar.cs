@@ -1,9 +1,12 @@
 /*
- * Stand-in for the library's SxUserBar component: a plain element carrying the parameters its callers
- * set, rendered by the shared stand-in base.
+ * Stand-in for the library's SxUserBar component: the user bar at the bottom of a sidebar. It
+ * shows the given user's avatar with a presence dot, name and subtitle (only the avatar while the
+ * cascaded shell is collapsed); clicking the user raises OnUserClick and opens a menu with the
+ * caller's MenuContent, Settings and Logout. A quick settings button raises OnSettings directly.
  */
-using System.Linq.Expressions;
 using Microsoft.AspNetCore.Components;
+using Microsoft.AspNetCore.Components.Rendering;
+using BrinoRex.Blazor.Components.App;
 
 namespace BrinoRex.Blazor.Components;
 
@@ -12,33 +15,103 @@ namespace BrinoRex.Blazor.Components;
 /// </summary>
 public partial class SxUserBar : global::BrinoRex.Blazor.Components.SxStandIn
 {
+    private bool _menuOpen;
+
     /// <inheritdoc />
     protected override string CssName => "sx-user-bar";
 
-    /// <summary>The AvatarSize that callers set.</summary>
-    [Parameter] public ControlSize AvatarSize { get; set; }
-    /// <summary>The MenuContent that callers set.</summary>
-    [Parameter] public RenderFragment MenuContent { get; set; }
-    /// <summary>The OnLogout that callers set.</summary>
+    /// <summary>The shell the bar sits in, if any.</summary>
+    [CascadingParameter] public SxAppShellContext? ShellContext { get; set; }
+
+    /// <summary>The avatar's size.</summary>
+    [Parameter] public ControlSize AvatarSize { get; set; } = ControlSize.Medium;
+    /// <summary>Extra menu entries before Settings and Logout.</summary>
+    [Parameter] public RenderFragment? MenuContent { get; set; }
+    /// <summary>Raised by the menu's Logout.</summary>
     [Parameter] public EventCallback OnLogout { get; set; }
-    /// <summary>The OnSettings that callers set.</summary>
+    /// <summary>Raised by Settings and by the quick settings button.</summary>
     [Parameter] public EventCallback OnSettings { get; set; }
-    /// <summary>The OnUserClick that callers set.</summary>
+    /// <summary>Raised when the user is clicked.</summary>
     [Parameter] public EventCallback OnUserClick { get; set; }
-    /// <summary>The ShowLogout that callers set.</summary>
-    [Parameter] public bool ShowLogout { get; set; }
-    /// <summary>The ShowQuickSettings that callers set.</summary>
-    [Parameter] public bool ShowQuickSettings { get; set; }
-    /// <summary>The ShowSettings that callers set.</summary>
-    [Parameter] public bool ShowSettings { get; set; }
-    /// <summary>The UseGlassEffect that callers set.</summary>
-    [Parameter] public bool UseGlassEffect { get; set; }
-    /// <summary>The UserAvatarUrl that callers set.</summary>
+    /// <summary>Whether the menu offers Logout.</summary>
+    [Parameter] public bool ShowLogout { get; set; } = true;
+    /// <summary>Whether the quick settings button shows.</summary>
+    [Parameter] public bool ShowQuickSettings { get; set; } = true;
+    /// <summary>Whether the menu offers Settings.</summary>
+    [Parameter] public bool ShowSettings { get; set; } = true;
+    /// <summary>Whether the bar has the translucent look.</summary>
+    [Parameter] public bool UseGlassEffect { get; set; } = true;
+    /// <summary>The avatar picture's address.</summary>
     [Parameter] public string? UserAvatarUrl { get; set; }
-    /// <summary>The UserName that callers set.</summary>
-    [Parameter] public string UserName { get; set; }
-    /// <summary>The UserPresence that callers set.</summary>
+    /// <summary>The user's name.</summary>
+    [Parameter] public string? UserName { get; set; }
+    /// <summary>The user's presence.</summary>
     [Parameter] public AvatarPresence UserPresence { get; set; }
-    /// <summary>The UserSubtitle that callers set.</summary>
-    [Parameter] public string UserSubtitle { get; set; }
+    /// <summary>The line under the name, such as the email.</summary>
+    [Parameter] public string? UserSubtitle { get; set; }
+
+    /// <inheritdoc />
+    protected override void BuildRenderTree(RenderTreeBuilder builder)
+    {
+        var collapsed = ShellContext?.Collapsed == true;
+        builder.OpenElement(0, "div");
+        AddCommonAttributes(builder, $"{(UseGlassEffect ? "sx-user-bar--glass" : null)} {(collapsed ? "sx-user-bar--collapsed" : null)}".Trim());
+        builder.OpenElement(10, "button");
+        builder.AddAttribute(11, "type", "button");
+        builder.AddAttribute(12, "class", "sx-user-bar-user");
+        builder.AddAttribute(13, "onclick", EventCallback.Factory.Create(this, OnUserClicked));
+        builder.OpenRegion(14);
+        SxAvatar.Render(builder, $"sx-avatar sx-avatar--{AvatarSize.ToString().ToLowerInvariant()}", UserAvatarUrl, UserName);
+        builder.CloseRegion();
+        builder.OpenElement(15, "span");
+        builder.AddAttribute(16, "class", $"sx-user-bar-presence sx-presence--{UserPresence.ToString().ToLowerInvariant()}");
+        builder.AddAttribute(17, "title", UserPresence.ToString());
+        builder.CloseElement();
+        if (!collapsed)
+        {
+            Text(builder, 18, "sx-user-bar-name", UserName);
+            Text(builder, 19, "sx-user-bar-subtitle", UserSubtitle);
+        }
+        builder.CloseElement();
+        if (ShowQuickSettings && !collapsed) Button(builder, 20, "sx-user-bar-quick-settings", "⚙", OnSettings);
+        if (_menuOpen)
+        {
+            builder.OpenElement(30, "div");
+            builder.AddAttribute(31, "class", "sx-user-bar-menu");
+            builder.AddContent(32, MenuContent);
+            if (ShowSettings) Button(builder, 33, "sx-user-bar-settings", "Settings", OnSettings);
+            if (ShowLogout) Button(builder, 34, "sx-user-bar-logout", "Logout", OnLogout);
+            builder.CloseElement();
+        }
+        builder.CloseElement();
+    }
+
+    private async Task OnUserClicked()
+    {
+        _menuOpen = !_menuOpen;
+        await OnUserClick.InvokeAsync();
+    }
+
+    private static void Text(RenderTreeBuilder builder, int sequence, string cssClass, string? text)
+    {
+        if (string.IsNullOrEmpty(text)) return;
+        builder.OpenRegion(sequence);
+        builder.OpenElement(0, "span");
+        builder.AddAttribute(1, "class", cssClass);
+        builder.AddContent(2, text);
+        builder.CloseElement();
+        builder.CloseRegion();
+    }
+
+    private static void Button(RenderTreeBuilder builder, int sequence, string cssClass, string text, EventCallback onClick)
+    {
+        builder.OpenRegion(sequence);
+        builder.OpenElement(0, "button");
+        builder.AddAttribute(1, "type", "button");
+        builder.AddAttribute(2, "class", cssClass);
+        builder.AddAttribute(3, "onclick", onClick);
+        builder.AddContent(4, text);
+        builder.CloseElement();
+        builder.CloseRegion();
+    }
 }
