@@ -3,7 +3,10 @@
  * (the same call Program.cs makes) and a loose JavaScript runtime.
  */
 using Bunit;
+using Microsoft.AspNetCore.Components.Authorization;
+using Microsoft.AspNetCore.Components.WebAssembly.Authentication;
 using Microsoft.Extensions.Configuration;
+using Microsoft.Extensions.DependencyInjection;
 
 namespace BrinoRex.Workbench.Tests;
 
@@ -20,5 +23,7 @@ public abstract class WorkbenchContext : BunitContext
             .AddJsonFile(Path.Combine(AppContext.BaseDirectory, "appsettings.json"), optional: true)
             .Build();
         Services.AddWorkbenchServices(configuration, "http://localhost/");
+        // bUnit's placeholder authentication state would shadow the OIDC one that /authentication needs.
+        Services.AddScoped<AuthenticationStateProvider, RemoteAuthenticationService<RemoteAuthenticationState, RemoteUserAccount, OidcProviderOptions>>();
     }
 }

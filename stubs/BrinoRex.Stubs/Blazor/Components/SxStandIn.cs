@@ -22,8 +22,9 @@ public abstract class SxStandIn : ComponentBase
     /// <summary>The sx- class name of the element, such as sx-button.</summary>
     protected abstract string CssName { get; }
 
-    /// <summary>Reads a parameter of this component by name, or null where it has none.</summary>
-    protected object? Param(string name) => GetType().GetProperty(name)?.GetValue(this);
+    /// <summary>Reads a parameter of this component by name (any case, as Blazor matches them), or null where it has none.</summary>
+    protected object? Param(string name) =>
+        GetType().GetProperty(name, BindingFlags.Public | BindingFlags.Instance | BindingFlags.IgnoreCase)?.GetValue(this);
 
     /// <summary>The element's class: the sx- name followed by the caller's Class.</summary>
     protected string CssClass(string? extra = null) =>

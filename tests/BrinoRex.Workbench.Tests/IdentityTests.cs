@@ -1,0 +1,179 @@
+/*
+ * Tests of the identity pages (demo sign-in, user bar, auth guard, shared profile, preferences,
+ * tenant switcher, /authentication) through their real markup, and of the rules they rest on.
+ */
+using AngleSharp.Dom;
+using Microsoft.AspNetCore.Components;
+using Microsoft.Extensions.DependencyInjection;
+using BrinoRex.Blazor.Components.Identity;
+using BrinoRex.Core.Identity;
+using BrinoRex.Identity.Builtin;
+using BrinoRex.Identity.Preferences;
+using BrinoRex.Workbench.Pages;
+using BrinoRex.Workbench.Pages.Identity;
+
+namespace BrinoRex.Workbench.Tests;
+
+/// <summary>
+/// The identity family's jobs and rules.
+/// </summary>
+public class IdentityTests : WorkbenchContext
+{
+    private void SignIn(string userId) =>
+        Services.GetRequiredService<BuiltinIdentityService>().LoginAsAsync(DemoUsers.GetAll().Single(u => u.UserId == userId));
+
+    private static void Click<T>(IRenderedComponent<T> cut, string text) where T : IComponent =>
+        cut.FindAll(".sx-button").First(b => b.TextContent.Contains(text)).Click();
+
+    private static IElement Card<T>(IRenderedComponent<T> cut, string title) where T : IComponent =>
+        cut.FindAll(".sx-card").Last(c => c.TextContent.Contains(title));
+
+    [Fact]
+    public void OverviewSignsInAsDemoAdminAndOut()
+    {
+        var cut = Render<IdentityOverviewPage>();
+        Assert.Contains("You are not logged in", cut.Markup);
+
+        cut.FindAll(".demo-user-card")[0].Click();
+        Assert.Contains("Administrators", cut.Markup);
+        Assert.Contains("admin:settings", cut.Markup);
+        Assert.Empty(cut.FindAll(".demo-user-card"));
+
+        Click(cut, "Logout");
+        Assert.Contains("You are not logged in", cut.Markup);
+    }
+
+    [Fact]
+    public void ShellUserBarLogsInAndRaisesSettings()
+    {
+        var settings = 0;
+        var cut = Render<SxIdentityUserBar>(p => p.Add(b => b.OnSettings, () => settings++));
+        cut.Find(".sx-identity-user-bar-login").Click();
+        Assert.Equal("Admin User", cut.Find(".sx-identity-user-bar-name").TextContent);
+        cut.Find(".sx-identity-user-bar-settings").Click();
+        Assert.Equal(1, settings);
+    }
+
+    [Fact]
+    public void GuardPageOpensForTheSignedInUsersRolesAndPermissions()
+    {
+        var cut = Render<AuthGuardPage>();
+        Assert.Contains("Admin access required", cut.Markup);
+
+        Click(cut, "Regular User (user)");
+        Assert.Contains("Admin access required", cut.Markup);
+        Assert.Contains("You have write permission", cut.Markup);
+        Assert.Contains("Insufficient permissions for admin settings", cut.Markup);
+    }
+
+    [Theory]
+    [InlineData(null, null, null, false)]
+    [InlineData("demo-user", "admin", null, false)]
+    [InlineData("demo-manager", "admin,manager", null, true)]
+    [InlineData("demo-user", null, "write,admin:settings", false)]
+    [InlineData("demo-admin", null, "write,admin:settings", true)]
+    public void GuardNeedsOneOfItsRolesAndAllItsPermissions(string? userId, string? roles, string? permissions, bool shown)
+    {
+        if (userId is not null) SignIn(userId);
+        var cut = Render<SxAuthGuard>(p => p
+            .Add(g => g.Roles, roles?.Split(','))
+            .Add(g => g.Permissions, permissions?.Split(','))
+            .Add(g => g.ChildContent, "<p>in</p>")
+            .Add(g => g.UnauthorizedContent, "<p>out</p>"));
+        Assert.Equal(shown ? "in" : "out", cut.Find("p").TextContent);
+    }
+
+    [Fact]
+    public void SharedProfileSavesLanguageThemeAndTimezone()
+    {
+        var cut = Render<SharedProfilePage>();
+        Click(cut, "Regular User");
+        var form = Card(cut, "Edit Shared Profile");
+        form.QuerySelectorAll("select")[0].Change("ja-JP");
+        Card(cut, "Edit Shared Profile").QuerySelectorAll("select")[1].Change("dark");
+        Card(cut, "Edit Shared Profile").QuerySelectorAll("select")[2].Change("Asia/Tokyo");
+        Click(cut, "Save Changes");
+
+        var again = Render<SharedProfilePage>();
+        var shown = again.Find(".sx-grid").TextContent;
+        Assert.Contains("ja-JP", shown);
+        Assert.Contains("dark", shown);
+        Assert.Contains("Asia/Tokyo", shown);
+    }
+
+    [Fact]
+    public void PreferencesInheritFromTheNearestScopeAndFallBackWhenCleared()
+    {
+        SignIn("demo-user");
+        var cut = Render<PreferencesPage>();
+        void Save(string scope, string theme)
+        {
+            cut.FindAll("select")[0].Change(scope);
+            cut.FindAll("select")[1].Change(theme);
+            Click(cut, "Save");
+        }
+        Save("/", "light");
+        Save("/devtools", "dark");
+
+        Click(cut, "/devtools/ide");
+        var resolved = Card(cut, "Resolved Preferences").TextContent;
+        Assert.Contains("dark", resolved);
+        Assert.Contains("Resolved from scopes: /devtools", resolved);
+
+        Click(cut, "Clear Scope");
+        resolved = Card(cut, "Resolved Preferences").TextContent;
+        Assert.Contains("light", resolved);
+        Assert.DoesNotContain("/devtools", resolved.Replace("Scope: /devtools/ide", ""));
+    }
+
+    [Fact]
+    public async Task PreferencesFallBackToParentScopesThenDefaults()
+    {
+        SignIn("demo-user");
+        var preferences = Services.GetRequiredService<IUserPreferencesService>();
+        await preferences.UpdatePreferencesAsync(new PreferencesUpdate { PreferredLanguage = "en-US" }, "/");
+        await preferences.UpdatePreferencesAsync(new PreferencesUpdate { ThemePreference = "dark" }, "devtools/");
+
+        var ide = await preferences.GetPreferencesAsync("/devtools/ide");
+        Assert.Equal(("dark", "en-US"), (ide.ThemePreference, ide.PreferredLanguage));
+        Assert.Equal(["/devtools", "/"], ide.ResolvedFrom);
+        var root = await preferences.GetPreferencesAsync("/");
+        Assert.Equal(UserPreferencesService.DefaultTheme, root.ThemePreference);
+        Assert.Equal(ResolvedPreferences.DefaultSource, root.Sources["themePreference"]);
+    }
+
+    [Fact]
+    public void TenantSwitchChangesTheRolesShown()
+    {
+        var cut = Render<TenantSwitcherPage>();
+        Click(cut, "Multi-Tenant User");
+        Assert.Contains("Acme Corporation", Card(cut, "Current Tenant Context").TextContent);
+
+        cut.Find("select.sx-tenant-switcher").Change("globex");
+        var current = Card(cut, "Current Tenant Context").TextContent;
+        Assert.Contains("Globex Inc.", current);
+        Assert.Contains("member", current);
+        Assert.DoesNotContain("Owner", current);
+    }
+
+    [Fact]
+    public async Task SwitchingToAnUnknownTenantChangesNothing()
+    {
+        SignIn("demo-multi");
+        var tenants = Services.GetRequiredService<ITenantContext>();
+        var raised = 0;
+        tenants.TenantChanged += _ => raised++;
+        await tenants.SwitchTenantAsync("unknown");
+        Assert.Equal("acme", tenants.CurrentTenantId);
+        Assert.Equal(0, raised);
+    }
+
+    [Theory]
+    [InlineData("logged-out", "You have been successfully logged out.")]
+    [InlineData("login-failed", "There was an error during the login process.")]
+    public void AuthenticationPageShowsItsOwnMessages(string action, string message)
+    {
+        var cut = Render<Authentication>(p => p.Add(a => a.Action, action));
+        Assert.Contains(message, cut.Find(".authentication-message").TextContent);
+    }
+}
