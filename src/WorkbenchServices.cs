@@ -22,10 +22,12 @@ public static class WorkbenchServices
         services.AddScoped(_ => new HttpClient { BaseAddress = new Uri(baseAddress) });
 
         // Shell, theme and language.
+        services.AddScoped<IThemeState, ThemeState>();
         services.AddScoped<ILocaleState>(_ => new LocaleState());
         services.AddScoped<IBrinoRexLocalizer>(sp => new BrinoRexLocalizer(sp.GetRequiredService<ILocaleState>(), LoadStrings()));
 
         // Component playground and docs.
+        services.AddSingleton<BrinoRex.Blazor.Components.ISxDocService, BrinoRex.Workbench.Services.DocService>();
 
         // Input, display and content components.
 
