@@ -55,6 +55,16 @@ public class IdentityTests : WorkbenchContext
     }
 
     [Fact]
+    public void UserBarPageInspectorDrivesThePreview()
+    {
+        var cut = Render<BrinoRex.Workbench.Pages.UserBarPage>();
+        cut.Find("[data-prop-id=userName]").Change("Li Si");
+        Assert.Equal("Li Si", cut.Find(".sx-playground-preview .sx-user-bar-name").TextContent);
+        cut.Find("[data-prop-id=isCollapsed]").Change(true);
+        Assert.Empty(cut.FindAll(".sx-playground-preview .sx-user-bar-name"));
+    }
+
+    [Fact]
     public void GuardPageOpensForTheSignedInUsersRolesAndPermissions()
     {
         var cut = Render<AuthGuardPage>();

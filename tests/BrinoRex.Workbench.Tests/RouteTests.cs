@@ -26,7 +26,8 @@ public class RouteTests : WorkbenchContext
         var type = typeof(WorkbenchApp).Assembly.GetType(typeName)!;
         var parameters = type.GetProperties()
             .Where(p => p.IsDefined(typeof(ParameterAttribute)) && p.PropertyType == typeof(string))
-            .ToDictionary(p => p.Name, p => (object?)"demo");
+            // /authentication/{action} takes only the authentication actions, such as logged-out.
+            .ToDictionary(p => p.Name, p => (object?)(p.Name == "Action" ? "logged-out" : "demo"));
         var cut = Render(builder =>
         {
             builder.OpenComponent(0, type);
