@@ -51,7 +51,8 @@ public static class WorkbenchServices
         services.AddScoped<BrinoRex.Identity.SharedProfileStore>();
         services.AddScoped<BrinoRex.Identity.ISharedProfileService, BrinoRex.Identity.SharedProfileService>();
         services.AddScoped<BrinoRex.Identity.Admin.ISharedProfileAdminService, BrinoRex.Identity.Admin.SharedProfileAdminService>();
-        services.AddScoped<BrinoRex.Identity.Preferences.IUserPreferencesService, BrinoRex.Identity.Preferences.UserPreferencesService>();
+        services.AddScoped<BrinoRex.Identity.Preferences.UserPreferencesService>();
+        services.AddScoped<BrinoRex.Identity.Preferences.IUserPreferencesService>(sp => sp.GetRequiredService<BrinoRex.Identity.Preferences.UserPreferencesService>());
         services.AddOidcAuthentication(options =>
         {
             options.ProviderOptions.Authority = identity.OpenIdConnect?.Authority;

@@ -88,6 +88,10 @@ public class UserPreferencesService(ICurrentUser user) : IUserPreferencesService
             .Select(n => "/" + string.Join('/', parts.Take(n))).ToList();
     }
 
+    /// <summary>Every scope every user stores, as (user id, preferences), for administration.</summary>
+    public IReadOnlyList<(string UserId, UserPreferences Preferences)> GetAllStored() =>
+        _store.Select(e => (e.Key.User, e.Value)).OrderBy(e => e.User).ThenBy(e => e.Value.ScopePath).ToList();
+
     /// <inheritdoc />
     public Task<ResolvedPreferences> GetPreferencesAsync(string scopePath) => Task.FromResult(Resolve(scopePath));
 
