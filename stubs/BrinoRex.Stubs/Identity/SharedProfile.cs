@@ -1,8 +1,8 @@
 /*
  * Stand-in for the identity library's shared profile: the preferences a user shares across
  * applications (display name, avatar, language, theme, timezone), one in-memory store of them,
- * ISharedProfileService for the signed-in user's own profile (created from the user on first
- * read) and, in BrinoRex.Identity.Admin, ISharedProfileAdminService over every profile.
+ * ISharedProfileService for the signed-in user's own profile (created from the user at first
+ * sign-in or read) and, in BrinoRex.Identity.Admin, ISharedProfileAdminService over every profile.
  * Fields are named in camelCase in updates and patches (displayName, preferredLanguage ...).
  */
 using BrinoRex.Core.Identity;
@@ -81,6 +81,22 @@ public class SharedProfileStore
         return true;
     }
 
+    /// <summary>The user's profile, first created with the user's name and avatar and default preferences.</summary>
+    public SharedProfile GetOrCreate(string userId, string? displayName, string? avatarUrl)
+    {
+        if (!_profiles.ContainsKey(userId))
+            Put(userId, new SharedProfile
+            {
+                UserId = userId,
+                DisplayName = displayName,
+                AvatarUrl = avatarUrl,
+                PreferredLanguage = "zh-CN",
+                ThemePreference = "system",
+                Timezone = "Asia/Shanghai"
+            });
+        return _profiles[userId].Clone();
+    }
+
     /// <summary>Deletes a profile; false when there was none.</summary>
     public bool Delete(string userId)
     {
@@ -137,21 +153,8 @@ public class SharedProfileService : ISharedProfileService, IDisposable
     /// <inheritdoc />
     public void Dispose() => _store.Changed -= OnStoreChanged;
 
-    private SharedProfile? GetOrCreate()
-    {
-        if (!_user.IsAuthenticated || _user.UserId is null) return null;
-        if (_store.Get(_user.UserId) is { } existing) return existing;
-        _store.Put(_user.UserId, new SharedProfile
-        {
-            UserId = _user.UserId,
-            DisplayName = _user.DisplayName ?? _user.Email,
-            AvatarUrl = _user.AvatarUrl,
-            PreferredLanguage = "zh-CN",
-            ThemePreference = "system",
-            Timezone = "Asia/Shanghai"
-        });
-        return _store.Get(_user.UserId);
-    }
+    private SharedProfile? GetOrCreate() =>
+        _user.IsAuthenticated && _user.UserId is { } id ? _store.GetOrCreate(id, _user.DisplayName ?? _user.Email, _user.AvatarUrl) : null;
 
     private void OnStoreChanged(string userId)
     {

@@ -1,13 +1,14 @@
 /*
  * Stand-in for the identity library's built-in identity service: signs in as one of the demo
- * users (no server) by making the current user that user, and signs out to anonymous.
+ * users (no server) by making the current user that user (whose shared profile is created at the
+ * first sign-in), and signs out to anonymous.
  */
 using BrinoRex.Core.Identity;
 
 namespace BrinoRex.Identity.Builtin;
 
 /// <summary>Signs in as built-in demo users.</summary>
-public class BuiltinIdentityService(CurrentUser currentUser) : IIdentityService
+public class BuiltinIdentityService(CurrentUser currentUser, SharedProfileStore profiles) : IIdentityService
 {
     private BuiltinUser? _user;
 
@@ -20,10 +21,14 @@ public class BuiltinIdentityService(CurrentUser currentUser) : IIdentityService
     /// <summary>Raised with the user after each sign-in.</summary>
     public event Action<BuiltinUser>? SignedIn;
 
-    /// <summary>Signs in as the given user: the current user becomes that user and raises Changed.</summary>
+    /// <summary>
+    /// Signs in as the given user: creates the user's shared profile at the first sign-in, and the
+    /// current user becomes that user and raises Changed.
+    /// </summary>
     public Task LoginAsAsync(BuiltinUser user)
     {
         _user = user;
+        profiles.GetOrCreate(user.UserId, user.DisplayName, user.AvatarUrl);
         currentUser.SignIn(user.UserId, user.DisplayName, user.Email, user.AvatarUrl, user.Roles, user.Groups,
             user.ClientRoles, user.TenantMemberships);
         SignedIn?.Invoke(user);
