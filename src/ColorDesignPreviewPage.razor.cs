@@ -83,12 +83,17 @@ public class ColorDesignPreviewPage : ComponentBase, IDisposable
         // The seeds are handed to the scope as parameters, and the page body is passed as its
         // ChildContent. Every var(...) reference rendered below therefore resolves against the
         // scope's values rather than the global theme.
+        builder.OpenElement(5, "div");
+        builder.AddAttribute(6, "style", "display: flex;");
+        builder.OpenComponent<ColorPreviewSidebar>(7);
+        builder.CloseComponent();
         builder.OpenComponent<SxThemeScope>(0);
         builder.AddComponentParameter(1, "PrimarySeedHex", State.PrimarySeedHex);
         builder.AddComponentParameter(2, "BackgroundSeedHex", State.BackgroundSeedHex);
         builder.AddComponentParameter(3, "Style", "flex: 1; display: flex; flex-direction: column;");
         builder.AddComponentParameter(4, "ChildContent", (RenderFragment)RenderPageContent);
         builder.CloseComponent();
+        builder.CloseElement();
     }
 
     private void RenderPageContent(RenderTreeBuilder builder)

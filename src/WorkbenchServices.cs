@@ -23,6 +23,7 @@ public static class WorkbenchServices
 
         // Shell, theme and language.
         services.AddScoped<BrinoRex.Blazor.Services.SxErrorService>();
+        services.AddScoped<BrinoRex.Workbench.Services.ColorPreviewState>();
         services.AddScoped<IThemeState, ThemeState>();
         services.AddScoped<ILocaleState>(_ => new LocaleState());
         services.AddScoped<IBrinoRexLocalizer>(sp => new BrinoRexLocalizer(sp.GetRequiredService<ILocaleState>(), LoadStrings()));

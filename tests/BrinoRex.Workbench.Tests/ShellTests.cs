@@ -42,6 +42,7 @@ public class ShellTests : WorkbenchContext
         var cut = Render<WorkbenchApp>();
         cut.WaitForAssertion(() => Assert.Contains("BrinoRex 工作台", cut.Find(".sx-app-shell-title").TextContent));
 
+        cut.Find(".sx-identity-user-bar-settings").Click();
         cut.Find(".sx-settings-language").Change("en-US");
         Assert.Equal("en-US", Services.GetRequiredService<ILocaleState>().CultureName);
         cut.WaitForAssertion(() => Assert.Contains("BrinoRex Workbench", cut.Find(".sx-app-shell-title").TextContent));
