@@ -251,19 +251,24 @@ public class SxDataGrid<TGridItem> : SxStandIn, IDisposable
         var columns = _columns.ToList();
         builder.OpenElement(0, "table");
         builder.AddAttribute(1, "class", "sx-datagrid-table");
-        if (!string.IsNullOrEmpty(GridTemplateColumns)) builder.AddAttribute(2, "style", $"grid-template-columns: {GridTemplateColumns}");
+        // With GridTemplateColumns the table lays its cells out as a CSS grid of those tracks.
+        var templated = !string.IsNullOrEmpty(GridTemplateColumns);
+        var contents = templated ? "display: contents;" : null;
+        if (templated) builder.AddAttribute(2, "style", $"display: grid; grid-template-columns: {GridTemplateColumns};");
         if (GenerateHeader != GenerateHeaderOption.None)
         {
             builder.OpenElement(3, "thead");
             if (GenerateHeader == GenerateHeaderOption.Sticky) builder.AddAttribute(4, "class", "sx-datagrid-header--sticky");
-            builder.OpenElement(5, "tr");
-            builder.AddAttribute(6, "class", "sx-datagrid-header-row");
+            builder.AddAttribute(5, "style", contents);
+            builder.OpenElement(6, "tr");
+            builder.AddAttribute(7, "class", "sx-datagrid-header-row");
+            builder.AddAttribute(8, "style", contents);
             foreach (var column in columns)
             {
-                builder.OpenElement(7, "th");
+                builder.OpenElement(9, "th");
                 builder.SetKey(column);
-                builder.AddAttribute(8, "class", "sx-datagrid-header-cell" + (ReferenceEquals(column, _sortColumn) ? (_sortAscending ? " sx-datagrid-sorted-asc" : " sx-datagrid-sorted-desc") : ""));
-                builder.AddAttribute(9, "style", CellStyle(column, true));
+                builder.AddAttribute(10, "class", "sx-datagrid-header-cell" + (ReferenceEquals(column, _sortColumn) ? (_sortAscending ? " sx-datagrid-sorted-asc" : " sx-datagrid-sorted-desc") : ""));
+                builder.AddAttribute(11, "style", CellStyle(column, true));
                 RenderHeaderCell(builder, column, rows);
                 builder.CloseElement();
             }
@@ -271,15 +276,18 @@ public class SxDataGrid<TGridItem> : SxStandIn, IDisposable
             builder.CloseElement();
         }
         builder.OpenElement(20, "tbody");
+        builder.AddAttribute(21, "style", contents);
         if (_error is not null || (_loading && LoadingContent is not null) || rows.Count == 0)
         {
-            builder.OpenElement(21, "tr");
-            builder.OpenElement(22, "td");
-            builder.AddAttribute(23, "colspan", Math.Max(1, columns.Count));
-            builder.AddAttribute(24, "class", "sx-datagrid-message");
-            if (_error is not null) builder.AddContent(25, ErrorContent?.Invoke(_error) ?? (RenderFragment)(b => b.AddContent(0, _error.Message)));
-            else if (_loading) builder.AddContent(26, LoadingContent);
-            else builder.AddContent(27, EmptyContent);
+            builder.OpenElement(22, "tr");
+            builder.AddAttribute(23, "style", contents);
+            builder.OpenElement(24, "td");
+            builder.AddAttribute(25, "colspan", Math.Max(1, columns.Count));
+            builder.AddAttribute(26, "class", "sx-datagrid-message");
+            if (templated) builder.AddAttribute(27, "style", "grid-column: 1 / -1;");
+            if (_error is not null) builder.AddContent(28, ErrorContent?.Invoke(_error) ?? (RenderFragment)(b => b.AddContent(0, _error.Message)));
+            else if (_loading) builder.AddContent(29, LoadingContent);
+            else builder.AddContent(30, EmptyContent);
             builder.CloseElement();
             builder.CloseElement();
         }
@@ -287,17 +295,19 @@ public class SxDataGrid<TGridItem> : SxStandIn, IDisposable
         {
             foreach (var item in rows)
             {
-                builder.OpenElement(30, "tr");
+                builder.OpenElement(31, "tr");
                 var selected = columns.Any(c => c.IsSelected(item));
-                builder.AddAttribute(31, "class", selected ? "sx-datagrid-row sx-datagrid-row--selected" : "sx-datagrid-row");
-                if (Enum.IsDefined(RowSize)) builder.AddAttribute(32, "style", $"height: {(int)RowSize}px");
-                builder.AddAttribute(33, "onclick", EventCallback.Factory.Create(this, () => OnRowClickAsync(columns, item)));
+                builder.AddAttribute(32, "class", selected ? "sx-datagrid-row sx-datagrid-row--selected" : "sx-datagrid-row");
+                builder.AddAttribute(33, "style", contents ?? (Enum.IsDefined(RowSize) ? $"height: {(int)RowSize}px" : null));
+                builder.AddAttribute(34, "onclick", EventCallback.Factory.Create(this, () => OnRowClickAsync(columns, item)));
                 foreach (var column in columns)
                 {
-                    builder.OpenElement(34, "td");
-                    builder.AddAttribute(35, "class", string.IsNullOrEmpty(column.CellClassName) ? "sx-datagrid-cell" : "sx-datagrid-cell " + column.CellClassName);
-                    builder.AddAttribute(36, "style", CellStyle(column, false));
+                    builder.OpenElement(35, "td");
+                    builder.AddAttribute(36, "class", string.IsNullOrEmpty(column.CellClassName) ? "sx-datagrid-cell" : "sx-datagrid-cell " + column.CellClassName);
+                    builder.AddAttribute(37, "style", CellStyle(column, false));
+                    builder.OpenRegion(38);
                     column.RenderCell(builder, item);
+                    builder.CloseRegion();
                     builder.CloseElement();
                 }
                 builder.CloseElement();
@@ -309,7 +319,7 @@ public class SxDataGrid<TGridItem> : SxStandIn, IDisposable
 
     private void RenderHeaderCell(RenderTreeBuilder builder, SxGridColumn<TGridItem> column, IReadOnlyList<TGridItem> rows)
     {
-        builder.OpenRegion(10);
+        builder.OpenRegion(12);
         if (column.IsSortable)
         {
             builder.OpenElement(0, "button");
