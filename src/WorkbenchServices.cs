@@ -22,6 +22,7 @@ public static class WorkbenchServices
         services.AddScoped(_ => new HttpClient { BaseAddress = new Uri(baseAddress) });
 
         // Shell, theme and language.
+        services.AddScoped<BrinoRex.Blazor.Services.SxErrorService>();
         services.AddScoped<IThemeState, ThemeState>();
         services.AddScoped<ILocaleState>(_ => new LocaleState());
         services.AddScoped<IBrinoRexLocalizer>(sp => new BrinoRexLocalizer(sp.GetRequiredService<ILocaleState>(), LoadStrings()));
@@ -32,6 +33,7 @@ public static class WorkbenchServices
         // Input, display and content components.
 
         // Navigation, overlays, layout and lists.
+        services.AddScoped<BrinoRex.Blazor.Services.ISxToastService, BrinoRex.Blazor.Services.SxToastService>();
 
         // Data grid.
 
