@@ -1,6 +1,7 @@
 /*
- * Stand-in for the library's SxAnchoredRegion component: a plain element carrying the parameters its callers
- * set, rendered by the shared stand-in base.
+ * Stand-in for the library's SxAnchoredRegion component: its content in a region placed next to
+ * the element named by AnchorId, on the side Position names (the stand-in marks the anchor and
+ * side; it measures nothing).
  */
 using System.Linq.Expressions;
 using Microsoft.AspNetCore.Components;
@@ -33,4 +34,17 @@ public partial class SxAnchoredRegion : global::BrinoRex.Blazor.Components.SxSta
     [Parameter] public string Style { get; set; }
     /// <summary>The Title that callers set.</summary>
     [Parameter] public string Title { get; set; }
+
+    /// <inheritdoc />
+    protected override void BuildRenderTree(RenderTreeBuilder builder)
+    {
+        builder.OpenElement(0, "div");
+        AddCommonAttributes(builder, FixedPlacement ? "sx-fixed" : null);
+        if (!string.IsNullOrEmpty(Title)) builder.AddAttribute(4, "title", Title);
+        if (!string.IsNullOrEmpty(AnchorId)) builder.AddAttribute(5, "data-anchor", AnchorId);
+        builder.AddAttribute(6, "data-position", Position.ToString());
+        builder.AddAttribute(7, "data-auto-update", AutoUpdateMode.ToString());
+        builder.AddContent(8, ChildContent);
+        builder.CloseElement();
+    }
 }
