@@ -137,16 +137,22 @@ public class NavigationTests : WorkbenchContext
     }
 
     [Fact]
-    public void ToastIsRemovedOnlyAfterItsOwnTimeout()
+    public void ToastIsRemovedOnlyAfterItsOwnTimeoutAndNotWhileHeld()
     {
         var toasts = new SxToastService();
         toasts.Notify("same", timeout: 30);
         toasts.Notify("same", timeout: 60_000);
+        toasts.Notify("held", timeout: 30);
+        var held = toasts.Toasts[2];
+        toasts.Pause(held);
 
-        Assert.Equal(2, toasts.Toasts.Count);
+        SpinWait.SpinUntil(() => toasts.Toasts.Count < 3, TimeSpan.FromSeconds(5));
+        Thread.Sleep(100);
+        Assert.Equal(new[] { 60_000, 30 }, toasts.Toasts.Select(t => t.Timeout));
+
+        toasts.Resume(held);
         SpinWait.SpinUntil(() => toasts.Toasts.Count < 2, TimeSpan.FromSeconds(5));
-        var left = Assert.Single(toasts.Toasts);
-        Assert.Equal("same", left.Message);
+        Assert.Equal(60_000, Assert.Single(toasts.Toasts).Timeout);
     }
 
     [Fact]

@@ -1,6 +1,7 @@
 /*
  * Stand-in for the library's toast host: SxAppRoot holds one; it shows the toasts of
- * ISxToastService grouped by position, each with its title, message and a close button.
+ * ISxToastService grouped by position, each with its title, message and a close button; the
+ * pointer resting on a toast holds it.
  */
 using BrinoRex.Blazor.Services;
 
@@ -38,23 +39,25 @@ public class SxToastHost : ComponentBase, IDisposable
                 builder.SetKey(toast);
                 builder.AddAttribute(6, "class", $"sx-toast sx-toast-{toast.Appearance.ToString().ToLowerInvariant()}");
                 builder.AddAttribute(7, "role", "status");
+                builder.AddAttribute(8, "onmouseenter", EventCallback.Factory.Create(this, () => ToastService.Pause(toast)));
+                builder.AddAttribute(9, "onmouseleave", EventCallback.Factory.Create(this, () => ToastService.Resume(toast)));
                 if (!string.IsNullOrEmpty(toast.Title))
                 {
-                    builder.OpenElement(8, "strong");
-                    builder.AddAttribute(9, "class", "sx-toast-title");
-                    builder.AddContent(10, toast.Title);
+                    builder.OpenElement(10, "strong");
+                    builder.AddAttribute(11, "class", "sx-toast-title");
+                    builder.AddContent(12, toast.Title);
                     builder.CloseElement();
                 }
-                builder.OpenElement(11, "span");
-                builder.AddAttribute(12, "class", "sx-toast-message");
-                builder.AddContent(13, toast.Message);
+                builder.OpenElement(13, "span");
+                builder.AddAttribute(14, "class", "sx-toast-message");
+                builder.AddContent(15, toast.Message);
                 builder.CloseElement();
-                builder.OpenElement(14, "button");
-                builder.AddAttribute(15, "type", "button");
-                builder.AddAttribute(16, "class", "sx-toast-close");
-                builder.AddAttribute(17, "aria-label", "Close");
-                builder.AddAttribute(18, "onclick", EventCallback.Factory.Create(this, () => ToastService.Dismiss(toast)));
-                builder.AddContent(19, "×");
+                builder.OpenElement(16, "button");
+                builder.AddAttribute(17, "type", "button");
+                builder.AddAttribute(18, "class", "sx-toast-close");
+                builder.AddAttribute(19, "aria-label", "Close");
+                builder.AddAttribute(20, "onclick", EventCallback.Factory.Create(this, () => ToastService.Dismiss(toast)));
+                builder.AddContent(21, "×");
                 builder.CloseElement();
                 builder.CloseElement();
             }

@@ -1,7 +1,8 @@
 /*
  * Stand-in for the library's toast service: ISxToastService.Notify adds a toast to an in-memory
  * list that the toast host (SxToastHost, held by SxAppRoot) shows, and takes it off again when its
- * timeout has passed.
+ * timeout has passed. While the pointer rests on a toast its timeout waits and starts over when the
+ * pointer leaves.
  */
 using BrinoRex.Blazor.Components;
 
@@ -27,6 +28,12 @@ public interface ISxToastService
 
     /// <summary>Removes a toast before its timeout (its close button).</summary>
     void Dismiss(SxToast toast);
+
+    /// <summary>Holds a toast while the pointer rests on it.</summary>
+    void Pause(SxToast toast);
+
+    /// <summary>Lets a held toast go: its timeout starts over.</summary>
+    void Resume(SxToast toast);
 }
 
 /// <summary>One toast on show (each Notify makes its own, even for the same text).</summary>
@@ -43,6 +50,15 @@ public sealed class SxToast
 
     /// <summary>Where the host shows it.</summary>
     public ToastPosition Position { get; init; }
+
+    /// <summary>How long it stays, in milliseconds.</summary>
+    public int Timeout { get; init; }
+
+    /// <summary>Whether the pointer rests on it.</summary>
+    internal bool Paused { get; set; }
+
+    /// <summary>Counts the timeouts started, so only the latest one removes the toast.</summary>
+    internal int Round { get; set; }
 }
 
 /// <summary>
@@ -66,10 +82,10 @@ public class SxToastService : ISxToastService
     public void Notify(string message, string? title = null, ToastAppearance appearance = ToastAppearance.Neutral,
         int timeout = 3000, ToastPosition position = ToastPosition.TopRight)
     {
-        var toast = new SxToast { Message = message, Title = title, Appearance = appearance, Position = position };
+        var toast = new SxToast { Message = message, Title = title, Appearance = appearance, Position = position, Timeout = timeout };
         lock (_lock) _toasts.Add(toast);
         Changed?.Invoke();
-        _ = RemoveLaterAsync(toast, timeout);
+        _ = RemoveLaterAsync(toast);
     }
 
     /// <inheritdoc />
@@ -80,10 +96,26 @@ public class SxToastService : ISxToastService
         if (removed) Changed?.Invoke();
     }
 
-    /// <summary>Takes the toast off once its timeout has passed.</summary>
-    private async Task RemoveLaterAsync(SxToast toast, int timeout)
+    /// <inheritdoc />
+    public void Pause(SxToast toast)
     {
-        await Task.Delay(Math.Max(0, timeout));
+        lock (_lock) { toast.Paused = true; toast.Round++; }
+    }
+
+    /// <inheritdoc />
+    public void Resume(SxToast toast)
+    {
+        lock (_lock) toast.Paused = false;
+        _ = RemoveLaterAsync(toast);
+    }
+
+    /// <summary>Takes the toast off once its timeout has passed, unless it was held meanwhile.</summary>
+    private async Task RemoveLaterAsync(SxToast toast)
+    {
+        int round;
+        lock (_lock) round = ++toast.Round;
+        await Task.Delay(Math.Max(0, toast.Timeout));
+        lock (_lock) if (toast.Paused || toast.Round != round) return;
         Dismiss(toast);
     }
 }
