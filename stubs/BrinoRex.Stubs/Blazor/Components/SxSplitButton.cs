@@ -1,7 +1,7 @@
 /*
  * Stand-in for the library's SxSplitButton component: a main button beside a chevron button that
- * opens and closes its menu (MenuContent). Open sets the menu's state from outside; a disabled
- * split button opens nothing.
+ * opens and closes its menu (an SxMenu of MenuContent, which closes again when an item is picked).
+ * Open sets the menu's state from outside; a disabled split button opens nothing.
  */
 namespace BrinoRex.Blazor.Components;
 
@@ -71,11 +71,12 @@ public class SxSplitButton : SxStandIn
         builder.CloseElement();
         if (_open && !Disabled && MenuContent is not null)
         {
-            builder.OpenElement(30, "div");
-            builder.AddAttribute(31, "class", "sx-split-button-menu");
-            builder.AddAttribute(32, "role", "menu");
-            builder.AddContent(33, MenuContent);
-            builder.CloseElement();
+            builder.OpenComponent<SxMenu>(30);
+            builder.AddComponentParameter(31, "Class", "sx-split-button-menu");
+            builder.AddComponentParameter(32, "IsOpen", true);
+            builder.AddComponentParameter(33, "IsOpenChanged", EventCallback.Factory.Create<bool>(this, open => _open = open));
+            builder.AddComponentParameter(34, "ChildContent", MenuContent);
+            builder.CloseComponent();
         }
         builder.CloseElement();
     }
