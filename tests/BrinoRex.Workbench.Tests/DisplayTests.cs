@@ -52,6 +52,17 @@ public class DisplayTests : WorkbenchContext
     }
 
     [Fact]
+    public void MenuButtonPickReachesThePageLogAndClosesTheMenu()
+    {
+        var cut = Render<MenuButtonPage>();
+        cut.Find(".sx-playground-preview .sx-menu-button-trigger").Click();
+        cut.FindAll(".sx-playground-preview .sx-menu-item").Single(i => i.TextContent.Contains("打开")).Click();
+
+        Assert.Contains("打开 (Value: open)", cut.Find(".sx-menu-button-log-item").TextContent);
+        Assert.Empty(cut.FindAll(".sx-playground-preview .sx-menu-item"));
+    }
+
+    [Fact]
     public void TileButtonBecomesALinkWhenTheInspectorGivesItAnHref()
     {
         var cut = Render<TileButtonPage>();
