@@ -80,6 +80,9 @@ public class InputTests : WorkbenchContext
         var select = Render<SelectPage>();
         select.Find(".sx-playground-preview select").Change("Option 3");
         Assert.Equal("Option 3", select.Find(".sx-playground-preview select").GetAttribute("value"));
+        select.Find("[data-prop-id=multiple]").Change(true);
+        select.Find(".sx-playground-preview select[multiple]").Change(new[] { "Option 2", "Option 4" });
+        Assert.Equal("Option 2, Option 4", select.Find(".sx-playground-preview .sx-select-chosen").TextContent);
 
         var radios = Render<RadioGroupPage>();
         radios.Find(".sx-playground-preview input[value=banana]").Change(true);

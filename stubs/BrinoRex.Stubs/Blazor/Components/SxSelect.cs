@@ -1,7 +1,7 @@
 /*
  * Stand-in for the library's SxSelect component: a labelled <select> of Items or Options (shown
  * through LabelSelector) and any SxOption children. A single select raises ValueChanged with the
- * chosen item; a Multiple select raises SelectedValuesChanged with every chosen item; the clear
+ * chosen item; a Multiple select shows and raises (SelectedValuesChanged) every chosen item; the clear
  * button empties the choice. Disabled, read-only or loading selects raise nothing.
  */
 using Microsoft.AspNetCore.Components;
@@ -82,7 +82,12 @@ public partial class SxSelect<TValue> : global::BrinoRex.Blazor.Components.SxSta
     private Task ChooseManyAsync(object? raw)
     {
         if (Locked) return Task.CompletedTask;
-        var texts = raw as string[] ?? (raw is string one ? [one] : []);
+        string[] texts = raw switch
+        {
+            string one => [one],
+            System.Collections.IEnumerable many => many.Cast<object?>().Select(SxFieldText.Format).ToArray(),
+            _ => []
+        };
         var chosen = new List<TValue>();
         foreach (var text in texts)
             if (SxFieldText.TryPick(AllItems, text, out TValue value)) chosen.Add(value);
@@ -144,6 +149,13 @@ public partial class SxSelect<TValue> : global::BrinoRex.Blazor.Components.SxSta
         }
         builder.AddContent(23, ChildContent);
         builder.CloseElement();
+        if (Multiple)
+        {
+            builder.OpenElement(32, "span");
+            builder.AddAttribute(33, "class", "sx-select-chosen");
+            builder.AddContent(34, string.Join(", ", (SelectedValues ?? []).Select(v => LabelSelector != null ? LabelSelector(v) : SxFieldText.Format(v))));
+            builder.CloseElement();
+        }
         if (Loading)
         {
             builder.OpenElement(24, "span");
