@@ -145,9 +145,9 @@ public class InputTests : WorkbenchContext
         Assert.Equal("2026-03-04T05:06", dateTime.Find(".sx-playground-preview input").GetAttribute("value"));
 
         var calendar = Render<SxCalendarPage>();
-        var tomorrow = DateTime.Today.AddDays(1).ToString("yyyy-MM-dd");
-        calendar.Find($".sx-playground-preview [data-date='{tomorrow}']").Click();
-        Assert.Equal(tomorrow, calendar.Find(".sx-playground-preview .sx-calendar-day.sx-selected").GetAttribute("data-date"));
+        var day = DateTime.Today.AddDays(DateTime.Today.Day > 1 ? -1 : 1).ToString("yyyy-MM-dd");
+        calendar.Find($".sx-playground-preview [data-date='{day}']").Click();
+        Assert.Equal(day, calendar.Find(".sx-playground-preview .sx-calendar-day.sx-selected").GetAttribute("data-date"));
 
         var upload = Render<FileUploadPage>();
         upload.FindComponent<Microsoft.AspNetCore.Components.Forms.InputFile>().UploadFiles(InputFileContent.CreateFromText("hi", "notes.txt"));
