@@ -401,6 +401,8 @@ public enum TimelineOrientation
 {
     /// <summary>Horizontal.</summary>
     Horizontal,
+    /// <summary>Vertical (the timeline's default).</summary>
+    Vertical,
 }
 
 /// <summary>Stand-in for the library's TimelineLinePosition.</summary>
@@ -408,6 +410,8 @@ public enum TimelineLinePosition
 {
     /// <summary>Alternate.</summary>
     Alternate,
+    /// <summary>Start (the timeline's default): all items on one side of the line.</summary>
+    Start,
 }
 
 /// <summary>Stand-in for the library's TileButtonVariant.</summary>
@@ -584,6 +588,8 @@ public enum SplitterAppearance
 {
     /// <summary>Subtle.</summary>
     Subtle,
+    /// <summary>Standard.</summary>
+    Standard,
 }
 
 /// <summary>Stand-in for the library's SortDirection.</summary>
@@ -733,6 +739,12 @@ public enum IconRotation
 {
     /// <summary>Deg0.</summary>
     Deg0,
+    /// <summary>Deg90.</summary>
+    Deg90,
+    /// <summary>Deg180.</summary>
+    Deg180,
+    /// <summary>Deg270.</summary>
+    Deg270,
 }
 
 /// <summary>Stand-in for the library's IconFlip.</summary>
@@ -740,6 +752,12 @@ public enum IconFlip
 {
     /// <summary>None.</summary>
     None,
+    /// <summary>Horizontal.</summary>
+    Horizontal,
+    /// <summary>Vertical.</summary>
+    Vertical,
+    /// <summary>Both.</summary>
+    Both,
 }
 
 /// <summary>Stand-in for the library's IconAnimation.</summary>
@@ -747,6 +765,10 @@ public enum IconAnimation
 {
     /// <summary>None.</summary>
     None,
+    /// <summary>Spin.</summary>
+    Spin,
+    /// <summary>Pulse.</summary>
+    Pulse,
 }
 
 /// <summary>Stand-in for the library's HorizontalScrollView.</summary>
@@ -778,6 +800,14 @@ public enum GridJustify
 {
     /// <summary>Start.</summary>
     Start,
+    /// <summary>Center.</summary>
+    Center,
+    /// <summary>End.</summary>
+    End,
+    /// <summary>SpaceBetween.</summary>
+    SpaceBetween,
+    /// <summary>SpaceAround.</summary>
+    SpaceAround,
 }
 
 /// <summary>Stand-in for the library's GridAlignItems.</summary>
@@ -785,6 +815,12 @@ public enum GridAlignItems
 {
     /// <summary>Stretch.</summary>
     Stretch,
+    /// <summary>Start.</summary>
+    Start,
+    /// <summary>Center.</summary>
+    Center,
+    /// <summary>End.</summary>
+    End,
 }
 
 /// <summary>Stand-in for the library's GenerateHeaderOption.</summary>
@@ -870,12 +906,12 @@ public enum DataGridSelectMode
 /// <summary>Stand-in for the library's DataGridRowSize.</summary>
 public enum DataGridRowSize
 {
-    /// <summary>Large.</summary>
-    Large,
-    /// <summary>Medium.</summary>
-    Medium,
-    /// <summary>Small.</summary>
-    Small,
+    /// <summary>Large (row height in pixels).</summary>
+    Large = 48,
+    /// <summary>Medium (row height in pixels).</summary>
+    Medium = 40,
+    /// <summary>Small (row height in pixels).</summary>
+    Small = 32,
 }
 
 /// <summary>Stand-in for the library's DataGridResizeType.</summary>
