@@ -8,6 +8,7 @@
  */
 using Microsoft.AspNetCore.Components;
 using BrinoRex.Blazor.Components;
+using BrinoRex.Showcase;
 using BrinoRex.Workbench.Components;
 
 namespace BrinoRex.Workbench.Pages;

@@ -7,6 +7,7 @@ using System.Linq;
 using BrinoRex.Blazor.Components;
 using BrinoRex.Workbench.Components;
 using BrinoRex.App.Components;
+using BrinoRex.Blazor.Services;
 
 namespace BrinoRex.Workbench.Pages;
 
