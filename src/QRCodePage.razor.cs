@@ -16,6 +16,7 @@ using Microsoft.AspNetCore.Components.Rendering;
 using Microsoft.AspNetCore.Components.Web;
 using BrinoRex.Blazor.Components;
 using BrinoRex.App.Components;
+using BrinoRex.Blazor.Services;
 using System.Collections.Generic;
 
 [Route("/components/SxQRCode")]
