@@ -39,9 +39,10 @@ public class SxHighlighter : SxStandIn
     /// <summary>Splits the text into pieces, each flagged as a match or not.</summary>
     internal static IEnumerable<(string Piece, bool Match)> Split(string text, string? search, string? delimiters, bool caseSensitive, bool untilFound)
     {
-        var separators = string.IsNullOrEmpty(delimiters) ? Array.Empty<char>() : delimiters.ToCharArray();
-        var terms = (search ?? "").Split(separators, StringSplitOptions.RemoveEmptyEntries | StringSplitOptions.TrimEntries)
-            .OrderByDescending(t => t.Length).Select(Regex.Escape).ToList();
+        // Without delimiters the whole search text is one term.
+        var terms = (string.IsNullOrEmpty(delimiters) ? [(search ?? "").Trim()]
+                : (search ?? "").Split(delimiters.ToCharArray(), StringSplitOptions.RemoveEmptyEntries | StringSplitOptions.TrimEntries))
+            .Where(t => t.Length > 0).OrderByDescending(t => t.Length).Select(Regex.Escape).ToList();
         if (terms.Count == 0 || string.IsNullOrEmpty(text)) { yield return (text ?? "", false); yield break; }
         var regex = new Regex(string.Join("|", terms), caseSensitive ? RegexOptions.None : RegexOptions.IgnoreCase);
         var position = 0;
