@@ -22,14 +22,18 @@ public static class WorkbenchServices
         services.AddScoped(_ => new HttpClient { BaseAddress = new Uri(baseAddress) });
 
         // Shell, theme and language.
+        services.AddScoped<BrinoRex.Blazor.Services.SxErrorService>();
+        services.AddScoped<IThemeState, ThemeState>();
         services.AddScoped<ILocaleState>(_ => new LocaleState());
         services.AddScoped<IBrinoRexLocalizer>(sp => new BrinoRexLocalizer(sp.GetRequiredService<ILocaleState>(), LoadStrings()));
 
         // Component playground and docs.
+        services.AddSingleton<BrinoRex.Blazor.Components.ISxDocService, BrinoRex.Workbench.Services.DocService>();
 
         // Input, display and content components.
 
         // Navigation, overlays, layout and lists.
+        services.AddScoped<BrinoRex.Blazor.Services.ISxToastService, BrinoRex.Blazor.Services.SxToastService>();
 
         // Data grid.
 
