@@ -155,7 +155,7 @@ public abstract class SxChartStandIn : SxStandIn
         return true;
     }
 
-    /// <summary>Renders one JSON value: objects as key lists, arrays of plain values on one line, other arrays as item lists.</summary>
+    /// <summary>Renders one JSON value: objects as key lists, arrays of plain values on one line, other arrays as item lists (an item of plain values on one line).</summary>
     private static void RenderJson(RenderTreeBuilder builder, JsonElement element)
     {
         builder.OpenRegion(0);
@@ -178,7 +178,7 @@ public abstract class SxChartStandIn : SxStandIn
             case JsonValueKind.Array:
                 var items = element.EnumerateArray().ToList();
                 var more = items.Count > MaxItems ? $" … (+{items.Count - MaxItems})" : "";
-                if (items.All(i => i.ValueKind is not (JsonValueKind.Object or JsonValueKind.Array)))
+                if (items.All(IsPlain))
                 {
                     builder.AddContent(5, "[" + string.Join(", ", items.Take(MaxItems).Select(Plain)) + "]" + more);
                     break;
@@ -187,8 +187,10 @@ public abstract class SxChartStandIn : SxStandIn
                 foreach (var item in items.Take(MaxItems))
                 {
                     builder.OpenElement(7, "li");
-                    if (item.ValueKind == JsonValueKind.Array && item.EnumerateArray().All(i => i.ValueKind is not (JsonValueKind.Object or JsonValueKind.Array)))
+                    if (item.ValueKind == JsonValueKind.Array && item.EnumerateArray().All(IsPlain))
                         builder.AddContent(8, "[" + string.Join(", ", item.EnumerateArray().Take(MaxItems).Select(Plain)) + "]");
+                    else if (item.ValueKind == JsonValueKind.Object && item.EnumerateObject().All(p => IsPlain(p.Value)))
+                        builder.AddContent(8, string.Join(", ", item.EnumerateObject().Select(p => p.Name + ": " + Plain(p.Value))));
                     else
                         RenderJson(builder, item);
                     builder.CloseElement();
@@ -202,6 +204,9 @@ public abstract class SxChartStandIn : SxStandIn
         }
         builder.CloseRegion();
     }
+
+    /// <summary>Whether a JSON value is a single value rather than an object or an array.</summary>
+    private static bool IsPlain(JsonElement element) => element.ValueKind is not (JsonValueKind.Object or JsonValueKind.Array);
 
     /// <summary>A plain JSON value as text: strings without quotes.</summary>
     private static string Plain(JsonElement element) =>
