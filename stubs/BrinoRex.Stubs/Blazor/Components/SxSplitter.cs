@@ -53,13 +53,14 @@ public partial class SxSplitter : SxStandIn
         builder.AddAttribute(15, "min", "0");
         builder.AddAttribute(16, "max", "100");
         builder.AddAttribute(17, "value", position);
-        builder.AddAttribute(18, "oninput", EventCallback.Factory.Create<ChangeEventArgs>(this, OnHandleMoved));
+        builder.AddAttribute(18, "style", horizontal ? "flex: 0 0 6rem; align-self: center;" : "flex: 0 0 auto; align-self: center; width: 12rem;");
+        builder.AddAttribute(19, "oninput", EventCallback.Factory.Create<ChangeEventArgs>(this, OnHandleMoved));
         builder.CloseElement();
 
-        builder.OpenElement(19, "div");
-        builder.AddAttribute(20, "class", "sx-splitter-panel sx-splitter-panel2");
-        builder.AddAttribute(21, "style", "flex: 1 1 0; overflow: auto;");
-        builder.AddContent(22, Panel2);
+        builder.OpenElement(20, "div");
+        builder.AddAttribute(21, "class", "sx-splitter-panel sx-splitter-panel2");
+        builder.AddAttribute(22, "style", "flex: 1 1 0; overflow: auto;");
+        builder.AddContent(23, Panel2);
         builder.CloseElement();
         builder.CloseElement();
     }

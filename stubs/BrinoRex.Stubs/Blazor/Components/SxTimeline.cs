@@ -1,6 +1,6 @@
 /*
  * Stand-in for the library's SxTimeline component: an ordered list of SxTimelineItem children along
- * a vertical (or horizontal) line, all on one side of it or alternating.
+ * a vertical (or horizontal) line, all on one side of it or alternating sides.
  */
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
@@ -30,6 +30,21 @@ public partial class SxTimeline : SxStandIn
     /// <summary>The element's title (tooltip).</summary>
     [Parameter] public string Title { get; set; }
 
+    /// <summary>The items in the order they joined the timeline.</summary>
+    private readonly List<SxTimelineItem> _items = [];
+
+    /// <summary>Adds an item that joined the timeline.</summary>
+    internal void Register(SxTimelineItem item)
+    {
+        if (!_items.Contains(item)) _items.Add(item);
+    }
+
+    /// <summary>Removes an item that left the timeline.</summary>
+    internal void Unregister(SxTimelineItem item) => _items.Remove(item);
+
+    /// <summary>The position of an item on the timeline, or -1.</summary>
+    internal int IndexOf(SxTimelineItem item) => _items.IndexOf(item);
+
     /// <inheritdoc />
     protected override void BuildRenderTree(RenderTreeBuilder builder)
     {
@@ -39,7 +54,11 @@ public partial class SxTimeline : SxStandIn
         builder.AddAttribute(2, "style", $"display: flex; flex-direction: {(horizontal ? "row" : "column")}; list-style: none; padding: 0; gap: 1rem; {Style}");
         if (!string.IsNullOrEmpty(Id)) builder.AddAttribute(3, "id", Id);
         if (!string.IsNullOrEmpty(Title)) builder.AddAttribute(4, "title", Title);
-        builder.AddContent(5, ChildContent);
+        builder.OpenComponent<CascadingValue<SxTimeline>>(5);
+        builder.AddComponentParameter(6, "Value", this);
+        builder.AddComponentParameter(7, "IsFixed", true);
+        builder.AddComponentParameter(8, "ChildContent", ChildContent);
+        builder.CloseComponent();
         builder.CloseElement();
     }
 }

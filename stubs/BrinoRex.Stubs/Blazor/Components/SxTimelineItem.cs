@@ -1,6 +1,7 @@
 /*
  * Stand-in for the library's SxTimelineItem component: one event of an SxTimeline, with its point
- * (style, variant, colour or custom content), time, header text and body.
+ * (style, variant, colour or custom content), time, header text and body. On an alternating
+ * timeline every second item is mirrored to the other side of the line.
  */
 using BrinoRex.Blazor.Models;
 using Microsoft.AspNetCore.Components;
@@ -11,10 +12,13 @@ namespace BrinoRex.Blazor.Components;
 /// <summary>
 /// Stand-in for SxTimelineItem: one event on a timeline.
 /// </summary>
-public partial class SxTimelineItem : SxStandIn
+public partial class SxTimelineItem : SxStandIn, IDisposable
 {
     /// <inheritdoc />
     protected override string CssName => "sx-timeline-item";
+
+    /// <summary>The timeline holding this item.</summary>
+    [CascadingParameter] public SxTimeline? Timeline { get; set; }
 
     /// <summary>Whether this is the current event.</summary>
     [Parameter] public bool Active { get; set; }
@@ -34,11 +38,18 @@ public partial class SxTimelineItem : SxStandIn
     [Parameter] public string? Time { get; set; }
 
     /// <inheritdoc />
+    protected override void OnInitialized() => Timeline?.Register(this);
+
+    /// <inheritdoc />
+    public void Dispose() => Timeline?.Unregister(this);
+
+    /// <inheritdoc />
     protected override void BuildRenderTree(RenderTreeBuilder builder)
     {
         builder.OpenElement(0, "li");
         builder.AddAttribute(1, "class", CssClass(Active ? "sx-timeline-item--active" : null));
-        builder.AddAttribute(2, "style", "display: flex; gap: 0.75rem; align-items: flex-start;");
+        var mirrored = Timeline is { LinePosition: TimelineLinePosition.Alternate } && Timeline.IndexOf(this) % 2 == 1;
+        builder.AddAttribute(2, "style", $"display: flex; gap: 0.75rem; align-items: flex-start;{(mirrored ? " flex-direction: row-reverse; text-align: end;" : "")}");
         builder.AddAttribute(3, "aria-current", Active ? "step" : null);
 
         builder.OpenElement(4, "span");
@@ -51,9 +62,8 @@ public partial class SxTimelineItem : SxStandIn
             TimelinePointStyle.Disabled => "var(--sx-colorNeutralStroke1, #d1d1d1)",
             _ => "currentColor",
         };
-        builder.AddAttribute(6, "style", PointVariant == TimelinePointVariant.Solid
-            ? $"display: inline-flex; min-width: 0.75rem; min-height: 0.75rem; border-radius: 50%; border: 2px solid {color}; background: {color};"
-            : $"display: inline-flex; min-width: 0.75rem; min-height: 0.75rem; border-radius: 50%; border: 2px solid {color};");
+        builder.AddAttribute(6, "style", "display: inline-flex; min-width: 0.75rem; min-height: 0.75rem; border-radius: 50%; border-width: 2px; border-style: solid; "
+            + $"border-color: {color};" + (PointVariant == TimelinePointVariant.Solid ? $" background-color: {color};" : ""));
         builder.AddContent(7, PointContent);
         builder.CloseElement();
 

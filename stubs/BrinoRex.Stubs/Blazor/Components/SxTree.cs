@@ -81,50 +81,62 @@ public partial class SxTree : SxStandIn
         builder.CloseElement();
     }
 
+    /// <summary>The CSS width of one level's indent.</summary>
+    private string Indent => string.IsNullOrEmpty(IndentWidth) ? "1.25rem" : IndentWidth;
+
+    /// <summary>Whether nested levels are drawn with guide lines (which then carry the indent).</summary>
+    private bool Guides => ShowGuideLines && IndentMode == TreeIndentMode.Normal;
+
     /// <summary>Renders one level of nodes, and below each expanded node its children.</summary>
     private void RenderLevel(RenderTreeBuilder builder, List<SxTreeItemData> items, int level)
     {
         builder.OpenElement(10, "ul");
         builder.AddAttribute(11, "class", "sx-tree-group");
+        builder.AddAttribute(12, "style", "list-style: none; margin: 0; padding: 0;"
+            + (Guides && level > 0
+                ? $" margin-left: 0.5rem; padding-left: calc({Indent} - 0.5rem); border-left: 1px solid var(--sx-colorNeutralStroke1, #d1d1d1);"
+                : ""));
         foreach (var item in items)
         {
             var hasChildren = item.Children is { Count: > 0 };
-            builder.OpenElement(12, "li");
+            builder.OpenElement(13, "li");
             builder.SetKey(item);
-            builder.AddAttribute(13, "class", "sx-tree-item" + (item.IsSelected ? " sx-tree-item--selected" : ""));
-            builder.AddAttribute(14, "role", "treeitem");
-            builder.AddAttribute(15, "aria-expanded", hasChildren ? item.IsExpanded.ToString().ToLowerInvariant() : null);
-            builder.AddAttribute(16, "aria-selected", item.IsSelected.ToString().ToLowerInvariant());
-            builder.AddAttribute(17, "data-level", level);
+            builder.AddAttribute(14, "class", "sx-tree-item" + (item.IsSelected ? " sx-tree-item--selected" : ""));
+            builder.AddAttribute(15, "role", "treeitem");
+            builder.AddAttribute(16, "aria-expanded", hasChildren ? item.IsExpanded.ToString().ToLowerInvariant() : null);
+            builder.AddAttribute(17, "aria-selected", item.IsSelected.ToString().ToLowerInvariant());
+            builder.AddAttribute(18, "data-level", level);
 
-            builder.OpenElement(18, "div");
-            builder.AddAttribute(19, "class", "sx-tree-item-row");
-            builder.AddAttribute(20, "style", IndentMode == TreeIndentMode.Flat
-                ? $"border-left: {level * 3}px solid var(--sx-colorBrandStroke1, #0f6cbd)"
-                : $"padding-left: calc({level} * {IndentWidth ?? "1.25rem"})");
+            builder.OpenElement(19, "div");
+            builder.AddAttribute(20, "class", "sx-tree-item-row");
+            builder.AddAttribute(21, "style", "display: flex; align-items: center; gap: 0.25rem; cursor: pointer; "
+                + (item.IsSelected ? "background: var(--sx-colorNeutralBackground1Selected, #ebf3fc); font-weight: 600; " : "")
+                + (IndentMode == TreeIndentMode.Flat
+                ? $"border-left: {level * 3}px solid var(--sx-colorBrandStroke1, #0f6cbd);"
+                : Guides ? "" : $"padding-left: calc({level} * {Indent});"));
             if (hasChildren)
             {
-                builder.OpenElement(21, "button");
-                builder.AddAttribute(22, "type", "button");
-                builder.AddAttribute(23, "class", "sx-tree-toggle");
-                builder.AddAttribute(24, "aria-label", item.IsExpanded ? "Collapse" : "Expand");
-                builder.AddAttribute(25, "onclick", EventCallback.Factory.Create(this, () => ToggleAsync(item)));
+                builder.OpenElement(22, "button");
+                builder.AddAttribute(23, "type", "button");
+                builder.AddAttribute(24, "class", "sx-tree-toggle");
+                builder.AddAttribute(25, "aria-label", item.IsExpanded ? "Collapse" : "Expand");
+                builder.AddAttribute(26, "onclick", EventCallback.Factory.Create(this, () => ToggleAsync(item)));
                 var icon = item.IsExpanded ? ExpandIcon : CollapseIcon;
-                if (icon is null) builder.AddContent(26, item.IsExpanded ? "▾" : "▸");
+                if (icon is null) builder.AddContent(27, item.IsExpanded ? "▾" : "▸");
                 else Icon(builder, icon);
                 builder.CloseElement();
             }
             if (!string.IsNullOrEmpty(item.Icon))
             {
-                builder.OpenElement(27, "span");
-                builder.AddAttribute(28, "class", "sx-tree-icon");
+                builder.OpenElement(28, "span");
+                builder.AddAttribute(29, "class", "sx-tree-icon");
                 Icon(builder, item.Icon);
                 builder.CloseElement();
             }
-            builder.OpenElement(29, "span");
-            builder.AddAttribute(30, "class", "sx-tree-text");
-            builder.AddAttribute(31, "onclick", EventCallback.Factory.Create(this, () => SelectAsync(item)));
-            builder.AddContent(32, item.Text);
+            builder.OpenElement(30, "span");
+            builder.AddAttribute(31, "class", "sx-tree-text");
+            builder.AddAttribute(32, "onclick", EventCallback.Factory.Create(this, () => SelectAsync(item)));
+            builder.AddContent(33, item.Text);
             builder.CloseElement();
             builder.CloseElement();
 
