@@ -1,7 +1,8 @@
 /*
  * Stand-in for the library's SxHorizontalScroll component: a row of content that scrolls sideways,
- * with previous/next flipper buttons that scroll it by a step (the browser's smooth scroll stands
- * in for the library's Speed and Easing). The mobile view has no flippers: the row is swiped.
+ * with previous/next flipper buttons that scroll it by a step through a small script module (the
+ * browser's smooth scroll stands in for the library's Speed and Easing). The mobile view has no
+ * flippers: the row is swiped.
  */
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
@@ -12,12 +13,14 @@ namespace BrinoRex.Blazor.Components;
 /// <summary>
 /// Stand-in for SxHorizontalScroll: a sideways-scrolling row.
 /// </summary>
-public partial class SxHorizontalScroll : SxStandIn
+public partial class SxHorizontalScroll : SxStandIn, IAsyncDisposable
 {
     /// <summary>How far one flipper click scrolls, in pixels.</summary>
     private const int Step = 240;
     /// <summary>The scrolling row.</summary>
     private ElementReference _track;
+    /// <summary>The script module scrolling the row, loaded at the first flipper click.</summary>
+    private IJSObjectReference? _module;
 
     /// <summary>Runs the browser's scroll on the row.</summary>
     [Inject] private IJSRuntime JS { get; set; } = default!;
@@ -58,7 +61,7 @@ public partial class SxHorizontalScroll : SxStandIn
         if (flippers) Flipper(builder, 10, "previous", "‹", -Step);
         builder.OpenElement(20, "div");
         builder.AddAttribute(21, "class", "sx-horizontal-scroll-track");
-        builder.AddAttribute(22, "style", "display: flex; gap: 0.5rem; overflow-x: auto; scroll-behavior: smooth; flex: 1 1 auto; min-width: 0;");
+        builder.AddAttribute(22, "style", "display: grid; grid-auto-flow: column; grid-auto-columns: max-content; gap: 0.5rem; overflow-x: auto; scroll-behavior: smooth; flex: 1 1 auto; min-width: 0;");
         builder.AddElementReferenceCapture(23, e => _track = e);
         builder.AddContent(24, ChildContent);
         builder.CloseElement();
@@ -80,6 +83,23 @@ public partial class SxHorizontalScroll : SxStandIn
     }
 
     /// <summary>Scrolls the row sideways through the browser's Element.scrollBy.</summary>
-    private async Task ScrollByAsync(int delta) =>
-        await JS.InvokeVoidAsync("Element.prototype.scrollBy.call", _track, new { left = delta, behavior = "smooth" });
+    private async Task ScrollByAsync(int delta)
+    {
+        _module ??= await JS.InvokeAsync<IJSObjectReference>("import", "./_content/BrinoRex.Blazor/js/horizontal-scroll.js");
+        await _module.InvokeVoidAsync("scrollRow", _track, delta);
+    }
+
+    /// <inheritdoc />
+    public async ValueTask DisposeAsync()
+    {
+        if (_module is null) return;
+        try
+        {
+            await _module.DisposeAsync();
+        }
+        catch (JSDisconnectedException)
+        {
+            // The page is gone; so is the module.
+        }
+    }
 }
