@@ -739,6 +739,12 @@ public enum IconRotation
 {
     /// <summary>Deg0.</summary>
     Deg0,
+    /// <summary>Deg90.</summary>
+    Deg90,
+    /// <summary>Deg180.</summary>
+    Deg180,
+    /// <summary>Deg270.</summary>
+    Deg270,
 }
 
 /// <summary>Stand-in for the library's IconFlip.</summary>
@@ -746,6 +752,12 @@ public enum IconFlip
 {
     /// <summary>None.</summary>
     None,
+    /// <summary>Horizontal.</summary>
+    Horizontal,
+    /// <summary>Vertical.</summary>
+    Vertical,
+    /// <summary>Both.</summary>
+    Both,
 }
 
 /// <summary>Stand-in for the library's IconAnimation.</summary>
@@ -753,6 +765,10 @@ public enum IconAnimation
 {
     /// <summary>None.</summary>
     None,
+    /// <summary>Spin.</summary>
+    Spin,
+    /// <summary>Pulse.</summary>
+    Pulse,
 }
 
 /// <summary>Stand-in for the library's HorizontalScrollView.</summary>
@@ -784,6 +800,14 @@ public enum GridJustify
 {
     /// <summary>Start.</summary>
     Start,
+    /// <summary>Center.</summary>
+    Center,
+    /// <summary>End.</summary>
+    End,
+    /// <summary>SpaceBetween.</summary>
+    SpaceBetween,
+    /// <summary>SpaceAround.</summary>
+    SpaceAround,
 }
 
 /// <summary>Stand-in for the library's GridAlignItems.</summary>
@@ -791,6 +815,12 @@ public enum GridAlignItems
 {
     /// <summary>Stretch.</summary>
     Stretch,
+    /// <summary>Start.</summary>
+    Start,
+    /// <summary>Center.</summary>
+    Center,
+    /// <summary>End.</summary>
+    End,
 }
 
 /// <summary>Stand-in for the library's GenerateHeaderOption.</summary>
@@ -876,12 +906,12 @@ public enum DataGridSelectMode
 /// <summary>Stand-in for the library's DataGridRowSize.</summary>
 public enum DataGridRowSize
 {
-    /// <summary>Large.</summary>
-    Large,
-    /// <summary>Medium.</summary>
-    Medium,
-    /// <summary>Small.</summary>
-    Small,
+    /// <summary>Large (row height in pixels).</summary>
+    Large = 48,
+    /// <summary>Medium (row height in pixels).</summary>
+    Medium = 40,
+    /// <summary>Small (row height in pixels).</summary>
+    Small = 32,
 }
 
 /// <summary>Stand-in for the library's DataGridResizeType.</summary>
