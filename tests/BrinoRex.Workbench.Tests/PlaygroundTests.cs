@@ -136,6 +136,18 @@ public class PlaygroundTests : WorkbenchContext
     }
 
     [Fact]
+    public void ArtboardResizeReachesThePageAndKeepsItsLeastWidth()
+    {
+        var cut = Render<ArtboardPage>();
+
+        cut.Find(".sx-playground-preview .sx-artboard-width").Change("700");
+        Assert.Contains("700 x 576", cut.Find(".sx-playground-preview").TextContent);
+
+        cut.Find(".sx-playground-preview .sx-artboard-width").Change("10");
+        Assert.Contains("384 x 576", cut.Find(".sx-playground-preview").TextContent);
+    }
+
+    [Fact]
     public void DisabledButtonRaisesNothing()
     {
         var clicks = 0;
