@@ -54,7 +54,7 @@ public class SxCodeSnippet : ComponentBase
         builder.OpenElement(8, "pre");
         if (preStyle.Length > 0) builder.AddAttribute(9, "style", preStyle);
         builder.OpenElement(10, "code");
-        builder.AddAttribute(11, "class", $"language-{Language}");
+        if (!string.IsNullOrEmpty(Language)) builder.AddAttribute(11, "class", $"language-{Language}");
         if (ShowLineNumbers)
         {
             var lines = (Code ?? "").Split('\n');
