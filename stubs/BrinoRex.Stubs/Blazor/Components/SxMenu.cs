@@ -1,7 +1,8 @@
 /*
  * Stand-in for the library's SxMenu component: a plain role="menu" list of its SxMenuItem children,
  * shown while open. Open(), Close() and Toggle() change the state from code and raise
- * IsOpenChanged; choosing an item raises OnMenuChanged and closes the menu.
+ * IsOpenChanged; choosing an item raises OnMenuChanged and closes the menu, as do Escape and a
+ * click on the (transparent) mask around an open menu.
  */
 using System.Linq.Expressions;
 using Microsoft.AspNetCore.Components;
@@ -80,22 +81,35 @@ public partial class SxMenu : global::BrinoRex.Blazor.Components.SxStandIn
         StateHasChanged();
     }
 
+    /// <summary>Closes the menu on Escape.</summary>
+    private Task KeyDownAsync(KeyboardEventArgs e) => e.Key == "Escape" ? Close() : Task.CompletedTask;
+
     /// <inheritdoc />
     protected override void BuildRenderTree(RenderTreeBuilder builder)
     {
-        builder.OpenElement(0, "div");
-        AddCommonAttributes(builder, _open ? "sx-menu-open" : null);
-        builder.AddAttribute(4, "role", "menu");
-        if (!string.IsNullOrEmpty(Title)) builder.AddAttribute(5, "title", Title);
-        if (!string.IsNullOrEmpty(AnchorId)) builder.AddAttribute(6, "data-anchor", AnchorId);
-        builder.AddAttribute(7, "data-placement", Placement.ToString());
-        builder.AddAttribute(8, "hidden", !_open);
         if (_open)
         {
-            builder.OpenComponent<CascadingValue<SxMenu>>(9);
-            builder.AddComponentParameter(10, "Value", this);
-            builder.AddComponentParameter(11, "IsFixed", true);
-            builder.AddComponentParameter(12, "ChildContent", ChildContent);
+            builder.OpenElement(0, "div");
+            builder.AddAttribute(1, "class", "sx-menu-mask");
+            builder.AddAttribute(2, "onclick", EventCallback.Factory.Create(this, Close));
+            builder.CloseElement();
+        }
+        builder.OpenElement(3, "div");
+        builder.AddAttribute(4, "class", CssClass(_open ? "sx-menu-open" : null));
+        if (!string.IsNullOrEmpty(Style)) builder.AddAttribute(5, "style", Style);
+        if (!string.IsNullOrEmpty(Id)) builder.AddAttribute(6, "id", Id);
+        builder.AddAttribute(7, "role", "menu");
+        if (!string.IsNullOrEmpty(Title)) builder.AddAttribute(8, "title", Title);
+        if (!string.IsNullOrEmpty(AnchorId)) builder.AddAttribute(9, "data-anchor", AnchorId);
+        builder.AddAttribute(10, "data-placement", Placement.ToString());
+        builder.AddAttribute(11, "hidden", !_open);
+        builder.AddAttribute(12, "onkeydown", EventCallback.Factory.Create<KeyboardEventArgs>(this, KeyDownAsync));
+        if (_open)
+        {
+            builder.OpenComponent<CascadingValue<SxMenu>>(13);
+            builder.AddComponentParameter(14, "Value", this);
+            builder.AddComponentParameter(15, "IsFixed", true);
+            builder.AddComponentParameter(16, "ChildContent", ChildContent);
             builder.CloseComponent();
         }
         builder.CloseElement();
