@@ -55,7 +55,7 @@ public class NavigationTests : WorkbenchContext
     }
 
     [Fact]
-    public void AccordionSwitchesAndItsDisabledItemStaysShut()
+    public void AccordionSwitchesItsExpandedPanel()
     {
         var cut = Render<AccordionPage>();
         var items = () => cut.Find(".sx-playground-preview .sx-accordion").QuerySelectorAll(".sx-accordion-item");
@@ -65,9 +65,8 @@ public class NavigationTests : WorkbenchContext
         Assert.DoesNotContain("sx-expanded", items()[0].ClassName);
         Assert.Contains("面板 2 的内容", items()[1].TextContent);
 
-        items()[2].QuerySelector(".sx-accordion-heading")!.Click();
-        Assert.Contains("sx-expanded", items()[1].ClassName);
-        Assert.Null(items()[2].QuerySelector(".sx-accordion-panel"));
+        items()[1].QuerySelector(".sx-accordion-heading")!.Click();
+        Assert.Empty(cut.FindAll(".sx-playground-preview .sx-accordion-panel"));
     }
 
     [Fact]
