@@ -112,6 +112,20 @@ public class IdentityTests : WorkbenchContext
     }
 
     [Fact]
+    public void ProfileAdminEditsAnotherUsersProfile()
+    {
+        SignIn("demo-user");
+        SignIn("demo-admin");
+        var cut = Render<SharedProfileAdminPage>();
+        Assert.Contains("Showing 2 of 2 profiles", cut.Markup);
+
+        cut.FindAll("tr").Single(r => r.TextContent.Contains("demo-user")).QuerySelector(".sx-button")!.Click();
+        cut.Find("[role=dialog] input").Change("Renamed User");
+        Click(cut, "Save Changes");
+        Assert.Contains("Renamed User", cut.FindAll("tr").Single(r => r.TextContent.Contains("demo-user")).TextContent);
+    }
+
+    [Fact]
     public void PreferencesInheritFromTheNearestScopeAndFallBackWhenCleared()
     {
         SignIn("demo-user");
