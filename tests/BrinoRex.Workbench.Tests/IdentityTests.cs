@@ -35,8 +35,10 @@ public class IdentityTests : WorkbenchContext
         Assert.Contains("You are not logged in", cut.Markup);
 
         cut.FindAll(".demo-user-card")[0].Click();
-        Assert.Contains("Administrators", cut.Markup);
-        Assert.Contains("admin:settings", cut.Markup);
+        var status = Card(cut, "Current User Status").TextContent;
+        Assert.Contains("Admin User", status);
+        Assert.Contains("Administrators", status);
+        Assert.Contains("admin:settings", status);
         Assert.Empty(cut.FindAll(".demo-user-card"));
 
         Click(cut, "Logout");
@@ -140,14 +142,13 @@ public class IdentityTests : WorkbenchContext
         Save("/devtools", "dark");
 
         Click(cut, "/devtools/ide");
-        var resolved = Card(cut, "Resolved Preferences").TextContent;
-        Assert.Contains("dark", resolved);
-        Assert.Contains("Resolved from scopes: /devtools", resolved);
+        string ResolvedFrom() => cut.FindAll(".sx-typography").Last(e => e.TextContent.Contains("Resolved from scopes")).TextContent.Trim();
+        Assert.Equal("Resolved from scopes: /devtools", ResolvedFrom());
+        Assert.Contains("dark", Card(cut, "Resolved Preferences").TextContent);
 
         Click(cut, "Clear Scope");
-        resolved = Card(cut, "Resolved Preferences").TextContent;
-        Assert.Contains("light", resolved);
-        Assert.DoesNotContain("/devtools", resolved.Replace("Scope: /devtools/ide", ""));
+        Assert.Equal("Resolved from scopes: /", ResolvedFrom());
+        Assert.Contains("light", Card(cut, "Resolved Preferences").TextContent);
     }
 
     [Fact]
