@@ -9,7 +9,7 @@ namespace BrinoRex.Blazor.Components;
 /// </summary>
 public class MenuChangeEventArgs
 {
-    /// <summary>The item's id (its Id, else its Value, else its Text).</summary>
+    /// <summary>The item's id: its Value, else its Text.</summary>
     public string? Id { get; set; }
 
     /// <summary>The item's text.</summary>
