@@ -63,7 +63,17 @@ public static class WorkbenchServices
             options.ProviderOptions.ResponseType = "code";
         });
 
-        // Admin.
+        // Admin: the configured servers and in-memory stand-ins for the Keycloak and data servers.
+        var admin = new BrinoRex.Identity.Admin.AdminSettings();
+        configuration.GetSection("Admin").Bind(admin);
+        services.AddSingleton(admin);
+        services.AddScoped<BrinoRex.Identity.Admin.Services.IAdminConfigStorage, BrinoRex.Identity.Admin.Services.AdminConfigStorage>();
+        services.AddScoped<BrinoRex.Identity.Admin.Services.AdminContextService>();
+        services.AddScoped<BrinoRex.Identity.Admin.Providers.KeycloakRealmStore>();
+        services.AddScoped<BrinoRex.Identity.Admin.Providers.IAdminProviderFactory, BrinoRex.Identity.Admin.Providers.AdminProviderFactory>();
+        services.AddScoped<BrinoRex.Identity.Admin.Services.DataServerAdminService>();
+        services.AddScoped<BrinoRex.Identity.Admin.Services.IDataServerAdminService>(sp => sp.GetRequiredService<BrinoRex.Identity.Admin.Services.DataServerAdminService>());
+        services.AddScoped<BrinoRex.Identity.Admin.Services.ServerConnectionTester>();
 
         return services;
     }
