@@ -70,6 +70,13 @@ public static class WorkbenchServices
         services.AddScoped<BrinoRex.Identity.Admin.Services.IAdminConfigStorage, BrinoRex.Identity.Admin.Services.AdminConfigStorage>();
         services.AddScoped<BrinoRex.Identity.Admin.Services.AdminContextService>();
         services.AddScoped<BrinoRex.Identity.Admin.Providers.KeycloakRealmStore>();
+        // Each built-in sign-in opens a session in the realm, as signing in at the Keycloak server would.
+        services.AddScoped(sp =>
+        {
+            var builtin = ActivatorUtilities.CreateInstance<BrinoRex.Identity.Builtin.BuiltinIdentityService>(sp);
+            builtin.SignedIn += user => sp.GetRequiredService<BrinoRex.Identity.Admin.Providers.KeycloakRealmStore>().OpenSession(user);
+            return builtin;
+        });
         services.AddScoped<BrinoRex.Identity.Admin.Providers.IAdminProviderFactory, BrinoRex.Identity.Admin.Providers.AdminProviderFactory>();
         services.AddScoped<BrinoRex.Identity.Admin.Services.DataServerAdminService>();
         services.AddScoped<BrinoRex.Identity.Admin.Services.IDataServerAdminService>(sp => sp.GetRequiredService<BrinoRex.Identity.Admin.Services.DataServerAdminService>());

@@ -348,7 +348,7 @@ public class AdminProfilesPage : ComponentBase, IDisposable
     private void RenderAdminContent(RenderTreeBuilder builder)
     {
         builder.OpenComponent<SxSection>(0);
-        builder.AddComponentParameter(1, "Background", "var(--garrimex-colorNeutralBackground2)");
+        builder.AddComponentParameter(1, "Background", "var(--sx-colorNeutralBackground2)");
         builder.AddComponentParameter(2, "GutterSize", ControlSize.None);
         builder.AddAttribute(3, "ChildContent", (RenderFragment)(section =>
         {
@@ -381,7 +381,7 @@ public class AdminProfilesPage : ComponentBase, IDisposable
     {
         AddStack(builder, 0, StackOrientation.Horizontal, ControlSize.Medium, header =>
         {
-            AddIcon(header, 0, "address-card", "font-size: 2rem; color: var(--garrimex-colorBrandForeground1);");
+            AddIcon(header, 0, "address-card", "font-size: 2rem; color: var(--sx-colorBrandForeground1);");
             header.OpenElement(1, "div");
             AddText(header, 2, TypographyVariant.Title1, "SharedProfile Management");
             AddText(header, 3, TypographyVariant.Body, "Manage user profiles across all applications.");
@@ -455,7 +455,7 @@ public class AdminProfilesPage : ComponentBase, IDisposable
         builder.AddAttribute(2, "ChildContent", (RenderFragment)(card =>
             AddStack(card, 0, StackOrientation.Vertical, ControlSize.ExtraSmall, stat =>
             {
-                AddIcon(stat, 0, icon, "color: var(--garrimex-colorBrandForeground1);", IconSize.Large);
+                AddIcon(stat, 0, icon, "color: var(--sx-colorBrandForeground1);", IconSize.Large);
                 // The ring and the value use different sequence numbers, so the diff treats them
                 // as separate frames when loading flips.
                 if (_loading)
@@ -527,9 +527,9 @@ public class AdminProfilesPage : ComponentBase, IDisposable
         builder.AddAttribute(6, "EmptyContent", (RenderFragment)(empty =>
             AddStack(empty, 0, StackOrientation.Vertical, ControlSize.Small, content =>
             {
-                AddIcon(content, 0, "users", "font-size: 2rem; color: var(--garrimex-colorNeutralForeground3);");
+                AddIcon(content, 0, "users", "font-size: 2rem; color: var(--sx-colorNeutralForeground3);");
                 AddText(content, 1, TypographyVariant.Body, "No profiles found.");
-            }, horizontalAlignment: HorizontalAlignment.Center, style: "padding: var(--garrimex-spacing-xxl);")));
+            }, horizontalAlignment: HorizontalAlignment.Center, style: "padding: var(--sx-spacing-xxl);")));
         builder.AddAttribute(7, "ChildContent", (RenderFragment)RenderProfileColumns);
         builder.CloseComponent();
 
@@ -542,7 +542,7 @@ public class AdminProfilesPage : ComponentBase, IDisposable
             summary.AddContent(2, " of ");
             summary.AddContent(3, _profiles.Count);
             summary.AddContent(4, " profiles");
-        }, "margin-top: var(--garrimex-spacing-m);");
+        }, "margin-top: var(--sx-spacing-m);");
     }
 
     /// <summary>
@@ -724,7 +724,7 @@ public class AdminProfilesPage : ComponentBase, IDisposable
                 AddIcon(button, 0, "trash");
                 button.AddContent(1, "Delete");
             },
-            "--garrimex-colorBrandBackground: var(--garrimex-colorPaletteRedBackground3);");
+            "--sx-colorBrandBackground: var(--sx-colorPaletteRedBackground3);");
     }
 
     /// <summary>
@@ -749,7 +749,7 @@ public class AdminProfilesPage : ComponentBase, IDisposable
             section.AddAttribute(3, "ChildContent", (RenderFragment)(box =>
                 AddStack(box, 0, StackOrientation.Vertical, ControlSize.Large, content =>
                 {
-                    AddIcon(content, 0, "address-card", "font-size: 4rem; color: var(--garrimex-colorNeutralForeground3);");
+                    AddIcon(content, 0, "address-card", "font-size: 4rem; color: var(--sx-colorNeutralForeground3);");
                     AddText(content, 1, TypographyVariant.Title2, "Access Denied");
                     AddText(content, 2, TypographyVariant.Body,
                         "You need administrator privileges to manage user profiles.",
@@ -760,7 +760,7 @@ public class AdminProfilesPage : ComponentBase, IDisposable
                         content.AddComponentParameter(4, "Text", "Login as Admin");
                         content.CloseComponent();
                     }
-                }, horizontalAlignment: HorizontalAlignment.Center, style: "padding: var(--garrimex-spacing-xxl) 0;")));
+                }, horizontalAlignment: HorizontalAlignment.Center, style: "padding: var(--sx-spacing-xxl) 0;")));
             section.CloseComponent();
         }));
         builder.CloseComponent();

@@ -2,7 +2,7 @@
  * Stand-in for the Keycloak server the admin pages talk to: one in-memory realm for the run, built
  * from the built-in identity's demo users (their realm roles, groups and client roles) and the
  * workbench's own client from the settings. Each sign-in through the built-in identity opens a
- * session for that user. The provider reads and changes the realm through this store; it hands
+ * session for that user (the registration hands every sign-in to OpenSession). The provider reads and changes the realm through this store; it hands
  * out copies, so nothing changes the realm behind its back.
  */
 using BrinoRex.Identity.Admin.Keycloak.Models;
@@ -12,7 +12,7 @@ using BrinoRex.Identity.Builtin;
 namespace BrinoRex.Identity.Admin.Providers;
 
 /// <summary>The in-memory Keycloak realm.</summary>
-public class KeycloakRealmStore : IDisposable
+public class KeycloakRealmStore
 {
     private sealed record UserEntry(AdminUser User, HashSet<string> GroupIds);
     private sealed class GroupEntry
@@ -25,7 +25,6 @@ public class KeycloakRealmStore : IDisposable
     }
 
     private readonly AdminSettings _settings;
-    private readonly BuiltinIdentityService _identity;
     private readonly List<UserEntry> _users = [];
     private readonly List<AdminRole> _roles = [];
     private readonly List<GroupEntry> _groups = [];
@@ -33,11 +32,10 @@ public class KeycloakRealmStore : IDisposable
     private readonly List<UserSessionRepresentation> _sessions = [];
     private readonly string _workbenchClientId;
 
-    /// <summary>Builds the realm from the demo users and the settings; the signed-in demo user has a session.</summary>
-    public KeycloakRealmStore(AdminSettings settings, IdentityOptions identityOptions, BuiltinIdentityService identity)
+    /// <summary>Builds the realm from the demo users and the settings.</summary>
+    public KeycloakRealmStore(AdminSettings settings, IdentityOptions identityOptions)
     {
         _settings = settings;
-        _identity = identity;
         RealmName = settings.Servers.FirstOrDefault(s => s.Type == ServerType.Keycloak)?.Realm ?? "master";
         _workbenchClientId = identityOptions.OpenIdConnect?.ClientId ?? "brinorex-workbench";
 
@@ -73,9 +71,6 @@ public class KeycloakRealmStore : IDisposable
                 Id = Guid.NewGuid().ToString(), ClientId = roleSet.Key, Name = roleSet.Key,
                 Roles = roleSet.SelectMany(c => c.Value).Distinct().ToList()
             });
-
-        if (identity.User is { } signedIn) OpenSession(signedIn);
-        identity.SignedIn += OpenSession;
     }
 
     /// <summary>The realm's name (the first Keycloak server's realm in the settings).</summary>
@@ -212,10 +207,8 @@ public class KeycloakRealmStore : IDisposable
     /// <summary>Ends every session.</summary>
     public void RemoveAllSessions() => _sessions.Clear();
 
-    /// <inheritdoc />
-    public void Dispose() => _identity.SignedIn -= OpenSession;
-
-    private void OpenSession(BuiltinUser user)
+    /// <summary>Opens a session of the user in the workbench's client, as a sign-in does.</summary>
+    public void OpenSession(BuiltinUser user)
     {
         var now = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds();
         var client = _clients[0];
