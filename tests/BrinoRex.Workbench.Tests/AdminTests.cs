@@ -59,4 +59,49 @@ public class AdminTests : WorkbenchContext
         Assert.Equal(Realm.GetClients().Count(c => c.PublicClient).ToString(), Stat(clients, "Public"));
         Assert.Contains("brinorex-workbench", clients.Find(".sx-admin-client-list-connected").TextContent);
     }
+
+    [Fact]
+    public void GroupsPageCreatesRenamesFillsEmptiesAndDeletesAGroup()
+    {
+        var page = RenderAsAdmin<AdminGroupsPage>();
+        IElement TreeNode(string name) => page.FindAll(".sx-tree-text").Single(t => t.TextContent == name);
+        AdminGroup Group(string name) => Realm.GetAllGroups().Single(g => g.Name == name);
+
+        Button(page, "Add Group").Click();
+        page.Find(".sx-dialog input").Change("QA");
+        Button(page, "Create Group").Click();
+        TreeNode("QA").Click();
+        Button(page, "Edit").Click();
+        page.Find(".sx-dialog input").Change("QA Team");
+        Button(page, "Save Changes").Click();
+        TreeNode("QA Team").Click();
+        Assert.Equal("QA Team", page.Find(".groups-details-panel h2").TextContent);
+
+        Button(page, "Add").Click();
+        page.Find(".sx-dialog input").Input("Regular");
+        page.Find(".user-select-item").Click();
+        Button(page, "Add Selected").Click();
+        Assert.Contains("Regular User", page.Find(".member-item").TextContent);
+        Assert.Single(Realm.GetMembers(Group("QA Team").Id));
+
+        page.Find("[data-tab-id=roles]").Click();
+        Button(page, "Add Role").Click();
+        page.FindAll(".sx-dialog .sx-checkbox").Single(c => c.TextContent.Contains("manager")).QuerySelector("input")!.Change(true);
+        Button(page, "Add Selected").Click();
+        Assert.Contains("manager", page.Find(".sx-tab-panel[data-tab-id=roles]").TextContent);
+        Assert.Equal("manager", Realm.GetGroupRoles(Group("QA Team").Id).Single().Name);
+
+        Button(page, "Remove").Click();
+        Assert.DoesNotContain("manager", page.Find(".sx-tab-panel[data-tab-id=roles]").TextContent);
+        Assert.Empty(Realm.GetGroupRoles(Group("QA Team").Id));
+        page.Find("[data-tab-id=members]").Click();
+        Button(page, "Remove").Click();
+        Assert.Empty(page.FindAll(".member-item"));
+        Assert.Empty(Realm.GetMembers(Group("QA Team").Id));
+
+        Button(page, "Delete").Click();
+        Button(page, "Delete Group").Click();
+        Assert.DoesNotContain(page.FindAll(".sx-tree-text"), t => t.TextContent == "QA Team");
+        Assert.DoesNotContain(Realm.GetAllGroups(), g => g.Name == "QA Team");
+    }
 }
