@@ -104,4 +104,27 @@ public class AdminTests : WorkbenchContext
         Assert.DoesNotContain(page.FindAll(".sx-tree-text"), t => t.TextContent == "QA Team");
         Assert.DoesNotContain(Realm.GetAllGroups(), g => g.Name == "QA Team");
     }
+
+    [Fact]
+    public void SessionsPageListsSignInsEndsOneThenAll()
+    {
+        SignIn("user");
+        SignIn("manager");
+        var page = RenderAsAdmin<AdminSessionsPage>();
+        var toasts = (BrinoRex.Blazor.Services.SxToastService)Services.GetRequiredService<BrinoRex.Blazor.Services.ISxToastService>();
+        Assert.Equal("3", Stat(page, "Active Sessions"));
+        Assert.Contains("Showing 3 of 3 sessions", page.Markup);
+
+        page.FindAll("tr").First(r => r.TextContent.Contains("manager")).QuerySelector("button")!.Click();
+        Button(page, "Terminate").Click();
+        Assert.Equal("2", Stat(page, "Active Sessions"));
+        Assert.DoesNotContain(page.FindAll("tr"), r => r.TextContent.Contains("manager"));
+        Assert.Contains("'manager'", toasts.Toasts.Last().Message);
+
+        Button(page, "Terminate All").Click();
+        page.FindAll(".sx-dialog button").Single(b => b.TextContent.Trim() == "Terminate All").Click();
+        Assert.Equal("0", Stat(page, "Active Sessions"));
+        Assert.Empty(Realm.GetSessions());
+        Assert.Equal("All sessions terminated.", toasts.Toasts.Last().Message);
+    }
 }
