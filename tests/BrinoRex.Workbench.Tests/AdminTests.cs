@@ -127,4 +127,65 @@ public class AdminTests : WorkbenchContext
         Assert.Empty(Realm.GetSessions());
         Assert.Equal("All sessions terminated.", toasts.Toasts.Last().Message);
     }
+
+    [Fact]
+    public void ServerDetailTestsTheConnectionAndCountsTheRealm()
+    {
+        var page = RenderAsAdmin<AdminServerDetailPage>(p => p.Add(x => x.ServerId, "keycloak-local"));
+        page.WaitForAssertion(() => Assert.Equal(Realm.GetAllUsers().Count.ToString(), page.Find(".sx-admin-server-stat--users .sx-admin-server-stat-value").TextContent));
+        Assert.Contains("sx-admin-server-connection--ok", page.Markup);
+        Assert.Equal(Realm.GetRoles().Count.ToString(), page.Find(".sx-admin-server-stat--roles .sx-admin-server-stat-value").TextContent);
+        Assert.Equal(Realm.GetGroups().Count.ToString(), page.Find(".sx-admin-server-stat--groups .sx-admin-server-stat-value").TextContent);
+
+        Button(page, "Test connection").Click();
+        page.WaitForAssertion(() => Assert.Contains("Connected", page.Find(".sx-admin-server-connection").TextContent));
+    }
+
+    [Fact]
+    public async Task ConnectionTestFailsWhereNoServerAnswers()
+    {
+        var tester = Services.GetRequiredService<ServerConnectionTester>();
+        var storage = Services.GetRequiredService<IAdminConfigStorage>();
+        var keycloak = (await storage.GetServersAsync()).Single(s => s.Type == ServerType.Keycloak);
+        Assert.True((await tester.TestConnectionAsync(keycloak)).Success);
+
+        keycloak.BaseUrl = "http://127.0.0.1:9";
+        await storage.SaveServerAsync(keycloak);
+        var failed = await tester.TestConnectionAsync(keycloak);
+        Assert.False(failed.Success);
+        Assert.Contains("http://127.0.0.1:9", failed.Message);
+
+        var page = RenderAsAdmin<AdminServerDetailPage>(p => p.Add(x => x.ServerId, keycloak.Id));
+        page.WaitForAssertion(() => Assert.Contains("Connection failed", page.Find(".sx-admin-server-connection").TextContent));
+        Assert.Equal("—", page.Find(".sx-admin-server-stat--users .sx-admin-server-stat-value").TextContent);
+    }
+
+    [Fact]
+    public void DataBrowserListsTablesPagesFiltersAndExports()
+    {
+        for (var i = 0; i < 56; i++) Realm.CreateGroup(new AdminGroup { Name = $"Team {i:00}" }, null);
+        var page = RenderAsAdmin<AdminDataBrowserPage>(p => p.Add(x => x.ServerId, "data-server-local"));
+        Assert.Equal(["", "identity", "profiles", "preferences"], page.FindAll(".sx-admin-data-browser-namespace option").Select(o => o.GetAttribute("value")));
+
+        page.Find(".sx-admin-data-browser-namespace").Change("identity");
+        page.Find(".sx-admin-data-browser-table").Change("groups");
+        Assert.Equal(50, page.FindAll(".sx-admin-data-browser-rows tbody tr").Count);
+        Assert.Equal("Page 1 of 2 (60 rows)", page.Find(".sx-admin-data-browser-summary").TextContent);
+        page.Find(".sx-admin-data-browser-next").Click();
+        Assert.Equal(10, page.FindAll(".sx-admin-data-browser-rows tbody tr").Count);
+        Assert.True(page.Find(".sx-admin-data-browser-next").HasAttribute("disabled"));
+
+        page.Find(".sx-admin-data-browser-table").Change("users");
+        page.Find(".sx-admin-data-browser-user-filter").Change("demo-manager");
+        page.Find(".sx-admin-data-browser-search").Click();
+        Assert.Equal("demo-manager", page.Find(".sx-admin-data-browser-rows tbody td").TextContent);
+        Assert.Single(page.FindAll(".sx-admin-data-browser-rows tbody tr"));
+
+        page.Find(".sx-admin-data-browser-export").Click();
+        var script = (string)JSInterop.Invocations.Last(i => i.Identifier == "eval").Arguments[0]!;
+        var base64 = script.Split("base64,")[1].Split('\'')[0];
+        using var json = JsonDocument.Parse(Convert.FromBase64String(base64));
+        Assert.Equal("manager@brinorex.dev", json.RootElement.EnumerateArray().Single().GetProperty("email").GetString());
+        Assert.Contains("identity_users_demo-manager_export.json", script);
+    }
 }
