@@ -818,10 +818,10 @@ public class AdminProfilesPage : ComponentBase, IDisposable
         {
             foreach (var option in options)
             {
-                items.OpenElement(0, "SxSelectItem");
-                items.AddAttribute(1, "Value", option.Value);
-                items.AddContent(2, option.Text);
-                items.CloseElement();
+                items.OpenComponent<SxOption>(0);
+                items.AddComponentParameter(1, "Value", option.Value);
+                items.AddComponentParameter(2, "ChildContent", (RenderFragment)(text => text.AddContent(0, option.Text)));
+                items.CloseComponent();
             }
         }));
         builder.CloseComponent();

@@ -107,19 +107,19 @@ public class AdminServerDetailPage : Blazor.Components.LocalizedComponentBase
                     stack.OpenComponent<SxBreadcrumb>(15);
                     stack.AddAttribute(16, "ChildContent", (RenderFragment)(breadcrumb =>
                     {
-                        breadcrumb.OpenElement(17, "SxBreadcrumbItem");
-                        breadcrumb.AddAttribute(18, "Href", "/admin");
-                        breadcrumb.AddContent(19, "Admin");
-                        breadcrumb.CloseElement();
-                        breadcrumb.OpenElement(21, "SxBreadcrumbItem");
-                        breadcrumb.AddAttribute(22, "Href", "/admin/servers");
-                        breadcrumb.AddContent(23, L["Admin.ServerDetail.BreadcrumbServers"]);
-                        breadcrumb.CloseElement();
-                        breadcrumb.OpenElement(25, "SxBreadcrumbItem");
+                        breadcrumb.OpenComponent<SxBreadcrumbItem>(17);
+                        breadcrumb.AddComponentParameter(18, "Href", "/admin");
+                        breadcrumb.AddComponentParameter(19, "ChildContent", (RenderFragment)(item => item.AddContent(0, "Admin")));
+                        breadcrumb.CloseComponent();
+                        breadcrumb.OpenComponent<SxBreadcrumbItem>(21);
+                        breadcrumb.AddComponentParameter(22, "Href", "/admin/servers");
+                        breadcrumb.AddComponentParameter(23, "ChildContent", (RenderFragment)(item => item.AddContent(0, L["Admin.ServerDetail.BreadcrumbServers"])));
+                        breadcrumb.CloseComponent();
+                        breadcrumb.OpenComponent<SxBreadcrumbItem>(25);
                         // Falls back to a localized placeholder while the server is still loading
                         // or when no stored server matches ServerId.
-                        breadcrumb.AddContent(26, _server?.Name ?? L["Admin.ServerDetail.BreadcrumbDetail"]);
-                        breadcrumb.CloseElement();
+                        breadcrumb.AddComponentParameter(26, "ChildContent", (RenderFragment)(item => item.AddContent(0, _server?.Name ?? L["Admin.ServerDetail.BreadcrumbDetail"])));
+                        breadcrumb.CloseComponent();
                     }));
                     stack.CloseComponent();
 

@@ -641,10 +641,10 @@ public class SharedProfileAdminPage : ComponentBase, IDisposable
     /// </summary>
     private static void AddSelectItem(RenderTreeBuilder builder, int sequence, string value, string text)
     {
-        builder.OpenElement(sequence, "SxSelectItem");
-        builder.AddAttribute(sequence + 1, "Value", value);
-        builder.AddContent(sequence + 2, text);
-        builder.CloseElement();
+        builder.OpenComponent<SxOption>(sequence);
+        builder.AddComponentParameter(sequence + 1, "Value", value);
+        builder.AddComponentParameter(sequence + 2, "ChildContent", (RenderFragment)(b => b.AddContent(0, text)));
+        builder.CloseComponent();
     }
 
     /// <summary>

@@ -188,4 +188,31 @@ public class AdminTests : WorkbenchContext
         Assert.Equal("manager@brinorex.dev", json.RootElement.EnumerateArray().Single().GetProperty("email").GetString());
         Assert.Contains("identity_users_demo-manager_export.json", script);
     }
+
+    [Fact]
+    public void ProfilesPageCreatesEditsAndDeletesAProfile()
+    {
+        var page = RenderAsAdmin<AdminProfilesPage>();
+        var profiles = Services.GetRequiredService<BrinoRex.Identity.Admin.ISharedProfileAdminService>();
+        IElement Row() => page.FindAll("tr").Single(r => r.TextContent.Contains("qa-user"));
+        IElement DialogButton(string text) => page.FindAll(".sx-dialog button").Single(b => b.TextContent.Trim() == text);
+
+        Button(page, "Create Profile").Click();
+        page.Find(".sx-dialog input[placeholder='user-uuid-here']").Change("qa-user");
+        page.Find(".sx-dialog input[placeholder='John Doe']").Change("QA User");
+        page.FindAll(".sx-dialog select").First().Change("ja-JP");
+        DialogButton("Create Profile").Click();
+        Assert.Contains("QA User", Row().TextContent);
+        Assert.Equal("ja-JP", profiles.GetProfileAsync("qa-user").Result!.PreferredLanguage);
+
+        Row().QuerySelector("[data-icon=pen]")!.ParentElement!.Click();
+        page.Find(".sx-dialog input[placeholder='Enter display name']").Change("QA Lead");
+        DialogButton("Save Changes").Click();
+        Assert.Contains("QA Lead", Row().TextContent);
+
+        Row().QuerySelector("[data-icon=trash]")!.ParentElement!.Click();
+        DialogButton("Delete").Click();
+        Assert.DoesNotContain(page.FindAll("tr"), r => r.TextContent.Contains("qa-user"));
+        Assert.Null(profiles.GetProfileAsync("qa-user").Result);
+    }
 }
