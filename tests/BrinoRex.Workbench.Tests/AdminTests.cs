@@ -215,4 +215,75 @@ public class AdminTests : WorkbenchContext
         Assert.DoesNotContain(page.FindAll("tr"), r => r.TextContent.Contains("qa-user"));
         Assert.Null(profiles.GetProfileAsync("qa-user").Result);
     }
+
+    [Theory]
+    [InlineData(typeof(AdminUsersPage))]
+    [InlineData(typeof(AdminRolesPage))]
+    [InlineData(typeof(AdminGroupsPage))]
+    [InlineData(typeof(AdminClientsPage))]
+    [InlineData(typeof(AdminSessionsPage))]
+    [InlineData(typeof(AdminActivityPage))]
+    [InlineData(typeof(AdminProfilesPage))]
+    [InlineData(typeof(BrinoRex.Workbench.Pages.Identity.SharedProfileAdminPage))]
+    [InlineData(typeof(AdminServerDetailPage))]
+    [InlineData(typeof(AdminDataBrowserPage))]
+    [InlineData(typeof(BrinoRex.Blazor.Components.Admin.Pages.AdminOverviewPage))]
+    [InlineData(typeof(BrinoRex.Blazor.Components.Admin.Pages.AdminServersPage))]
+    public void AdminPagesRefuseVisitorsAndNonAdmins(Type page)
+    {
+        var denied = new[] { "Access Denied", "Authentication Required", Services.GetRequiredService<BrinoRex.Core.IBrinoRexLocalizer>()["Admin.ServersPage.Unauthorized.Title"] };
+        var cut = Render(b =>
+        {
+            b.OpenComponent(0, page);
+            if (page.GetProperty("ServerId") is not null) b.AddComponentParameter(1, "ServerId", "keycloak-local");
+            b.CloseComponent();
+        });
+        Assert.Contains(denied, cut.Markup.Contains);
+        Assert.Empty(cut.FindAll(".sx-admin-server-selector, .sx-admin-server-detail-page, .sx-admin-data-browser-page, .sx-admin-sections, .sx-admin-servers"));
+
+        cut.InvokeAsync(() => SignIn("user"));
+        Assert.Contains(denied, cut.Markup.Contains);
+        Assert.Empty(cut.FindAll(".sx-admin-server-selector, .sx-admin-server-detail-page, .sx-admin-data-browser-page, .sx-admin-sections, .sx-admin-servers"));
+    }
+
+    [Fact]
+    public void UserListPagesWithinBoundsAndABlankSearchFindsEveryone()
+    {
+        SignIn("admin");
+        var list = Render<BrinoRex.Blazor.Components.Admin.SxAdminUserListConnected>(p => p.Add(x => x.PageSize, 2));
+        IElement Pager(string text) => list.FindAll(".sx-admin-user-list-pager button").Single(b => b.TextContent == text);
+        Assert.True(Pager("Previous").HasAttribute("disabled"));
+        Pager("Next").Click();
+        Pager("Next").Click();
+        Assert.Equal("5–5 of 5 users", list.Find(".sx-admin-user-list-summary").TextContent);
+        Assert.True(Pager("Next").HasAttribute("disabled"));
+
+        list.Find(".sx-admin-user-list-search").Change("nobody");
+        Assert.Equal("0–0 of 0 users", list.Find(".sx-admin-user-list-summary").TextContent);
+        list.Find(".sx-admin-user-list-search").Change("  ");
+        Assert.Equal("1–2 of 5 users", list.Find(".sx-admin-user-list-summary").TextContent);
+
+        var beyond = Realm.GetUsers(new UserQuery { Page = 9, PageSize = 2 });
+        Assert.Empty(beyond.Items);
+        Assert.Equal(5, beyond.TotalCount);
+        Assert.Equal("admin", Realm.GetUsers(new UserQuery { Page = -1, PageSize = 0 }).Items.Single().Username);
+    }
+
+    [Fact]
+    public async Task DeletingAGroupTakesItsSubgroupsAndTheirMemberships()
+    {
+        var server = (await Services.GetRequiredService<IAdminConfigStorage>().GetServersAsync()).First(s => s.Type == ServerType.Keycloak);
+        var provider = Services.GetRequiredService<IAdminProviderFactory>().CreateProvider(server);
+        var parent = await provider.CreateGroupAsync(new AdminGroup { Name = "Engineering" });
+        var child = await provider.CreateGroupAsync(new AdminGroup { Name = "Backend" }, parent.Id);
+        var grandchild = await provider.CreateGroupAsync(new AdminGroup { Name = "Storage" }, child.Id);
+        await provider.AddUserToGroupAsync(grandchild.Id, "demo-user");
+        Assert.Equal("/Engineering/Backend/Storage", Realm.GetAllGroups().Single(g => g.Id == grandchild.Id).Path);
+        await Assert.ThrowsAsync<InvalidOperationException>(() => provider.CreateGroupAsync(new AdminGroup { Name = "backend" }, parent.Id));
+
+        await provider.DeleteGroupAsync(parent.Id);
+        Assert.DoesNotContain(Realm.GetAllGroups(), g => g.Id == child.Id || g.Id == grandchild.Id);
+        Assert.Equal(["Developers"], Realm.GetAllUsers().Single(u => u.Id == "demo-user").Groups);
+        await Assert.ThrowsAsync<KeyNotFoundException>(() => provider.GetGroupMembersAsync(grandchild.Id));
+    }
 }
