@@ -80,6 +80,9 @@ public class InputTests : WorkbenchContext
         var select = Render<SelectPage>();
         select.Find(".sx-playground-preview select").Change("Option 3");
         Assert.Equal("Option 3", select.Find(".sx-playground-preview select").GetAttribute("value"));
+        select.Find("[data-prop-id=multiple]").Change(true);
+        select.Find(".sx-playground-preview select[multiple]").Change(new[] { "Option 2", "Option 4" });
+        Assert.Equal("Option 2, Option 4", select.Find(".sx-playground-preview .sx-select-chosen").TextContent);
 
         var radios = Render<RadioGroupPage>();
         radios.Find(".sx-playground-preview input[value=banana]").Change(true);
@@ -142,9 +145,9 @@ public class InputTests : WorkbenchContext
         Assert.Equal("2026-03-04T05:06", dateTime.Find(".sx-playground-preview input").GetAttribute("value"));
 
         var calendar = Render<SxCalendarPage>();
-        var tomorrow = DateTime.Today.AddDays(1).ToString("yyyy-MM-dd");
-        calendar.Find($".sx-playground-preview [data-date='{tomorrow}']").Click();
-        Assert.Equal(tomorrow, calendar.Find(".sx-playground-preview .sx-calendar-day.sx-selected").GetAttribute("data-date"));
+        var day = DateTime.Today.AddDays(DateTime.Today.Day > 1 ? -1 : 1).ToString("yyyy-MM-dd");
+        calendar.Find($".sx-playground-preview [data-date='{day}']").Click();
+        Assert.Equal(day, calendar.Find(".sx-playground-preview .sx-calendar-day.sx-selected").GetAttribute("data-date"));
 
         var upload = Render<FileUploadPage>();
         upload.FindComponent<Microsoft.AspNetCore.Components.Forms.InputFile>().UploadFiles(InputFileContent.CreateFromText("hi", "notes.txt"));
