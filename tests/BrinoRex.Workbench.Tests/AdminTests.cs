@@ -58,6 +58,11 @@ public class AdminTests : WorkbenchContext
         clients.WaitForAssertion(() => Assert.Equal(Realm.GetClients().Count.ToString(), Stat(clients, "Total Clients")));
         Assert.Equal(Realm.GetClients().Count(c => c.PublicClient).ToString(), Stat(clients, "Public"));
         Assert.Contains("brinorex-workbench", clients.Find(".sx-admin-client-list-connected").TextContent);
+
+        clients.Find(".sx-admin-server-selector").Change("data-server-local");
+        Assert.Equal("data-server-local", Services.GetRequiredService<AdminContextService>().CurrentServer!.Id);
+        clients.WaitForAssertion(() => Assert.Equal("0", Stat(clients, "Total Clients")));
+        Assert.Contains("has no admin provider", clients.Find(".sx-admin-client-list-connected").TextContent);
     }
 
     [Fact]

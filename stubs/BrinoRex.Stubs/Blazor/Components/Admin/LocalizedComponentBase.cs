@@ -12,6 +12,9 @@ public abstract class LocalizedComponentBase : ComponentBase, IDisposable
 {
     private bool _subscribed;
 
+    /// <summary>Whether the component is loading, for derived components to set and show.</summary>
+    protected bool _loading;
+
     /// <summary>Looks up UI strings by key.</summary>
     [Inject] protected IBrinoRexLocalizer L { get; set; } = default!;
 
