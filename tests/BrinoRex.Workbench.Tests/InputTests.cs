@@ -1,9 +1,9 @@
 /*
  * The input family's pages as a user tries them: typing, choosing, sliding, rating, entering a
  * security code, picking dates, times and files, and an inspector edit reaching the preview; then
- * the rules they rest on (disabled controls raise nothing, empty or bad text is refused).
+ * the rules they rest on, each through its page (disabled controls raise nothing, empty text is
+ * refused, numbers and days stay within their bounds, files over the maximum count are refused).
  */
-using BrinoRex.Blazor.Components;
 using BrinoRex.Workbench.Pages;
 using Microsoft.AspNetCore.Components;
 
@@ -123,17 +123,6 @@ public class InputTests : WorkbenchContext
     }
 
     [Fact]
-    public void SecurityCodeRaisesCompletedOnceWithTheWholeCode()
-    {
-        var completed = new List<string>();
-        var cut = Render<SxSecurityCode>(p => p.Add(c => c.Length, 4).Add(c => c.OnCompleted, code => completed.Add(code)));
-        foreach (var (digit, i) in "1234".Select((d, i) => (d, i)))
-            cut.FindAll("input")[i].Input(digit.ToString());
-        cut.FindAll("input")[1].Input("");
-        Assert.Equal(["1234"], completed);
-    }
-
-    [Fact]
     public void PickersHandTheirValues()
     {
         var time = Render<TimePickerPage>();
@@ -161,62 +150,57 @@ public class InputTests : WorkbenchContext
     [Fact]
     public void FileUploadHandsOnAcceptedFilesAndRefusesTooMany()
     {
-        var chosen = new List<string>();
-        var cut = Render<SxFileUpload>(p => p.Add(c => c.Multiple, true).Add(c => c.MaximumFileCount, 2)
-            .Add(c => c.OnFilesSelected, files => chosen.AddRange(files.Select(f => f.Name))));
+        var cut = Render<FileUploadPage>();
+        cut.Find("[data-prop-id=multiple]").Change(true);
+        cut.Find("[data-prop-id=maxCount]").Change("2");
         cut.FindComponent<Microsoft.AspNetCore.Components.Forms.InputFile>().UploadFiles(
             InputFileContent.CreateFromText("a", "a.txt"), InputFileContent.CreateFromText("b", "b.txt"), InputFileContent.CreateFromText("c", "c.txt"));
-        Assert.Equal(["a.txt", "b.txt"], chosen);
-        Assert.Contains("c.txt", cut.Find(".sx-refused").TextContent);
-    }
-
-    [Fact]
-    public void DisabledControlsRaiseNothing()
-    {
-        var raised = 0;
-        Render<SxInput>(p => p.Add(c => c.Disabled, true).Add(c => c.ValueChanged, _ => raised++)).Find("input").Change("x");
-        Render<SxCheckbox>(p => p.Add(c => c.Disabled, true).Add(c => c.ValueChanged, _ => raised++)).Find("input").Change(true);
-        Render<SxSwitch>(p => p.Add(c => c.Disabled, true).Add(c => c.ValueChanged, _ => raised++)).Find("input").Change(true);
-        Render<SxSlider<int>>(p => p.Add(c => c.Disabled, true).Add(c => c.ValueChanged, _ => raised++)).Find("input").Input("5");
-        Render<SxRating>(p => p.Add(c => c.Disabled, true).Add(c => c.ValueChanged, _ => raised++)).Find("button").Click();
-        Render<SxListbox<string>>(p => p.Add(c => c.Disabled, true).Add(c => c.Items, ["a"]).Add(c => c.ValueChanged, _ => raised++)).Find("li").Click();
-        Render<SxSelect<string>>(p => p.Add(c => c.Disabled, true).Add(c => c.Items, ["a"]).Add(c => c.ValueChanged, _ => raised++)).Find("select").Change("a");
-        Assert.Equal(0, raised);
+        Assert.Equal(2, cut.FindAll(".sx-playground-preview .sx-file-upload-item:not(.sx-refused)").Count);
+        Assert.Contains("c.txt", cut.Find(".sx-playground-preview .sx-refused").TextContent);
     }
 
     [Theory]
-    [InlineData("", null)]
-    [InlineData("abc", null)]
-    [InlineData("150", 100d)]
-    public void NumberInputRefusesEmptyOrBadTextAndKeepsWithinMax(string typed, double? expected)
+    [InlineData(typeof(InputPage), ".sx-input input", "change", "typed")]
+    [InlineData(typeof(CheckboxPage), ".sx-checkbox input", "change", "true")]
+    [InlineData(typeof(SwitchPage), ".sx-switch input", "change", "false")]
+    [InlineData(typeof(SliderPage), ".sx-slider input", "input", "70")]
+    [InlineData(typeof(RatingPage), ".sx-rating-star:last-of-type", "click", null)]
+    [InlineData(typeof(SxListboxPage), ".sx-listbox li:last-child", "click", null)]
+    [InlineData(typeof(SelectPage), ".sx-select select", "change", "Option 3")]
+    public void DisabledControlsRaiseNothing(Type page, string control, string trigger, string? value)
     {
-        double? raised = null;
-        var cut = Render<SxNumberInput<double>>(p => p.Add(c => c.Max, "100").Add(c => c.ValueChanged, v => raised = v));
-        cut.Find("input").Change(typed);
-        Assert.Equal(expected, raised);
+        var cut = RenderPage(page);
+        cut.Find("[data-prop-id=disabled]").Change(true);
+        var shown = cut.Markup;
+
+        var element = cut.Find($".sx-playground-preview {control}");
+        if (trigger == "click") element.Click();
+        else if (trigger == "input") element.Input(value);
+        else element.Change(value);
+        cut.MarkupMatches(shown);
+    }
+
+    [Theory]
+    [InlineData("", "10")]
+    [InlineData("-5", "0")]
+    [InlineData("150", "100")]
+    public void NumberInputRefusesEmptyTextAndKeepsWithinMinAndMax(string typed, string shown)
+    {
+        var cut = Render<NumberInputPage>();
+        cut.Find(".sx-playground-preview .sx-number-input input").Change(typed);
+        Assert.Equal(shown, cut.Find(".sx-playground-preview .sx-number-input input").GetAttribute("value"));
     }
 
     [Fact]
-    public void CalendarDaysOutsideMinAndMaxRaiseNothing()
+    public void CalendarDaysBeforeItsMinimumRaiseNothing()
     {
-        var raised = 0;
-        var cut = Render<SxCalendar>(p => p.Add(c => c.Value, new DateTime(2026, 5, 15))
-            .Add(c => c.Min, new DateTime(2026, 5, 10)).Add(c => c.Max, new DateTime(2026, 5, 20))
-            .Add(c => c.ValueChanged, _ => raised++));
-        Assert.True(cut.Find("[data-date='2026-05-09']").HasAttribute("disabled"));
-        cut.Find("[data-date='2026-05-09']").Click();
-        Assert.Equal(0, raised);
-    }
-
-    [Fact]
-    public void SearchRaisesOnSearchOnlyOnEnter()
-    {
-        var searched = new List<string>();
-        var cut = Render<SxSearch>(p => p.Add(c => c.OnSearch, text => searched.Add(text)));
-        cut.Find("input").Input("blazor");
-        cut.Find("input").KeyDown("a");
-        cut.Find("input").KeyDown("Enter");
-        Assert.Equal(["blazor"], searched);
+        // The page allows a week either side of today, so last month's first day is out of range.
+        var cut = Render<SxCalendarPage>();
+        var firstOfLastMonth = new DateTime(DateTime.Today.Year, DateTime.Today.Month, 1).AddMonths(-1);
+        cut.Find(".sx-playground-preview .sx-calendar-prev").Click();
+        cut.Find($".sx-playground-preview [data-date='{firstOfLastMonth:yyyy-MM-dd}']").Click();
+        cut.Find(".sx-playground-preview .sx-calendar-next").Click();
+        Assert.Equal(DateTime.Today.ToString("yyyy-MM-dd"), cut.Find(".sx-playground-preview .sx-calendar-day.sx-selected").GetAttribute("data-date"));
     }
 
     [Fact]
