@@ -1,5 +1,5 @@
 /*
- * Shared part of the library's connected admin lists (users, roles, clients): each loads through
+ * Stand-in for a shared part of the library's connected admin lists (users, roles, clients): each loads through
  * the provider of the admin context's current server, loads again when the context changes, and
  * says so plainly when there is no server, no provider or the server fails.
  */

@@ -1,5 +1,5 @@
 /*
- * Shared part of the admin library's own pages (/admin, /admin/servers): the content shows only
+ * Stand-in for a shared part of the admin library's own pages (/admin, /admin/servers): the content shows only
  * to a user with the admin role, through SxAuthGuard; everyone else reads the access-denied text
  * and, signed out, gets a sign-in button.
  */
