@@ -1,7 +1,7 @@
 /*
  * Tests of the data grid family through its real pages: rows from the page's data, sorting by the
  * page's own comparer and sort chain, paging, rows through an items provider, selection and
- * filtering; plus the filter syntax and single selection they rest on.
+ * filtering; plus the filter syntax, single selection and a failing provider's error content.
  */
 using AngleSharp.Dom;
 using BrinoRex.Blazor.Components;
@@ -127,19 +127,16 @@ public class DataGridTests : WorkbenchContext
     }
 
     [Fact]
-    public void ItemsProvider_AFailureShowsTheErrorContent()
+    public void RemoteData_AFailingProviderShowsTheGridsErrorContent()
     {
-        var cut = Render<SxDataGrid<int>>(p => p
-            .Add(g => g.ItemsProvider, _ => throw new InvalidOperationException("offline"))
-            .Add(g => g.ErrorContent, ex => b => b.AddContent(0, "failed: " + ex.Message))
-            .Add(g => g.ChildContent, b =>
-            {
-                b.OpenComponent<SxTemplateColumn<int>>(0);
-                b.AddComponentParameter(1, "ChildContent", (RenderFragment<int>)(i => t => t.AddContent(0, i)));
-                b.CloseComponent();
-            }));
+        var cut = Render<DataGridRemoteDataPage>();
+        IElement States() => cut.FindAll("table.sx-datagrid-table").Single(t => t.QuerySelectorAll("th").All(th => !th.TextContent.Contains("年龄")));
 
-        cut.WaitForAssertion(() => Assert.Equal("failed: offline", cut.Find("td.sx-datagrid-message").TextContent));
+        // A negative delay makes the page's provider fail in Task.Delay on the next load.
+        cut.Find("[data-prop-id=loadDelayMs]").Change("-5");
+        SortButton(States(), "姓名").Click();
+
+        cut.WaitForAssertion(() => Assert.Contains("Error: ", States().QuerySelector("td.sx-datagrid-message")!.TextContent));
     }
 
     [Theory]

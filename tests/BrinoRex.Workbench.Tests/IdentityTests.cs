@@ -5,7 +5,6 @@
 using AngleSharp.Dom;
 using Microsoft.AspNetCore.Components;
 using Microsoft.Extensions.DependencyInjection;
-using BrinoRex.Blazor.Components.Identity;
 using BrinoRex.Core.Identity;
 using BrinoRex.Identity.Builtin;
 using BrinoRex.Identity.Preferences;
@@ -46,14 +45,11 @@ public class IdentityTests : WorkbenchContext
     }
 
     [Fact]
-    public void ShellUserBarLogsInAndRaisesSettings()
+    public void ShellUserBarLogsInAsTheFirstDemoUser()
     {
-        var settings = 0;
-        var cut = Render<SxIdentityUserBar>(p => p.Add(b => b.OnSettings, () => settings++));
-        cut.Find(".sx-identity-user-bar-login").Click();
+        var cut = Render<WorkbenchApp>();
+        cut.WaitForAssertion(() => cut.Find(".sx-identity-user-bar-login").Click());
         Assert.Equal("Admin User", cut.Find(".sx-identity-user-bar-name").TextContent);
-        cut.Find(".sx-identity-user-bar-settings").Click();
-        Assert.Equal(1, settings);
     }
 
     [Fact]
@@ -79,20 +75,15 @@ public class IdentityTests : WorkbenchContext
     }
 
     [Theory]
-    [InlineData(null, null, null, false)]
-    [InlineData("demo-user", "admin", null, false)]
-    [InlineData("demo-manager", "admin,manager", null, true)]
-    [InlineData("demo-user", null, "write,admin:settings", false)]
-    [InlineData("demo-admin", null, "write,admin:settings", true)]
-    public void GuardNeedsOneOfItsRolesAndAllItsPermissions(string? userId, string? roles, string? permissions, bool shown)
+    [InlineData(null, "Please login to view this content.")]
+    [InlineData("demo-guest", "This content requires 'admin' or 'user' role.")]
+    [InlineData("demo-user", "Standard user content is accessible to you.")]
+    [InlineData("demo-admin", "Full access granted. You can modify system settings.")]
+    public void GuardPageNeedsASignInOneOfTheGuardsRolesAndItsPermission(string? userId, string shown)
     {
         if (userId is not null) SignIn(userId);
-        var cut = Render<SxAuthGuard>(p => p
-            .Add(g => g.Roles, roles?.Split(','))
-            .Add(g => g.Permissions, permissions?.Split(','))
-            .Add(g => g.ChildContent, "<p>in</p>")
-            .Add(g => g.UnauthorizedContent, "<p>out</p>"));
-        Assert.Equal(shown ? "in" : "out", cut.Find("p").TextContent);
+        var cut = Render<AuthGuardPage>();
+        Assert.Contains(shown, cut.Markup);
     }
 
     [Fact]

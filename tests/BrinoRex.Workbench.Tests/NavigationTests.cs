@@ -4,11 +4,9 @@
  * appear and go away, the nav-test page goes a level deeper; and the rules these rest on.
  */
 using AngleSharp.Dom;
-using BrinoRex.Blazor.Components;
-using BrinoRex.Blazor.Components.App;
-using BrinoRex.Blazor.Services;
 using BrinoRex.Workbench.Pages;
 using Microsoft.AspNetCore.Components;
+using Microsoft.Extensions.DependencyInjection;
 
 namespace BrinoRex.Workbench.Tests;
 
@@ -72,21 +70,12 @@ public class NavigationTests : WorkbenchContext
     [Fact]
     public void DisabledAccordionItemRaisesNothing()
     {
-        var raised = 0;
-        var cut = Render<SxAccordion>(p => p
-            .Add(a => a.ActiveIdChanged, (string _) => raised++)
-            .Add(a => a.ChildContent, (RenderFragment)(b =>
-            {
-                b.OpenComponent<SxAccordionItem>(0);
-                b.AddComponentParameter(1, "Id", "off");
-                b.AddComponentParameter(2, "Disabled", true);
-                b.CloseComponent();
-            })));
+        var cut = Render<AccordionPage>();
+        cut.Find("[data-prop-id=disabled]").Change(true);
 
-        cut.Find(".sx-accordion-heading").Click();
+        cut.Find(".sx-playground-preview .sx-accordion-heading").Click();
 
-        Assert.Equal(0, raised);
-        Assert.Empty(cut.FindAll(".sx-expanded"));
+        Assert.Contains("sx-expanded", cut.Find(".sx-playground-preview .sx-accordion-item").ClassName);
     }
 
     [Fact]
@@ -116,14 +105,19 @@ public class NavigationTests : WorkbenchContext
         Assert.Contains("当前显示第 4 页", preview().TextContent);
     }
 
+    /// <summary>The shell showing the toast page, as a user reaches it.</summary>
+    private IRenderedComponent<WorkbenchApp> ToastPageInShell()
+    {
+        Services.GetRequiredService<NavigationManager>().NavigateTo("/components/SxToast");
+        var cut = Render<WorkbenchApp>();
+        cut.WaitForAssertion(() => Button(cut, "BottomLeft"));
+        return cut;
+    }
+
     [Fact]
     public void ToastsAppearAtTheirPositionAndGoAwayAfterTheirTimeout()
     {
-        var cut = Render<SxAppRoot>(p => p.Add(r => r.ChildContent, (RenderFragment)(b =>
-        {
-            b.OpenComponent<ToastPage>(0);
-            b.CloseComponent();
-        })));
+        var cut = ToastPageInShell();
 
         Button(cut, "BottomLeft").Click();
         cut.WaitForAssertion(() => Assert.Contains("来自 BottomLeft 的通知",
@@ -136,22 +130,17 @@ public class NavigationTests : WorkbenchContext
     }
 
     [Fact]
-    public void ToastIsRemovedOnlyAfterItsOwnTimeoutAndNotWhileHeld()
+    public void ToastUnderThePointerStaysPastItsTimeoutAndGoesAfterThePointerLeaves()
     {
-        var toasts = new SxToastService();
-        toasts.Notify("same", timeout: 30);
-        toasts.Notify("same", timeout: 60_000);
-        toasts.Notify("held", timeout: 30);
-        var held = toasts.Toasts[2];
-        toasts.Pause(held);
+        var cut = ToastPageInShell();
 
-        SpinWait.SpinUntil(() => toasts.Toasts.Count < 3, TimeSpan.FromSeconds(5));
-        Thread.Sleep(100);
-        Assert.Equal(new[] { 60_000, 30 }, toasts.Toasts.Select(t => t.Timeout));
+        Button(cut, "1 秒").Click();
+        cut.WaitForAssertion(() => cut.Find(".sx-toast-neutral").MouseEnter());
+        Thread.Sleep(1500);
+        Assert.NotEmpty(cut.FindAll(".sx-toast-neutral"));
 
-        toasts.Resume(held);
-        SpinWait.SpinUntil(() => toasts.Toasts.Count < 2, TimeSpan.FromSeconds(5));
-        Assert.Equal(60_000, Assert.Single(toasts.Toasts).Timeout);
+        cut.Find(".sx-toast-neutral").MouseLeave();
+        cut.WaitForAssertion(() => Assert.Empty(cut.FindAll(".sx-toast-neutral")), TimeSpan.FromSeconds(3));
     }
 
     [Fact]

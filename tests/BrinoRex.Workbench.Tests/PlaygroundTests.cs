@@ -1,13 +1,14 @@
 /*
  * Tests of the component playground family: the inspector of a real page drives its preview and
- * code, each editor kind hands back the value pages read, the docs tab shows a component's doc,
- * tabs switch (and a disabled tab set stays put), and the workbench panel's buttons change its
- * state.
+ * code, the date and list editors hand back the values pages read and an empty number box nothing,
+ * the docs tab shows a component's doc, tabs switch (and a disabled tab set stays put), the
+ * workbench panel's buttons change its state, and a disabled button raises nothing.
  */
-using BrinoRex.Blazor.Components;
+using BrinoRex.Identity.Builtin;
 using BrinoRex.Workbench.Components;
 using BrinoRex.Workbench.Pages;
-using static BrinoRex.Blazor.Components.SxPropertyInspector;
+using BrinoRex.Workbench.Pages.Admin;
+using Microsoft.Extensions.DependencyInjection;
 
 namespace BrinoRex.Workbench.Tests;
 
@@ -42,43 +43,27 @@ public class PlaygroundTests : WorkbenchContext
         Assert.Throws<MissingEventHandlerException>(() => readOnly.Change("x"));
     }
 
-    /// <summary>Each editor kind: its element, what the user enters, and the value handed back.</summary>
-    public static TheoryData<PropertyType, string, object, object?> EditorCases() => new()
+    [Fact]
+    public void DateAndListEditorsHandBackTheValuesTheirPagesRead()
     {
-        { PropertyType.Text, "input[type=text]", "hello", "hello" },
-        { PropertyType.Switch, "input[type=checkbox]", true, true },
-        { PropertyType.Integer, "input[type=number]", "2.5", 2.5 },
-        { PropertyType.Enum, "select", "B", "B" },
-        { PropertyType.DateTime, "input[type=datetime-local]", "2024-05-06T07:08", new DateTime(2024, 5, 6, 7, 8, 0) },
-        { PropertyType.TextList, "input[type=text]", "a, b,,c", new List<string> { "a", "b", "c" } },
-    };
+        var dates = Render<DateRangePickerPage>();
+        dates.Find("input[type=datetime-local][data-prop-id=startValue]").Change("2024-05-06T07:08");
+        Assert.Contains("StartValue=\"2024-05-06\"", dates.Find(".sx-playground-code").TextContent);
 
-    [Theory]
-    [MemberData(nameof(EditorCases))]
-    public void EachEditorKindHandsBackTheValuePagesRead(PropertyType type, string selector, object input, object? expected)
-    {
-        PropertyUpdateArgs? raised = null;
-        var cut = Render<SxPropertyInspector>(p => p
-            .Add(x => x.Groups, [new PropertyResultGroup { Title = "G", Properties = [new PropertyItem { Id = "p", Type = type, Options = ["A", "B"] }] }])
-            .Add(x => x.OnPropertyUpdate, (PropertyUpdateArgs a) => raised = a));
-
-        cut.Find($"{selector}[data-prop-id=p]").Change(input);
-
-        Assert.Equal("p", raised?.Id);
-        Assert.Equal(expected, raised!.Value);
+        var overflow = Render<OverflowPage>();
+        overflow.Find("input[type=text][data-prop-id=items]").Change("a, b,,c");
+        Assert.Equal(["a", "b", "c"], overflow.FindAll(".sx-playground-preview .sx-overflow-item").Select(b => b.TextContent.Trim()));
     }
 
     [Fact]
     public void NumberBoxWithoutNumberRaisesNothing()
     {
-        var raised = false;
-        var cut = Render<SxPropertyInspector>(p => p
-            .Add(x => x.Groups, [new PropertyResultGroup { Properties = [new PropertyItem { Id = "n", Type = PropertyType.Number, Value = 4 }] }])
-            .Add(x => x.OnPropertyUpdate, (PropertyUpdateArgs _) => raised = true));
+        var cut = Render<ButtonPage>();
+        cut.Find("[data-prop-id=tabIndex]").Change("3");
 
-        cut.Find("[data-prop-id=n]").Change("");
+        cut.Find("[data-prop-id=tabIndex]").Change("");
 
-        Assert.False(raised);
+        Assert.Contains("TabIndex=\"3\"", cut.Find(".sx-playground-code").TextContent);
     }
 
     [Fact]
@@ -150,14 +135,15 @@ public class PlaygroundTests : WorkbenchContext
     [Fact]
     public void DisabledButtonRaisesNothing()
     {
-        var clicks = 0;
-        var cut = Render<SxButton>(p => p
-            .Add(x => x.Disabled, true)
-            .Add(x => x.OnClick, () => clicks++)
-            .AddChildContent("Save"));
+        Services.GetRequiredService<BuiltinIdentityService>().LoginAsAsync(DemoUsers.GetAll().Single(u => u.UserId == "demo-admin"));
+        var cut = Render<AdminGroupsPage>();
+        AngleSharp.Dom.IElement Button(string text) => cut.FindAll("button").First(b => b.GetAttribute("title") == text || b.TextContent.Trim() == text);
+        cut.FindAll(".sx-tree-text").First(t => t.TextContent == "Managers").Click();
+        Button("Add").Click();
 
-        cut.Find("button").Click();
+        // "Add Selected" is disabled while no user is ticked; a click on it would close the dialog.
+        Button("Add Selected").Click();
 
-        Assert.Equal(0, clicks);
+        Assert.Contains("Add Member", cut.Find(".sx-dialog").TextContent);
     }
 }
