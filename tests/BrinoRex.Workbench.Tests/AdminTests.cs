@@ -137,10 +137,13 @@ public class AdminTests : WorkbenchContext
     public void ServerDetailTestsTheConnectionAndCountsTheRealm()
     {
         var page = RenderAsAdmin<AdminServerDetailPage>(p => p.Add(x => x.ServerId, "keycloak-local"));
-        page.WaitForAssertion(() => Assert.Equal(Realm.GetAllUsers().Count.ToString(), page.Find(".sx-admin-server-stat--users .sx-admin-server-stat-value").TextContent));
-        Assert.Contains("sx-admin-server-connection--ok", page.Markup);
-        Assert.Equal(Realm.GetRoles().Count.ToString(), page.Find(".sx-admin-server-stat--roles .sx-admin-server-stat-value").TextContent);
-        Assert.Equal(Realm.GetGroups().Count.ToString(), page.Find(".sx-admin-server-stat--groups .sx-admin-server-stat-value").TextContent);
+        page.WaitForAssertion(() =>
+        {
+            Assert.Equal(Realm.GetAllUsers().Count.ToString(), page.Find(".sx-admin-server-stat--users .sx-admin-server-stat-value").TextContent);
+            Assert.Contains("sx-admin-server-connection--ok", page.Markup);
+            Assert.Equal(Realm.GetRoles().Count.ToString(), page.Find(".sx-admin-server-stat--roles .sx-admin-server-stat-value").TextContent);
+            Assert.Equal(Realm.GetGroups().Count.ToString(), page.Find(".sx-admin-server-stat--groups .sx-admin-server-stat-value").TextContent);
+        });
 
         Button(page, "Test connection").Click();
         page.WaitForAssertion(() => Assert.Contains("Connected", page.Find(".sx-admin-server-connection").TextContent));
