@@ -11,7 +11,7 @@ namespace BrinoRex.Blazor.Components;
 /// <summary>
 /// Stand-in for SxColorPicker.
 /// </summary>
-public partial class SxColorPicker : global::BrinoRex.Blazor.Components.SxStandIn
+public partial class SxColorPicker : global::BrinoRex.Blazor.Components.SxFieldStandIn
 {
     /// <inheritdoc />
     protected override string CssName => "sx-color-picker";
@@ -54,16 +54,7 @@ public partial class SxColorPicker : global::BrinoRex.Blazor.Components.SxStandI
     /// <inheritdoc />
     protected override void BuildRenderTree(RenderTreeBuilder builder)
     {
-        builder.OpenElement(0, "div");
-        AddCommonAttributes(builder, Disabled ? "sx-disabled" : null);
-        if (!string.IsNullOrEmpty(Title)) builder.AddAttribute(4, "title", Title);
-        if (!string.IsNullOrEmpty(Label))
-        {
-            builder.OpenElement(5, "label");
-            builder.AddAttribute(6, "class", "sx-color-picker-label");
-            builder.AddContent(7, Label);
-            builder.CloseElement();
-        }
+        OpenField(builder, Disabled, Title, Label);
         builder.OpenElement(8, "input");
         builder.AddAttribute(9, "type", "color");
         builder.AddAttribute(10, "value", Value);

@@ -12,7 +12,7 @@ namespace BrinoRex.Blazor.Components;
 /// <summary>
 /// Stand-in for SxDateRangePicker.
 /// </summary>
-public partial class SxDateRangePicker : global::BrinoRex.Blazor.Components.SxStandIn
+public partial class SxDateRangePicker : global::BrinoRex.Blazor.Components.SxFieldStandIn
 {
     /// <summary>The picked start and end.</summary>
     private DateTime? _start, _end;
@@ -61,16 +61,7 @@ public partial class SxDateRangePicker : global::BrinoRex.Blazor.Components.SxSt
     /// <inheritdoc />
     protected override void BuildRenderTree(RenderTreeBuilder builder)
     {
-        builder.OpenElement(0, "div");
-        AddCommonAttributes(builder, Disabled ? "sx-disabled" : null);
-        if (!string.IsNullOrEmpty(Title)) builder.AddAttribute(4, "title", Title);
-        if (!string.IsNullOrEmpty(Label))
-        {
-            builder.OpenElement(5, "label");
-            builder.AddAttribute(6, "class", "sx-date-range-picker-label");
-            builder.AddContent(7, Label);
-            builder.CloseElement();
-        }
+        OpenField(builder, Disabled, Title, Label);
         AddDateInput(builder, 8, "sx-date-range-start", _start, true);
         builder.AddContent(9, " – ");
         AddDateInput(builder, 10, "sx-date-range-end", _end, false);

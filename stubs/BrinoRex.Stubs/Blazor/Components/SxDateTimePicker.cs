@@ -12,7 +12,7 @@ namespace BrinoRex.Blazor.Components;
 /// <summary>
 /// Stand-in for SxDateTimePicker.
 /// </summary>
-public partial class SxDateTimePicker : global::BrinoRex.Blazor.Components.SxStandIn
+public partial class SxDateTimePicker : global::BrinoRex.Blazor.Components.SxFieldStandIn
 {
     /// <summary>The text form an input of type datetime-local takes.</summary>
     private const string InputFormat = "yyyy-MM-ddTHH:mm";
@@ -64,16 +64,7 @@ public partial class SxDateTimePicker : global::BrinoRex.Blazor.Components.SxSta
     /// <inheritdoc />
     protected override void BuildRenderTree(RenderTreeBuilder builder)
     {
-        builder.OpenElement(0, "div");
-        AddCommonAttributes(builder, Disabled ? "sx-disabled" : null);
-        if (!string.IsNullOrEmpty(Title)) builder.AddAttribute(4, "title", Title);
-        if (!string.IsNullOrEmpty(Label))
-        {
-            builder.OpenElement(5, "label");
-            builder.AddAttribute(6, "class", "sx-date-time-picker-label");
-            builder.AddContent(7, Label);
-            builder.CloseElement();
-        }
+        OpenField(builder, Disabled, Title, Label);
         builder.OpenElement(8, "input");
         builder.AddAttribute(9, "type", "datetime-local");
         builder.AddAttribute(10, "value", Value?.ToString(InputFormat, CultureInfo.InvariantCulture));

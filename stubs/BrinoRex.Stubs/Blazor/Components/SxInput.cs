@@ -11,7 +11,7 @@ namespace BrinoRex.Blazor.Components;
 /// <summary>
 /// Stand-in for SxInput.
 /// </summary>
-public partial class SxInput : global::BrinoRex.Blazor.Components.SxStandIn
+public partial class SxInput : global::BrinoRex.Blazor.Components.SxFieldStandIn
 {
     /// <inheritdoc />
     protected override string CssName => "sx-input";
@@ -80,16 +80,8 @@ public partial class SxInput : global::BrinoRex.Blazor.Components.SxStandIn
     /// <inheritdoc />
     protected override void BuildRenderTree(RenderTreeBuilder builder)
     {
-        builder.OpenElement(0, "div");
-        AddCommonAttributes(builder, $"sx-input-{Appearance.ToString().ToLowerInvariant()} sx-input-{Shape.ToString().ToLowerInvariant()}" + (Disabled ? " sx-disabled" : ""));
-        if (!string.IsNullOrEmpty(Title)) builder.AddAttribute(4, "title", Title);
-        if (!string.IsNullOrEmpty(Label))
-        {
-            builder.OpenElement(5, "label");
-            builder.AddAttribute(6, "class", "sx-input-label");
-            builder.AddContent(7, Required ? Label + " *" : Label);
-            builder.CloseElement();
-        }
+        OpenField(builder, Disabled, Title, Required ? Label + " *" : Label,
+            $"sx-input-{Appearance.ToString().ToLowerInvariant()} sx-input-{Shape.ToString().ToLowerInvariant()}");
         builder.AddContent(8, Prefix);
         if (IconStartContent != null) builder.AddContent(9, IconStartContent);
         else if (!string.IsNullOrEmpty(IconStart)) AddIcon(builder, 10, IconStart);

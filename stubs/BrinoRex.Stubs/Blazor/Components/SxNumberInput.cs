@@ -12,7 +12,7 @@ namespace BrinoRex.Blazor.Components;
 /// <summary>
 /// Stand-in for SxNumberInput.
 /// </summary>
-public partial class SxNumberInput<TValue> : global::BrinoRex.Blazor.Components.SxStandIn
+public partial class SxNumberInput<TValue> : global::BrinoRex.Blazor.Components.SxFieldStandIn
 {
     /// <inheritdoc />
     protected override string CssName => "sx-number-input";
@@ -78,16 +78,7 @@ public partial class SxNumberInput<TValue> : global::BrinoRex.Blazor.Components.
     /// <inheritdoc />
     protected override void BuildRenderTree(RenderTreeBuilder builder)
     {
-        builder.OpenElement(0, "div");
-        AddCommonAttributes(builder, Disabled ? "sx-disabled" : null);
-        if (!string.IsNullOrEmpty(Title)) builder.AddAttribute(4, "title", Title);
-        if (!string.IsNullOrEmpty(Label))
-        {
-            builder.OpenElement(5, "label");
-            builder.AddAttribute(6, "class", "sx-number-input-label");
-            builder.AddContent(7, Label);
-            builder.CloseElement();
-        }
+        OpenField(builder, Disabled, Title, Label);
         if (!HideStep) AddStepButton(builder, 8, "sx-number-input-down", "−", -1);
         builder.OpenElement(9, "input");
         builder.AddAttribute(10, "type", "number");

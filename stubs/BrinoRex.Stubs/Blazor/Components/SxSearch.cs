@@ -12,7 +12,7 @@ namespace BrinoRex.Blazor.Components;
 /// <summary>
 /// Stand-in for SxSearch.
 /// </summary>
-public partial class SxSearch : global::BrinoRex.Blazor.Components.SxStandIn
+public partial class SxSearch : global::BrinoRex.Blazor.Components.SxFieldStandIn
 {
     /// <summary>The text typed so far, ahead of the next ValueChanged.</summary>
     private string? _text;
@@ -84,16 +84,7 @@ public partial class SxSearch : global::BrinoRex.Blazor.Components.SxStandIn
     /// <inheritdoc />
     protected override void BuildRenderTree(RenderTreeBuilder builder)
     {
-        builder.OpenElement(0, "div");
-        AddCommonAttributes(builder, Disabled ? "sx-disabled" : null);
-        if (!string.IsNullOrEmpty(Title)) builder.AddAttribute(4, "title", Title);
-        if (!string.IsNullOrEmpty(Label))
-        {
-            builder.OpenElement(5, "label");
-            builder.AddAttribute(6, "class", "sx-search-label");
-            builder.AddContent(7, Label);
-            builder.CloseElement();
-        }
+        OpenField(builder, Disabled, Title, Label);
         if (!HideIcon)
         {
             builder.OpenComponent<SxIcon>(8);

@@ -11,7 +11,7 @@ namespace BrinoRex.Blazor.Components;
 /// <summary>
 /// Stand-in for SxTextArea.
 /// </summary>
-public partial class SxTextArea : global::BrinoRex.Blazor.Components.SxStandIn
+public partial class SxTextArea : global::BrinoRex.Blazor.Components.SxFieldStandIn
 {
     /// <inheritdoc />
     protected override string CssName => "sx-text-area";
@@ -60,16 +60,7 @@ public partial class SxTextArea : global::BrinoRex.Blazor.Components.SxStandIn
     /// <inheritdoc />
     protected override void BuildRenderTree(RenderTreeBuilder builder)
     {
-        builder.OpenElement(0, "div");
-        AddCommonAttributes(builder, Disabled ? "sx-disabled" : null);
-        if (!string.IsNullOrEmpty(Title)) builder.AddAttribute(4, "title", Title);
-        if (!string.IsNullOrEmpty(Label))
-        {
-            builder.OpenElement(5, "label");
-            builder.AddAttribute(6, "class", "sx-text-area-label");
-            builder.AddContent(7, Label);
-            builder.CloseElement();
-        }
+        OpenField(builder, Disabled, Title, Label);
         builder.OpenElement(8, "textarea");
         builder.AddAttribute(9, "value", Value);
         builder.AddAttribute(10, "rows", Rows);

@@ -12,7 +12,7 @@ namespace BrinoRex.Blazor.Components;
 /// <summary>
 /// Stand-in for SxTimePicker.
 /// </summary>
-public partial class SxTimePicker : global::BrinoRex.Blazor.Components.SxStandIn
+public partial class SxTimePicker : global::BrinoRex.Blazor.Components.SxFieldStandIn
 {
     /// <inheritdoc />
     protected override string CssName => "sx-time-picker";
@@ -57,16 +57,7 @@ public partial class SxTimePicker : global::BrinoRex.Blazor.Components.SxStandIn
     /// <inheritdoc />
     protected override void BuildRenderTree(RenderTreeBuilder builder)
     {
-        builder.OpenElement(0, "div");
-        AddCommonAttributes(builder, Disabled ? "sx-disabled" : null);
-        if (!string.IsNullOrEmpty(Title)) builder.AddAttribute(4, "title", Title);
-        if (!string.IsNullOrEmpty(Label))
-        {
-            builder.OpenElement(5, "label");
-            builder.AddAttribute(6, "class", "sx-time-picker-label");
-            builder.AddContent(7, Label);
-            builder.CloseElement();
-        }
+        OpenField(builder, Disabled, Title, Label);
         builder.OpenElement(8, "input");
         builder.AddAttribute(9, "type", "time");
         builder.AddAttribute(10, "value", Value?.ToString("HH:mm", CultureInfo.InvariantCulture));

@@ -11,7 +11,7 @@ namespace BrinoRex.Blazor.Components;
 /// <summary>
 /// Stand-in for SxTimeRangePicker.
 /// </summary>
-public partial class SxTimeRangePicker : global::BrinoRex.Blazor.Components.SxStandIn
+public partial class SxTimeRangePicker : global::BrinoRex.Blazor.Components.SxFieldStandIn
 {
     /// <summary>The picked start and end.</summary>
     private TimeSpan? _start, _end;
@@ -47,16 +47,7 @@ public partial class SxTimeRangePicker : global::BrinoRex.Blazor.Components.SxSt
     /// <inheritdoc />
     protected override void BuildRenderTree(RenderTreeBuilder builder)
     {
-        builder.OpenElement(0, "div");
-        AddCommonAttributes(builder, Disabled ? "sx-disabled" : null);
-        if (!string.IsNullOrEmpty(Title)) builder.AddAttribute(4, "title", Title);
-        if (!string.IsNullOrEmpty(Label))
-        {
-            builder.OpenElement(5, "label");
-            builder.AddAttribute(6, "class", "sx-time-range-picker-label");
-            builder.AddContent(7, Label);
-            builder.CloseElement();
-        }
+        OpenField(builder, Disabled, Title, Label);
         AddTimeInput(builder, 8, "sx-time-range-start", _start, true);
         builder.AddContent(9, " – ");
         AddTimeInput(builder, 10, "sx-time-range-end", _end, false);
