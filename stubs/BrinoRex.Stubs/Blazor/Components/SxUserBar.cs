@@ -69,18 +69,18 @@ public partial class SxUserBar : global::BrinoRex.Blazor.Components.SxStandIn
         builder.CloseElement();
         if (!collapsed)
         {
-            Text(builder, 18, "sx-user-bar-name", UserName);
-            Text(builder, 19, "sx-user-bar-subtitle", UserSubtitle);
+            if (!string.IsNullOrEmpty(UserName)) SxUserBarParts.Span(builder, 18, "sx-user-bar-name", UserName);
+            if (!string.IsNullOrEmpty(UserSubtitle)) SxUserBarParts.Span(builder, 19, "sx-user-bar-subtitle", UserSubtitle);
         }
         builder.CloseElement();
-        if (ShowQuickSettings && !collapsed) Button(builder, 20, "sx-user-bar-quick-settings", "⚙", OnSettings);
+        if (ShowQuickSettings && !collapsed) SxUserBarParts.Button(builder, 20, "sx-user-bar-quick-settings", "⚙", OnSettings);
         if (_menuOpen)
         {
             builder.OpenElement(30, "div");
             builder.AddAttribute(31, "class", "sx-user-bar-menu");
             builder.AddContent(32, MenuContent);
-            if (ShowSettings) Button(builder, 33, "sx-user-bar-settings", "Settings", OnSettings);
-            if (ShowLogout) Button(builder, 34, "sx-user-bar-logout", "Logout", OnLogout);
+            if (ShowSettings) SxUserBarParts.Button(builder, 33, "sx-user-bar-settings", "Settings", OnSettings);
+            if (ShowLogout) SxUserBarParts.Button(builder, 34, "sx-user-bar-logout", "Logout", OnLogout);
             builder.CloseElement();
         }
         builder.CloseElement();
@@ -90,28 +90,5 @@ public partial class SxUserBar : global::BrinoRex.Blazor.Components.SxStandIn
     {
         _menuOpen = !_menuOpen;
         await OnUserClick.InvokeAsync();
-    }
-
-    private static void Text(RenderTreeBuilder builder, int sequence, string cssClass, string? text)
-    {
-        if (string.IsNullOrEmpty(text)) return;
-        builder.OpenRegion(sequence);
-        builder.OpenElement(0, "span");
-        builder.AddAttribute(1, "class", cssClass);
-        builder.AddContent(2, text);
-        builder.CloseElement();
-        builder.CloseRegion();
-    }
-
-    private static void Button(RenderTreeBuilder builder, int sequence, string cssClass, string text, EventCallback onClick)
-    {
-        builder.OpenRegion(sequence);
-        builder.OpenElement(0, "button");
-        builder.AddAttribute(1, "type", "button");
-        builder.AddAttribute(2, "class", cssClass);
-        builder.AddAttribute(3, "onclick", onClick);
-        builder.AddContent(4, text);
-        builder.CloseElement();
-        builder.CloseRegion();
     }
 }

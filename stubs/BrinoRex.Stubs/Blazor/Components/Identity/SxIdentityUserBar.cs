@@ -65,18 +65,18 @@ public partial class SxIdentityUserBar : global::BrinoRex.Blazor.Components.SxSt
             builder.CloseRegion();
             if (!Compact)
             {
-                Span(builder, 15, "sx-identity-user-bar-name", CurrentUser.DisplayName);
-                if (ShowEmail) Span(builder, 16, "sx-identity-user-bar-email", CurrentUser.Email);
+                SxUserBarParts.Span(builder, 15, "sx-identity-user-bar-name", CurrentUser.DisplayName);
+                if (ShowEmail) SxUserBarParts.Span(builder, 16, "sx-identity-user-bar-email", CurrentUser.Email);
             }
             builder.CloseElement();
         }
         else
         {
-            Button(builder, 20, $"sx-identity-user-bar-login sx-button--{LoginButtonAppearance.ToString().ToLowerInvariant()}",
+            SxUserBarParts.Button(builder, 20, $"sx-identity-user-bar-login sx-button--{LoginButtonAppearance.ToString().ToLowerInvariant()}",
                 LoginText, EventCallback.Factory.Create(this, () => IdentityService.LoginAsync()));
         }
         if (OnSettings.HasDelegate || ShowQuickSettings)
-            Button(builder, 30, "sx-identity-user-bar-settings", "Settings", OnSettings);
+            SxUserBarParts.Button(builder, 30, "sx-identity-user-bar-settings", "Settings", OnSettings);
         if (CurrentUser.IsAuthenticated && _menuOpen) RenderMenu(builder);
         builder.CloseElement();
     }
@@ -91,44 +91,22 @@ public partial class SxIdentityUserBar : global::BrinoRex.Blazor.Components.SxSt
         builder.AddContent(42, MenuContent);
         if (ShowSwitchUser)
         {
-            Span(builder, 43, "sx-identity-user-bar-switch", SwitchUserText);
+            SxUserBarParts.Span(builder, 43, "sx-identity-user-bar-switch", SwitchUserText);
             if (IdentityService is BuiltinIdentityService builtin)
             {
                 foreach (var user in DemoUsers.GetAll().Where(u => u.UserId != CurrentUser.UserId))
-                    Button(builder, 44, "sx-identity-user-bar-switch-user", user.DisplayName,
+                    SxUserBarParts.Button(builder, 44, "sx-identity-user-bar-switch-user", user.DisplayName,
                         EventCallback.Factory.Create(this, () => builtin.LoginAsAsync(user)));
             }
             else
             {
-                Button(builder, 45, "sx-identity-user-bar-switch-user", LoginText,
+                SxUserBarParts.Button(builder, 45, "sx-identity-user-bar-switch-user", LoginText,
                     EventCallback.Factory.Create(this, () => IdentityService.LoginAsync()));
             }
         }
-        Button(builder, 46, "sx-identity-user-bar-logout", "Logout",
+        SxUserBarParts.Button(builder, 46, "sx-identity-user-bar-logout", "Logout",
             EventCallback.Factory.Create(this, () => IdentityService.LogoutAsync(null)));
         builder.CloseElement();
-    }
-
-    private static void Span(RenderTreeBuilder builder, int sequence, string cssClass, string? text)
-    {
-        builder.OpenRegion(sequence);
-        builder.OpenElement(0, "span");
-        builder.AddAttribute(1, "class", cssClass);
-        builder.AddContent(2, text);
-        builder.CloseElement();
-        builder.CloseRegion();
-    }
-
-    private static void Button(RenderTreeBuilder builder, int sequence, string cssClass, string text, EventCallback onClick)
-    {
-        builder.OpenRegion(sequence);
-        builder.OpenElement(0, "button");
-        builder.AddAttribute(1, "type", "button");
-        builder.AddAttribute(2, "class", cssClass);
-        builder.AddAttribute(3, "onclick", onClick);
-        builder.AddContent(4, text);
-        builder.CloseElement();
-        builder.CloseRegion();
     }
 
     private void OnUserChanged()
