@@ -58,10 +58,7 @@ public partial class SxColorPicker : global::BrinoRex.Blazor.Components.SxFieldS
         builder.OpenElement(8, "input");
         builder.AddAttribute(9, "type", "color");
         builder.AddAttribute(10, "value", Value);
-        builder.AddAttribute(11, "accesskey", AccessKey);
-        builder.AddAttribute(12, "aria-label", AriaLabel);
-        builder.AddAttribute(13, "autofocus", Autofocus);
-        builder.AddAttribute(14, "tabindex", TabIndex);
+        AddAccessAttributes(builder, 11, AccessKey, AriaLabel, Autofocus, TabIndex);
         builder.AddAttribute(15, "disabled", Disabled || ReadOnly);
         builder.AddAttribute(16, "onchange", EventCallback.Factory.Create<ChangeEventArgs>(this, e => SetAsync(e.Value as string)));
         builder.CloseElement();

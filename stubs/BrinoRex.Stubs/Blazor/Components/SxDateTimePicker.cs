@@ -68,10 +68,7 @@ public partial class SxDateTimePicker : global::BrinoRex.Blazor.Components.SxFie
         builder.OpenElement(8, "input");
         builder.AddAttribute(9, "type", "datetime-local");
         builder.AddAttribute(10, "value", Value?.ToString(InputFormat, CultureInfo.InvariantCulture));
-        builder.AddAttribute(11, "accesskey", AccessKey);
-        builder.AddAttribute(12, "aria-label", AriaLabel);
-        builder.AddAttribute(13, "autofocus", Autofocus);
-        builder.AddAttribute(14, "tabindex", TabIndex);
+        AddAccessAttributes(builder, 11, AccessKey, AriaLabel, Autofocus, TabIndex);
         builder.AddAttribute(15, "disabled", Disabled);
         builder.AddAttribute(16, "readonly", ReadOnly);
         builder.AddAttribute(17, "onchange", EventCallback.Factory.Create<ChangeEventArgs>(this, e => SetAsync(e.Value as string)));

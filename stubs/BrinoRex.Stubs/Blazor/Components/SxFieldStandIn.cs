@@ -2,7 +2,8 @@
  * Stand-in base for the library's labelled form controls (SxInput, SxTextArea, SxSearch,
  * SxNumberInput, SxColorPicker and the date and time pickers): opens the control's <div> with its
  * sx- class, Class, Style, Id and Title, followed by its Label in a <label>; the control itself
- * renders what comes after.
+ * renders what comes after. The keyboard and accessibility attributes that the colour and date-time
+ * pickers take are added to their input in one place too.
  */
 namespace BrinoRex.Blazor.Components;
 
@@ -33,5 +34,17 @@ public abstract class SxFieldStandIn : SxStandIn
             builder.AddContent(7, label);
             builder.CloseElement();
         }
+    }
+
+    /// <summary>
+    /// Adds the keyboard and accessibility attributes callers set (accesskey, aria-label, autofocus,
+    /// tabindex) to the input just opened, at sequence to sequence + 3.
+    /// </summary>
+    protected static void AddAccessAttributes(RenderTreeBuilder builder, int sequence, string? accessKey, string? ariaLabel, bool autofocus, int? tabIndex)
+    {
+        builder.AddAttribute(sequence, "accesskey", accessKey);
+        builder.AddAttribute(sequence + 1, "aria-label", ariaLabel);
+        builder.AddAttribute(sequence + 2, "autofocus", autofocus);
+        builder.AddAttribute(sequence + 3, "tabindex", tabIndex);
     }
 }
