@@ -109,15 +109,6 @@ public partial class SxCalendar : global::BrinoRex.Blazor.Components.SxStandIn
     }
 
     /// <summary>Renders a button moving the shown month.</summary>
-    private void AddNavButton(RenderTreeBuilder builder, int sequence, string css, string text, int months)
-    {
-        builder.OpenRegion(sequence);
-        builder.OpenElement(0, "button");
-        builder.AddAttribute(1, "type", "button");
-        builder.AddAttribute(2, "class", css);
-        builder.AddAttribute(3, "onclick", EventCallback.Factory.Create(this, () => _month = _month.AddMonths(months)));
-        builder.AddContent(4, text);
-        builder.CloseElement();
-        builder.CloseRegion();
-    }
+    private void AddNavButton(RenderTreeBuilder builder, int sequence, string css, string text, int months) =>
+        SxPlainMarkup.Button(builder, sequence, css, text, EventCallback.Factory.Create(this, () => _month = _month.AddMonths(months)));
 }

@@ -125,14 +125,6 @@ public partial class SxDialog : global::BrinoRex.Blazor.Components.SxStandIn
     /// <summary>Adds an action button that closes the dialog, when it has a text.</summary>
     private void AddAction(RenderTreeBuilder builder, int sequence, string? text, string cssClass)
     {
-        if (string.IsNullOrEmpty(text)) return;
-        builder.OpenRegion(sequence);
-        builder.OpenElement(0, "button");
-        builder.AddAttribute(1, "type", "button");
-        builder.AddAttribute(2, "class", cssClass);
-        builder.AddAttribute(3, "onclick", EventCallback.Factory.Create(this, CloseAsync));
-        builder.AddContent(4, text);
-        builder.CloseElement();
-        builder.CloseRegion();
+        if (!string.IsNullOrEmpty(text)) SxPlainMarkup.Button(builder, sequence, cssClass, text, EventCallback.Factory.Create(this, CloseAsync));
     }
 }

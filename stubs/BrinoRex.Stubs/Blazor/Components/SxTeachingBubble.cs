@@ -87,14 +87,6 @@ public partial class SxTeachingBubble : SxStandIn
     /// <summary>Adds a button that closes the bubble, when it has a text.</summary>
     private void AddButton(RenderTreeBuilder builder, int sequence, string? text, string cssClass)
     {
-        if (string.IsNullOrEmpty(text)) return;
-        builder.OpenRegion(sequence);
-        builder.OpenElement(0, "button");
-        builder.AddAttribute(1, "type", "button");
-        builder.AddAttribute(2, "class", cssClass);
-        builder.AddAttribute(3, "onclick", EventCallback.Factory.Create(this, DismissAsync));
-        builder.AddContent(4, text);
-        builder.CloseElement();
-        builder.CloseRegion();
+        if (!string.IsNullOrEmpty(text)) SxPlainMarkup.Button(builder, sequence, cssClass, text, EventCallback.Factory.Create(this, DismissAsync));
     }
 }

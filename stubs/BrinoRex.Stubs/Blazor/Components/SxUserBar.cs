@@ -69,18 +69,18 @@ public partial class SxUserBar : global::BrinoRex.Blazor.Components.SxStandIn
         builder.CloseElement();
         if (!collapsed)
         {
-            if (!string.IsNullOrEmpty(UserName)) SxUserBarParts.Span(builder, 18, "sx-user-bar-name", UserName);
-            if (!string.IsNullOrEmpty(UserSubtitle)) SxUserBarParts.Span(builder, 19, "sx-user-bar-subtitle", UserSubtitle);
+            if (!string.IsNullOrEmpty(UserName)) SxPlainMarkup.Span(builder, 18, "sx-user-bar-name", UserName);
+            if (!string.IsNullOrEmpty(UserSubtitle)) SxPlainMarkup.Span(builder, 19, "sx-user-bar-subtitle", UserSubtitle);
         }
         builder.CloseElement();
-        if (ShowQuickSettings && !collapsed) SxUserBarParts.Button(builder, 20, "sx-user-bar-quick-settings", "⚙", OnSettings);
+        if (ShowQuickSettings && !collapsed) SxPlainMarkup.Button(builder, 20, "sx-user-bar-quick-settings", "⚙", OnSettings);
         if (_menuOpen)
         {
             builder.OpenElement(30, "div");
             builder.AddAttribute(31, "class", "sx-user-bar-menu");
             builder.AddContent(32, MenuContent);
-            if (ShowSettings) SxUserBarParts.Button(builder, 33, "sx-user-bar-settings", "Settings", OnSettings);
-            if (ShowLogout) SxUserBarParts.Button(builder, 34, "sx-user-bar-logout", "Logout", OnLogout);
+            if (ShowSettings) SxPlainMarkup.Button(builder, 33, "sx-user-bar-settings", "Settings", OnSettings);
+            if (ShowLogout) SxPlainMarkup.Button(builder, 34, "sx-user-bar-logout", "Logout", OnLogout);
             builder.CloseElement();
         }
         builder.CloseElement();

@@ -65,18 +65,18 @@ public partial class SxIdentityUserBar : global::BrinoRex.Blazor.Components.SxSt
             builder.CloseRegion();
             if (!Compact)
             {
-                SxUserBarParts.Span(builder, 15, "sx-identity-user-bar-name", CurrentUser.DisplayName);
-                if (ShowEmail) SxUserBarParts.Span(builder, 16, "sx-identity-user-bar-email", CurrentUser.Email);
+                SxPlainMarkup.Span(builder, 15, "sx-identity-user-bar-name", CurrentUser.DisplayName);
+                if (ShowEmail) SxPlainMarkup.Span(builder, 16, "sx-identity-user-bar-email", CurrentUser.Email);
             }
             builder.CloseElement();
         }
         else
         {
-            SxUserBarParts.Button(builder, 20, $"sx-identity-user-bar-login sx-button--{LoginButtonAppearance.ToString().ToLowerInvariant()}",
+            SxPlainMarkup.Button(builder, 20, $"sx-identity-user-bar-login sx-button--{LoginButtonAppearance.ToString().ToLowerInvariant()}",
                 LoginText, EventCallback.Factory.Create(this, () => IdentityService.LoginAsync()));
         }
         if (OnSettings.HasDelegate || ShowQuickSettings)
-            SxUserBarParts.Button(builder, 30, "sx-identity-user-bar-settings", "Settings", OnSettings);
+            SxPlainMarkup.Button(builder, 30, "sx-identity-user-bar-settings", "Settings", OnSettings);
         if (CurrentUser.IsAuthenticated && _menuOpen) RenderMenu(builder);
         builder.CloseElement();
     }
@@ -91,20 +91,20 @@ public partial class SxIdentityUserBar : global::BrinoRex.Blazor.Components.SxSt
         builder.AddContent(42, MenuContent);
         if (ShowSwitchUser)
         {
-            SxUserBarParts.Span(builder, 43, "sx-identity-user-bar-switch", SwitchUserText);
+            SxPlainMarkup.Span(builder, 43, "sx-identity-user-bar-switch", SwitchUserText);
             if (IdentityService is BuiltinIdentityService builtin)
             {
                 foreach (var user in DemoUsers.GetAll().Where(u => u.UserId != CurrentUser.UserId))
-                    SxUserBarParts.Button(builder, 44, "sx-identity-user-bar-switch-user", user.DisplayName,
+                    SxPlainMarkup.Button(builder, 44, "sx-identity-user-bar-switch-user", user.DisplayName,
                         EventCallback.Factory.Create(this, () => builtin.LoginAsAsync(user)));
             }
             else
             {
-                SxUserBarParts.Button(builder, 45, "sx-identity-user-bar-switch-user", LoginText,
+                SxPlainMarkup.Button(builder, 45, "sx-identity-user-bar-switch-user", LoginText,
                     EventCallback.Factory.Create(this, () => IdentityService.LoginAsync()));
             }
         }
-        SxUserBarParts.Button(builder, 46, "sx-identity-user-bar-logout", "Logout",
+        SxPlainMarkup.Button(builder, 46, "sx-identity-user-bar-logout", "Logout",
             EventCallback.Factory.Create(this, () => IdentityService.LogoutAsync(null)));
         builder.CloseElement();
     }

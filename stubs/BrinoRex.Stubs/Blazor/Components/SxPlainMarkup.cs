@@ -1,13 +1,14 @@
 /*
- * Small rendering helpers shared by the stand-ins of the user bars (SxUserBar, SxIdentityUserBar):
- * a text <span> and a plain <button> raising its callback on click, each with a given class.
+ * Small rendering helpers shared by stand-ins that write plain text parts: a text <span> and a
+ * plain <button> raising its callback on click, each with a given class (the user bars' names and
+ * menu entries, the dialog's and teaching bubble's action buttons, the calendar's month buttons).
  */
 namespace BrinoRex.Blazor.Components;
 
 /// <summary>
-/// Rendering pieces the user bar stand-ins have in common.
+/// Plain text parts several stand-ins have in common.
 /// </summary>
-internal static class SxUserBarParts
+internal static class SxPlainMarkup
 {
     /// <summary>Renders a span of the given class holding the text.</summary>
     public static void Span(RenderTreeBuilder builder, int sequence, string cssClass, string? text)
