@@ -132,9 +132,12 @@ public class DataGridTests : WorkbenchContext
         var cut = Render<DataGridRemoteDataPage>();
         IElement States() => cut.FindAll("table.sx-datagrid-table").Single(t => t.QuerySelectorAll("th").All(th => !th.TextContent.Contains("年龄")));
 
+        // The first load (half a second) ends before the test acts, so no re-render races the click.
+        cut.WaitForAssertion(() => Assert.NotEmpty(States().QuerySelectorAll("tr.sx-datagrid-row")), TimeSpan.FromSeconds(5));
+
         // A negative delay makes the page's provider fail in Task.Delay on the next load.
         cut.Find("[data-prop-id=loadDelayMs]").Change("-5");
-        SortButton(States(), "姓名").Click();
+        cut.InvokeAsync(() => SortButton(States(), "姓名").Click());
 
         cut.WaitForAssertion(() => Assert.Contains("Error: ", States().QuerySelector("td.sx-datagrid-message")!.TextContent));
     }
