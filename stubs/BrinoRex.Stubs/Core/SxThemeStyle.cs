@@ -13,6 +13,13 @@ public static class SxThemeStyle
         var parts = new List<string>();
         try
         {
+            // Brand text and borders turn lighter on a background seed of HSL lightness 50 or less.
+            var darkBackground = false;
+            if (!string.IsNullOrWhiteSpace(backgroundHex))
+            {
+                var (r, g, b) = SxColor.ParseHex(backgroundHex);
+                darkBackground = SxColor.RgbToHsl(r, g, b).L <= 50;
+            }
             if (!string.IsNullOrWhiteSpace(primaryHex))
             {
                 foreach (var (step, hex) in SxColor.GeneratePalette(primaryHex)) parts.Add($"--sx-primary-{step}: {hex}");
@@ -20,6 +27,8 @@ public static class SxThemeStyle
                 parts.Add($"--sx-colorBrandBackground1: {primaryHex}");
                 parts.Add($"--sx-colorBrandBackgroundHover: {SxColor.AdjustBrightness(primaryHex, -0.1)}");
                 parts.Add($"--sx-colorOnBrand: {SxColor.GetContrastColor(primaryHex)}");
+                parts.Add($"--sx-colorBrandForeground1: {SxColor.GetBrandForeground(primaryHex, darkBackground)}");
+                parts.Add($"--sx-colorBrandStroke1: {SxColor.GetBrandStroke(primaryHex, darkBackground)}");
             }
             if (!string.IsNullOrWhiteSpace(backgroundHex))
             {
@@ -27,8 +36,12 @@ public static class SxThemeStyle
                 parts.Add($"--sx-colorNeutralBackground1: {n.Bg1}");
                 parts.Add($"--sx-colorNeutralBackground2: {n.Bg2}");
                 parts.Add($"--sx-colorNeutralBackground3: {n.Bg3}");
+                parts.Add($"--sx-colorNeutralBackgroundDisabled: {n.BgDisabled}");
                 parts.Add($"--sx-colorNeutralForeground1: {n.Fg1}");
+                parts.Add($"--sx-colorNeutralForeground2: {n.Fg2}");
+                parts.Add($"--sx-colorNeutralForeground3: {n.Fg3}");
                 parts.Add($"--sx-colorNeutralStroke1: {n.Stroke1}");
+                parts.Add($"--sx-colorNeutralStroke2: {n.Stroke2}");
             }
         }
         catch (FormatException)

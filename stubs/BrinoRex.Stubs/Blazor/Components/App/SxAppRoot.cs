@@ -1,8 +1,9 @@
 /*
  * Stand-in for the library's SxAppRoot: the outermost element of an app. It applies the theme's
  * seed colours as --sx- CSS variables and its mode as a data attribute, follows IThemeState's
- * changes, and holds the app's overlay hosts (the error host among them). A root nested inside another root only renders its
- * content.
+ * changes, and holds the app's overlay hosts (the error host among them). When the locale changes
+ * it renders its content afresh, so the open page takes up the new language too. A root nested
+ * inside another root only renders its content.
  */
 using BrinoRex.Core;
 using Microsoft.AspNetCore.Components;
@@ -15,6 +16,7 @@ namespace BrinoRex.Blazor.Components.App;
 public class SxAppRoot : ComponentBase, IDisposable
 {
     [Inject] private IThemeState Theme { get; set; } = default!;
+    [Inject] private ILocaleState Locale { get; set; } = default!;
 
     /// <summary>The root around this one, if any.</summary>
     [CascadingParameter] private SxAppRoot? OuterRoot { get; set; }
@@ -23,12 +25,20 @@ public class SxAppRoot : ComponentBase, IDisposable
     [Parameter] public RenderFragment? ChildContent { get; set; }
 
     /// <inheritdoc />
-    protected override void OnInitialized() => Theme.Changed += OnThemeChanged;
+    protected override void OnInitialized()
+    {
+        Theme.Changed += OnStateChanged;
+        Locale.Changed += OnStateChanged;
+    }
 
-    private void OnThemeChanged() => InvokeAsync(StateHasChanged);
+    private void OnStateChanged() => InvokeAsync(StateHasChanged);
 
     /// <inheritdoc />
-    public void Dispose() => Theme.Changed -= OnThemeChanged;
+    public void Dispose()
+    {
+        Theme.Changed -= OnStateChanged;
+        Locale.Changed -= OnStateChanged;
+    }
 
     /// <inheritdoc />
     protected override void BuildRenderTree(RenderTreeBuilder builder)
@@ -43,6 +53,8 @@ public class SxAppRoot : ComponentBase, IDisposable
         builder.AddAttribute(3, "data-theme", Theme.ResolvedMode.ToString().ToLowerInvariant());
         builder.AddAttribute(4, "style", SxThemeStyle.Variables(Theme.PrimarySeedHex, Theme.BackgroundSeedHex));
         builder.OpenComponent<CascadingValue<SxAppRoot>>(5);
+        // Keyed by the culture: a new locale builds the content anew, down to the open page.
+        builder.SetKey(Locale.CultureName);
         builder.AddComponentParameter(6, "Value", this);
         builder.AddComponentParameter(7, "IsFixed", true);
         builder.AddComponentParameter(8, "ChildContent", ChildContent);
