@@ -11,7 +11,7 @@ using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
 using BrinoRex.App.Components;
 using BrinoRex.Blazor.Components;
-using static BrinoRex.Blazor.Components.SxPropertyInspector;
+using BrinoRex.Blazor.Components.SxPropertyInspector;
 using BrinoRex.Workbench.Components;
 using System;
 using System.Collections.Generic;

@@ -9,7 +9,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Microsoft.AspNetCore.Components;
 using BrinoRex.Blazor.Components;
-using static BrinoRex.Blazor.Components.SxPropertyInspector;
+using BrinoRex.Blazor.Components.SxPropertyInspector;
 
 namespace BrinoRex.Workbench.Pages;
 

@@ -14,7 +14,7 @@ using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
 using BrinoRex.App.Components;
 using BrinoRex.Blazor.Components;
-using static BrinoRex.Blazor.Components.SxPropertyInspector;
+using BrinoRex.Blazor.Components.SxPropertyInspector;
 using BrinoRex.Workbench;
 using BrinoRex.Workbench.Components;
 

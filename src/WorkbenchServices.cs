@@ -31,14 +31,8 @@ public static class WorkbenchServices
         // Component playground and docs.
         services.AddSingleton<BrinoRex.Blazor.Components.ISxDocService, BrinoRex.Workbench.Services.DocService>();
 
-        // Input, display and content components.
-
         // Navigation, overlays, layout and lists.
         services.AddScoped<BrinoRex.Blazor.Services.ISxToastService, BrinoRex.Blazor.Services.SxToastService>();
-
-        // Data grid.
-
-        // Charts.
 
         // Identity: the built-in demo users by default, OpenID Connect when the settings choose it.
         var identity = new BrinoRex.Identity.IdentityOptions();
@@ -47,7 +41,6 @@ public static class WorkbenchServices
         services.AddScoped<BrinoRex.Core.Identity.CurrentUser>();
         services.AddScoped<BrinoRex.Core.Identity.ICurrentUser>(sp => sp.GetRequiredService<BrinoRex.Core.Identity.CurrentUser>());
         services.AddScoped<BrinoRex.Core.Identity.ITenantContext, BrinoRex.Core.Identity.TenantContext>();
-        services.AddScoped<BrinoRex.Identity.Builtin.BuiltinIdentityService>();
         services.AddScoped<BrinoRex.Identity.IIdentityService>(sp => identity.Mode == BrinoRex.Identity.AuthenticationMode.Builtin
             ? sp.GetRequiredService<BrinoRex.Identity.Builtin.BuiltinIdentityService>()
             : ActivatorUtilities.CreateInstance<BrinoRex.Identity.OidcIdentityService>(sp));
