@@ -1,7 +1,7 @@
 /*
  * Stand-in for the library's SxFileUpload component: an InputFile (Accept, Multiple) and the list of
  * chosen files with their sizes. Files beyond MaximumFileCount or larger than MaximumFileSize are
- * listed as refused; the accepted ones are handed to OnFilesSelected. A disabled upload takes nothing.
+ * listed as refused. A disabled upload takes nothing.
  */
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Forms;
@@ -34,17 +34,15 @@ public partial class SxFileUpload : global::BrinoRex.Blazor.Components.SxStandIn
     [Parameter] public long MaximumFileSize { get; set; } = 10 * 1024 * 1024;
     /// <summary>The Multiple that callers set.</summary>
     [Parameter] public bool Multiple { get; set; }
-    /// <summary>Raised with the accepted files each time files are chosen.</summary>
-    [Parameter] public EventCallback<IReadOnlyList<IBrowserFile>> OnFilesSelected { get; set; }
     /// <summary>The Style that callers set.</summary>
     [Parameter] public string Style { get; set; }
     /// <summary>The Title that callers set.</summary>
     [Parameter] public string Title { get; set; }
 
-    /// <summary>Sorts the chosen files into accepted and refused and hands on the accepted ones.</summary>
-    private Task OnChangeAsync(InputFileChangeEventArgs e)
+    /// <summary>Sorts the chosen files into accepted and refused.</summary>
+    private void OnChange(InputFileChangeEventArgs e)
     {
-        if (Disabled) return Task.CompletedTask;
+        if (Disabled) return;
         _files.Clear();
         var limit = Multiple ? MaximumFileCount : 1;
         foreach (var file in e.GetMultipleFiles(int.MaxValue))
@@ -53,7 +51,6 @@ public partial class SxFileUpload : global::BrinoRex.Blazor.Components.SxStandIn
                 : file.Size > MaximumFileSize ? "too large" : null;
             _files.Add((file, refused));
         }
-        return OnFilesSelected.InvokeAsync(_files.Where(f => f.Refused is null).Select(f => f.File).ToList());
     }
 
     /// <inheritdoc />
@@ -63,7 +60,7 @@ public partial class SxFileUpload : global::BrinoRex.Blazor.Components.SxStandIn
         AddCommonAttributes(builder, Disabled ? "sx-disabled" : null);
         if (!string.IsNullOrEmpty(Title)) builder.AddAttribute(4, "title", Title);
         builder.OpenComponent<InputFile>(5);
-        builder.AddComponentParameter(6, "OnChange", EventCallback.Factory.Create<InputFileChangeEventArgs>(this, OnChangeAsync));
+        builder.AddComponentParameter(6, "OnChange", EventCallback.Factory.Create<InputFileChangeEventArgs>(this, OnChange));
         builder.AddAttribute(7, "accept", Accept);
         builder.AddAttribute(8, "multiple", Multiple);
         builder.AddAttribute(9, "disabled", Disabled);

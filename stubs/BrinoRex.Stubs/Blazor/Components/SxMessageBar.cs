@@ -18,8 +18,6 @@ public partial class SxMessageBar : global::BrinoRex.Blazor.Components.SxStandIn
 
     /// <summary>The AllowHtml that callers set.</summary>
     [Parameter] public bool AllowHtml { get; set; }
-    /// <summary>The Appearance that callers set.</summary>
-    [Parameter] public string Appearance { get; set; }
     /// <summary>The ChildContent that callers set.</summary>
     [Parameter] public RenderFragment ChildContent { get; set; }
     /// <summary>The Class that callers set.</summary>
@@ -38,8 +36,6 @@ public partial class SxMessageBar : global::BrinoRex.Blazor.Components.SxStandIn
     [Parameter] public string Style { get; set; }
     /// <summary>The Title that callers set.</summary>
     [Parameter] public string Title { get; set; }
-    /// <summary>The Type that callers set.</summary>
-    [Parameter] public string Type { get; set; }
 
     /// <summary>Whether the user dismissed the bar.</summary>
     private bool _dismissed;
@@ -51,7 +47,6 @@ public partial class SxMessageBar : global::BrinoRex.Blazor.Components.SxStandIn
         builder.OpenElement(0, "div");
         AddCommonAttributes(builder, $"sx-intent-{Intent.ToString().ToLowerInvariant()}" + (Disabled ? " sx-disabled" : ""));
         builder.AddAttribute(4, "role", Intent == MessageIntent.Error ? "alert" : "status");
-        if (!string.IsNullOrEmpty(Appearance)) builder.AddAttribute(5, "data-appearance", Appearance);
         if (!string.IsNullOrEmpty(Title))
         {
             builder.OpenElement(6, "strong");

@@ -1,7 +1,7 @@
 /*
  * Stand-in for the library's SxSecurityCode component: Length one-character cells filled from
  * Value. Typing in a cell keeps its character; once every cell is filled the component shows itself
- * complete and raises OnCompleted with the whole code. A disabled code takes nothing.
+ * complete. A disabled code takes nothing.
  */
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
@@ -30,8 +30,6 @@ public partial class SxSecurityCode : global::BrinoRex.Blazor.Components.SxStand
     [Parameter] public string Id { get; set; }
     /// <summary>The Length that callers set: the number of cells.</summary>
     [Parameter] public int Length { get; set; } = 6;
-    /// <summary>Raised with the whole code when every cell is filled.</summary>
-    [Parameter] public EventCallback<string> OnCompleted { get; set; }
     /// <summary>The Style that callers set.</summary>
     [Parameter] public string Style { get; set; }
     /// <summary>The Title that callers set.</summary>
@@ -51,12 +49,11 @@ public partial class SxSecurityCode : global::BrinoRex.Blazor.Components.SxStand
         _cells = Enumerable.Range(0, Math.Max(Length, 0)).Select(i => i < code.Length ? code[i].ToString() : "").ToArray();
     }
 
-    /// <summary>Keeps the character typed in a cell and reports the code once it is complete.</summary>
-    private async Task TypeAsync(int index, string? text)
+    /// <summary>Keeps the character typed in a cell.</summary>
+    private void TypeIn(int index, string? text)
     {
         if (Disabled) return;
         _cells[index] = string.IsNullOrEmpty(text) ? "" : text[^1].ToString();
-        if (IsComplete) await OnCompleted.InvokeAsync(string.Concat(_cells));
     }
 
     /// <inheritdoc />
@@ -74,7 +71,7 @@ public partial class SxSecurityCode : global::BrinoRex.Blazor.Components.SxStand
             builder.AddAttribute(8, "inputmode", "numeric");
             builder.AddAttribute(9, "value", _cells[index]);
             builder.AddAttribute(10, "disabled", Disabled);
-            builder.AddAttribute(11, "oninput", EventCallback.Factory.Create<ChangeEventArgs>(this, e => TypeAsync(index, e.Value as string)));
+            builder.AddAttribute(11, "oninput", EventCallback.Factory.Create<ChangeEventArgs>(this, e => TypeIn(index, e.Value as string)));
             builder.CloseElement();
         }
         if (IsComplete)

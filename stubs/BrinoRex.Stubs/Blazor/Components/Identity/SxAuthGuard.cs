@@ -35,8 +35,6 @@ public partial class SxAuthGuard : global::BrinoRex.Blazor.Components.SxStandIn,
     [Parameter] public string[]? Roles { get; set; }
     /// <summary>Shown to everyone else.</summary>
     [Parameter] public RenderFragment? UnauthorizedContent { get; set; }
-    /// <summary>Shown to everyone else (another name for UnauthorizedContent).</summary>
-    [Parameter] public RenderFragment? NotAuthorized { get; set; }
 
     /// <summary>Whether a user passes a guard of these roles and permissions.</summary>
     public static bool IsAuthorized(ICurrentUser user, IReadOnlyCollection<string>? roles, IReadOnlyCollection<string>? permissions) =>
@@ -58,7 +56,7 @@ public partial class SxAuthGuard : global::BrinoRex.Blazor.Components.SxStandIn,
     {
         var content = IsAuthorized(CurrentUser, Roles, Permissions)
             ? ChildContent ?? Authorized
-            : UnauthorizedContent ?? NotAuthorized;
+            : UnauthorizedContent;
         builder.AddContent(0, content);
     }
 

@@ -20,8 +20,6 @@ public partial class SxIdentityAdminMenuItems : global::BrinoRex.Blazor.Componen
 
     /// <summary>The text of the shared profile administration entry.</summary>
     [Parameter] public string ProfileAdminText { get; set; } = "Profile Admin";
-    /// <summary>The text of the admin area entry.</summary>
-    [Parameter] public string AdminText { get; set; } = "Admin";
 
     /// <inheritdoc />
     protected override void OnInitialized() => CurrentUser.Changed += OnUserChanged;
@@ -32,7 +30,7 @@ public partial class SxIdentityAdminMenuItems : global::BrinoRex.Blazor.Componen
         if (!CurrentUser.IsInRole("admin")) return;
         builder.OpenElement(0, "div");
         AddCommonAttributes(builder);
-        Link(builder, 4, "/admin", AdminText);
+        Link(builder, 4, "/admin", "Admin");
         Link(builder, 5, "/admin/shared-profiles", ProfileAdminText);
         builder.CloseElement();
     }
