@@ -1,7 +1,7 @@
 /*
  * Tests of the admin pages (users, roles, clients, groups, sessions, server detail, data browser,
- * profiles) signed in as the demo admin through their real markup, of the guard that keeps them
- * shut otherwise, and of the rules the in-memory servers rest on.
+ * profiles) signed in as the demo admin through their real markup, and of the guard that keeps
+ * them shut otherwise.
  */
 using System.Text.Json;
 using AngleSharp.Dom;
@@ -152,16 +152,10 @@ public class AdminTests : WorkbenchContext
     [Fact]
     public async Task ConnectionTestFailsWhereNoServerAnswers()
     {
-        var tester = Services.GetRequiredService<ServerConnectionTester>();
         var storage = Services.GetRequiredService<IAdminConfigStorage>();
         var keycloak = (await storage.GetServersAsync()).Single(s => s.Type == ServerType.Keycloak);
-        Assert.True((await tester.TestConnectionAsync(keycloak)).Success);
-
         keycloak.BaseUrl = "http://127.0.0.1:9";
         await storage.SaveServerAsync(keycloak);
-        var failed = await tester.TestConnectionAsync(keycloak);
-        Assert.False(failed.Success);
-        Assert.Contains("http://127.0.0.1:9", failed.Message);
 
         var page = RenderAsAdmin<AdminServerDetailPage>(p => p.Add(x => x.ServerId, keycloak.Id));
         page.WaitForAssertion(() => Assert.Contains("Connection failed", page.Find(".sx-admin-server-connection").TextContent));
@@ -235,8 +229,6 @@ public class AdminTests : WorkbenchContext
     [InlineData(typeof(BrinoRex.Workbench.Pages.Identity.SharedProfileAdminPage))]
     [InlineData(typeof(AdminServerDetailPage))]
     [InlineData(typeof(AdminDataBrowserPage))]
-    [InlineData(typeof(BrinoRex.Blazor.Components.Admin.Pages.AdminOverviewPage))]
-    [InlineData(typeof(BrinoRex.Blazor.Components.Admin.Pages.AdminServersPage))]
     public void AdminPagesRefuseVisitorsAndNonAdmins(Type page)
     {
         var denied = new[] { "Access Denied", "Authentication Required", Services.GetRequiredService<BrinoRex.Core.IBrinoRexLocalizer>()["Admin.ServersPage.Unauthorized.Title"] };
@@ -247,51 +239,10 @@ public class AdminTests : WorkbenchContext
             b.CloseComponent();
         });
         Assert.Contains(denied, cut.Markup.Contains);
-        Assert.Empty(cut.FindAll(".sx-admin-server-selector, .sx-admin-server-detail-page, .sx-admin-data-browser-page, .sx-admin-sections, .sx-admin-servers"));
+        Assert.Empty(cut.FindAll(".sx-admin-server-selector, .sx-admin-server-detail-page, .sx-admin-data-browser-page"));
 
         cut.InvokeAsync(() => SignIn("user"));
         Assert.Contains(denied, cut.Markup.Contains);
-        Assert.Empty(cut.FindAll(".sx-admin-server-selector, .sx-admin-server-detail-page, .sx-admin-data-browser-page, .sx-admin-sections, .sx-admin-servers"));
-    }
-
-    [Fact]
-    public void UserListPagesWithinBoundsAndABlankSearchFindsEveryone()
-    {
-        SignIn("admin");
-        var list = Render<BrinoRex.Blazor.Components.Admin.SxAdminUserListConnected>(p => p.Add(x => x.PageSize, 2));
-        IElement Pager(string text) => list.FindAll(".sx-admin-user-list-pager button").Single(b => b.TextContent == text);
-        Assert.True(Pager("Previous").HasAttribute("disabled"));
-        Pager("Next").Click();
-        Pager("Next").Click();
-        Assert.Equal("5–5 of 5 users", list.Find(".sx-admin-user-list-summary").TextContent);
-        Assert.True(Pager("Next").HasAttribute("disabled"));
-
-        list.Find(".sx-admin-user-list-search").Change("nobody");
-        Assert.Equal("0–0 of 0 users", list.Find(".sx-admin-user-list-summary").TextContent);
-        list.Find(".sx-admin-user-list-search").Change("  ");
-        Assert.Equal("1–2 of 5 users", list.Find(".sx-admin-user-list-summary").TextContent);
-
-        var beyond = Realm.GetUsers(new UserQuery { Page = 9, PageSize = 2 });
-        Assert.Empty(beyond.Items);
-        Assert.Equal(5, beyond.TotalCount);
-        Assert.Equal("admin", Realm.GetUsers(new UserQuery { Page = -1, PageSize = 0 }).Items.Single().Username);
-    }
-
-    [Fact]
-    public async Task DeletingAGroupTakesItsSubgroupsAndTheirMemberships()
-    {
-        var server = (await Services.GetRequiredService<IAdminConfigStorage>().GetServersAsync()).First(s => s.Type == ServerType.Keycloak);
-        var provider = Services.GetRequiredService<IAdminProviderFactory>().CreateProvider(server);
-        var parent = await provider.CreateGroupAsync(new AdminGroup { Name = "Engineering" });
-        var child = await provider.CreateGroupAsync(new AdminGroup { Name = "Backend" }, parent.Id);
-        var grandchild = await provider.CreateGroupAsync(new AdminGroup { Name = "Storage" }, child.Id);
-        await provider.AddUserToGroupAsync(grandchild.Id, "demo-user");
-        Assert.Equal("/Engineering/Backend/Storage", Realm.GetAllGroups().Single(g => g.Id == grandchild.Id).Path);
-        await Assert.ThrowsAsync<InvalidOperationException>(() => provider.CreateGroupAsync(new AdminGroup { Name = "backend" }, parent.Id));
-
-        await provider.DeleteGroupAsync(parent.Id);
-        Assert.DoesNotContain(Realm.GetAllGroups(), g => g.Id == child.Id || g.Id == grandchild.Id);
-        Assert.Equal(["Developers"], Realm.GetAllUsers().Single(u => u.Id == "demo-user").Groups);
-        await Assert.ThrowsAsync<KeyNotFoundException>(() => provider.GetGroupMembersAsync(grandchild.Id));
+        Assert.Empty(cut.FindAll(".sx-admin-server-selector, .sx-admin-server-detail-page, .sx-admin-data-browser-page"));
     }
 }

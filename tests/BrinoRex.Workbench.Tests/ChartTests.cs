@@ -1,6 +1,6 @@
 /*
- * Chart pages (issue 7): each chart page shows the data its own code builds, and edits made in a
- * chart page's property inspector reach the chart in the preview.
+ * Chart pages: each chart page shows the data its own code builds, and edits made in a chart
+ * page's property inspector reach the chart in the preview.
  */
 using BrinoRex.Workbench.Pages;
 

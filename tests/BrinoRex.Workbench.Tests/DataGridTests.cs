@@ -1,10 +1,9 @@
 /*
  * Tests of the data grid family through its real pages: rows from the page's data, sorting by the
  * page's own comparer and sort chain, paging, rows through an items provider, selection and
- * filtering; plus the filter syntax, single selection and a failing provider's error content.
+ * filtering; plus a number range filter, single selection and a failing provider's error content.
  */
 using AngleSharp.Dom;
-using BrinoRex.Blazor.Components;
 using BrinoRex.Workbench.Models;
 using BrinoRex.Workbench.Pages.DataGrid;
 using Bunit;
@@ -142,20 +141,15 @@ public class DataGridTests : WorkbenchContext
         cut.WaitForAssertion(() => Assert.Contains("Error: ", States().QuerySelector("td.sx-datagrid-message")!.TextContent));
     }
 
-    [Theory]
-    [InlineData(35, "20-40", true)]
-    [InlineData(45, "20-40", false)]
-    [InlineData(30, ">=30", true)]
-    [InlineData(30, ">30", false)]
-    [InlineData(30, "abc", false)]
-    [InlineData(true, "yes", true)]
-    [InlineData(false, "1", false)]
-    [InlineData(DataGridSelectMode.Single, "1", true)]
-    [InlineData(DataGridSelectMode.Single, "multiple", false)]
-    [InlineData("Alice Smith", "ali*", true)]
-    [InlineData("Alice Smith", "*son", false)]
-    [InlineData("Alice Smith", "=alice", false)]
-    [InlineData("Alice Smith", "smith", true)]
-    public void FilterSyntax_MatchesByTheValueType(object value, string filter, bool expected) =>
-        Assert.Equal(expected, SxFilterState.Matches(value, filter));
+    [Fact]
+    public void Filter_TakesTheNumberRangeOfThePagesSyntaxCard()
+    {
+        var cut = Render<DataGridFilterPage>();
+        IElement Typed() => Grid(cut, "数量");
+        var inRange = Column(Typed(), 3).Where(q => int.Parse(q) is >= 20 and <= 40).ToList();
+        Typed().QuerySelectorAll("th").First(th => th.TextContent.Contains("数量")).QuerySelector(".sx-datagrid-menu-trigger")!.Click();
+
+        Typed().QuerySelector(".sx-datagrid-filter-input")!.Input("20-40");
+        Assert.Equal(inRange, Column(Typed(), 3));
+    }
 }

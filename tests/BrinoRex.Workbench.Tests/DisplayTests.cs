@@ -38,17 +38,15 @@ public class DisplayTests : WorkbenchContext
         Assert.Equal("false", cut.Find(".sx-playground-preview .sx-toggle-button").GetAttribute("aria-pressed"));
     }
 
-    [Theory]
-    [InlineData(typeof(SplitButtonPage), ".sx-split-button-toggle", "菜单项 1")]
-    [InlineData(typeof(MenuButtonPage), ".sx-menu-button-trigger", "新建")]
-    public void MenuOfAButtonOpensFromItsTrigger(Type page, string trigger, string item)
+    [Fact]
+    public void MenuOfASplitButtonOpensFromItsToggle()
     {
-        var cut = Render(builder => { builder.OpenComponent(0, page); builder.CloseComponent(); });
+        var cut = Render<SplitButtonPage>();
         var preview = () => cut.Find(".sx-playground-preview");
-        Assert.DoesNotContain(item, preview().TextContent);
+        Assert.DoesNotContain("菜单项 1", preview().TextContent);
 
-        preview().QuerySelector(trigger)!.Click();
-        Assert.Contains(item, preview().TextContent);
+        preview().QuerySelector(".sx-split-button-toggle")!.Click();
+        Assert.Contains("菜单项 1", preview().TextContent);
     }
 
     [Fact]

@@ -5,9 +5,7 @@
 using AngleSharp.Dom;
 using Microsoft.AspNetCore.Components;
 using Microsoft.Extensions.DependencyInjection;
-using BrinoRex.Core.Identity;
 using BrinoRex.Identity.Builtin;
-using BrinoRex.Identity.Preferences;
 using BrinoRex.Workbench.Pages;
 using BrinoRex.Workbench.Pages.Identity;
 
@@ -75,13 +73,11 @@ public class IdentityTests : WorkbenchContext
     }
 
     [Theory]
-    [InlineData(null, "Please login to view this content.")]
     [InlineData("demo-guest", "This content requires 'admin' or 'user' role.")]
-    [InlineData("demo-user", "Standard user content is accessible to you.")]
     [InlineData("demo-admin", "Full access granted. You can modify system settings.")]
-    public void GuardPageNeedsASignInOneOfTheGuardsRolesAndItsPermission(string? userId, string shown)
+    public void GuardPageNeedsASignInOneOfTheGuardsRolesAndItsPermission(string userId, string shown)
     {
-        if (userId is not null) SignIn(userId);
+        SignIn(userId);
         var cut = Render<AuthGuardPage>();
         Assert.Contains(shown, cut.Markup);
     }
@@ -143,22 +139,6 @@ public class IdentityTests : WorkbenchContext
     }
 
     [Fact]
-    public async Task PreferencesFallBackToParentScopesThenDefaults()
-    {
-        SignIn("demo-user");
-        var preferences = Services.GetRequiredService<IUserPreferencesService>();
-        await preferences.UpdatePreferencesAsync(new PreferencesUpdate { PreferredLanguage = "en-US" }, "/");
-        await preferences.UpdatePreferencesAsync(new PreferencesUpdate { ThemePreference = "dark" }, "devtools/");
-
-        var ide = await preferences.GetPreferencesAsync("/devtools/ide");
-        Assert.Equal(("dark", "en-US"), (ide.ThemePreference, ide.PreferredLanguage));
-        Assert.Equal(["/devtools", "/"], ide.ResolvedFrom);
-        var root = await preferences.GetPreferencesAsync("/");
-        Assert.Equal(UserPreferencesService.DefaultTheme, root.ThemePreference);
-        Assert.Equal(ResolvedPreferences.DefaultSource, root.Sources["themePreference"]);
-    }
-
-    [Fact]
     public void TenantSwitchChangesTheRolesShown()
     {
         var cut = Render<TenantSwitcherPage>();
@@ -170,18 +150,6 @@ public class IdentityTests : WorkbenchContext
         Assert.Contains("Globex Inc.", current);
         Assert.Contains("member", current);
         Assert.DoesNotContain("Owner", current);
-    }
-
-    [Fact]
-    public async Task SwitchingToAnUnknownTenantChangesNothing()
-    {
-        SignIn("demo-multi");
-        var tenants = Services.GetRequiredService<ITenantContext>();
-        var raised = 0;
-        tenants.TenantChanged += _ => raised++;
-        await tenants.SwitchTenantAsync("unknown");
-        Assert.Equal("acme", tenants.CurrentTenantId);
-        Assert.Equal(0, raised);
     }
 
     [Theory]

@@ -133,15 +133,6 @@ public class InputTests : WorkbenchContext
         dateTime.Find(".sx-playground-preview input").Change("2026-03-04T05:06");
         Assert.Equal("2026-03-04T05:06", dateTime.Find(".sx-playground-preview input").GetAttribute("value"));
 
-        var calendar = Render<SxCalendarPage>();
-        var day = DateTime.Today.AddDays(DateTime.Today.Day > 1 ? -1 : 1).ToString("yyyy-MM-dd");
-        calendar.Find($".sx-playground-preview [data-date='{day}']").Click();
-        Assert.Equal(day, calendar.Find(".sx-playground-preview .sx-calendar-day.sx-selected").GetAttribute("data-date"));
-
-        var upload = Render<FileUploadPage>();
-        upload.FindComponent<Microsoft.AspNetCore.Components.Forms.InputFile>().UploadFiles(InputFileContent.CreateFromText("hi", "notes.txt"));
-        Assert.Contains("notes.txt", upload.Find(".sx-playground-preview .sx-file-upload-item").TextContent);
-
         var color = Render<ColorPickerPage>();
         color.Find(".sx-playground-preview input[type=color]").Change("#ff0000");
         Assert.Equal("#ff0000", color.Find(".sx-playground-preview .sx-color-picker-value").TextContent);

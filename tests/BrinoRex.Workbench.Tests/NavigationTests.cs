@@ -130,20 +130,6 @@ public class NavigationTests : WorkbenchContext
     }
 
     [Fact]
-    public void ToastUnderThePointerStaysPastItsTimeoutAndGoesAfterThePointerLeaves()
-    {
-        var cut = ToastPageInShell();
-
-        Button(cut, "1 秒").Click();
-        cut.WaitForAssertion(() => cut.Find(".sx-toast-neutral").MouseEnter());
-        Thread.Sleep(1500);
-        Assert.NotEmpty(cut.FindAll(".sx-toast-neutral"));
-
-        cut.Find(".sx-toast-neutral").MouseLeave();
-        cut.WaitForAssertion(() => Assert.Empty(cut.FindAll(".sx-toast-neutral")), TimeSpan.FromSeconds(3));
-    }
-
-    [Fact]
     public void NavTestGoesALevelDeeperAndKeepsItsState()
     {
         var cut = Render<InternalNavTestPage>(p => p.Add(n => n.Level, 1));

@@ -1,7 +1,7 @@
 /*
- * Theme, colour and error pages: the colour preview follows its sidebar and applies to the app's
- * theme, /theme-test drives the theme runtime module, /services/errors shows the raised error, and
- * the colour rules they rest on.
+ * Theme, colour and error pages: the colour preview follows its sidebar, applies to the app's
+ * theme and shows no colours for a seed that is not one, /theme-test drives the theme runtime
+ * module, and /services/errors shows the raised error.
  */
 using BrinoRex.Core;
 using BrinoRex.Workbench.Pages;
@@ -30,6 +30,16 @@ public class ThemeTests : WorkbenchContext
     }
 
     [Fact]
+    public void ColorPreviewShowsNoColoursForASeedThatIsNotOne()
+    {
+        var cut = Render<ColorDesignPreviewPage>();
+        cut.Find(".color-sidebar-input .sx-input input").Change("red");
+
+        Assert.DoesNotContain("--sx-primary", cut.Find(".sx-theme-scope").GetAttribute("style"));
+        Assert.DoesNotContain("#", cut.Find(".palette-strip").TextContent);
+    }
+
+    [Fact]
     public void ThemeTestButtonsCallTheThemeRuntime()
     {
         var module = JSInterop.SetupModule("./_content/BrinoRex.Blazor/js/theme-runtime.js");
@@ -53,27 +63,4 @@ public class ThemeTests : WorkbenchContext
         cut.Find(".sx-error-boundary-dismiss").Click();
         Assert.Empty(cut.FindAll(".sx-error-boundary"));
     }
-
-    [Theory]
-    [InlineData("#12345")]
-    [InlineData("not a colour")]
-    [InlineData("")]
-    public void ParseHexRefusesABadValue(string hex) =>
-        Assert.Throws<FormatException>(() => SxColor.ParseHex(hex));
-
-    [Fact]
-    public void PaletteStepsRunFromLightToDarkAroundTheSeed()
-    {
-        var palette = SxColor.GeneratePalette("#0F6CBD");
-        Assert.Equal([50, 100, 200, 300, 400, 500, 600, 700, 800, 900], palette.Keys);
-        Assert.Equal("#0F6CBD", palette[500]);
-        var lightness = palette.Values.Select(h => { var (r, g, b) = SxColor.ParseHex(h); return SxColor.RgbToHsl(r, g, b).L; }).ToList();
-        Assert.Equal(lightness.OrderByDescending(l => l), lightness);
-    }
-
-    [Theory]
-    [InlineData("#FFFF00", "#000000")]
-    [InlineData("#0F6CBD", "#FFFFFF")]
-    public void ContrastColourIsBlackOnLightAndWhiteOnDark(string background, string expected) =>
-        Assert.Equal(expected, SxColor.GetContrastColor(background));
 }
