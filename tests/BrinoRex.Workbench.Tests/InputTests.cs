@@ -183,15 +183,17 @@ public class InputTests : WorkbenchContext
     }
 
     [Fact]
-    public void CalendarDaysBeforeItsMinimumRaiseNothing()
+    public void CalendarTakesADayInItsRangeAndRefusesOneBeforeItsMinimum()
     {
         // The page allows a week either side of today, so last month's first day is out of range.
         var cut = Render<SxCalendarPage>();
+        var day = DateTime.Today.AddDays(DateTime.Today.Day > 1 ? -1 : 1).ToString("yyyy-MM-dd");
+        cut.Find($".sx-playground-preview [data-date='{day}']").Click();
         var firstOfLastMonth = new DateTime(DateTime.Today.Year, DateTime.Today.Month, 1).AddMonths(-1);
         cut.Find(".sx-playground-preview .sx-calendar-prev").Click();
         cut.Find($".sx-playground-preview [data-date='{firstOfLastMonth:yyyy-MM-dd}']").Click();
         cut.Find(".sx-playground-preview .sx-calendar-next").Click();
-        Assert.Equal(DateTime.Today.ToString("yyyy-MM-dd"), cut.Find(".sx-playground-preview .sx-calendar-day.sx-selected").GetAttribute("data-date"));
+        Assert.Equal(day, cut.Find(".sx-playground-preview .sx-calendar-day.sx-selected").GetAttribute("data-date"));
     }
 
     [Fact]
