@@ -180,9 +180,9 @@ public class ToastPage : ComponentBase
     }
 
     /// <summary>
-    /// Fires one notification with the current _message and _duration. The title is chosen only by
-    /// appearance. A missing position falls back to _position: for example, Warning with no
-    /// position sends the warning title, _message, _duration and _position.
+    /// Fires one notification with the current _title, _message and _duration; an empty _title
+    /// falls back to a title chosen by appearance. A missing position falls back to _position: for
+    /// example, Warning with no position sends _title, _message, _duration and _position.
     /// </summary>
     private void ShowToast(ToastAppearance appearance, ToastPosition? position = null)
     {
@@ -195,7 +195,7 @@ public class ToastPage : ComponentBase
             ToastAppearance.Accent => "重点提示",
             _ => "系统通知"
         };
-        var title = defaultTitle;
+        var title = string.IsNullOrEmpty(_title) ? defaultTitle : _title;
         ToastService.Notify(_message, title, appearance, _duration, position ?? _position);
     }
 

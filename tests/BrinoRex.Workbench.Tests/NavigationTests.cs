@@ -1,7 +1,8 @@
 /*
  * Navigation, menu, overlay and toast pages as a user tries them: overlays open and close, the
- * accordion switches, a menu item's click reaches the page, pagination shows another page, toasts
- * appear and go away, the nav-test page goes a level deeper; and the rules these rest on.
+ * accordion switches, a menu item's or nav menu link's click reaches the page, pagination shows
+ * another page, toasts appear with the typed title and go away, the nav-test page goes a level
+ * deeper; and the rules these rest on.
  */
 using AngleSharp.Dom;
 using BrinoRex.Workbench.Pages;
@@ -92,6 +93,19 @@ public class NavigationTests : WorkbenchContext
     }
 
     [Fact]
+    public void NavMenuLinkClickMarksItSelectedOnThePage()
+    {
+        Services.GetRequiredService<NavigationManager>().NavigateTo("/components/SxNavMenu");
+        var cut = Render<NavMenuPage>();
+        var home = () => cut.FindAll(".sx-playground-preview .sx-nav-menu-link").First(a => a.TextContent.Contains("首页 Home"));
+        Assert.DoesNotContain("active", home().ClassList);
+
+        home().Click();
+
+        Assert.Contains("active", home().ClassList);
+    }
+
+    [Fact]
     public void PaginationShowsAnotherPage()
     {
         var cut = Render<PaginationPage>();
@@ -127,6 +141,17 @@ public class NavigationTests : WorkbenchContext
         cut.WaitForAssertion(() => Assert.Contains("一闪即逝", cut.Find(".sx-toast-neutral").TextContent));
         cut.WaitForAssertion(() => Assert.Empty(cut.FindAll(".sx-toast-neutral")), TimeSpan.FromSeconds(3));
         Assert.NotEmpty(cut.FindAll(".sx-toast-accent"));
+    }
+
+    [Fact]
+    public void ToastShowsTheTitleTypedInTheInspector()
+    {
+        var cut = ToastPageInShell();
+
+        cut.Find("[data-prop-id=title]").Change("已保存草稿");
+        Button(cut, "触发通知").Click();
+
+        cut.WaitForAssertion(() => Assert.Equal("已保存草稿", cut.Find(".sx-toast-host .sx-toast-title").TextContent));
     }
 
     [Fact]

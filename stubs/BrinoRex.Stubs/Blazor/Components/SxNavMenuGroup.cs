@@ -1,6 +1,7 @@
 /*
  * Stand-in for the library's SxNavMenuGroup: a titled, expandable group of navigation links. Its
- * header toggles it and raises ExpandedChanged; its header actions sit beside the title.
+ * header toggles it and raises ExpandedChanged, then SelectedChanged (true); its header actions
+ * sit beside the title.
  */
 namespace BrinoRex.Blazor.Components;
 
@@ -71,6 +72,7 @@ public class SxNavMenuGroup : ComponentBase
         _seen = true;
         _expanded = !_expanded;
         await ExpandedChanged.InvokeAsync(_expanded);
+        await SelectedChanged.InvokeAsync(true);
     }
 
     /// <inheritdoc />

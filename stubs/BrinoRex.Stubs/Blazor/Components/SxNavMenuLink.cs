@@ -1,6 +1,7 @@
 /*
  * Stand-in for the library's SxNavMenuLink: a navigation link to its Href, marked active while the
- * address matches it (whole address or prefix, by Match).
+ * address matches it (whole address or prefix, by Match). A click on an enabled link raises
+ * SelectedChanged (true) and still follows the link.
  */
 namespace BrinoRex.Blazor.Components;
 
@@ -78,6 +79,7 @@ public class SxNavMenuLink : ComponentBase, IDisposable
         builder.AddAttribute(3, "style", Style);
         builder.AddAttribute(4, "id", Id);
         builder.AddAttribute(5, "title", Title);
+        if (!Disabled) builder.AddAttribute(10, "onclick", EventCallback.Factory.Create(this, () => SelectedChanged.InvokeAsync(true)));
         builder.OpenElement(6, "span");
         builder.AddAttribute(7, "class", "sx-nav-menu-link-text");
         builder.AddContent(8, Text);

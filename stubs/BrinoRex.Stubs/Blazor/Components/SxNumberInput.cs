@@ -1,7 +1,8 @@
 /*
  * Stand-in for the library's SxNumberInput component: a labelled <input type="number"> with
  * step buttons. Typed numbers and steps (kept within Min and Max) are raised through ValueChanged
- * as TValue; text that is not a number, a disabled or a read-only input raise nothing.
+ * as TValue; text that is not a number, a disabled or a read-only input raise nothing. After any
+ * entry the box shows the kept value, also when a clamped or refused entry leaves it unchanged.
  */
 using System.Globalization;
 using Microsoft.AspNetCore.Components;
@@ -91,6 +92,8 @@ public partial class SxNumberInput<TValue> : global::BrinoRex.Blazor.Components.
         builder.AddAttribute(17, "disabled", Disabled);
         builder.AddAttribute(18, "readonly", ReadOnly);
         builder.AddAttribute(19, "onchange", EventCallback.Factory.Create<ChangeEventArgs>(this, e => SetAsync(e.Value as string)));
+        // Records the typed text as the box's last rendered value, so the next render writes the kept one back.
+        builder.SetUpdatesAttributeName("value");
         builder.CloseElement();
         if (!HideStep) AddStepButton(builder, 20, "sx-number-input-up", "+", 1);
         builder.CloseElement();

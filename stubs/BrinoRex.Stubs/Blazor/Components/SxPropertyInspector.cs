@@ -2,9 +2,10 @@
  * Stand-in for the library's property inspector: the item, group, type and update-argument
  * types that pages fill, and a component that shows one editor for each item and reports each
  * edit as a PropertyUpdateArgs carrying the value the item's kind hands back: a string from a
- * text box or select, a bool from a check box, a double from a number box, a DateTime from a
- * date-time box and a List<string> from a list box (comma-separated). A read-only item's editor
- * is disabled and raises nothing.
+ * text box, text area (the multi-line kinds, or a text item whose value spans lines) or select,
+ * a bool from a check box, a double from a number box, a DateTime from a date-time box and a
+ * List<string> from a list box (comma-separated). A read-only item's editor is disabled and
+ * raises nothing.
  */
 using System.Globalization;
 
@@ -28,7 +29,7 @@ public class SxPropertyInspector : ComponentBase
     private List<PropertyResultGroup>? _lastGroups;
 
     /// <summary>The editor an item kind is shown with.</summary>
-    private enum EditorKind { Text, Check, Number, Choice, Date, List }
+    private enum EditorKind { Text, Area, Check, Number, Choice, Date, List }
 
     /// <summary>Maps each item kind to its editor.</summary>
     private static EditorKind EditorOf(PropertyType type) => type switch
@@ -39,6 +40,7 @@ public class SxPropertyInspector : ComponentBase
             or PropertyType.Combo or PropertyType.Choice or PropertyType.Selector or PropertyType.Enum or PropertyType.Options => EditorKind.Choice,
         PropertyType.DateTime => EditorKind.Date,
         PropertyType.TextList or PropertyType.List or PropertyType.Array => EditorKind.List,
+        PropertyType.TextArea or PropertyType.Textarea or PropertyType.Multiline or PropertyType.MultilineText or PropertyType.LargeText => EditorKind.Area,
         _ => EditorKind.Text,
     };
 
@@ -87,12 +89,16 @@ public class SxPropertyInspector : ComponentBase
         builder.CloseElement();
     }
 
-    /// <summary>Renders the one editor of an item, disabled when it is read-only.</summary>
+    /// <summary>
+    /// Renders the one editor of an item, disabled when it is read-only; a text item whose starting
+    /// value spans lines gets a text area, as a one-line box would drop its line breaks.
+    /// </summary>
     private void BuildEditor(RenderTreeBuilder builder, PropertyItem item)
     {
         var kind = EditorOf(item.Type);
+        if (kind == EditorKind.Text && item.Value is string text && text.Contains('\n')) kind = EditorKind.Area;
         var value = _edited.TryGetValue(item.Id, out var edited) ? edited : item.Value;
-        builder.OpenElement(0, kind == EditorKind.Choice ? "select" : "input");
+        builder.OpenElement(0, kind switch { EditorKind.Choice => "select", EditorKind.Area => "textarea", _ => "input" });
         builder.AddAttribute(1, "class", "sx-property-editor");
         builder.AddAttribute(2, "data-prop-id", item.Id);
         switch (kind)
@@ -117,7 +123,7 @@ public class SxPropertyInspector : ComponentBase
                 builder.AddAttribute(4, "value", value is System.Collections.IEnumerable list and not string
                     ? string.Join(", ", list.Cast<object?>()) : value?.ToString());
                 break;
-            case EditorKind.Choice:
+            case EditorKind.Choice or EditorKind.Area:
                 builder.AddAttribute(4, "value", value?.ToString());
                 break;
             default:
@@ -178,7 +184,7 @@ public class SxPropertyInspector : ComponentBase
     /// <summary>The kinds of editor an item asks for; several names share one editor.</summary>
     public enum PropertyType
     {
-        /// <summary>Text box; hands back a string.</summary>
+        /// <summary>Text box (a text area for the multi-line kinds); hands back a string.</summary>
         String, Text, TextInput, TextBox, Input, TextArea, Textarea, LargeText, Multiline, MultilineText, Color, Template,
         /// <summary>Comma-separated text box; hands back a List of strings.</summary>
         TextList, List, Array,

@@ -1,9 +1,9 @@
 /*
  * Stand-in base for the library's range pickers (SxDateRangePicker, SxTimeRangePicker): a labelled
  * pair of inputs (start and end, classes sx-date-range-start ... by input type) keeping the picked
- * range and, once both ends are set, a summary of it; an end before the start is refused. A
- * disabled picker takes nothing. The derived picker names its input type, how its values are
- * written and read, and its summary.
+ * range and, once both ends are set, a summary of it; an end before the start is refused, and the
+ * inputs then show the kept range again. A disabled picker takes nothing. The derived picker names
+ * its input type, how its values are written and read, and its summary.
  */
 namespace BrinoRex.Blazor.Components;
 
@@ -84,6 +84,8 @@ public abstract class SxRangePickerStandIn<T> : SxFieldStandIn where T : struct,
         builder.AddAttribute(3, "value", value is T v ? ToInputText(v) : null);
         builder.AddAttribute(4, "disabled", Disabled);
         builder.AddAttribute(5, "onchange", EventCallback.Factory.Create<ChangeEventArgs>(this, e => Set(isStart, e.Value as string)));
+        // Records the picked text as the input's last rendered value, so the next render writes the kept one back.
+        builder.SetUpdatesAttributeName("value");
         builder.CloseElement();
         builder.CloseRegion();
     }

@@ -2,7 +2,8 @@
  * Stand-in for the library's SxSelect component: a labelled <select> of Items or Options (shown
  * through LabelSelector) and any SxOption children. A single select raises ValueChanged with the
  * chosen item; a Multiple select shows and raises (SelectedValuesChanged) every chosen item; the clear
- * button empties the choice. Disabled, read-only or loading selects raise nothing.
+ * button empties the choice. Disabled, read-only or loading selects raise nothing. A single select
+ * with a Placeholder leads with an empty option showing it, unless an item already is the empty choice.
  */
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
@@ -131,7 +132,7 @@ public partial class SxSelect<TValue> : global::BrinoRex.Blazor.Components.SxSta
         if (!Multiple) builder.AddAttribute(14, "value", SxFieldText.Format(Value));
         builder.AddAttribute(15, "onchange", EventCallback.Factory.Create<ChangeEventArgs>(this,
             e => Multiple ? ChooseManyAsync(e.Value) : ChooseAsync(e.Value)));
-        if (!Multiple)
+        if (!Multiple && !string.IsNullOrEmpty(Placeholder) && !AllItems.Any(i => SxFieldText.Format(i).Length == 0))
         {
             builder.OpenElement(16, "option");
             builder.AddAttribute(17, "value", "");

@@ -1,7 +1,6 @@
 /*
  * Stand-in for the library's app shell navigation context: what a shell cascades to its pages so
- * they navigate through it. No stand-in shell cascades one, so pages fall back to
- * NavigationManager; the context itself navigates with it too.
+ * they navigate through it. The context navigates with NavigationManager.
  */
 using Microsoft.AspNetCore.Components;
 

@@ -1,7 +1,7 @@
 /*
  * Stand-in for the library's SxAppShell: the application frame. It shows its title, the
  * Navigation slot (with a navigation filter shared through SxNavMenuContext), the routed page and
- * the BottomBar slot. It routes the current address over RouteAppAssembly and
+ * the BottomBar slot, and cascades an SxAppShellNavigationContext for pages to navigate through. It routes the current address over RouteAppAssembly and
  * RouteAdditionalAssemblies, rendering RouteFound for a match and RouteNotFound otherwise, and
  * sends the bare root address to InitialRoute. A shell nested inside another shell (a page whose
  * layout is itself a shell) shows only the matched page, without its layout, so the page does
@@ -17,6 +17,9 @@ namespace BrinoRex.Blazor.Components.App;
 public class SxAppShell : ComponentBase, IDisposable
 {
     private readonly SxNavMenuContext _navContext = new();
+
+    /// <summary>The navigation context cascaded to the pages inside the shell.</summary>
+    private SxAppShellNavigationContext _shellNavigation = default!;
 
     [Inject] private NavigationManager Nav { get; set; } = default!;
 
@@ -54,6 +57,7 @@ public class SxAppShell : ComponentBase, IDisposable
     protected override void OnInitialized()
     {
         _navContext.Changed += OnNavContextChanged;
+        _shellNavigation = new SxAppShellNavigationContext(Nav);
         if (OuterShell is null && !string.IsNullOrEmpty(InitialRoute)
             && Nav.ToBaseRelativePath(Nav.Uri).Split('?', '#')[0].Length == 0)
         {
@@ -86,7 +90,14 @@ public class SxAppShell : ComponentBase, IDisposable
         {
             b.OpenComponent<CascadingValue<SxNavMenuContext>>(0);
             b.AddComponentParameter(1, "Value", _navContext);
-            b.AddComponentParameter(2, "ChildContent", (RenderFragment)RenderFrame);
+            b.AddComponentParameter(2, "ChildContent", (RenderFragment)(c =>
+            {
+                c.OpenComponent<CascadingValue<SxAppShellNavigationContext>>(0);
+                c.AddComponentParameter(1, "Value", _shellNavigation);
+                c.AddComponentParameter(2, "IsFixed", true);
+                c.AddComponentParameter(3, "ChildContent", (RenderFragment)RenderFrame);
+                c.CloseComponent();
+            }));
             b.CloseComponent();
         }));
         builder.CloseComponent();
