@@ -1,11 +1,11 @@
 /*
  * Stand-in for the library's SxAppShell: the application frame. It shows its title, the
  * Navigation slot (with a navigation filter shared through SxNavMenuContext), the routed page and
- * the BottomBar slot, and cascades an SxAppShellNavigationContext for pages to navigate through. It routes the current address over RouteAppAssembly and
- * RouteAdditionalAssemblies, rendering RouteFound for a match and RouteNotFound otherwise, and
- * sends the bare root address to InitialRoute. A shell nested inside another shell (a page whose
- * layout is itself a shell) shows only the matched page, without its layout, so the page does
- * not wrap itself again.
+ * the BottomBar slot, and cascades an SxAppShellNavigationContext for pages to navigate through.
+ * It routes the current address over RouteAppAssembly and RouteAdditionalAssemblies, rendering
+ * RouteFound for a match and RouteNotFound otherwise, and sends the bare root address to
+ * InitialRoute. A shell nested inside another shell (a page whose layout is itself a shell)
+ * shows only the matched page, without its layout, so the page does not wrap itself again.
  */
 using Microsoft.AspNetCore.Components;
 
