@@ -90,11 +90,18 @@ public static class SxColor
     public static string GetBrandStroke(string hex, bool invertNeutral) =>
         invertNeutral ? AdjustBrightness(hex, 0.1) : ToHex(ParseHex(hex).R, ParseHex(hex).G, ParseHex(hex).B);
 
+    /// <summary>Whether a background colour counts as dark: HSL lightness of 50 or less.</summary>
+    internal static bool IsDark(string hex)
+    {
+        var (r, g, b) = ParseHex(hex);
+        return RgbToHsl(r, g, b).L <= 50;
+    }
+
     /// <summary>Backgrounds step away from the seed, text and strokes contrast with it.</summary>
     public static NeutralPalette GenerateNeutralPalette(string backgroundHex)
     {
         var (r, g, b) = ParseHex(backgroundHex);
-        var dark = RgbToHsl(r, g, b).L <= 50;
+        var dark = IsDark(backgroundHex);
         var toward = dark ? 1 : -1;
         string Step(double amount) => AdjustBrightness(backgroundHex, toward * amount);
         return new NeutralPalette(ToHex(r, g, b), Step(0.04), Step(0.08), Step(0.12),

@@ -13,13 +13,8 @@ public static class SxThemeStyle
         var parts = new List<string>();
         try
         {
-            // Brand text and borders turn lighter on a background seed of HSL lightness 50 or less.
-            var darkBackground = false;
-            if (!string.IsNullOrWhiteSpace(backgroundHex))
-            {
-                var (r, g, b) = SxColor.ParseHex(backgroundHex);
-                darkBackground = SxColor.RgbToHsl(r, g, b).L <= 50;
-            }
+            // Brand text and borders turn lighter on a dark background seed.
+            var darkBackground = !string.IsNullOrWhiteSpace(backgroundHex) && SxColor.IsDark(backgroundHex);
             if (!string.IsNullOrWhiteSpace(primaryHex))
             {
                 foreach (var (step, hex) in SxColor.GeneratePalette(primaryHex)) parts.Add($"--sx-primary-{step}: {hex}");

@@ -28,7 +28,7 @@ public class SxErrorHost : ComponentBase, IAsyncDisposable
         if (!firstRender) return;
         _self = DotNetObjectReference.Create(this);
         _module = await JS.InvokeAsync<IJSObjectReference>("import", "./_content/BrinoRex.Blazor/js/error-host.js");
-        if (_module is not null) await _module.InvokeVoidAsync("listen", _self);
+        await _module.InvokeVoidAsync("listen", _self);
     }
 
     /// <summary>Called by the script with the message of an uncaught browser error.</summary>
