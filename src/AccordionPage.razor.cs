@@ -546,7 +546,11 @@ public class AccordionPage : ComponentBase
             // Clicking a panel in the preview reports the new Id back here. Because the callback's
             // receiver is this page, the page re-renders with the stored value.
             artboard.AddComponentParameter(6, "ActiveIdChanged",
-                EventCallback.Factory.Create<string>(this, value => _activeId = value));
+                EventCallback.Factory.Create<string>(this, value =>
+                {
+                    _activeId = value;
+                    UpdateSnippets();
+                }));
             artboard.AddComponentParameter(7, "ChildContent", (RenderFragment)(accordion =>
             {
                 // The two branches use separate sequence ranges, 0–9 and 10–19. The diff therefore
