@@ -110,7 +110,7 @@ public partial class AdminClientsPage : ComponentBase, IDisposable
 
         _statsLoading = true;
         // Renders the progress rings before the fetch awaits.
-        StateHasChanged();
+        await InvokeAsync(StateHasChanged);
 
         try
         {
@@ -142,7 +142,7 @@ public partial class AdminClientsPage : ComponentBase, IDisposable
         {
             // Runs on both success and failure, so the rings never stay on.
             _statsLoading = false;
-            StateHasChanged();
+            await InvokeAsync(StateHasChanged);
         }
     }
 
