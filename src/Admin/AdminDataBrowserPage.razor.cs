@@ -150,7 +150,14 @@ public partial class AdminDataBrowserPage : LocalizedComponentBase
 
         if (_server != null && !string.IsNullOrEmpty(ns))
         {
-            _tables = await DataServerAdminService.GetTablesAsync(_server.BaseUrl, ns);
+            try
+            {
+                _tables = await DataServerAdminService.GetTablesAsync(_server.BaseUrl, ns);
+            }
+            catch (Exception ex)
+            {
+                Console.WriteLine($"Failed to load tables: {ex.Message}");
+            }
             StateHasChanged();
         }
     }
