@@ -308,7 +308,7 @@ public class AdminGroupsPage : ComponentBase, IDisposable
             RenderStatusCard(builder, 9, status =>
             {
                 status.OpenComponent<SxProgressRing>(0);
-                status.AddComponentParameter(1, "Size", "ControlSize.Large");
+                status.AddComponentParameter(1, "Size", ControlSize.Large);
                 status.CloseComponent();
                 RenderText(status, 2, TypographyVariant.Body1, "Loading groups...");
             });
@@ -707,7 +707,7 @@ public class AdminGroupsPage : ComponentBase, IDisposable
 
                 body.OpenComponent<SxSearch>(1);
                 body.AddComponentParameter(2, "Placeholder", "Search users...");
-                body.AddComponentParameter(3, "Immediate", "true");
+                body.AddComponentParameter(3, "Immediate", true);
                 body.AddComponentParameter(4, "Value", _userSearchText);
                 // Each change stores the text and awaits a server search. Because the
                 // EventCallback is bound to this page, Blazor re-renders it when the search
