@@ -171,7 +171,7 @@ public class AdminProfilesPage : ComponentBase, IDisposable
     private async Task LoadProfiles()
     {
         _loading = true;
-        StateHasChanged();
+        await InvokeAsync(StateHasChanged);
         try
         {
             _profiles = await AdminService.GetAllProfilesAsync();
@@ -183,7 +183,7 @@ public class AdminProfilesPage : ComponentBase, IDisposable
             _profiles = [];
         }
         _loading = false;
-        StateHasChanged();
+        await InvokeAsync(StateHasChanged);
     }
 
     /// <summary>
@@ -523,7 +523,7 @@ public class AdminProfilesPage : ComponentBase, IDisposable
         builder.AddComponentParameter(2, "Items", FilteredProfiles.AsQueryable());
         builder.AddComponentParameter(3, "ShowHover", true);
         builder.AddComponentParameter(4, "RowSize", DataGridRowSize.Large);
-        builder.AddComponentParameter(5, "Sizing", "DataGridSizing.FillContainer");
+        builder.AddComponentParameter(5, "Sizing", DataGridSizing.FillContainer);
         builder.AddAttribute(6, "EmptyContent", (RenderFragment)(empty =>
             AddStack(empty, 0, StackOrientation.Vertical, ControlSize.Small, content =>
             {
@@ -956,7 +956,7 @@ public class AdminProfilesPage : ComponentBase, IDisposable
     {
         builder.OpenRegion(sequence);
         builder.OpenComponent<SxProgressRing>(0);
-        builder.AddComponentParameter(1, "Size", "ControlSize.Small");
+        builder.AddComponentParameter(1, "Size", ControlSize.Small);
         builder.CloseComponent();
         builder.CloseRegion();
     }
