@@ -82,7 +82,18 @@ public partial class AdminRolesPage : ComponentBase, IDisposable
     private async void OnContextChanged()
     {
         _selectedServer = ContextService.CurrentServer;
-        await LoadStatsAsync();
+        if (CurrentUser.IsAuthenticated && CurrentUser.Roles.Contains("admin"))
+        {
+            await LoadStatsAsync();
+        }
+        else
+        {
+            _totalRoles = 0;
+            _systemRoles = 0;
+            _compositeRoles = 0;
+            _customRoles = 0;
+            _statsLoading = false;
+        }
         await InvokeAsync(StateHasChanged);
     }
 
