@@ -747,24 +747,27 @@ public class AdminSessionsPage : ComponentBase, System.IDisposable
     /// <summary>
     /// Handles CurrentUser.Changed, so it is async void like the event's signature requires, and
     /// the caller does not await it. Gaining admin loads sessions; losing it drops the loaded list.
-    /// InvokeAsync routes the final StateHasChanged through the renderer's dispatcher because the
+    /// InvokeAsync routes the whole handler body through the renderer's dispatcher because the
     /// event may be raised from outside it.
     /// </summary>
     private async void OnUserChanged()
     {
-        if (CurrentUser.IsAuthenticated && CurrentUser.Roles.Contains("admin"))
+        await InvokeAsync(async () =>
         {
-            await LoadSessionsAsync();
-        }
-        else
-        {
-            // Only the list is replaced here and the counters keep their values. They sit inside
-            // the guarded content, which a non-admin no longer sees.
-            _sessions = new List<UserSessionRepresentation>();
-            _loading = false;
-            _statsLoading = false;
-        }
-        await InvokeAsync(StateHasChanged);
+            if (CurrentUser.IsAuthenticated && CurrentUser.Roles.Contains("admin"))
+            {
+                await LoadSessionsAsync();
+            }
+            else
+            {
+                // Only the list is replaced here and the counters keep their values. They sit inside
+                // the guarded content, which a non-admin no longer sees.
+                _sessions = new List<UserSessionRepresentation>();
+                _loading = false;
+                _statsLoading = false;
+            }
+            StateHasChanged();
+        });
     }
 
     /// <summary>
@@ -773,9 +776,12 @@ public class AdminSessionsPage : ComponentBase, System.IDisposable
     /// </summary>
     private async void OnContextChanged()
     {
-        _selectedServer = ContextService.CurrentServer;
-        await LoadSessionsAsync();
-        await InvokeAsync(StateHasChanged);
+        await InvokeAsync(async () =>
+        {
+            _selectedServer = ContextService.CurrentServer;
+            await LoadSessionsAsync();
+            StateHasChanged();
+        });
     }
 
     /// <summary>
