@@ -426,7 +426,7 @@ public class AdminUsersPage : ComponentBase, IDisposable
         }
 
         _statsLoading = true;
-        StateHasChanged();
+        await InvokeAsync(StateHasChanged);
 
         try
         {
@@ -456,7 +456,7 @@ public class AdminUsersPage : ComponentBase, IDisposable
         finally
         {
             _statsLoading = false;
-            StateHasChanged();
+            await InvokeAsync(StateHasChanged);
         }
     }
 
