@@ -63,7 +63,7 @@ public class AreaChartPage : ComponentBase
     private readonly string _blazorBasicCode = @"<SxAreaChart Data=""@data"" Labels=""@labels"" />
 
 @code {
-    private double[] data = new[] { 820, 932, 901, 934, 1290, 1330, 1320 };
+    private double[] data = new[] { 820d, 932d, 901d, 934d, 1290d, 1330d, 1320d };
     private string[] labels = new[] { ""Mon"", ""Tue"", ""Wed"", ""Thu"", ""Fri"", ""Sat"", ""Sun"" };
 }";
 
