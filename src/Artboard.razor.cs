@@ -61,11 +61,11 @@ public class ArtboardPage : ComponentBase
     private string _codeLang = "razor";
 
     /// <summary>
-    /// Size readout for the resize-event example only. The label shows 800 x 450 until that
-    /// example's artboard first raises OnResize, even though the artboard is given 700 x 400.
+    /// Size readout for the resize-event example only. The label shows 700 x 400, the size the
+    /// artboard is given, until that example's artboard first raises OnResize.
     /// </summary>
-    private double _showcaseWidth = 800;
-    private double _showcaseHeight = 450;
+    private double _showcaseWidth = 700;
+    private double _showcaseHeight = 400;
 
     /// <summary>
     /// Builds the page shell: a header, a section, a page box and the playground. The playground's
@@ -795,13 +795,13 @@ public class ArtboardPage : ComponentBase
         // With the starting fields this prints defaultWidth 960, defaultHeight 576, minWidth 384,
         // minHeight 256 and contentMode "Fill". The mode is quoted as a string and the sizes are
         // written as bare numbers.
-        _configSnippet = $@"{{
+        _configSnippet = FormattableString.Invariant($@"{{
   ""defaultWidth"": {_defaultWidth},
   ""defaultHeight"": {_defaultHeight},
   ""minWidth"": {_minWidth},
   ""minHeight"": {_minHeight},
   ""contentMode"": ""{_contentMode}""
-}}";
+}}");
 
         // Queues a render, so BuildRenderTree passes the new snippet strings. During OnInitialized
         // the first render already follows, so this call only adds a request.
