@@ -138,9 +138,9 @@ public class BarChartPage : ComponentBase
         yAxis = new { type = ""value"" },
         series = new[] {
             new { name = ""辅助"", type = ""bar"", stack = ""总量"", itemStyle = new { borderColor = ""transparent"", color = ""transparent"" },
-                  data = new[] { 0, 900, 0, 400, 0 } },
+                  data = new[] { 0, 500, 0, 400, 0 } },
             new { name = ""收入"", type = ""bar"", stack = ""总量"",
-                  data = new[] { 900, 0, 500, 0, 400 } }
+                  data = new[] { 900, 400, 500, 100, 400 } }
         }
     };
 }".Trim();
@@ -482,8 +482,8 @@ public class BarChartPage : ComponentBase
             yAxis = new { type = "value" },
             series = new object[]
             {
-                new { name = "辅助", type = "bar", stack = "总量", itemStyle = new { borderColor = "transparent", color = "transparent" }, emphasis = new { itemStyle = new { borderColor = "transparent", color = "transparent" } }, data = new[] { 0, 900, 0, 400, 0 } },
-                new { name = "收入", type = "bar", stack = "总量", label = new { show = true, position = "inside" }, data = new[] { 900, -400, 500, -100, 400 } }
+                new { name = "辅助", type = "bar", stack = "总量", itemStyle = new { borderColor = "transparent", color = "transparent" }, emphasis = new { itemStyle = new { borderColor = "transparent", color = "transparent" } }, data = new[] { 0, 500, 0, 400, 0 } },
+                new { name = "收入", type = "bar", stack = "总量", label = new { show = true, position = "inside" }, data = new[] { 900, 400, 500, 100, 400 } }
             }
         };
         __builder.OpenElement(0, "div");
