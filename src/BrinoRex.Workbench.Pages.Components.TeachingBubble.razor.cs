@@ -193,10 +193,10 @@ namespace BrinoRex.Workbench.Pages
         }
 
         /// <summary>
-        /// Wired to the preview bubble's OnDismiss. It sets only the field, and the preview picks
-        /// up the change on the re-render that the callback triggers.
+        /// Wired to the preview bubble's OnDismiss. It sets the field and rebuilds the snippets, and
+        /// the preview picks up the change on the re-render that the callback triggers.
         /// </summary>
-        private void HandleDismiss() => _visible = false;
+        private void HandleDismiss() { _visible = false; UpdateSnippets(); }
 
         /// <summary>
         /// Live preview built from the fields on each render, inside a stretched artboard. _content
@@ -213,7 +213,7 @@ namespace BrinoRex.Workbench.Pages
                 __builder.AddAttribute(1, "class", "sx-teaching-bubble-preview");
                 __builder.OpenComponent<global::BrinoRex.Blazor.Components.SxTeachingBubble>(2);
                 __builder.AddComponentParameter(3, "Visible", _visible);
-                __builder.AddComponentParameter(4, "VisibleChanged", global::Microsoft.AspNetCore.Components.EventCallback.Factory.Create<bool>(this, global::Microsoft.AspNetCore.Components.EventCallback.Factory.Create<bool>(this, v => _visible = v)));
+                __builder.AddComponentParameter(4, "VisibleChanged", global::Microsoft.AspNetCore.Components.EventCallback.Factory.Create<bool>(this, global::Microsoft.AspNetCore.Components.EventCallback.Factory.Create<bool>(this, v => { _visible = v; UpdateSnippets(); })));
                 __builder.AddComponentParameter(5, "OnDismiss", global::Microsoft.AspNetCore.Components.EventCallback.Factory.Create(this, HandleDismiss));
                 __builder.AddComponentParameter(6, "Headline", _headline);
                 __builder.AddComponentParameter(7, "PrimaryButtonText", _primary);
