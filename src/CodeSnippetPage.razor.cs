@@ -342,7 +342,7 @@ No additional config preview.
 
             // String parameters are written only when non-empty, so clearing a value in the
             // inspector removes the attribute.
-            var codeAttr = string.IsNullOrEmpty(_code) ? "" : $" Code=\"{_code}\"";
+            var codeAttr = string.IsNullOrEmpty(_code) ? "" : $" Code=\"{_code.Replace("\"", "&quot;")}\"";
             var langAttr = string.IsNullOrEmpty(_language) ? "" : $" Language=\"{_language}\"";
             // ShowLineNumbers and Disabled appear only when true.
             var lineAttr = _showLineNumbers ? " ShowLineNumbers=\"true\"" : "";
