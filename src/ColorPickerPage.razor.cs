@@ -184,7 +184,7 @@ public class ColorPickerPage : ComponentBase {
             artboardBuilder.AddComponentParameter(38, "Value", _value);
             // Writes the picked color back to _value so it survives re-renders; RenderDefault
             // reads the same field, so its picker follows along.
-            artboardBuilder.AddComponentParameter(39, "ValueChanged", EventCallback.Factory.Create<string>(this, value => _value = value));
+            artboardBuilder.AddComponentParameter(39, "ValueChanged", EventCallback.Factory.Create<string>(this, value => { _value = value; UpdateSnippets(); }));
             artboardBuilder.CloseComponent();
         }));
         __builder.CloseComponent();
@@ -216,7 +216,7 @@ public class ColorPickerPage : ComponentBase {
         __builder.OpenComponent<SxColorPicker>(49);
         __builder.AddComponentParameter(50, "Label", "主题颜色");
         __builder.AddComponentParameter(51, "Value", _value);
-        __builder.AddComponentParameter(52, "ValueChanged", EventCallback.Factory.Create<string>(this, value => _value = value));
+        __builder.AddComponentParameter(52, "ValueChanged", EventCallback.Factory.Create<string>(this, value => { _value = value; UpdateSnippets(); }));
         __builder.CloseComponent();
     };
 
