@@ -382,8 +382,8 @@ public class CounterBadgePage : ComponentBase
 
     /// <summary>
     /// Traced with the defaults (count 12, max 99, no dot, no ShowZero, Accent, empty strings),
-    /// this gives &lt;SxCounterBadge Count="12" Appearance="Accent"&gt; around the button. Count
-    /// and Appearance are always written. Appearance is written as the bare enum name, not the
+    /// this gives &lt;SxCounterBadge Count="12" Appearance="BadgeAppearance.Accent"&gt; around the
+    /// button. Count and Appearance are always written. Appearance is written in the
     /// BadgeAppearance.-prefixed form used in the showcase strings.
     /// </summary>
     private void UpdateSnippets()
@@ -397,7 +397,7 @@ public class CounterBadgePage : ComponentBase
         string tMax = _max != 99 ? $" Max=\"{_max}\"" : "";
         string tDot = _dot ? " Dot=\"true\"" : "";
         string tShowZero = _showZero ? " ShowZero=\"true\"" : "";
-        string tApp = $" Appearance=\"{_appearance}\"";
+        string tApp = $" Appearance=\"BadgeAppearance.{_appearance}\"";
         // A null or empty value drops the attribute. Any other value is inserted verbatim between
         // the quotes.
         string tId = string.IsNullOrEmpty(_id) ? "" : " Id=\"" + _id + "\"";
