@@ -574,9 +574,9 @@ public class DataGridContentParametersPage : ComponentBase
     /// </summary>
     private void UpdateSnippets()
     {
-        // The first true flag wins, in the order Loading, Empty, Error. Example: loading and error
-        // both on gives "Loading", and all three off gives "Normal".
-        string state = _showLoading ? "Loading" : _showEmpty ? "Empty" : _showError ? "Error" : "Normal";
+        // The first true flag wins, in the order Loading, Error, Empty, as in the preview. Example:
+        // loading and error both on gives "Loading", and all three off gives "Normal".
+        string state = _showLoading ? "Loading" : _showError ? "Error" : _showEmpty ? "Empty" : "Normal";
         // Single-$ interpolated raw string, so only {state} is substituted; the razor @ signs and
         // parenthesised lambdas inside pass through as written.
         _currentCode = $"""
@@ -593,7 +593,7 @@ public class DataGridContentParametersPage : ComponentBase
                     <SxTypography>Loading...</SxTypography>
                 </LoadingContent>
                 <ErrorContent Context="ex">
-                    <SxTypography>Error: @@ex.Message</SxTypography>
+                    <SxTypography>Error: @ex.Message</SxTypography>
                 </ErrorContent>
                 <ChildContent>
                     <SxPropertyColumn TGridItem="Person" TProp="int" Property="@(p => p.Id)" Title="ID" />
