@@ -185,7 +185,8 @@ public class DataGridFilterPage : ComponentBase
             // ============================================================
             new()
             {
-                // Only this toggle is written into the generated code by UpdateSnippets.
+                // UpdateSnippets writes only this toggle and the general ShowColumnOptions one
+                // into the generated code.
                 Title = "筛选配置",
                 Properties = new List<SxPropertyInspector.PropertyItem>
                 {
@@ -277,7 +278,7 @@ public class DataGridFilterPage : ComponentBase
         {
             artboard.OpenComponent<SxDataGrid<DataGridPersonData>>(0);
             artboard.AddComponentParameter(1, "Items", _items.AsQueryable());
-            artboard.AddComponentParameter(2, "ShowColumnOptions", _showColumnOptionsFilter);
+            artboard.AddComponentParameter(2, "ShowColumnOptions", _showColumnOptionsFilter || _showColumnOptions);
             artboard.AddComponentParameter(3, "ShowHover", _showHover);
             artboard.AddComponentParameter(4, "Striped", _striped);
             artboard.AddComponentParameter(5, "RowSize", _rowSize);
@@ -544,15 +545,15 @@ public class DataGridFilterPage : ComponentBase
     #endregion
 
     /// <summary>
-    /// Rebuilds both preview strings and then asks for a re-render. Only _showColumnOptionsFilter
-    /// is interpolated. A bool formats as True or False, so with the toggle off the code reads
-    /// ShowColumnOptions="False".
+    /// Rebuilds both preview strings and then asks for a re-render. Only the two ShowColumnOptions
+    /// toggles are interpolated, joined by OR as the live grid gets them. A bool formats as True or
+    /// False, so with both toggles off the code reads ShowColumnOptions="False".
     /// </summary>
     private void UpdateSnippets()
     {
         _currentCode = $@"<SxDataGrid TGridItem=""Person""
             Items=""people.AsQueryable()""
-            ShowColumnOptions=""{_showColumnOptionsFilter}"">
+            ShowColumnOptions=""{_showColumnOptionsFilter || _showColumnOptions}"">
     <SxPropertyColumn Property=""@(p => p.Id)"" Title=""ID"" Width=""60px"" />
     <SxPropertyColumn Property=""@(p => p.Name)"" Title=""姓名"" />
     <SxPropertyColumn Property=""@(p => p.Age)"" Title=""年龄"" Width=""80px"" />
