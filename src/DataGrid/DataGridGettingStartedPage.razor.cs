@@ -368,10 +368,16 @@ public class DataGridGettingStartedPage : ComponentBase
             $"            ResizableColumns=\"{_resizableColumns.ToString().ToLower()}\"\n" +
             $"            ResizeType=\"DataGridResizeType.{_resizeType}\"\n" +
             $"            ResizeOnAllRows=\"{_resizeOnAllRows.ToString().ToLower()}\"\n" +
-            $"            ShowColumnOptions=\"{_showColumnOptions.ToString().ToLower()}\">\n" +
+            $"            ShowColumnOptions=\"{_showColumnOptions.ToString().ToLower()}\"" +
+            (string.IsNullOrEmpty(_id) ? "" : $"\n            Id=\"{_id}\"") +
+            (string.IsNullOrEmpty(_class) ? "" : $"\n            Class=\"{_class}\"") +
+            (string.IsNullOrEmpty(_style) ? "" : $"\n            Style=\"{_style}\"") +
+            (string.IsNullOrEmpty(_title) ? "" : $"\n            Title=\"{_title}\"") +
+            ">\n" +
             $"    <SxPropertyColumn TGridItem=\"Person\" TProp=\"int\" Property=\"@(p => p.Id)\" Title=\"ID\" Width=\"60px\" />\n" +
             $"    <SxPropertyColumn TGridItem=\"Person\" TProp=\"string\" Property=\"@(p => p.Name)\" Title=\"姓名\" />\n" +
             $"    <SxPropertyColumn TGridItem=\"Person\" TProp=\"string\" Property=\"@(p => p.Email)\" Title=\"邮箱\" />\n" +
+            $"    <SxPropertyColumn TGridItem=\"Person\" TProp=\"string\" Property=\"@(p => p.Department)\" Title=\"部门\" />\n" +
             $"</SxDataGrid>";
         // Calling this from OnInitialized or from an event handler only queues a render, so it is
         // allowed at both call sites.
