@@ -321,6 +321,7 @@ namespace BrinoRex.Workbench.Pages.DataGrid
         {
             await _gridRef.RefreshDataAsync();
         }
+        UpdateSnippets();
         // Re-renders so the row count caption and the remove button's Disabled state follow the
         // new count.
         StateHasChanged();
@@ -339,6 +340,7 @@ namespace BrinoRex.Workbench.Pages.DataGrid
             {
                 await _gridRef.RefreshDataAsync();
             }
+            UpdateSnippets();
             StateHasChanged();
         }
     }
