@@ -537,7 +537,7 @@ public class DataGridRemoteDataPage : ComponentBase
                 loading.OpenElement(50, "div");
                 loading.AddAttribute(51, "style", "display: flex; align-items: center; gap: 8px; padding: 16px; justify-content: center;");
                 loading.OpenComponent<SxProgressRing>(52);
-                loading.AddComponentParameter(53, "Size", "ControlSize.Small");
+                loading.AddComponentParameter(53, "Size", ControlSize.Small);
                 loading.CloseComponent();
                 // AddMarkupContent inserts its string as raw HTML, which is why the span tags
                 // render as an element instead of text.
@@ -678,7 +678,7 @@ public class DataGridRemoteDataPage : ComponentBase
             loading.OpenElement(20, "div");
             loading.AddAttribute(21, "style", "display: flex; flex-direction: column; align-items: center; gap: 12px; padding: 24px;");
             loading.OpenComponent<SxProgressRing>(22);
-            loading.AddComponentParameter(23, "Size", "ControlSize.Medium");
+            loading.AddComponentParameter(23, "Size", ControlSize.Medium);
             loading.CloseComponent();
             loading.OpenComponent<SxTypography>(24);
             loading.AddComponentParameter(25, "Variant", TypographyVariant.Body2);
