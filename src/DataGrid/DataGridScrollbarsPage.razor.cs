@@ -409,14 +409,14 @@ public class DataGridScrollbarsPage : ComponentBase
     /// <summary>
     /// Rebuilds the live snippet, and _generateHeader is the one inspector setting interpolated
     /// into it. The enum's ToString supplies the name: with Default chosen, the text reads
-    /// GenerateHeader="Default".
+    /// GenerateHeader="GenerateHeaderOption.Default".
     /// </summary>
     private void UpdateSnippets()
     {
         _currentCode = $@"<div style=""height: 400px; overflow: auto;"">
     <SxDataGrid TGridItem=""Person""
                 Items=""people.AsQueryable()""
-                GenerateHeader=""{_generateHeader}"">
+                GenerateHeader=""GenerateHeaderOption.{_generateHeader}"">
         <SxPropertyColumn TGridItem=""Person"" TProp=""int"" Property=""@(p => p.Id)"" Title=""ID"" />
         <SxPropertyColumn TGridItem=""Person"" TProp=""string"" Property=""@(p => p.Name)"" Title=""姓名"" />
         <SxPropertyColumn TGridItem=""Person"" TProp=""string"" Property=""@(p => p.Email)"" Title=""邮箱"" />
