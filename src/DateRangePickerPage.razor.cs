@@ -235,8 +235,8 @@ public class DateRangePickerPage : ComponentBase
         // Each fragment starts with a space or is empty, so joining them gives single spaces
         // between attributes. Dates are written as year-month-day only, so any time of day is
         // dropped.
-        string startStr = _startValue.HasValue ? $" StartValue=\"{_startValue:yyyy-MM-dd}\"" : "";
-        string endStr = _endValue.HasValue ? $" EndValue=\"{_endValue:yyyy-MM-dd}\"" : "";
+        string startStr = _startValue.HasValue ? $" StartValue=\"@(new DateTime({_startValue.Value.Year}, {_startValue.Value.Month}, {_startValue.Value.Day}))\"" : "";
+        string endStr = _endValue.HasValue ? $" EndValue=\"@(new DateTime({_endValue.Value.Year}, {_endValue.Value.Month}, {_endValue.Value.Day}))\"" : "";
         // With the initial state (a label, both dates, not disabled, empty basic attributes) the
         // output is the tag with StartValue, EndValue and Label only.
         string labelStr = string.IsNullOrEmpty(_label) ? "" : $" Label=\"{_label}\"";
