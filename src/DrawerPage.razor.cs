@@ -558,7 +558,7 @@ public class DrawerPage : ComponentBase
                 footer.AddComponentParameter(158, "Fluid", true);
                 // Closes the drawer by clearing _isOpen; the page re-renders because the
                 // callback's receiver is this component.
-                footer.AddComponentParameter(159, "OnClick", EventCallback.Factory.Create<MouseEventArgs>(this, () => { _isOpen = false; }));
+                footer.AddComponentParameter(159, "OnClick", EventCallback.Factory.Create<MouseEventArgs>(this, () => { _isOpen = false; UpdateSnippets(); }));
                 footer.AddAttribute(160, "ChildContent", (RenderFragment)(text =>
                 {
                     text.AddMarkupContent(161, "完成");
