@@ -403,12 +403,12 @@ public class FabPage : ComponentBase
         // Left out only when it equals xmark, so an emptied open icon still yields OpenIcon="".
         var openIconStr = _openIcon == "xmark" ? "" : $" OpenIcon=\"{_openIcon}\"";
         var textStr = string.IsNullOrEmpty(_text) ? "" : $" Text=\"{_text}\"";
-        // Enum values are written by bare name: Neutral gives Appearance="Neutral", while Accent
-        // gives nothing.
-        var appearanceStr = _appearance == ButtonAppearance.Accent ? "" : $" Appearance=\"{_appearance}\"";
-        var sizeStr = _size == ControlSize.Large ? "" : $" Size=\"{_size}\"";
-        var positionStr = _position == FabPosition.BottomRight ? "" : $" Position=\"{_position}\"";
-        var directionStr = _direction == FabDirection.Up ? "" : $" Direction=\"{_direction}\"";
+        // Enum values are written with their type name: Neutral gives
+        // Appearance="ButtonAppearance.Neutral", while Accent gives nothing.
+        var appearanceStr = _appearance == ButtonAppearance.Accent ? "" : $" Appearance=\"ButtonAppearance.{_appearance}\"";
+        var sizeStr = _size == ControlSize.Large ? "" : $" Size=\"ControlSize.{_size}\"";
+        var positionStr = _position == FabPosition.BottomRight ? "" : $" Position=\"FabPosition.{_position}\"";
+        var directionStr = _direction == FabDirection.Up ? "" : $" Direction=\"FabDirection.{_direction}\"";
         // Written only when true, since false is the starting value.
         var disabledStr = _disabled ? " Disabled=\"true\"" : "";
         var idStr = string.IsNullOrEmpty(_id) ? "" : $" Id=\"{_id}\"";
@@ -423,8 +423,8 @@ public class FabPage : ComponentBase
 
         // With the starting values only Icon remains, giving <SxFab Icon="plus"> around one pen
         // button. After choosing Size Small and Disabled it becomes <SxFab Icon="plus"
-        // Size="Small" Disabled="true">, because the attributes always follow the fixed order
-        // above.
+        // Size="ControlSize.Small" Disabled="true">, because the attributes always follow the fixed
+        // order above.
         _currentCode = $"<SxFab{iconStr}{openIconStr}{textStr}{appearanceStr}{sizeStr}{positionStr}{directionStr}{disabledStr}{idStr}{classStr}{styleStr}{titleStr}>\n    <SxButton IconStart=\"pen\" IconStyle=\"IconStyle.Solid\" Shape=\"ButtonShape.Circular\" Size=\"ControlSize.Small\" />\n</SxFab>";
     }
 }
