@@ -158,7 +158,7 @@ public class FooterPage : ComponentBase
             artboard.AddComponentParameter(30, "Background", _background);
             artboard.AddComponentParameter(31, "Id", _id);
             artboard.AddComponentParameter(32, "Class", _class);
-            artboard.AddComponentParameter(33, "Style", GetFooterStyle());
+            artboard.AddComponentParameter(33, "Style", $"{GetFooterStyle()} {_style}".Trim());
             artboard.AddComponentParameter(34, "Title", _title);
             artboard.AddAttribute(35, "ChildContent", (RenderFragment)(footer =>
             {
@@ -233,8 +233,9 @@ public class FooterPage : ComponentBase
         var bgAttr = string.IsNullOrEmpty(_background) ? "" : $" Background=\"{_background}\"";
         var idAttr = string.IsNullOrEmpty(_id) ? "" : $" Id=\"{_id}\"";
         var classAttr = string.IsNullOrEmpty(_class) ? "" : $" Class=\"{_class}\"";
-        var styleAttr = string.IsNullOrEmpty(_style) ? "" : $" Style=\"{_style}\"";
+        var combinedStyle = $"{GetFooterStyle()} {_style}".Trim();
+        var styleAttr = string.IsNullOrEmpty(combinedStyle) ? "" : $" Style=\"{combinedStyle}\"";
         var titleAttr = string.IsNullOrEmpty(_title) ? "" : $" Title=\"{_title}\"";
-        _currentCode = $"<SxFooter{bgAttr}{idAttr}{classAttr}{styleAttr}{titleAttr}>\n    <SxTypography>© 2026 BrinoRex</SxTypography>\n</SxFooter>";
+        _currentCode = $"<SxFooter{bgAttr}{idAttr}{classAttr}{styleAttr}{titleAttr}>\n    <SxTypography>{_text}</SxTypography>\n</SxFooter>";
     }
 }
