@@ -352,10 +352,12 @@ namespace BrinoRex.Workbench.Pages
 
 @code {
     private object pyramidOptions = new {
+        tooltip = new { trigger = ""item"", formatter = ""{b}: {c}"" },
         series = new[] { new {
             type = ""funnel"",
             sort = ""ascending"",  // 从小到大排列
             label = new { show = true, position = ""inside"" },
+            gap = 2,
             data = new[] {
                 new { value = 20, name = ""CEO"" },
                 new { value = 40, name = ""管理层"" },
