@@ -181,7 +181,7 @@ public class HeaderPage : ComponentBase
                 innerBuilder.AddComponentParameter(1, "Variant", TypographyVariant.Subtitle1);
                 innerBuilder.AddAttribute(2, "ChildContent", (RenderFragment)(titleBuilder =>
                 {
-                    // _text is used only here. The generated snippet keeps a constant inner line.
+                    // _text is used here and as the inner line of the generated snippet.
                     titleBuilder.AddContent(0, _text);
                 }));
                 innerBuilder.CloseComponent();
@@ -268,7 +268,7 @@ public class HeaderPage : ComponentBase
         // in the markup exactly as entered.
         _currentCode = $"""
 <SxHeader{heightAttr}{bgAttr}{idAttr}{classAttr}{styleAttr}{titleAttr}>
-    <SxTypography>应用标题</SxTypography>
+    <SxTypography>{_text}</SxTypography>
 </SxHeader>
 """;
     }
