@@ -215,8 +215,9 @@ public class HtmlEditorPage : ComponentBase
     private void HandleValueChanged(string value)
     {
         // Null is stored as an empty string, which UpdateSnippets treats as "omit Value". The
-        // snippet itself is not rebuilt here.
+        // snippet is then rebuilt from the new value.
         _value = value ?? "";
+        UpdateSnippets();
     }
 
     private void UpdateSnippets()
