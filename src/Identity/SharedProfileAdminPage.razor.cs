@@ -168,7 +168,7 @@ public class SharedProfileAdminPage : ComponentBase, IDisposable
                     body.AddAttribute(48, "ChildContent", (RenderFragment)(loading =>
                     {
                         loading.OpenComponent<SxProgressRing>(49);
-                        loading.AddComponentParameter(50, "Size", "ControlSize.Small");
+                        loading.AddComponentParameter(50, "Size", ControlSize.Small);
                         loading.CloseComponent();
 
                         loading.OpenComponent<SxTypography>(52);
@@ -778,12 +778,12 @@ public class SharedProfileAdminPage : ComponentBase, IDisposable
     private async Task LoadProfiles()
     {
         _loading = true;
-        StateHasChanged();
+        await InvokeAsync(StateHasChanged);
 
         _profiles = await AdminService.GetAllProfilesAsync();
 
         _loading = false;
-        StateHasChanged();
+        await InvokeAsync(StateHasChanged);
     }
 
     private async Task HandleLogin()
