@@ -198,7 +198,7 @@ SharedProfile.ProfileChanged += OnProfileChanged;";
             builder.AddContent(1, Stack(StackOrientation.Horizontal, ControlSize.Small, loading =>
             {
                 loading.OpenComponent<SxProgressRing>(0);
-                loading.AddComponentParameter(1, "Size", "ControlSize.Small");
+                loading.AddComponentParameter(1, "Size", ControlSize.Small);
                 loading.CloseComponent();
                 loading.AddContent(2, Text(null, "Loading profile..."));
             }, VerticalAlignment.Center));
