@@ -324,8 +324,9 @@ public class ImagePage : ComponentBase
 
         var srcP = string.IsNullOrEmpty(_src) ? "" : $" Src=\"{_src}\"";
         var altP = string.IsNullOrEmpty(_alt) ? "" : $" Alt=\"{_alt}\"";
-        // Prints the bare enum name: Contain gives Fit="Contain", and Cover gives nothing.
-        var fitP = _fit != ObjectFit.Cover ? $" Fit=\"{_fit}\"" : "";
+        // Prints the qualified enum name: Contain gives Fit="ObjectFit.Contain", and Cover gives
+        // nothing.
+        var fitP = _fit != ObjectFit.Cover ? $" Fit=\"ObjectFit.{_fit}\"" : "";
         var disP = _disabled ? " Disabled=\"true\"" : "";
 
         var idP = string.IsNullOrEmpty(_id) ? "" : $" Id=\"{_id}\"";
@@ -334,8 +335,8 @@ public class ImagePage : ComponentBase
         var titP = string.IsNullOrEmpty(_title) ? "" : $" Title=\"{_title}\"";
 
         // Example: Src "a.png", Alt empty, Fit Contain, Disabled true and Class "round" give
-        // <SxImage Src="a.png" Fit="Contain" Disabled="true" Class="round" />. Values are inserted
-        // exactly as typed.
+        // <SxImage Src="a.png" Fit="ObjectFit.Contain" Disabled="true" Class="round" />. Values are
+        // inserted exactly as typed.
         _currentCode = $"<SxImage{srcP}{altP}{fitP}{disP}{idP}{clsP}{styP}{titP} />";
     }
 }
