@@ -264,6 +264,8 @@ public class ListPage : ComponentBase
     private readonly string _defaultCode = """
         <SxList>
             <SxListItem Text="邮件" Icon="envelope" />
+            <SxListItem Text="设置" Icon="gear" />
+            <SxListItem Text="关于" Icon="info-circle" />
         </SxList>
         """.Trim();
 
