@@ -368,9 +368,11 @@ public class MenuPage : ComponentBase
               "    <div class=\"sx-menu-divider\"></div>\n" +
               "    <SxMenuItem Text=\"自动保存\" Checked=\"@_checkedAutoSave\" />\n" +
               "    <SxMenuItem Text=\"深色模式\" Checked=\"@_checkedDarkMode\" />"
-            : "    <SxMenuItem Text=\"剪切\" Icon=\"scissors\" Shortcut=\"Ctrl+X\" Value=\"cut\" />\n" +
-              "    <SxMenuItem Text=\"复制\" Icon=\"copy\" Shortcut=\"Ctrl+C\" Value=\"copy\" />\n" +
-              "    <SxMenuItem Text=\"粘贴\" Icon=\"paste\" Shortcut=\"Ctrl+V\" Value=\"paste\" />";
+            : "    <SxMenuItem Text=\"新建文件\" Icon=\"file-plus\" Shortcut=\"Ctrl+N\" Value=\"new_file\" />\n" +
+              "    <SxMenuItem Text=\"打开项目\" Icon=\"folder-open\" Shortcut=\"Ctrl+O\" Value=\"open_project\" />\n" +
+              "    <div class=\"sx-menu-divider\"></div>\n" +
+              "    <SxMenuItem Text=\"全局搜索\" Icon=\"magnifying-glass\" Shortcut=\"Ctrl+Shift+F\" Value=\"search\" />\n" +
+              "    <SxMenuItem Text=\"退出\" Icon=\"xmark\" OnClick=\"@(() => _menu?.Close())\" />";
 
         // Optional attributes are appended in a fixed order after AnchorId on the opening tag, and
         // the item lines are placed between the opening and closing tags.
