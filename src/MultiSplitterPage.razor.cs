@@ -13,6 +13,7 @@ using BrinoRex.Blazor.Components;
 using System.Collections.Generic;
 using System.Linq;
 using System;
+using System.Globalization;
 
 namespace BrinoRex.Workbench.Pages;
 
@@ -391,8 +392,8 @@ public class MultiSplitterPage : ComponentBase
         // Parses through the same path as the preview, so the snippet shows exactly the numbers
         // the splitter receives.
         var values = ParsePositions();
-        // The "0.#" format drops trailing zeros and keeps at most one decimal: 25 becomes "25" and
-        // 33.33 becomes "33.3".
-        return values.Length == 0 ? "" : string.Join(", ", values.Select(v => v.ToString("0.#")));
+        // Invariant formatting keeps every digit and always uses a dot: 25 becomes "25" and
+        // 33.33 stays "33.33".
+        return values.Length == 0 ? "" : string.Join(", ", values.Select(v => v.ToString(CultureInfo.InvariantCulture)));
     }
 }
