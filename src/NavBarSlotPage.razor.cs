@@ -687,7 +687,7 @@ public class NavBarSlotPage : ComponentBase
                                  "输入标题文本…", null, "flex: 1; min-width: 10rem;");
                         // The icon input sets the field, clears the preset and requests a render
                         // inline. It is the only input given a start icon.
-                        AddInput(row, 1, _centerIcon, EventCallback.Factory.Create<string>(this, (string v) => { _centerIcon = v; _activePreset = ""; StateHasChanged(); }),
+                        AddInput(row, 1, _centerIcon, EventCallback.Factory.Create<string>(this, (string v) => { _centerIcon = v; _activePreset = ""; UpdateInspector(); UpdateSnippets(); StateHasChanged(); }),
                                  "图标名", "icons", "width: 10rem;");
                     });
                 });
