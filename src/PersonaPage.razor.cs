@@ -66,7 +66,7 @@ public class PersonaPage : ComponentBase
     /// directly with the tag.
     /// </summary>
     private readonly string _basicCode = @"
-<SxPersona Name=""John Doe"" SecondaryText=""Software Engineer"" />".Trim();
+<SxPersona Name=""John Doe"" SecondaryText=""Software Engineer"" Status=""PresenceStatus.Busy"" />".Trim();
 
     private readonly string _statusCode = @"
 <SxPersona Name=""Busy"" Status=""PresenceStatus.Busy"" />
