@@ -125,7 +125,8 @@ namespace BrinoRex.Workbench.Pages
         series = new[] {
             new {
                 type = ""pie"", radius = new[] { ""0%"", ""30%"" },
-                label = new { position = ""inner"", fontSize = 14 },
+                label = new { position = ""inner"", fontSize = 12 },
+                labelLine = new { show = false },
                 data = new[] {
                     new { value = 1548, name = ""搜索引擎"" },
                     new { value = 775, name = ""直接访问"" },
@@ -137,8 +138,10 @@ namespace BrinoRex.Workbench.Pages
                 data = new[] {
                     new { value = 1048, name = ""百度"" },
                     new { value = 335, name = ""谷歌"" },
+                    new { value = 165, name = ""必应"" },
                     new { value = 310, name = ""直接访问"" },
-                    new { value = 251, name = ""邮件营销"" }
+                    new { value = 465, name = ""邮件营销"" },
+                    new { value = 251, name = ""其他"" }
                 }
             }
         }
