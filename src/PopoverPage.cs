@@ -388,7 +388,7 @@ namespace BrinoRex.Workbench.Pages
                 __builder2.OpenComponent<global::BrinoRex.Blazor.Components.SxButton>(121);
                 __builder2.AddComponentParameter(122, "Appearance", (object?)(global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<global::BrinoRex.Blazor.Components.ButtonAppearance>(ButtonAppearance.Subtle)));
                 // This fixed trigger width is the value the AutoSize popover is meant to follow.
-                __builder2.AddComponentParameter(123, "Style", (object?)(global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<global::System.String?>("width: 15rem")));
+                __builder2.AddComponentParameter(123, "Style", (object?)(global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<global::System.String?>("width: 12rem")));
                 __builder2.AddAttribute(124, "ChildContent", (global::Microsoft.AspNetCore.Components.RenderFragment)((__builder3) => {
                     __builder3.AddMarkupContent(125, "宽按钮触发");
                 }
