@@ -333,7 +333,7 @@ public class RadioGroupPage : ComponentBase
 
         // The @bind-Value text names the _value field literally. The option list written into the
         // code is fixed and does not depend on state.
-        _currentCode = $"<SxRadioGroup TValue=\"string\" @bind-Value=\"_value\"{labelStr}{orientationStr}{disabledStr}{idStr}{classStr}{styleStr}{titleStr}>\n    <SxRadio Value=\"apple\" Label=\"苹果\" />\n    <SxRadio Value=\"banana\" Label=\"香蕉\" />\n</SxRadioGroup>";
+        _currentCode = $"<SxRadioGroup TValue=\"string\" @bind-Value=\"_value\"{labelStr}{orientationStr}{disabledStr}{idStr}{classStr}{styleStr}{titleStr}>\n    <SxRadio Value=\"apple\" Label=\"苹果\" />\n    <SxRadio Value=\"banana\" Label=\"香蕉\" />\n    <SxRadio Value=\"orange\" Label=\"橙子\" />\n</SxRadioGroup>";
 
         // These two previews are constant and are reassigned unchanged on every call.
         _htmlSnippet = "<!-- HTML preview not available for SxRadioGroup -->";
