@@ -370,11 +370,12 @@ public class SkeletonPage : ComponentBase
 
         // Animation is written only when false and Shape only when not Rectangle; Width and Height
         // appear whenever non-empty, even at their defaults. With Animation off, Shape Circle and
-        // both sizes at 48px, this yields <SxSkeleton Animation="false" Shape="Circle"
-        // Width="48px" Height="48px" />; the shape is printed as the bare member name.
+        // both sizes at 48px, this yields <SxSkeleton Animation="false"
+        // Shape="SkeletonShape.Circle" Width="48px" Height="48px" />; the shape is printed qualified
+        // with the enum type name.
         _currentCode = $@"<SxSkeleton"
             + (!_animation ? " Animation=\"false\"" : "")
-            + (_shape != SkeletonShape.Rectangle ? $" Shape=\"{_shape}\"" : "")
+            + (_shape != SkeletonShape.Rectangle ? $" Shape=\"SkeletonShape.{_shape}\"" : "")
             + prop("Width", _width)
             + prop("Height", _height)
             + prop("Id", _id)
