@@ -245,7 +245,7 @@ public class SliderPage : ComponentBase
             // Writes the dragged value straight into _value. Because this page is the receiver,
             // the page then re-renders and the value span below, along with every showcase slider,
             // picks up the new number.
-            artboardBuilder.AddComponentParameter(17, "ValueChanged", EventCallback.Factory.Create<double>(this, newValue => _value = newValue));
+            artboardBuilder.AddComponentParameter(17, "ValueChanged", EventCallback.Factory.Create<double>(this, newValue => { _value = newValue; UpdateSnippets(); }));
             artboardBuilder.CloseComponent();
             artboardBuilder.AddMarkupContent(18, "\n            ");
             artboardBuilder.OpenElement(19, "span");
@@ -317,7 +317,7 @@ public class SliderPage : ComponentBase
         builder.AddAttribute(1, "class", "sx-slider-preview");
         builder.OpenComponent<SxSlider<double>>(2);
         builder.AddComponentParameter(3, "Value", _value);
-        builder.AddComponentParameter(4, "ValueChanged", EventCallback.Factory.Create<double>(this, newValue => _value = newValue));
+        builder.AddComponentParameter(4, "ValueChanged", EventCallback.Factory.Create<double>(this, newValue => { _value = newValue; UpdateSnippets(); }));
         builder.CloseComponent();
         builder.CloseElement();
     };
@@ -332,7 +332,7 @@ public class SliderPage : ComponentBase
         builder.AddComponentParameter(3, "Min", 0d);
         builder.AddComponentParameter(4, "Max", 100d);
         builder.AddComponentParameter(5, "Value", _value);
-        builder.AddComponentParameter(6, "ValueChanged", EventCallback.Factory.Create<double>(this, newValue => _value = newValue));
+        builder.AddComponentParameter(6, "ValueChanged", EventCallback.Factory.Create<double>(this, newValue => { _value = newValue; UpdateSnippets(); }));
         builder.CloseComponent();
         builder.CloseElement();
     };
@@ -349,7 +349,7 @@ public class SliderPage : ComponentBase
         builder.AddComponentParameter(4, "Max", 100d);
         builder.AddComponentParameter(5, "Step", 10d);
         builder.AddComponentParameter(6, "Value", _value);
-        builder.AddComponentParameter(7, "ValueChanged", EventCallback.Factory.Create<double>(this, newValue => _value = newValue));
+        builder.AddComponentParameter(7, "ValueChanged", EventCallback.Factory.Create<double>(this, newValue => { _value = newValue; UpdateSnippets(); }));
         builder.CloseComponent();
         builder.CloseElement();
     };
@@ -362,7 +362,7 @@ public class SliderPage : ComponentBase
         builder.OpenComponent<SxSlider<double>>(2);
         builder.AddComponentParameter(3, "Orientation", Orientation.Vertical);
         builder.AddComponentParameter(4, "Value", _value);
-        builder.AddComponentParameter(5, "ValueChanged", EventCallback.Factory.Create<double>(this, newValue => _value = newValue));
+        builder.AddComponentParameter(5, "ValueChanged", EventCallback.Factory.Create<double>(this, newValue => { _value = newValue; UpdateSnippets(); }));
         builder.CloseComponent();
         builder.CloseElement();
     };
@@ -376,7 +376,7 @@ public class SliderPage : ComponentBase
         // matches the other examples.
         builder.AddComponentParameter(3, "Disabled", true);
         builder.AddComponentParameter(4, "Value", _value);
-        builder.AddComponentParameter(5, "ValueChanged", EventCallback.Factory.Create<double>(this, newValue => _value = newValue));
+        builder.AddComponentParameter(5, "ValueChanged", EventCallback.Factory.Create<double>(this, newValue => { _value = newValue; UpdateSnippets(); }));
         builder.CloseComponent();
         builder.CloseElement();
     };
