@@ -177,6 +177,19 @@ public class SwitchPage : ComponentBase
         UpdateSnippets();
     }
 
+    private void HandleValueChanged(bool value)
+    {
+        _value = value;
+        foreach (var group in _inspectorGroups)
+        {
+            foreach (var item in group.Properties)
+            {
+                if (item.Id == "value") item.Value = value;
+            }
+        }
+        UpdateSnippets();
+    }
+
     /// <summary>
     /// Each access builds a new delegate that reads the fields when it runs, so the preview always
     /// reflects current state.
@@ -200,7 +213,7 @@ public class SwitchPage : ComponentBase
             // Passing Value together with ValueChanged forms two-way binding. A toggle in the
             // preview writes _value and the page re-renders.
             artboardBuilder.AddComponentParameter(13, "Value", _value);
-            artboardBuilder.AddComponentParameter(14, "ValueChanged", EventCallback.Factory.Create<bool>(this, value => _value = value));
+            artboardBuilder.AddComponentParameter(14, "ValueChanged", EventCallback.Factory.Create<bool>(this, HandleValueChanged));
             artboardBuilder.CloseComponent();
         }));
         __builder.CloseComponent();
@@ -255,7 +268,7 @@ public class SwitchPage : ComponentBase
         __builder.AddComponentParameter(2, "Value", _value);
         // This switch shares _value with the preview, so toggling it also flips the configurable
         // switch.
-        __builder.AddComponentParameter(3, "ValueChanged", EventCallback.Factory.Create<bool>(this, value => _value = value));
+        __builder.AddComponentParameter(3, "ValueChanged", EventCallback.Factory.Create<bool>(this, HandleValueChanged));
         __builder.CloseComponent();
     };
 
@@ -301,7 +314,7 @@ public class SwitchPage : ComponentBase
         // This also binds to the shared _value, while its ON and OFF texts stay fixed whatever the
         // inspector sets.
         __builder.AddComponentParameter(3, "Value", _value);
-        __builder.AddComponentParameter(4, "ValueChanged", EventCallback.Factory.Create<bool>(this, value => _value = value));
+        __builder.AddComponentParameter(4, "ValueChanged", EventCallback.Factory.Create<bool>(this, HandleValueChanged));
         __builder.CloseComponent();
     };
 
