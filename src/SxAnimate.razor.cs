@@ -213,7 +213,10 @@ public class AnimatePage : ComponentBase
                     card.AddAttribute(16, "Variant", TypographyVariant.Body);
                     // AddContent with a string emits a text frame, so any markup in _content is
                     // shown as text rather than parsed.
-                    card.AddContent(17, _content);
+                    card.AddAttribute(17, "ChildContent", (RenderFragment)(typography =>
+                    {
+                        typography.AddContent(18, _content);
+                    }));
                     card.CloseComponent();
                 }));
                 animate.CloseComponent();
