@@ -215,6 +215,17 @@ namespace BrinoRex.Workbench.Pages
         }
 
         /// <summary>
+        /// Target of the preview's and the default scenario's ValueChanged: stores the checked
+        /// state, shows it in the inspector's value item and regenerates the code.
+        /// </summary>
+        private void HandleValueChanged(bool value)
+        {
+            _value = value;
+            _inspectorGroups.SelectMany(g => g.Properties).First(p => p.Id == "value").Value = value;
+            UpdateSnippets();
+        }
+
+        /// <summary>
         /// Live preview: an artboard fitted to its content that holds one SxCheckbox. Its
         /// parameters are read from the fields each time the fragment renders.
         /// </summary>
@@ -242,7 +253,7 @@ namespace BrinoRex.Workbench.Pages
                 artboard.AddComponentParameter(15, "Value", _value);
                 // Clicking the preview writes back into _value, the same field RenderDefault
                 // reads.
-                artboard.AddComponentParameter(16, "ValueChanged", EventCallback.Factory.Create<bool>(this, v => _value = v));
+                artboard.AddComponentParameter(16, "ValueChanged", EventCallback.Factory.Create<bool>(this, HandleValueChanged));
                 artboard.CloseComponent();
             }));
             builder.CloseComponent();
@@ -298,7 +309,7 @@ namespace BrinoRex.Workbench.Pages
             builder.OpenComponent<SxCheckbox>(0);
             builder.AddComponentParameter(1, "Label", "记住我");
             builder.AddComponentParameter(2, "Value", _value);
-            builder.AddComponentParameter(3, "ValueChanged", EventCallback.Factory.Create<bool>(this, v => _value = v));
+            builder.AddComponentParameter(3, "ValueChanged", EventCallback.Factory.Create<bool>(this, HandleValueChanged));
             builder.CloseComponent();
         };
 
