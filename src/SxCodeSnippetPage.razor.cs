@@ -307,7 +307,7 @@ public class SxCodeSnippetPage : ComponentBase
         _htmlSnippet = _htmlBasicCode;
         _configSnippet = "No additional config preview.";
 
-        string codeAttr = string.IsNullOrEmpty(_code) ? "" : $" Code=\"{_code}\"";
+        string codeAttr = string.IsNullOrEmpty(_code) ? "" : $" Code=\"{_code.Replace("\"", "&quot;")}\"";
         string langAttr = string.IsNullOrEmpty(_language) ? "" : $" Language=\"{_language}\"";
         string showLine = _showLineNumbers ? " ShowLineNumbers=\"true\"" : "";
         string scrollAttr = _scrollable ? " Scrollable=\"true\"" : " Scrollable=\"false\"";
