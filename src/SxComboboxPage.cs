@@ -192,7 +192,7 @@ public class SxComboboxPage : ComponentBase
         builder.AddComponentParameter(18, "Title", _title);
         builder.AddComponentParameter(19, "Value", _value);
         builder.AddComponentParameter(20, "ValueChanged",
-            EventCallback.Factory.Create<string>(this, new Action<string>(value => _value = value)));
+            EventCallback.Factory.Create<string>(this, new Action<string>(value => { _value = value; UpdateSnippets(); })));
         builder.AddComponentParameter(21, "Open", _open);
         builder.AddComponentParameter(22, "OpenChanged",
             EventCallback.Factory.Create<bool>(this, new Action<bool>(value => _open = value)));
