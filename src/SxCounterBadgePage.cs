@@ -365,7 +365,7 @@ public class SxCounterBadgePage : ComponentBase
         string pMax = _max != 99 ? $" Max=\"{_max}\"" : "";
         string pDot = _dot ? " Dot=\"true\"" : "";
         string pShowZero = _showZero ? " ShowZero=\"true\"" : "";
-        string pAppearance = $" Appearance=\"{_appearance}\"";
+        string pAppearance = $" Appearance=\"BadgeAppearance.{_appearance}\"";
         
         string pId = string.IsNullOrEmpty(_id) ? "" : $" Id=\"{_id}\"";
         string pClass = string.IsNullOrEmpty(_class) ? "" : $" Class=\"{_class}\"";
