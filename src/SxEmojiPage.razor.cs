@@ -316,8 +316,8 @@ public class SxEmojiPage : ComponentBase
         _configSnippet = "No additional config preview.";
 
         string nameAttr = string.IsNullOrEmpty(_name) ? "" : $" Name=\"{_name}\"";
-        string sizeAttr = $" Size=\"{_size}\"";
-        string styleAttr = $" EmojiStyle=\"{_styleEnum}\"";
+        string sizeAttr = $" Size=\"EmojiSize.{_size}\"";
+        string styleAttr = $" EmojiStyle=\"EmojiStyle.{_styleEnum}\"";
         string idAttr = string.IsNullOrEmpty(_id) ? "" : $" Id=\"{_id}\"";
         string classAttr = string.IsNullOrEmpty(_class) ? "" : $" Class=\"{_class}\"";
         string inlineStyleAttr = string.IsNullOrEmpty(_style) ? "" : $" Style=\"{_style}\"";
