@@ -333,7 +333,7 @@ public class SxFabPage : ComponentBase
         _configSnippet = "No additional config preview.";
 
         var iconAttr = string.IsNullOrEmpty(_icon) ? "" : " Icon=\"" + _icon + "\"";
-        var dirAttr = _direction == FabDirection.Up ? "" : $" Direction=\"{_direction}\"";
+        var dirAttr = _direction == FabDirection.Up ? "" : $" Direction=\"FabDirection.{_direction}\"";
         var disAttr = _disabled ? " Disabled=\"true\"" : "";
         var idAttr = string.IsNullOrEmpty(_id) ? "" : " Id=\"" + _id + "\"";
         var classAttr = string.IsNullOrEmpty(_class) ? "" : " Class=\"" + _class + "\"";
