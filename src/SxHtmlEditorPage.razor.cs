@@ -323,6 +323,8 @@ namespace BrinoRex.Workbench.Pages
         private void HandleValueChanged(string value)
         {
             _value = value ?? "";
+            _inspectorGroups.SelectMany(g => g.Properties).First(p => p.Id == "value").Value = _value;
+            UpdateSnippets();
         }
 
         private void UpdateSnippets()
