@@ -247,12 +247,16 @@ public class MarkdownEditorPage : ComponentBase
     };
 
     /// <summary>
-    /// Only stores the text, mapping null to "". The inspector item and _currentCode are not
-    /// touched here. They change only through HandleUpdate.
+    /// Stores the text, mapping null to "", then updates the inspector's value item and rebuilds
+    /// the snippets.
     /// </summary>
     private void HandleValueChanged(string value)
     {
         _value = value ?? "";
+        foreach (var group in _inspectorGroups)
+            foreach (var item in group.Properties)
+                if (item.Id == "value") item.Value = _value;
+        UpdateSnippets();
     }
 
     /// <summary>
