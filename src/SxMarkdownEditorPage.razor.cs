@@ -393,7 +393,11 @@ public class SxMarkdownEditorPage : ComponentBase
     /// <summary>
     /// A null from the editor is stored as an empty string, so _value never holds null.
     /// </summary>
-    private void HandleValueChanged(string value) => _value = value ?? "";
+    private void HandleValueChanged(string value)
+    {
+        _value = value ?? "";
+        UpdateSnippets();
+    }
 
     /// <summary>
     /// This builds the tag by appending attributes in a fixed order, keeping only non-empty strings
