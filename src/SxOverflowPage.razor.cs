@@ -154,7 +154,9 @@ public class SxOverflowPage : ComponentBase
         var styleCode = string.IsNullOrEmpty(_style) ? "" : $" Style=\"{_style}\"";
         var titleCode = string.IsNullOrEmpty(_title) ? "" : $" Title=\"{_title}\"";
 
-        _currentCode = $"<SxOverflow Items=\"@items\" ItemTemplate=\"item => @<SxButton>@item</SxButton>\"{idCode}{classCode}{styleCode}{titleCode} />";
+        _currentCode = _showOverflow
+            ? $"<SxOverflow Items=\"@items\" ItemTemplate=\"item => @<SxButton>@item</SxButton>\"{idCode}{classCode}{styleCode}{titleCode}>\n    <OverflowTemplate>\n        @<SxButton IconStart=\"ellipsis\">更多</SxButton>\n    </OverflowTemplate>\n</SxOverflow>"
+            : $"<SxOverflow Items=\"@items\" ItemTemplate=\"item => @<SxButton>@item</SxButton>\"{idCode}{classCode}{styleCode}{titleCode} />";
         _htmlSnippet = "<!-- HTML preview not available for SxOverflow -->";
         _configSnippet = "No additional config preview.";
     }
