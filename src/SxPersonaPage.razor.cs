@@ -33,7 +33,7 @@ public class SxPersonaPage : ComponentBase
     private string _codeLang = "razor";
 
     private readonly string _basicCode = @"
-<SxPersona Name=""John Doe"" SecondaryText=""Software Engineer"" />".Trim();
+<SxPersona Name=""John Doe"" SecondaryText=""Software Engineer"" Status=""PresenceStatus.Busy"" />".Trim();
 
     private readonly string _statusCode = @"
 <SxPersona Name=""Busy"" Status=""PresenceStatus.Busy"" />
