@@ -154,6 +154,7 @@ public class SxTeachingBubblePage : ComponentBase
     private void HandleDismiss()
     {
         _visible = false;
+        OnInitialized();
     }
 
     private RenderFragment RenderBlazor => __builder =>
