@@ -174,7 +174,7 @@ namespace BrinoRex.Workbench.Pages
             __builder.AddComponentParameter(49, "Style", _style);
             __builder.AddComponentParameter(50, "Title", _title);
             __builder.AddComponentParameter(51, "Value", _value);
-            __builder.AddComponentParameter(52, "ValueChanged", EventCallback.Factory.Create<bool>(this, value => { _value = value; }));
+            __builder.AddComponentParameter(52, "ValueChanged", EventCallback.Factory.Create<bool>(this, value => { _value = value; var item = _inspectorGroups.SelectMany(g => g.Properties).FirstOrDefault(p => p.Id == "value"); if (item != null) item.Value = value; UpdateSnippets(); }));
             __builder.CloseComponent();
             __builder.CloseElement();
         };
