@@ -455,11 +455,11 @@ public class TagPage : ComponentBase
         var textAttr = string.IsNullOrEmpty(_text) ? "" : $" Text=\"{_text}\"";
         // Appearance is left out only when it is Neutral; the initial Brand value therefore
         // appears. The initial state (Label, Brand, Rounded, icon tag) yields <SxTag Text="Label"
-        // Appearance="Brand" Icon="tag" />.
-        var appearanceAttr = _appearance != TagAppearance.Neutral ? $" Appearance=\"{_appearance}\"" : "";
-        // Shape is left out only when it is Rounded; choosing Capsule adds Shape="Capsule" using
-        // the bare enum name.
-        var shapeAttr = _shape != TagShape.Rounded ? $" Shape=\"{_shape}\"" : "";
+        // Appearance="TagAppearance.Brand" Icon="tag" />.
+        var appearanceAttr = _appearance != TagAppearance.Neutral ? $" Appearance=\"{nameof(TagAppearance)}.{_appearance}\"" : "";
+        // Shape is left out only when it is Rounded; choosing Capsule adds
+        // Shape="TagShape.Capsule" using the qualified enum name.
+        var shapeAttr = _shape != TagShape.Rounded ? $" Shape=\"{nameof(TagShape)}.{_shape}\"" : "";
         // IsNullOrEmpty handles both the null that HandleUpdate can store and an empty edit.
         var iconAttr = string.IsNullOrEmpty(_icon) ? "" : $" Icon=\"{_icon}\"";
         var idAttr = string.IsNullOrEmpty(_id) ? "" : $" Id=\"{_id}\"";
