@@ -382,7 +382,7 @@ public class TextAreaPage : ComponentBase
     /// Builds the code snippet from the current fields, writing an attribute only when its text is
     /// non-empty or its value differs from the page's starting value. For example, Label "Notes",
     /// an empty Placeholder, Rows 5 and Appearance Filled give &lt;SxTextArea Label="Notes"
-    /// Rows="5" Appearance="Filled" /&gt;.
+    /// Rows="5" Appearance="SxInputAppearance.Filled" /&gt;.
     /// </summary>
     private void UpdateSnippets()
     {
@@ -398,10 +398,10 @@ public class TextAreaPage : ComponentBase
         // and Placeholder.
         var rows = _rows != 3 ? $" Rows=\"{_rows}\"" : "";
         var cols = _cols.HasValue ? $" Cols=\"{_cols}\"" : "";
-        // Writes the bare member name, such as Appearance="Filled", and skips Outline, the
-        // starting value. Resize likewise skips None.
-        var appearance = _appearance != SxInputAppearance.Outline ? $" Appearance=\"{_appearance}\"" : "";
-        var resize = _resize != TextAreaResize.None ? $" Resize=\"{_resize}\"" : "";
+        // Writes the qualified member name, such as Appearance="SxInputAppearance.Filled", and
+        // skips Outline, the starting value. Resize likewise skips None.
+        var appearance = _appearance != SxInputAppearance.Outline ? $" Appearance=\"SxInputAppearance.{_appearance}\"" : "";
+        var resize = _resize != TextAreaResize.None ? $" Resize=\"TextAreaResize.{_resize}\"" : "";
         var disabled = _disabled ? " Disabled=\"true\"" : "";
         var readOnly = _readOnly ? " ReadOnly=\"true\"" : "";
         var immediate = _immediate ? " Immediate=\"true\"" : "";
