@@ -545,7 +545,7 @@ public class TooltipPage : ComponentBase
 
         _configSnippet = "No additional config preview.";
         
-        string cContent = string.IsNullOrEmpty(_content) ? "" : $" Content=\"{_content}\"";
+        string cContent = string.IsNullOrEmpty(_content) ? "" : $" Content=\"{_content.Replace("\"", "&quot;")}\"";
         // Enum values are written with their type prefix through ToString, so they read as Razor
         // parameter expressions rather than bare names.
         string cPos = _position != TooltipPosition.Top ? $" Position=\"TooltipPosition.{_position}\"" : "";
