@@ -903,6 +903,13 @@ public enum DataGridSelectMode
     Single,
 }
 
+/// <summary>Stand-in for the library's DataGridSizing.</summary>
+public enum DataGridSizing
+{
+    /// <summary>The grid fills its container.</summary>
+    FillContainer,
+}
+
 /// <summary>Stand-in for the library's DataGridRowSize.</summary>
 public enum DataGridRowSize
 {

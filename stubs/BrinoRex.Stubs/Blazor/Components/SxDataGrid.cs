@@ -70,7 +70,7 @@ public class SxDataGrid<TGridItem> : SxStandIn, IDisposable
     /// <summary>Whether rows highlight on hover.</summary>
     [Parameter] public bool ShowHover { get; set; }
     /// <summary>The sizing mode.</summary>
-    [Parameter] public string? Sizing { get; set; }
+    [Parameter] public DataGridSizing? Sizing { get; set; }
     /// <summary>Whether rows alternate in shade.</summary>
     [Parameter] public bool Striped { get; set; }
     /// <summary>Inline style.</summary>

@@ -25,8 +25,8 @@ public class SxProgressRing : SxStandIn
     [Parameter] public double Min { get; set; }
     /// <summary>Whether the ring is shown paused.</summary>
     [Parameter] public bool Paused { get; set; }
-    /// <summary>The ring's size, as its callers name it (for example "ControlSize.Small").</summary>
-    [Parameter] public string Size { get; set; }
+    /// <summary>The ring's size.</summary>
+    [Parameter] public ControlSize? Size { get; set; }
     /// <summary>Inline CSS.</summary>
     [Parameter] public string Style { get; set; }
     /// <summary>Tooltip text.</summary>

@@ -1,6 +1,6 @@
 /*
  * Stand-in for the library's SxSearch component: a labelled search <input> with a search icon and
- * a clear button. ValueChanged carries the typed text (on input when Immediate is "true",
+ * a clear button. ValueChanged carries the typed text (on input when Immediate is set,
  * otherwise on change) and OnSearch the text when Enter is pressed. Disabled searches raise nothing.
  */
 using Microsoft.AspNetCore.Components;
@@ -32,8 +32,8 @@ public partial class SxSearch : global::BrinoRex.Blazor.Components.SxFieldStandI
     [Parameter] public bool HideIcon { get; set; }
     /// <summary>The Id that callers set.</summary>
     [Parameter] public string Id { get; set; }
-    /// <summary>The Immediate that callers set ("true": raise ValueChanged while typing).</summary>
-    [Parameter] public string Immediate { get; set; }
+    /// <summary>Whether ValueChanged is raised while typing.</summary>
+    [Parameter] public bool Immediate { get; set; }
     /// <summary>The Label that callers set.</summary>
     [Parameter] public string Label { get; set; }
     /// <summary>Raised with the text when Enter is pressed.</summary>
@@ -51,9 +51,6 @@ public partial class SxSearch : global::BrinoRex.Blazor.Components.SxFieldStandI
     /// <summary>The ValueChanged that callers set.</summary>
     [Parameter] public EventCallback<string> ValueChanged { get; set; }
 
-    /// <summary>Whether ValueChanged follows every keystroke.</summary>
-    private bool IsImmediate => string.Equals(Immediate, "true", StringComparison.OrdinalIgnoreCase);
-
     /// <inheritdoc />
     protected override void OnParametersSet() => _text = Value;
 
@@ -70,7 +67,7 @@ public partial class SxSearch : global::BrinoRex.Blazor.Components.SxFieldStandI
     {
         if (Disabled) return Task.CompletedTask;
         _text = e.Value as string ?? "";
-        return IsImmediate ? SetAsync(_text) : Task.CompletedTask;
+        return Immediate ? SetAsync(_text) : Task.CompletedTask;
     }
 
     /// <summary>Raises OnSearch with the typed text on Enter.</summary>

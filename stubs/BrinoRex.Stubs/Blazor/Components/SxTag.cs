@@ -27,7 +27,7 @@ public class SxTag : SxStandIn
     /// <summary>Whether the tag's hole is drawn.</summary>
     [Parameter] public bool ShowHole { get; set; } = true;
     /// <summary>The tag's size.</summary>
-    [Parameter] public string Size { get; set; }
+    [Parameter] public ControlSize? Size { get; set; }
     /// <summary>Inline CSS.</summary>
     [Parameter] public string Style { get; set; }
     /// <summary>The tag's text.</summary>
