@@ -253,7 +253,7 @@ public class AdminSessionsPage : ComponentBase, System.IDisposable
                                 if (_statsLoading)
                                 {
                                     stat.OpenComponent<SxProgressRing>(4);
-                                    stat.AddComponentParameter(5, "Size", "ControlSize.Small");
+                                    stat.AddComponentParameter(5, "Size", ControlSize.Small);
                                     stat.CloseComponent();
                                 }
                                 else
@@ -292,7 +292,7 @@ public class AdminSessionsPage : ComponentBase, System.IDisposable
                                 if (_statsLoading)
                                 {
                                     stat.OpenComponent<SxProgressRing>(4);
-                                    stat.AddComponentParameter(5, "Size", "ControlSize.Small");
+                                    stat.AddComponentParameter(5, "Size", ControlSize.Small);
                                     stat.CloseComponent();
                                 }
                                 else
@@ -330,7 +330,7 @@ public class AdminSessionsPage : ComponentBase, System.IDisposable
                                 if (_statsLoading)
                                 {
                                     stat.OpenComponent<SxProgressRing>(4);
-                                    stat.AddComponentParameter(5, "Size", "ControlSize.Small");
+                                    stat.AddComponentParameter(5, "Size", ControlSize.Small);
                                     stat.CloseComponent();
                                 }
                                 else
@@ -440,7 +440,7 @@ public class AdminSessionsPage : ComponentBase, System.IDisposable
                                 list.AddAttribute(7, "ChildContent", (RenderFragment)(loading =>
                                 {
                                     loading.OpenComponent<SxProgressRing>(0);
-                                    loading.AddComponentParameter(1, "Size", "ControlSize.Small");
+                                    loading.AddComponentParameter(1, "Size", ControlSize.Small);
                                     loading.CloseComponent();
                                     loading.OpenComponent<SxTypography>(2);
                                     loading.AddAttribute(3, "ChildContent", (RenderFragment)(text => text.AddContent(0, "Loading sessions...")));
@@ -458,7 +458,7 @@ public class AdminSessionsPage : ComponentBase, System.IDisposable
                             list.AddComponentParameter(9, "Items", FilteredSessions.AsQueryable());
                             list.AddComponentParameter(10, "ShowHover", true);
                             list.AddComponentParameter(11, "RowSize", DataGridRowSize.Medium);
-                            list.AddComponentParameter(12, "Sizing", "DataGridSizing.FillContainer");
+                            list.AddComponentParameter(12, "Sizing", DataGridSizing.FillContainer);
                             list.AddAttribute(13, "EmptyContent", (RenderFragment)(empty =>
                             {
                                 empty.OpenComponent<SxStack>(0);

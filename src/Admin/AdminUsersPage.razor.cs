@@ -216,7 +216,7 @@ public class AdminUsersPage : ComponentBase, IDisposable
                 if (_statsLoading)
                 {
                     stack.OpenComponent<SxProgressRing>(4);
-                    stack.AddComponentParameter(5, "Size", "ControlSize.Small");
+                    stack.AddComponentParameter(5, "Size", ControlSize.Small);
                     stack.CloseComponent();
                 }
                 else

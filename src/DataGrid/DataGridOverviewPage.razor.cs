@@ -503,7 +503,7 @@ public class DataGridOverviewPage : ComponentBase
                     __builder3.OpenElement(59, "div");
                     __builder3.AddAttribute(60, "style", "display: flex; align-items: center; gap: 8px; padding: 16px; justify-content: center;");
                     __builder3.OpenComponent<SxProgressRing>(61);
-                    __builder3.AddComponentParameter(62, "Size", "ControlSize.Small");
+                    __builder3.AddComponentParameter(62, "Size", ControlSize.Small);
                     __builder3.CloseComponent();
                     __builder3.AddMarkupContent(63, "\n                                    ");
                     __builder3.AddMarkupContent(64, "<span>Loading data...</span>");
@@ -632,7 +632,7 @@ public class DataGridOverviewPage : ComponentBase
             // Only an exact, case-sensitive "Active" gets the filled tag. Any other status,
             // including null, gets the outline tag.
             __builder2.AddComponentParameter(141, "Appearance", context.Status == "Active" ? TagAppearance.Filled : TagAppearance.Outline);
-            __builder2.AddComponentParameter(142, "Size", "ControlSize.Small");
+            __builder2.AddComponentParameter(142, "Size", ControlSize.Small);
             __builder2.AddAttribute(143, "ChildContent", (RenderFragment)(__builder3 =>
             {
                 __builder3.AddContent(144, context.Status);

@@ -489,7 +489,7 @@ public class DataGridSelectionPage : ComponentBase
                     builder4.OpenElement(85, "div");
                     builder4.AddAttribute(86, "style", "display: flex; align-items: center; gap: 8px; padding: 16px; justify-content: center;");
                     builder4.OpenComponent<SxProgressRing>(87);
-                    builder4.AddComponentParameter(88, "Size", "ControlSize.Small");
+                    builder4.AddComponentParameter(88, "Size", ControlSize.Small);
                     builder4.CloseComponent();
                     builder4.AddMarkupContent(89, "\n                                ");
                     builder4.AddMarkupContent(90, "<span>Loading data...</span>");
