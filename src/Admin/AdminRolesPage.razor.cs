@@ -112,7 +112,7 @@ public partial class AdminRolesPage : ComponentBase, IDisposable
 
         // Rendering here shows the progress rings before the remote call is awaited.
         _statsLoading = true;
-        StateHasChanged();
+        await InvokeAsync(StateHasChanged);
 
         try
         {
@@ -138,7 +138,7 @@ public partial class AdminRolesPage : ComponentBase, IDisposable
         {
             // Clears loading on both success and failure, so the rings never stay visible.
             _statsLoading = false;
-            StateHasChanged();
+            await InvokeAsync(StateHasChanged);
         }
     }
 
