@@ -1196,7 +1196,7 @@ public class AdminGroupsPage : ComponentBase, IDisposable
         _error = null;
         // Rendering before the await lets the progress ring appear while the provider call is in
         // flight.
-        StateHasChanged();
+        await InvokeAsync(StateHasChanged);
 
         try
         {
@@ -1216,7 +1216,7 @@ public class AdminGroupsPage : ComponentBase, IDisposable
         finally
         {
             _loading = false;
-            StateHasChanged();
+            await InvokeAsync(StateHasChanged);
         }
     }
 
@@ -1399,7 +1399,7 @@ public class AdminGroupsPage : ComponentBase, IDisposable
             }
         }
 
-        StateHasChanged();
+        await InvokeAsync(StateHasChanged);
     }
 
     /// <summary>
