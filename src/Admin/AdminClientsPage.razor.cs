@@ -91,7 +91,10 @@ public partial class AdminClientsPage : ComponentBase, IDisposable
     private async void OnContextChanged()
     {
         _selectedServer = ContextService.CurrentServer;
-        await LoadStatsAsync();
+        if (CurrentUser.IsAuthenticated && CurrentUser.Roles.Contains("admin"))
+        {
+            await LoadStatsAsync();
+        }
         await InvokeAsync(StateHasChanged);
     }
 
