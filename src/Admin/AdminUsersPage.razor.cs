@@ -399,12 +399,15 @@ public class AdminUsersPage : ComponentBase, IDisposable
 
     /// <summary>
     /// Follows a server switch in the context service. It copies the new server into the selector's
-    /// value, reloads the counts for that server and rerenders.
+    /// value, reloads the counts for that server (for an admin only) and rerenders.
     /// </summary>
     private async void OnContextChanged()
     {
         _selectedServer = ContextService.CurrentServer;
-        await LoadStatsAsync();
+        if (CurrentUser.IsAuthenticated && CurrentUser.Roles.Contains("admin"))
+        {
+            await LoadStatsAsync();
+        }
         await InvokeAsync(StateHasChanged);
     }
 
