@@ -771,15 +771,18 @@ public class AdminSessionsPage : ComponentBase, System.IDisposable
     }
 
     /// <summary>
-    /// Handles ContextChanged. It picks up the new server for the selector and reloads from it; a
-    /// missing or non-Keycloak server ends with an empty list and zero counters.
+    /// Handles ContextChanged. It picks up the new server for the selector and, for an admin,
+    /// reloads from it; a missing or non-Keycloak server ends with an empty list and zero counters.
     /// </summary>
     private async void OnContextChanged()
     {
         await InvokeAsync(async () =>
         {
             _selectedServer = ContextService.CurrentServer;
-            await LoadSessionsAsync();
+            if (CurrentUser.IsAuthenticated && CurrentUser.Roles.Contains("admin"))
+            {
+                await LoadSessionsAsync();
+            }
             StateHasChanged();
         });
     }
