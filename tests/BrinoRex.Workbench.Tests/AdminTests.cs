@@ -224,6 +224,24 @@ public class AdminTests : WorkbenchContext
     [InlineData(typeof(AdminGroupsPage))]
     [InlineData(typeof(AdminClientsPage))]
     [InlineData(typeof(AdminSessionsPage))]
+    [InlineData(typeof(AdminProfilesPage))]
+    [InlineData(typeof(BrinoRex.Workbench.Pages.Identity.SharedProfileAdminPage))]
+    public void AdminPagesReloadOnUserAndServerChangesFromOutsideTheRenderer(Type page)
+    {
+        var cut = RenderAsAdmin<DynamicComponent>(p => p.Add(d => d.Type, page));
+        var context = Services.GetRequiredService<AdminContextService>();
+        // Both changes are raised here, off the renderer's dispatcher.
+        SignIn("admin");
+        context.SetServer(context.CurrentServer);
+        cut.WaitForAssertion(() => Assert.Empty(cut.FindAll("[class*=sx-progress-ring]")));
+    }
+
+    [Theory]
+    [InlineData(typeof(AdminUsersPage))]
+    [InlineData(typeof(AdminRolesPage))]
+    [InlineData(typeof(AdminGroupsPage))]
+    [InlineData(typeof(AdminClientsPage))]
+    [InlineData(typeof(AdminSessionsPage))]
     [InlineData(typeof(AdminActivityPage))]
     [InlineData(typeof(AdminProfilesPage))]
     [InlineData(typeof(BrinoRex.Workbench.Pages.Identity.SharedProfileAdminPage))]
