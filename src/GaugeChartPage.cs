@@ -469,7 +469,7 @@ namespace BrinoRex.Workbench.Pages
             splitLine = new { length = 15, lineStyle = new { width = 2, color = ""#999"" } },
             axisLabel = new { distance = 25, color = ""#999"", fontSize = 14 },
             anchor = new { show = true, showAbove = true, size = 25, itemStyle = new { borderWidth = 10 } },
-            detail = new { valueAnimation = true, fontSize = 32, offsetCenter = new[] { 0, ""70%"" } },
+            detail = new { valueAnimation = true, fontSize = 32, offsetCenter = new object[] { 0, ""70%"" } },
             data = new[] { new { value = 70, name = ""Progress"" } }
         } }
     };
@@ -521,7 +521,7 @@ namespace BrinoRex.Workbench.Pages
             splitLine = new { distance = -52, length = 14, lineStyle = new { width = 3, color = ""#999"" } },
             axisLabel = new { distance = -20, color = ""#999"", fontSize = 14 },
             anchor = new { show = false },
-            detail = new { valueAnimation = true, width = ""60%"", lineHeight = 40, borderRadius = 8, offsetCenter = new[] { 0, ""-15%"" }, fontSize = 40, fontWeight = ""bolder"", formatter = ""{value} °C"", color = ""inherit"" },
+            detail = new { valueAnimation = true, width = ""60%"", lineHeight = 40, borderRadius = 8, offsetCenter = new object[] { 0, ""-15%"" }, fontSize = 40, fontWeight = ""bolder"", formatter = ""{value} °C"", color = ""inherit"" },
             data = new[] { new { value = 36.5 } }
         } }
     };

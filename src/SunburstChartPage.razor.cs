@@ -452,7 +452,7 @@ public class SunburstChartPage : ComponentBase
         "    private object drilldownOptions = new {\n" +
         "        series = new[] { new {\n" +
         "            type = \"sunburst\",\n" +
-        "            radius = new[] { 0, \"90%\" },\n" +
+        "            radius = new object[] { 0, \"90%\" },\n" +
         "            highlightPolicy = \"ancestor\",\n" +
         "            data = GetDrilldownData()\n" +
         "        } }\n" +
