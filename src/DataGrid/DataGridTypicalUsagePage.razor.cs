@@ -467,7 +467,7 @@ namespace BrinoRex.Workbench.Pages.DataGrid
     <SxPropertyColumn TGridItem=""Person"" TProp=""int"" Property=""@(p => p.Age)"" Title=""年龄"" Sortable=""true"" />
     <SxPropertyColumn TGridItem=""Person"" TProp=""string"" Property=""@(p => p.Department)"" Title=""部门"" />
     <SxTemplateColumn TGridItem=""Person"" Title=""状态"">
-        <SxTag Appearance=""@(context.Status == ""Active"" ? TagAppearance.Brand : TagAppearance.Neutral)"">@@context.Status</SxTag>
+        <SxTag Appearance=""@(context.Status == ""Active"" ? TagAppearance.Brand : TagAppearance.Neutral)"">@context.Status</SxTag>
     </SxTemplateColumn>
 </SxDataGrid>".Replace("\r\n", "\n"),
                 _showHover, _striped, _rowSize.ToString(), _generateHeader.ToString());
