@@ -136,7 +136,7 @@ public class BarChartPage : ComponentBase
     private object waterfallOptions = new {
         xAxis = new { type = ""category"", data = new[] { ""总收入"", ""成本"", ""毛利"", ""税费"", ""净利"" } },
         yAxis = new { type = ""value"" },
-        series = new[] {
+        series = new object[] {
             new { name = ""辅助"", type = ""bar"", stack = ""总量"", itemStyle = new { borderColor = ""transparent"", color = ""transparent"" },
                   data = new[] { 0, 500, 0, 400, 0 } },
             new { name = ""收入"", type = ""bar"", stack = ""总量"",

@@ -402,7 +402,7 @@ public class CalendarChartPage : ComponentBase
                     orient = "horizontal",
                     left = "center",
                     top = 30,
-                    pieces = new[] {
+                    pieces = new object[] {
                         new { value = 0, color = "#ebedf0" },
                         new { min = 1, max = 3, color = "#9be9a8" },
                         new { min = 4, max = 6, color = "#40c463" },

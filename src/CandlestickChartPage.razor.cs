@@ -374,15 +374,15 @@ public class CandlestickChartPage : ComponentBase
 
 @code {
     private object withVolumeOptions = new {
-        grid = new[] {
+        grid = new object[] {
             new { left = ""10%"", right = ""8%"", height = ""50%"" },
             new { left = ""10%"", right = ""8%"", top = ""70%"", height = ""20%"" }
         },
-        xAxis = new[] {
+        xAxis = new object[] {
             new { type = ""category"", data = dates, axisLine = new { onZero = true } },
             new { type = ""category"", gridIndex = 1, data = dates, axisLine = new { onZero = true } }
         },
-        yAxis = new[] {
+        yAxis = new object[] {
             new { scale = true, splitArea = new { show = true } },
             new { scale = true, gridIndex = 1, splitNumber = 2 }
         },
@@ -401,7 +401,7 @@ public class CandlestickChartPage : ComponentBase
     private object withZoomOptions = new {
         xAxis = new { data = dates },
         yAxis = new { scale = true },
-        dataZoom = new[] {
+        dataZoom = new object[] {
             new { type = ""inside"", start = 50, end = 100 },
             new { show = true, type = ""slider"", top = ""90%"", start = 50, end = 100 }
         },

@@ -122,7 +122,7 @@ namespace BrinoRex.Workbench.Pages
 
 @code {
     private object nestedOptions = new {
-        series = new[] {
+        series = new object[] {
             new {
                 type = ""pie"", radius = new[] { ""0%"", ""30%"" },
                 label = new { position = ""inner"", fontSize = 12 },
