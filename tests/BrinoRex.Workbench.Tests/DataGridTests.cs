@@ -152,4 +152,16 @@ public class DataGridTests : WorkbenchContext
         Typed().QuerySelector(".sx-datagrid-filter-input")!.Input("20-40");
         Assert.Equal(inRange, Column(Typed(), 3));
     }
+
+    [Fact]
+    public void Filter_TheGeneralColumnMenuToggleReachesThePreviewGrid()
+    {
+        var cut = Render<DataGridFilterPage>();
+        bool PreviewShowsColumnOptions() =>
+            cut.FindComponents<BrinoRex.Blazor.Components.SxDataGrid<DataGridPersonData>>().First().Instance.ShowColumnOptions;
+        Assert.False(PreviewShowsColumnOptions());
+
+        cut.Find("[data-prop-id=showColumnOptions]").Change(true);
+        Assert.True(PreviewShowsColumnOptions());
+    }
 }
