@@ -445,6 +445,7 @@ public class NavBarSlotPage : ComponentBase
     {
         _centerText = val;
         _activePreset = "";
+        UpdateInspector();
         UpdateSnippets();
     }
 
@@ -452,6 +453,7 @@ public class NavBarSlotPage : ComponentBase
     {
         _bottomText = val;
         _activePreset = "";
+        UpdateInspector();
         UpdateSnippets();
     }
 
