@@ -195,7 +195,7 @@ public class SxComboboxPage : ComponentBase
             EventCallback.Factory.Create<string>(this, new Action<string>(value => { _value = value; UpdateSnippets(); })));
         builder.AddComponentParameter(21, "Open", _open);
         builder.AddComponentParameter(22, "OpenChanged",
-            EventCallback.Factory.Create<bool>(this, new Action<bool>(value => _open = value)));
+            EventCallback.Factory.Create<bool>(this, new Action<bool>(value => { _open = value; UpdateSnippets(); })));
         builder.CloseComponent();
         builder.CloseElement();
     };
