@@ -178,8 +178,8 @@ public class DateTimePickerPage : ComponentBase
             artboardBuilder.AddComponentParameter(11, "Title", _title);
             artboardBuilder.AddComponentParameter(12, "Value", _value);
             // Writing _value here keeps the preview picker's chosen value across re-renders,
-            // because the next render passes it back as Value.
-            artboardBuilder.AddComponentParameter(13, "ValueChanged", EventCallback.Factory.Create<DateTime?>(this, newValue => _value = newValue));
+            // because the next render passes it back as Value; the code is rebuilt to show it.
+            artboardBuilder.AddComponentParameter(13, "ValueChanged", EventCallback.Factory.Create<DateTime?>(this, newValue => { _value = newValue; UpdateSnippets(); }));
             artboardBuilder.CloseComponent();
         }));
         builder.CloseComponent();
