@@ -410,10 +410,9 @@ public class DialogPage : ComponentBase
 
             board.OpenComponent<SxButton>(111);
             board.AddComponentParameter(112, "Appearance", ButtonAppearance.Primary);
-            // Sets only _visible and does not call UpdateSnippets. The preview opens on the
-            // re-render that the receiver triggers, while the Visible attribute in the code
-            // snippet appears only after the next UpdateSnippets call.
-            board.AddComponentParameter(113, "OnClick", EventCallback.Factory.Create<MouseEventArgs>(this, () => _visible = true));
+            // Sets _visible and rebuilds the snippet, so the preview opens on the re-render that
+            // the receiver triggers and the code shows Visible at the same time.
+            board.AddComponentParameter(113, "OnClick", EventCallback.Factory.Create<MouseEventArgs>(this, () => { _visible = true; UpdateSnippets(); }));
             board.AddAttribute(114, "ChildContent", (RenderFragment)(text => text.AddMarkupContent(115, "打开对话框演示")));
             board.CloseComponent();
 
