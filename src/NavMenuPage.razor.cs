@@ -587,12 +587,12 @@ namespace BrinoRex.Workbench.Pages
         /// <summary>
         /// Receives ExpandedChanged from the live menu. A toggle made in the preview lands in
         /// _expanded and is passed back as the Expanded parameter on the next render, which keeps
-        /// the two in step. The snippets are not rebuilt here, so the code view picks up the change
-        /// on the next HandleUpdate.
+        /// the two in step. The snippets are rebuilt, so the code view follows the change too.
         /// </summary>
         private Task HandleMenuExpandedChanged(bool value)
         {
             _expanded = value;
+            UpdateSnippets();
             return Task.CompletedTask;
         }
 
@@ -602,6 +602,7 @@ namespace BrinoRex.Workbench.Pages
         private Task HandleGroupExpandedChanged(bool value)
         {
             _groupExpanded = value;
+            UpdateSnippets();
             return Task.CompletedTask;
         }
 
@@ -612,6 +613,7 @@ namespace BrinoRex.Workbench.Pages
         private Task HandleGroupSelectedChanged(bool value)
         {
             _groupSelected = value;
+            UpdateSnippets();
             return Task.CompletedTask;
         }
 
@@ -622,6 +624,7 @@ namespace BrinoRex.Workbench.Pages
         private Task HandleLinkSelectedChanged(bool value)
         {
             _linkSelected = value;
+            UpdateSnippets();
             return Task.CompletedTask;
         }
 
