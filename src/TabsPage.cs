@@ -406,9 +406,9 @@ public class TabsPage : ComponentBase
             artboard.AddComponentParameter(14, "HeaderSuffix", _showSuffix ? SuffixContent : null);
             artboard.AddComponentParameter(15, "ActiveTabId", _activeTabId);
             // Together with ActiveTabId this forms a two-way binding. Clicking a tab writes the
-            // new id back into the field, and the EventCallback re-render passes it in again, so
-            // the preview keeps the user's choice.
-            artboard.AddComponentParameter(16, "ActiveTabIdChanged", EventCallback.Factory.Create<string>(this, (string v) => { _activeTabId = v; }));
+            // new id back into the field and rebuilds the code, and the EventCallback re-render
+            // passes it in again, so the preview keeps the user's choice.
+            artboard.AddComponentParameter(16, "ActiveTabIdChanged", EventCallback.Factory.Create<string>(this, (string v) => { _activeTabId = v; UpdateSnippets(); }));
             artboard.AddComponentParameter(17, "ChildContent", (RenderFragment)(tabs =>
             {
                 // The ids tab1 to tab3 line up with the default _activeTabId. withContent is
