@@ -304,9 +304,8 @@ namespace BrinoRex.Workbench.Pages
                 __builder2.AddComponentParameter(44, "Title", _title);
                 __builder2.AddComponentParameter(45, "Value", _value);
                 // Two-way binding: a click in the preview writes the new checked state into _value
-                // and re-renders this page. UpdateSnippets isn't called here, so the code text
-                // keeps its previous Value until the next panel edit.
-                __builder2.AddComponentParameter(46, "ValueChanged", EventCallback.Factory.Create<bool>(this, __value => { _value = __value; }));
+                // and the panel's value item, rebuilds the code text and re-renders this page.
+                __builder2.AddComponentParameter(46, "ValueChanged", EventCallback.Factory.Create<bool>(this, __value => { _value = __value; _inspectorGroups.SelectMany(g => g.Properties).First(p => p.Id == "value").Value = __value; UpdateSnippets(); }));
                 __builder2.CloseComponent();
             }));
             __builder.CloseComponent();
