@@ -348,10 +348,11 @@ public class PullToRefreshPage : ComponentBase
     private async Task OnRefreshAsync()
     {
         _refreshing = true;
-        // The 300 ms delay simulates work. The flag is not passed through UpdateSnippets, so the
-        // generated code keeps showing the last inspector value.
+        // The 300 ms delay simulates work. The code is rebuilt once the flag is back to false, so
+        // it no longer shows a Refreshing the inspector set before the pull.
         await Task.Delay(300);
         _refreshing = false;
+        UpdateSnippets();
     }
 
     private void UpdateSnippets()
