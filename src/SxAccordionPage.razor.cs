@@ -343,7 +343,7 @@ public class SxAccordionPage : ComponentBase
         builder.AddComponentParameter(3, "Style", _accordionStyle);
         builder.AddComponentParameter(4, "Title", _accordionTitle);
         builder.AddComponentParameter(5, "ActiveId", _activeId);
-        builder.AddComponentParameter(6, "ActiveIdChanged", EventCallback.Factory.Create<string>(this, value => _activeId = value));
+        builder.AddComponentParameter(6, "ActiveIdChanged", EventCallback.Factory.Create<string>(this, value => { _activeId = value; UpdateSnippets(); }));
         builder.AddComponentParameter(7, "ChildContent", (RenderFragment)(items =>
         {
             // The two branches use separate sequence ranges (0–9 and 10–19). Toggling
