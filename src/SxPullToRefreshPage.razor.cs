@@ -214,6 +214,7 @@ public class SxPullToRefreshPage : ComponentBase
         _refreshing = true;
         await Task.Delay(300);
         _refreshing = false;
+        UpdateSnippets();
     }
 
     private void UpdateSnippets()
