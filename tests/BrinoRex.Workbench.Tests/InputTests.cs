@@ -1,8 +1,9 @@
 /*
  * The input family's pages as a user tries them: typing, choosing, sliding, rating, entering a
- * security code, picking dates, times and files, and an inspector edit reaching the preview; then
- * the rules they rest on, each through its page (disabled controls raise nothing, empty text is
- * refused, numbers and days stay within their bounds, files over the maximum count are refused).
+ * security code, picking dates, times and files, an inspector edit reaching the preview and a
+ * preview change reaching the code; then the rules they rest on, each through its page (disabled
+ * controls raise nothing, empty text is refused, numbers and days stay within their bounds, files
+ * over the maximum count are refused).
  */
 using BrinoRex.Workbench.Pages;
 using Microsoft.AspNetCore.Components;
@@ -62,6 +63,20 @@ public class InputTests : WorkbenchContext
         var cut = RenderPage(page);
         cut.Find("[data-prop-id=label]").Change("Edited label");
         Assert.Contains("Edited label", cut.Find(".sx-playground-preview").TextContent);
+    }
+
+    [Theory]
+    [InlineData(typeof(SwitchPage), ".sx-switch input", "change", "false", "Value=\"false\"")]
+    [InlineData(typeof(CheckboxPage), ".sx-checkbox input", "change", "true", "Value=\"true\"")]
+    [InlineData(typeof(SliderPage), ".sx-slider input", "input", "70", "Value=\"70\"")]
+    [InlineData(typeof(ColorPickerPage), "input[type=color]", "change", "#ff0000", "Value=\"#ff0000\"")]
+    public void PreviewValueChangeReachesTheCode(Type page, string control, string trigger, string value, string code)
+    {
+        var cut = RenderPage(page);
+        var element = cut.Find($".sx-playground-preview {control}");
+        if (trigger == "input") element.Input(value);
+        else element.Change(value);
+        Assert.Contains(code, cut.Find(".sx-playground-code").TextContent);
     }
 
     [Theory]
