@@ -412,7 +412,7 @@ public class SxComboboxPage : ComponentBase
         string valStr = string.IsNullOrEmpty(_value) ? "" : $" Value=\"{_value}\"";
         string labelStr = string.IsNullOrEmpty(_label) ? "" : $" Label=\"{_label}\"";
         string phStr = string.IsNullOrEmpty(_placeholder) ? "" : $" Placeholder=\"{_placeholder}\"";
-        string appStr = $" Appearance=\"{_appearance}\"";
+        string appStr = $" Appearance=\"SxInputAppearance.{_appearance}\"";
         string disStr = _disabled ? " Disabled=\"true\"" : "";
         string roStr = _readOnly ? " ReadOnly=\"true\"" : "";
         string reqStr = _required ? " Required=\"true\"" : "";
