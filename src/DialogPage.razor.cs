@@ -603,7 +603,7 @@ public class DialogPage : ComponentBase
         // String attributes are omitted when null or empty and interpolated as they are otherwise.
         // Size and the three booleans are always written.
         var titleAttr = string.IsNullOrEmpty(_title) ? "" : $" Title=\"{_title}\"";
-        var sizeAttr = $" Size=\"{_size}\"";
+        var sizeAttr = $" Size=\"ControlSize.{_size}\"";
         // Modal, ShowDismiss and TrapFocus are always written, as either "true" or "false".
         var modalAttr = _modal ? " Modal=\"true\"" : " Modal=\"false\"";
         var showDismissAttr = _showDismiss ? " ShowDismiss=\"true\"" : " ShowDismiss=\"false\"";

@@ -390,8 +390,8 @@ public class GridPage : ComponentBase
         // An attribute appears only when it differs from the default or is non-empty. For example,
         // spacing 4 with class "a" and all else default gives <SxGrid Spacing="4" Class="a">.
         var spacingAttr = _spacing != 2 ? $" Spacing=\"{_spacing}\"" : "";
-        var justifyAttr = _justify != GridJustify.Start ? $" Justify=\"{_justify}\"" : "";
-        var alignAttr = _align != GridAlignItems.Stretch ? $" AlignItems=\"{_align}\"" : "";
+        var justifyAttr = _justify != GridJustify.Start ? $" Justify=\"GridJustify.{_justify}\"" : "";
+        var alignAttr = _align != GridAlignItems.Stretch ? $" AlignItems=\"GridAlignItems.{_align}\"" : "";
         var idAttr = string.IsNullOrEmpty(_id) ? "" : $" Id=\"{_id}\"";
         var clsAttr = string.IsNullOrEmpty(_class) ? "" : $" Class=\"{_class}\"";
         var styAttr = string.IsNullOrEmpty(_style) ? "" : $" Style=\"{_style}\"";

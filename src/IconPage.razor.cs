@@ -414,13 +414,13 @@ public class IconPage : ComponentBase
 
         var nameAttr = string.IsNullOrEmpty(_name) ? "" : $" Name=\"{_name}\"";
         var setAttr = string.IsNullOrEmpty(_set) || _set == "fa" ? "" : $" Set=\"{_set}\"";
-        // Enum values print as bare member names. For example, Size24 gives Size="Size24", not the
-        // IconSize.Size24 form used in the sample strings.
-        var sizeAttr = _size != IconSize.Size48 ? $" Size=\"{_size}\"" : "";
-        var styleAttr = _style != IconStyle.Regular ? $" IconStyle=\"{_style}\"" : "";
-        var animAttr = _animation != IconAnimation.None ? $" Animation=\"{_animation}\"" : "";
-        var rotAttr = _rotation != IconRotation.Deg0 ? $" Rotation=\"{_rotation}\"" : "";
-        var flipAttr = _flip != IconFlip.None ? $" Flip=\"{_flip}\"" : "";
+        // Enum values print with their type name, as in the sample strings. For example, Size24
+        // gives Size="IconSize.Size24".
+        var sizeAttr = _size != IconSize.Size48 ? $" Size=\"IconSize.{_size}\"" : "";
+        var styleAttr = _style != IconStyle.Regular ? $" IconStyle=\"IconStyle.{_style}\"" : "";
+        var animAttr = _animation != IconAnimation.None ? $" Animation=\"IconAnimation.{_animation}\"" : "";
+        var rotAttr = _rotation != IconRotation.Deg0 ? $" Rotation=\"IconRotation.{_rotation}\"" : "";
+        var flipAttr = _flip != IconFlip.None ? $" Flip=\"IconFlip.{_flip}\"" : "";
         var colorAttr = string.IsNullOrEmpty(_color) ? "" : $" Color=\"{_color}\"";
         // Disabled appears only when true, and always as the literal text "true".
         var disabledAttr = _disabled ? " Disabled=\"true\"" : "";
@@ -430,8 +430,8 @@ public class IconPage : ComponentBase
         var titleAttr = string.IsNullOrEmpty(_title) ? "" : $" Title=\"{_title}\"";
 
         // Attribute order is fixed no matter which edits came first. For example, name "house",
-        // set "bi", size Size24 and disabled on give <SxIcon Name="house" Set="bi" Size="Size24"
-        // Disabled="true" />.
+        // set "bi", size Size24 and disabled on give <SxIcon Name="house" Set="bi"
+        // Size="IconSize.Size24" Disabled="true" />.
         _currentCode = $"<SxIcon{nameAttr}{setAttr}{sizeAttr}{styleAttr}{animAttr}{rotAttr}{flipAttr}{colorAttr}{disabledAttr}{idAttr}{classAttr}{rawStyle}{titleAttr} />";
     }
 }

@@ -373,8 +373,8 @@ namespace BrinoRex.Workbench.Pages
                 }
             };
             // Fills the snippet fields from the starting values. With the defaults, the generated
-            // tag begins <SxNavMenu Orientation="Vertical" Collapsible="true" Expanded="true"
-            // Width="240" ShowIndentLine="true">.
+            // tag begins <SxNavMenu Orientation="Orientation.Vertical" Collapsible="true"
+            // Expanded="true" Width="240" ShowIndentLine="true">.
             UpdateSnippets();
         }
 
@@ -979,7 +979,7 @@ namespace BrinoRex.Workbench.Pages
         {
             // Orientation is always written. Boolean settings are written only when true, so a
             // false flag simply has no attribute.
-            var menuAttrs = new List<string> { $"Orientation=\"{_orientation}\"" };
+            var menuAttrs = new List<string> { $"Orientation=\"Orientation.{_orientation}\"" };
             if (_collapsible) menuAttrs.Add("Collapsible=\"true\"");
             if (_collapsed) menuAttrs.Add("Collapsed=\"true\"");
             if (_expanded) menuAttrs.Add("Expanded=\"true\"");

@@ -375,8 +375,8 @@ public class SxHorizontalScrollPage : ComponentBase
         _configSnippet = "No additional config preview.";
 
         var speedAttr = _speed != 600 ? $" Speed=\"{_speed}\"" : "";
-        var easingAttr = _easing != ScrollEasing.Linear ? $" Easing=\"{_easing}\"" : "";
-        var viewAttr = _view != HorizontalScrollView.Default ? $" View=\"{_view}\"" : "";
+        var easingAttr = _easing != ScrollEasing.Linear ? $" Easing=\"ScrollEasing.{_easing}\"" : "";
+        var viewAttr = _view != HorizontalScrollView.Default ? $" View=\"HorizontalScrollView.{_view}\"" : "";
         var hideFlippersAttr = _flippersHiddenFromAtia ? " FlippersHiddenFromAtia=\"true\"" : "";
 
         var idAttr = string.IsNullOrEmpty(_id) ? "" : " Id=\"" + _id + "\"";

@@ -342,7 +342,7 @@ private string _title = "";
         _configSnippet = "No additional config preview.";
 
         var labelAttr = string.IsNullOrEmpty(_label) ? "" : $" Label=\"{_label}\"";
-        var appearanceAttr = _appearance != SxInputAppearance.Outline ? $" Appearance=\"{_appearance}\"" : "";
+        var appearanceAttr = _appearance != SxInputAppearance.Outline ? $" Appearance=\"SxInputAppearance.{_appearance}\"" : "";
         var multipleAttr = _multiple ? " Multiple=\"true\"" : "";
         var disabledAttr = _disabled ? " Disabled=\"true\"" : "";
         var heightAttr = string.IsNullOrEmpty(_height) ? "" : $" Height=\"{_height}\"";

@@ -825,11 +825,12 @@ public class TabsPage : ComponentBase
         _htmlSnippet = "<!-- HTML preview not available for SxTabs -->";
         _configSnippet = "No additional config preview.";
 
-        // Enum values format as their member names. For example, Vertical gives the text
-        // Orientation="Vertical" with a leading space, while Horizontal gives an empty string.
-        var oStr = _orientation != SxTabsOrientation.Horizontal ? $" Orientation=\"{_orientation}\"" : "";
-        var aStr = _appearance != TabsAppearance.Standard ? $" Appearance=\"{_appearance}\"" : "";
-        var alnStr = _alignment != TabsAlignment.Start ? $" Alignment=\"{_alignment}\"" : "";
+        // Enum values are written with their type name. For example, Vertical gives the text
+        // Orientation="SxTabsOrientation.Vertical" with a leading space, while Horizontal gives an
+        // empty string.
+        var oStr = _orientation != SxTabsOrientation.Horizontal ? $" Orientation=\"SxTabsOrientation.{_orientation}\"" : "";
+        var aStr = _appearance != TabsAppearance.Standard ? $" Appearance=\"TabsAppearance.{_appearance}\"" : "";
+        var alnStr = _alignment != TabsAlignment.Start ? $" Alignment=\"TabsAlignment.{_alignment}\"" : "";
         var tidStr = !string.IsNullOrEmpty(_activeTabId) ? $" ActiveTabId=\"{_activeTabId}\"" : "";
         var iStr = !_activeIndicator ? $" ActiveIndicator=\"false\"" : "";
         var vkhStr = _verticalKeepHorizontal ? $" VerticalKeepHorizontal=\"true\"" : "";
@@ -864,9 +865,9 @@ public class TabsPage : ComponentBase
                          $"<SxTabPanel Id=\"tab2\" Label=\"安全设置\">内容</SxTabPanel>";
 
         // Example: with Vertical orientation, the default "tab1" and only the prefix slot on, the
-        // result is <SxTabs Orientation="Vertical" ActiveTabId="tab1">, then the HeaderPrefix
-        // block, then a ChildContent element holding both panels at eight spaces, and finally
-        // </SxTabs>.
+        // result is <SxTabs Orientation="SxTabsOrientation.Vertical" ActiveTabId="tab1">, then the
+        // HeaderPrefix block, then a ChildContent element holding both panels at eight spaces, and
+        // finally </SxTabs>.
         _currentCode = $"<SxTabs{oStr}{aStr}{alnStr}{tidStr}{iStr}{vkhStr}{cStr}{adStr}{disStr}{idStr}{classStr}{styleStr}{titleStr}>{pre}{suf}{cStart}\n{panelIndent}{panelBlock}{cEnd}\n</SxTabs>";
     }
 }

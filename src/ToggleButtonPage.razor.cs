@@ -477,17 +477,17 @@ namespace BrinoRex.Workbench.Pages
 
             // An empty label omits Label entirely rather than writing an empty attribute.
             var labelStr = string.IsNullOrEmpty(_label) ? "" : $" Label=\"{_label}\"";
-            // Enums print by name, e.g. Outline gives Appearance="Outline", matching the names the
-            // panel offers.
-            var appearanceStr = _appearance != ButtonAppearance.Neutral ? $" Appearance=\"{_appearance}\"" : "";
-            var shapeStr = _shape != ButtonShape.Rounded ? $" Shape=\"{_shape}\"" : "";
-            var sizeStr = _size != ControlSize.Medium ? $" Size=\"{_size}\"" : "";
+            // Enums print with their type name, e.g. Outline gives
+            // Appearance="ButtonAppearance.Outline".
+            var appearanceStr = _appearance != ButtonAppearance.Neutral ? $" Appearance=\"ButtonAppearance.{_appearance}\"" : "";
+            var shapeStr = _shape != ButtonShape.Rounded ? $" Shape=\"ButtonShape.{_shape}\"" : "";
+            var sizeStr = _size != ControlSize.Medium ? $" Size=\"ControlSize.{_size}\"" : "";
             var disabledStr = _disabled ? " Disabled=\"true\"" : "";
             var valStr = _value ? " Value=\"true\"" : "";
             var fluidStr = _fluid ? " Fluid=\"true\"" : "";
             var iconStartStr = string.IsNullOrEmpty(_iconStart) ? "" : $" IconStart=\"{_iconStart}\"";
             var iconEndStr = string.IsNullOrEmpty(_iconEnd) ? "" : $" IconEnd=\"{_iconEnd}\"";
-            var iconStyleStr = _iconStyle != IconStyle.Regular ? $" IconStyle=\"{_iconStyle}\"" : "";
+            var iconStyleStr = _iconStyle != IconStyle.Regular ? $" IconStyle=\"IconStyle.{_iconStyle}\"" : "";
             var iconOnlyStr = _iconOnly ? " IconOnly=\"true\"" : "";
             var ariaStr = string.IsNullOrEmpty(_ariaLabel) ? "" : $" AriaLabel=\"{_ariaLabel}\"";
             var accessKeyStr = string.IsNullOrEmpty(_accessKey) ? "" : $" AccessKey=\"{_accessKey}\"";

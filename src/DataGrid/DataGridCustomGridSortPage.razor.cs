@@ -380,7 +380,8 @@ public class DataGridCustomGridSortPage : ComponentBase
     /// <summary>
     /// Rebuilds the preview markup from the current state. The verbatim interpolated string doubles
     /// every quote to escape it. Only {_initialSortDirection} is interpolated, and it renders as
-    /// its enum name, for example Descending. Any literal brace added to this text must be doubled.
+    /// its qualified enum name, for example SortDirection.Descending. Any literal brace added to
+    /// this text must be doubled.
     /// The Razor comment block at the end travels inside the markup as notes on the fluent sort
     /// API.
     /// </summary>
@@ -394,7 +395,7 @@ public class DataGridCustomGridSortPage : ComponentBase
                       Title=""部门 (Multi-Sort)""
                       Sortable=""true""
                       SortBy=""@(SxGridSort<Person>.ByAscending(p => p.Department).ThenDescending(p => p.Age))""
-                      InitialSortDirection=""{_initialSortDirection}""
+                      InitialSortDirection=""SortDirection.{_initialSortDirection}""
                       IsDefaultSortColumn=""true"" />
     <SxPropertyColumn TGridItem=""Person"" TProp=""int"" Property=""@(p => p.Age)"" Title=""年龄"" />
 </SxDataGrid>

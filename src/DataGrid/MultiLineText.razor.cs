@@ -229,7 +229,7 @@ public class DataGridMultiLineTextPage : ComponentBase
         ];
 
         // Builds the first snippet after the fields hold their defaults, so it shows
-        // RowSize="Small".
+        // RowSize="DataGridRowSize.Small".
         UpdateSnippets();
     }
 
@@ -246,8 +246,8 @@ public class DataGridMultiLineTextPage : ComponentBase
             case "showHover": _showHover = (bool)(args.Value ?? true); break;
             case "striped": _striped = (bool)(args.Value ?? false); break;
             // Example: choosing Large sends "Large", Enum.Parse returns DataGridRowSize.Large, and
-            // the snippet then reads RowSize="Large". A name outside the enum makes Enum.Parse
-            // throw ArgumentException.
+            // the snippet then reads RowSize="DataGridRowSize.Large". A name outside the enum makes
+            // Enum.Parse throw ArgumentException.
             case "rowSize": _rowSize = Enum.Parse<DataGridRowSize>(args.Value?.ToString() ?? "Small"); break;
             case "generateHeader": _generateHeader = Enum.Parse<GenerateHeaderOption>(args.Value?.ToString() ?? "Sticky"); break;
             case "resizableColumns": _resizableColumns = (bool)(args.Value ?? false); break;
@@ -451,9 +451,9 @@ public class DataGridMultiLineTextPage : ComponentBase
     private void UpdateSnippets()
     {
         // A single $ makes {_rowSize} an interpolation hole, while quotes and @ stay literal.
-        // Example: _rowSize Medium yields RowSize="Medium".
+        // Example: _rowSize Medium yields RowSize="DataGridRowSize.Medium".
         _currentCode = $"""
-            <SxDataGrid TGridItem="Article" Items="articles.AsQueryable()" RowSize="{_rowSize}">
+            <SxDataGrid TGridItem="Article" Items="articles.AsQueryable()" RowSize="DataGridRowSize.{_rowSize}">
                 <SxPropertyColumn TGridItem="Article" TProp="int" Property="@(p => p.Id)" Title="ID" />
                 <SxPropertyColumn TGridItem="Article" TProp="string" Property="@(p => p.Title)" Title="标题" />
                 <SxTemplateColumn TGridItem="Article" Title="描述" CellClass="sx-datagrid-cell--wrap">
