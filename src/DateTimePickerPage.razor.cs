@@ -231,9 +231,9 @@ public class DateTimePickerPage : ComponentBase
         _htmlSnippet = "";
         _configSnippet = "No additional config preview.";
 
-        // The value is written to the minute with a literal T between date and time, so seconds
-        // never appear in the snippet.
-        var s_value = _value.HasValue ? $" Value=\"{_value.Value:yyyy-MM-ddTHH:mm}\"" : "";
+        // The value is written to the minute as a DateTime constructor call, since the parameter
+        // takes a C# expression; seconds never appear in the snippet.
+        var s_value = _value.HasValue ? $" Value=\"@(new DateTime({_value.Value.Year}, {_value.Value.Month}, {_value.Value.Day}, {_value.Value.Hour}, {_value.Value.Minute}, 0))\"" : "";
         // Strings are inserted exactly as entered, and an empty string leaves the attribute out.
         var s_label = string.IsNullOrEmpty(_label) ? "" : $" Label=\"{_label}\"";
         var s_disabled = _disabled ? " Disabled=\"true\"" : "";

@@ -331,8 +331,8 @@ public class SxCalendarPage : ComponentBase
         
         string disSnip = _disabled ? " Disabled=\"true\"" : "";
         string roSnip = _readonly ? " ReadOnly=\"true\"" : "";
-        string minSnip = _min != null ? $" Min=\"{_min:yyyy-MM-dd}\"" : "";
-        string maxSnip = _max != null ? $" Max=\"{_max:yyyy-MM-dd}\"" : "";
+        string minSnip = _min != null ? $" Min=\"@(new DateTime({_min.Value.Year}, {_min.Value.Month}, {_min.Value.Day}))\"" : "";
+        string maxSnip = _max != null ? $" Max=\"@(new DateTime({_max.Value.Year}, {_max.Value.Month}, {_max.Value.Day}))\"" : "";
         string idSnip = string.IsNullOrEmpty(_id) ? "" : " Id=\"" + _id + "\"";
         string classSnip = string.IsNullOrEmpty(_class) ? "" : " Class=\"" + _class + "\"";
         string styleSnip = string.IsNullOrEmpty(_style) ? "" : " Style=\"" + _style + "\"";
