@@ -48,7 +48,7 @@ public class PlaygroundTests : WorkbenchContext
     {
         var dates = Render<DateRangePickerPage>();
         dates.Find("input[type=datetime-local][data-prop-id=startValue]").Change("2024-05-06T07:08");
-        Assert.Contains("StartValue=\"2024-05-06\"", dates.Find(".sx-playground-code").TextContent);
+        Assert.Contains("StartValue=\"@(new DateTime(2024, 5, 6))\"", dates.Find(".sx-playground-code").TextContent);
 
         var overflow = Render<OverflowPage>();
         overflow.Find("input[type=text][data-prop-id=items]").Change("a, b,,c");
