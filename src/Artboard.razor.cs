@@ -755,9 +755,9 @@ public class ArtboardPage : ComponentBase
         string styleAttr = string.IsNullOrEmpty(_style) ? "" : $"\n            Style=\"{_style}\"";
 
         // Doubled braces in this interpolated verbatim string print as single braces for the @code
-        // block. The numbers use default double formatting, so 960 prints as 960 and 12.5 prints
-        // with the current culture's decimal separator.
-        _currentCode = $@"<SxArtboard DefaultWidth=""{_defaultWidth}""
+        // block. The numbers use invariant double formatting, so 960 prints as 960 and 12.5 prints
+        // as 12.5 whatever the current culture.
+        _currentCode = FormattableString.Invariant($@"<SxArtboard DefaultWidth=""{_defaultWidth}""
             DefaultHeight=""{_defaultHeight}""
             MinWidth=""{_minWidth}""
             MinHeight=""{_minHeight}""
@@ -771,7 +771,7 @@ public class ArtboardPage : ComponentBase
     {{
         // e.Width, e.Height, e.Left, e.Top
     }}
-}}";
+}}");
 
         // Reads no field, so the frame's inline size stays 960px by 576px whatever the panel sets.
         _htmlSnippet = @"<!-- SxArtboard 渲染结构 -->

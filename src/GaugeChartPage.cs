@@ -550,11 +550,11 @@ namespace BrinoRex.Workbench.Pages
             // fixed order, so the markup lists only what the user changed.
             var sb = new List<string>();
             // Doubles are compared with a 0.01 tolerance instead of exact equality. A value of
-            // 50.005 counts as the default and is left out, while 50.02 is emitted. Interpolation
-            // formats the number with the current culture.
-            if (Math.Abs(_value - 50) > 0.01) sb.Add($"Value=\"{_value}\"");
-            if (Math.Abs(_min) > 0.01) sb.Add($"Min=\"{_min}\"");
-            if (Math.Abs(_max - 100) > 0.01) sb.Add($"Max=\"{_max}\"");
+            // 50.005 counts as the default and is left out, while 50.02 is emitted. The numbers
+            // are written in the invariant culture, so the decimal separator is always a dot.
+            if (Math.Abs(_value - 50) > 0.01) sb.Add(FormattableString.Invariant($"Value=\"{_value}\""));
+            if (Math.Abs(_min) > 0.01) sb.Add(FormattableString.Invariant($"Min=\"{_min}\""));
+            if (Math.Abs(_max - 100) > 0.01) sb.Add(FormattableString.Invariant($"Max=\"{_max}\""));
             if (_startAngle != 225) sb.Add($"StartAngle=\"{_startAngle}\"");
             if (_endAngle != -45) sb.Add($"EndAngle=\"{_endAngle}\"");
             if (_splitNumber != 10) sb.Add($"SplitNumber=\"{_splitNumber}\"");

@@ -262,9 +262,9 @@ namespace BrinoRex.Workbench.Pages
         /// </summary>
         private void UpdateSnippets()
         {
-            string valStr = _value.HasValue ? $" Value=\"{_value}\"" : " Value=\"@null\"";
-            string minStr = _min != 0 ? $" Min=\"{_min}\"" : "";
-            string maxStr = _max != 100 ? $" Max=\"{_max}\"" : "";
+            string valStr = _value.HasValue ? FormattableString.Invariant($" Value=\"{_value}\"") : " Value=\"@null\"";
+            string minStr = _min != 0 ? FormattableString.Invariant($" Min=\"{_min}\"") : "";
+            string maxStr = _max != 100 ? FormattableString.Invariant($" Max=\"{_max}\"") : "";
             string showStr = _showValue ? " ShowValue=\"true\"" : "";
             string pausedStr = _paused ? " Paused=\"true\"" : "";
             // Written as an enum member expression so the snippet reads as C# in Razor, for

@@ -464,7 +464,7 @@ public class SxInfiniteListPage : ComponentBase
     {
         _htmlSnippet = _htmlBasicCode;
         _configSnippet = "No additional config preview.";
-        string text = ((_itemHeight != 3f) ? $" ItemHeight=\"{_itemHeight}\"" : "");
+        string text = ((_itemHeight != 3f) ? FormattableString.Invariant($" ItemHeight=\"{_itemHeight}\"") : "");
         string text2 = ((_overscanCount != 5) ? $" OverscanCount=\"{_overscanCount}\"" : "");
         string text3 = (_loading ? " Loading=\"true\"" : "");
         string text4 = (string.IsNullOrEmpty(_id) ? "" : (" Id=\"" + _id + "\""));

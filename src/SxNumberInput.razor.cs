@@ -456,7 +456,7 @@ public class NumberInputPage : ComponentBase
         // Min, Max and Step are always written, on a second line indented by four spaces. With a
         // label of Price, Min 0, Max 100, Step 1 and no other settings, the result is the tag with
         // Label="Price", then a line break, then Min="0" Max="100" Step="1" />.
-        _currentCode = $"<SxNumberInput TValue=\"double\" @bind-Value=\"_value\"{lStr}{pStr}{apStr}{shStr}{hStr}{cStr}{bStr}\n    Min=\"{_min}\" Max=\"{_max}\" Step=\"{_step}\"{dStr}{rStr}{sStr}{idStr}{clStr}{stStr}{tStr} />";
+        _currentCode = FormattableString.Invariant($"<SxNumberInput TValue=\"double\" @bind-Value=\"_value\"{lStr}{pStr}{apStr}{shStr}{hStr}{cStr}{bStr}\n    Min=\"{_min}\" Max=\"{_max}\" Step=\"{_step}\"{dStr}{rStr}{sStr}{idStr}{clStr}{stStr}{tStr} />");
 
         // Set to fixed text every time, whatever the fields hold.
         _htmlSnippet = "<!-- HTML preview not available for SxNumberInput -->";

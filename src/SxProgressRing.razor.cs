@@ -272,9 +272,9 @@ public class ProgressRingPage : Microsoft.AspNetCore.Components.ComponentBase
     /// </summary>
     private void UpdateSnippets()
     {
-        string valAttr = _value.HasValue ? $" Value=\"{_value}\"" : " Value=\"@null\"";
-        string minAttr = _min != 0 ? $" Min=\"{_min}\"" : "";
-        string maxAttr = _max != 100 ? $" Max=\"{_max}\"" : "";
+        string valAttr = _value.HasValue ? FormattableString.Invariant($" Value=\"{_value}\"") : " Value=\"@null\"";
+        string minAttr = _min != 0 ? FormattableString.Invariant($" Min=\"{_min}\"") : "";
+        string maxAttr = _max != 100 ? FormattableString.Invariant($" Max=\"{_max}\"") : "";
         string pausedAttr = _paused ? " Paused=\"true\"" : "";
         string idAttr = string.IsNullOrEmpty(_id) ? "" : " Id=\"" + _id + "\"";
         string classAttr = string.IsNullOrEmpty(_class) ? "" : " Class=\"" + _class + "\"";
