@@ -249,10 +249,10 @@ public class CalendarPage : ComponentBase
         
         string disabledStr = _disabled ? " Disabled=\"true\"" : "";
         string readonlyStr = _readonly ? " ReadOnly=\"true\"" : "";
-        // Uses the same yyyy-MM-dd pattern as the inspector, so a value copied from the snippet
-        // parses back through ParseDate.
-        string minStr = _min.HasValue ? $" Min=\"{_min:yyyy-MM-dd}\"" : "";
-        string maxStr = _max.HasValue ? $" Max=\"{_max:yyyy-MM-dd}\"" : "";
+        // A DateTime parameter takes a C# expression, so the date is written as a DateTime
+        // constructor call holding its year, month and day.
+        string minStr = _min.HasValue ? $" Min=\"@(new DateTime({_min.Value.Year}, {_min.Value.Month}, {_min.Value.Day}))\"" : "";
+        string maxStr = _max.HasValue ? $" Max=\"@(new DateTime({_max.Value.Year}, {_max.Value.Month}, {_max.Value.Day}))\"" : "";
         // Text goes in exactly as typed; an empty string and null both drop the attribute.
         string idStr = string.IsNullOrEmpty(_id) ? "" : " Id=\"" + _id + "\"";
         string classStr = string.IsNullOrEmpty(_class) ? "" : " Class=\"" + _class + "\"";

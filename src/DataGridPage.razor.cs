@@ -417,12 +417,12 @@ public class DataGridPage : ComponentBase
     private void UpdateSnippets()
     {
         // Interpolated values go through ToString, so booleans print as "True" or "False" and
-        // enums print by member name, for example RowSize="Small".
+        // enums print with their type name, for example RowSize="DataGridRowSize.Small".
         _currentCode = $"<SxDataGrid TGridItem=\"Person\"\n" +
                        $"            Items=\"people.AsQueryable()\"\n" +
                        $"            ShowHover=\"{_showHover}\"\n" +
-                       $"            RowSize=\"{_rowSize}\"\n" +
-                       $"            GenerateHeader=\"{_generateHeader}\"\n" +
+                       $"            RowSize=\"DataGridRowSize.{_rowSize}\"\n" +
+                       $"            GenerateHeader=\"GenerateHeaderOption.{_generateHeader}\"\n" +
                        $"            Virtualize=\"{_virtualize}\"\n" +
                        $"            ResizableColumns=\"{_resizableColumns}\">\n" +
                        $"    <SxPropertyColumn TGridItem=\"Person\" TProp=\"string\" Property=\"@(p => p.Name)\" Title=\"姓名\" Sortable=\"true\" />\n" +

@@ -243,15 +243,16 @@ namespace BrinoRex.Workbench.Pages
         _htmlSnippet = "";
         _configSnippet = "No additional config preview.";
         var nameAttr = string.IsNullOrEmpty(_name) ? "" : $" Name=\"{_name}\"";
-        var sizeAttr = $" Size=\"{_size}\"";
-        var styleAttr = $" EmojiStyle=\"{_styleEnum}\"";
+        var sizeAttr = $" Size=\"EmojiSize.{_size}\"";
+        var styleAttr = $" EmojiStyle=\"EmojiStyle.{_styleEnum}\"";
         var idAttr = string.IsNullOrEmpty(_id) ? "" : $" Id=\"{_id}\"";
         var classAttr = string.IsNullOrEmpty(_class) ? "" : $" Class=\"{_class}\"";
         var styleHtmlAttr = string.IsNullOrEmpty(_style) ? "" : $" Style=\"{_style}\"";
         var titleAttr = string.IsNullOrEmpty(_title) ? "" : $" Title=\"{_title}\"";
         // Example: with Name "Smile", Size32, style Color and Class "big", with the rest empty,
-        // the result is <SxEmoji Name="Smile" Size="Size32" EmojiStyle="Color" Class="big" />. If
-        // Name is cleared, the Name attribute disappears but Size and EmojiStyle remain.
+        // the result is <SxEmoji Name="Smile" Size="EmojiSize.Size32" EmojiStyle="EmojiStyle.Color"
+        // Class="big" />. If Name is cleared, the Name attribute disappears but Size and EmojiStyle
+        // remain.
         _currentCode = $"<SxEmoji{nameAttr}{sizeAttr}{styleAttr}{idAttr}{classAttr}{styleHtmlAttr}{titleAttr} />";
     }
 #nullable disable

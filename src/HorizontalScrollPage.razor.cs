@@ -220,8 +220,8 @@ public partial class HorizontalScrollPage : ComponentBase
         // For example, speed 800, easing Linear, view Default and id "a" give <SxHorizontalScroll
         // Speed="800" Id="a">.
         string speedStr = _speed != 600 ? $" Speed=\"{_speed}\"" : "";
-        string easingStr = _easing != ScrollEasing.Linear ? $" Easing=\"{_easing}\"" : "";
-        string viewStr = _view != HorizontalScrollView.Default ? $" View=\"{_view}\"" : "";
+        string easingStr = _easing != ScrollEasing.Linear ? $" Easing=\"ScrollEasing.{_easing}\"" : "";
+        string viewStr = _view != HorizontalScrollView.Default ? $" View=\"HorizontalScrollView.{_view}\"" : "";
         string hideStr = _flippersHiddenFromAtia ? " FlippersHiddenFromAtia=\"true\"" : "";
         string idStr = string.IsNullOrEmpty(_id) ? "" : $" Id=\"{_id}\"";
         string classStr = string.IsNullOrEmpty(_class) ? "" : $" Class=\"{_class}\"";

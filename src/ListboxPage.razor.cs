@@ -262,7 +262,7 @@ public class ListboxPage : ComponentBase
         // value is empty or the default. With the starting fields, only Label, Height="200px" and
         // Width="280px" appear, because Appearance is Outline and both toggles are false.
         string labelStr = string.IsNullOrEmpty(_label) ? "" : $" Label=\"{_label}\"";
-        string appearanceStr = _appearance != SxInputAppearance.Outline ? $" Appearance=\"{_appearance}\"" : "";
+        string appearanceStr = _appearance != SxInputAppearance.Outline ? $" Appearance=\"SxInputAppearance.{_appearance}\"" : "";
         string multipleStr = _multiple ? " Multiple=\"true\"" : "";
         string disabledStr = _disabled ? " Disabled=\"true\"" : "";
         string heightStr = string.IsNullOrEmpty(_height) ? "" : $" Height=\"{_height}\"";

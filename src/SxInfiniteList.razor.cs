@@ -287,7 +287,7 @@ namespace BrinoRex.Workbench.Pages
 
             // Values equal to the defaults are left out, so a height of 4 gives ` ItemHeight="4"`
             // while an overscan of 5 gives an empty string.
-            string h = _itemHeight != 3f ? $" ItemHeight=\"{_itemHeight}\"" : "";
+            string h = _itemHeight != 3f ? FormattableString.Invariant($" ItemHeight=\"{_itemHeight}\"") : "";
             string o = _overscanCount != 5 ? $" OverscanCount=\"{_overscanCount}\"" : "";
             string l = _loading ? " Loading=\"true\"" : "";
 

@@ -346,7 +346,7 @@ namespace BrinoRex.Workbench.Pages
                 return "";
             }
 
-            return string.Join(", ", values.Select(v => v.ToString("0.#")));
+            return string.Join(", ", values.Select(v => v.ToString(System.Globalization.CultureInfo.InvariantCulture)));
         }
     }
 }

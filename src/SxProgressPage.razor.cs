@@ -222,9 +222,9 @@ public class SxProgressPage : ComponentBase
 
     private void UpdateSnippets()
     {
-        string valAttr = _value.HasValue ? $" Value=\"{_value}\"" : " Value=\"@null\"";
-        string minAttr = _min != 0 ? $" Min=\"{_min}\"" : "";
-        string maxAttr = _max != 100 ? $" Max=\"{_max}\"" : "";
+        string valAttr = _value.HasValue ? FormattableString.Invariant($" Value=\"{_value}\"") : " Value=\"@null\"";
+        string minAttr = _min != 0 ? FormattableString.Invariant($" Min=\"{_min}\"") : "";
+        string maxAttr = _max != 100 ? FormattableString.Invariant($" Max=\"{_max}\"") : "";
         string showVal = _showValue ? " ShowValue=\"true\"" : "";
         string pausedAttr = _paused ? " Paused=\"true\"" : "";
         string sizeAttr = _size != ControlSize.Medium ? $" Size=\"ControlSize.{_size}\"" : "";

@@ -206,10 +206,10 @@ public class SxProgressRingPage : ComponentBase
     private void UpdateSnippets()
     {
         var attrs = new List<string>();
-        string valStr = _value.HasValue ? $" Value=\"{_value}\"" : " Value=\"@null\"";
+        string valStr = _value.HasValue ? FormattableString.Invariant($" Value=\"{_value}\"") : " Value=\"@null\"";
         attrs.Add(valStr);
-        if (_min != 0) attrs.Add($" Min=\"{_min}\"");
-        if (_max != 100) attrs.Add($" Max=\"{_max}\"");
+        if (_min != 0) attrs.Add(FormattableString.Invariant($" Min=\"{_min}\""));
+        if (_max != 100) attrs.Add(FormattableString.Invariant($" Max=\"{_max}\""));
         if (_paused) attrs.Add(" Paused=\"true\"");
         
         // Inherited
