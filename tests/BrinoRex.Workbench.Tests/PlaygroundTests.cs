@@ -1,6 +1,7 @@
 /*
  * Tests of the component playground family: the inspector of a real page drives its preview and
  * code, the date and list editors hand back the values pages read and an empty number box nothing,
+ * the code snippet page keeps its starting code's quotes inside the attribute,
  * the docs tab shows a component's doc, tabs switch (and a disabled tab set stays put), the
  * workbench panel's buttons change its state, and a disabled button raises nothing.
  */
@@ -53,6 +54,13 @@ public class PlaygroundTests : WorkbenchContext
         var overflow = Render<OverflowPage>();
         overflow.Find("input[type=text][data-prop-id=items]").Change("a, b,,c");
         Assert.Equal(["a", "b", "c"], overflow.FindAll(".sx-playground-preview .sx-overflow-item").Select(b => b.TextContent.Trim()));
+    }
+
+    [Fact]
+    public void CodeSnippetCodeKeepsItsQuotesInsideTheAttribute()
+    {
+        var cut = Render<CodeSnippetPage>();
+        Assert.Contains("Code=\"Console.WriteLine(&quot;Hello BrinoRex&quot;);\"", cut.Find(".sx-playground-code").TextContent);
     }
 
     [Fact]
