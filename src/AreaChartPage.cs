@@ -334,7 +334,7 @@ public class AreaChartPage : ComponentBase
         if (_showSymbol) attrs.Add("ShowSymbol=\"true\"");
         // The 0.01 tolerance ignores tiny drift: 0.705 is left out, while 0.75 gives
         // AreaOpacity="0.75".
-        if (Math.Abs(_areaOpacity - 0.7) > 0.01) attrs.Add($"AreaOpacity=\"{_areaOpacity}\"");
+        if (Math.Abs(_areaOpacity - 0.7) > 0.01) attrs.Add(FormattableString.Invariant($"AreaOpacity=\"{_areaOpacity}\""));
         if (!string.IsNullOrEmpty(_id)) attrs.Add($"Id=\"{_id}\"");
         if (!string.IsNullOrEmpty(_class)) attrs.Add($"Class=\"{_class}\"");
         if (!string.IsNullOrEmpty(_style)) attrs.Add($"Style=\"{_style}\"");

@@ -739,8 +739,8 @@ public class DrawerPage : ComponentBase
         // correctly spaced tag with no stray blanks for omitted attributes.
         var isOpenAttr = _isOpen ? " IsOpen=\"true\"" : "";
         var headerAttr = string.IsNullOrEmpty(_headerText) ? "" : $" HeaderText=\"{_headerText}\"";
-        // Position is always emitted as the bare enum name, including the default Right.
-        var posAttr = $" Position=\"{_position}\"";
+        // Position is always emitted with its enum type, including the default Right.
+        var posAttr = $" Position=\"DrawerPlacement.{_position}\"";
         var widthAttr = string.IsNullOrEmpty(_width) ? "" : $" Width=\"{_width}\"";
         var heightAttr = string.IsNullOrEmpty(_height) ? "" : $" Height=\"{_height}\"";
         var padAttr = string.IsNullOrEmpty(_bodyPadding) ? "" : $" BodyPadding=\"{_bodyPadding}\"";

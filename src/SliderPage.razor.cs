@@ -392,13 +392,12 @@ public class SliderPage : ComponentBase
         
         // Each attribute is emitted only when it differs from its default, and Value is always
         // emitted. For example, Min 0, Max 50, Step 5 and Value 20 give the fragment Max="50"
-        // Step="5" Value="20". The numbers are formatted by string interpolation, which uses the
-        // current culture.
-        string minStr = _min != 0 ? $" Min=\"{_min}\"" : "";
-        string maxStr = _max != 100 ? $" Max=\"{_max}\"" : "";
-        string stepStr = _step != 1 ? $" Step=\"{_step}\"" : "";
-        string valStr = $" Value=\"{_value}\"";
-        string oriStr = _orientation != Orientation.Horizontal ? $" Orientation=\"{_orientation}\"" : "";
+        // Step="5" Value="20". The numbers are formatted in the invariant culture.
+        string minStr = _min != 0 ? FormattableString.Invariant($" Min=\"{_min}\"") : "";
+        string maxStr = _max != 100 ? FormattableString.Invariant($" Max=\"{_max}\"") : "";
+        string stepStr = _step != 1 ? FormattableString.Invariant($" Step=\"{_step}\"") : "";
+        string valStr = FormattableString.Invariant($" Value=\"{_value}\"");
+        string oriStr = _orientation != Orientation.Horizontal ? $" Orientation=\"Orientation.{_orientation}\"" : "";
         // Empty strings are left out. Any non-empty text is inserted between quotes exactly as
         // typed.
         string ariaStr = string.IsNullOrEmpty(_ariaLabel) ? "" : $" AriaLabel=\"{_ariaLabel}\"";

@@ -355,7 +355,7 @@ namespace BrinoRex.Workbench.Pages
             _htmlSnippet = _htmlBasicCode;
             _configSnippet = "No additional config preview.";
             var v = string.IsNullOrEmpty(_label) ? "" : $" Label=\"{_label}\"";
-            var a = _appearance != ButtonAppearance.Neutral ? $" Appearance=\"{_appearance}\"" : "";
+            var a = _appearance != ButtonAppearance.Neutral ? $" Appearance=\"ButtonAppearance.{_appearance}\"" : "";
             var d = _disabled ? " Disabled=\"true\"" : "";
             var val = _value ? " Value=\"true\"" : "";
             var al = string.IsNullOrEmpty(_ariaLabel) ? "" : $" AriaLabel=\"{_ariaLabel}\"";
