@@ -558,7 +558,7 @@ public class DrawerPage : ComponentBase
                 footer.AddComponentParameter(158, "Fluid", true);
                 // Closes the drawer by clearing _isOpen; the page re-renders because the
                 // callback's receiver is this component.
-                footer.AddComponentParameter(159, "OnClick", EventCallback.Factory.Create<MouseEventArgs>(this, () => { _isOpen = false; }));
+                footer.AddComponentParameter(159, "OnClick", EventCallback.Factory.Create<MouseEventArgs>(this, () => { _isOpen = false; UpdateSnippets(); }));
                 footer.AddAttribute(160, "ChildContent", (RenderFragment)(text =>
                 {
                     text.AddMarkupContent(161, "完成");
@@ -739,8 +739,8 @@ public class DrawerPage : ComponentBase
         // correctly spaced tag with no stray blanks for omitted attributes.
         var isOpenAttr = _isOpen ? " IsOpen=\"true\"" : "";
         var headerAttr = string.IsNullOrEmpty(_headerText) ? "" : $" HeaderText=\"{_headerText}\"";
-        // Position is always emitted as the bare enum name, including the default Right.
-        var posAttr = $" Position=\"{_position}\"";
+        // Position is always emitted with its enum type, including the default Right.
+        var posAttr = $" Position=\"DrawerPlacement.{_position}\"";
         var widthAttr = string.IsNullOrEmpty(_width) ? "" : $" Width=\"{_width}\"";
         var heightAttr = string.IsNullOrEmpty(_height) ? "" : $" Height=\"{_height}\"";
         var padAttr = string.IsNullOrEmpty(_bodyPadding) ? "" : $" BodyPadding=\"{_bodyPadding}\"";

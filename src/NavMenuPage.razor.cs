@@ -373,8 +373,8 @@ namespace BrinoRex.Workbench.Pages
                 }
             };
             // Fills the snippet fields from the starting values. With the defaults, the generated
-            // tag begins <SxNavMenu Orientation="Vertical" Collapsible="true" Expanded="true"
-            // Width="240" ShowIndentLine="true">.
+            // tag begins <SxNavMenu Orientation="Orientation.Vertical" Collapsible="true"
+            // Expanded="true" Width="240" ShowIndentLine="true">.
             UpdateSnippets();
         }
 
@@ -587,12 +587,12 @@ namespace BrinoRex.Workbench.Pages
         /// <summary>
         /// Receives ExpandedChanged from the live menu. A toggle made in the preview lands in
         /// _expanded and is passed back as the Expanded parameter on the next render, which keeps
-        /// the two in step. The snippets are not rebuilt here, so the code view picks up the change
-        /// on the next HandleUpdate.
+        /// the two in step. The snippets are rebuilt, so the code view follows the change too.
         /// </summary>
         private Task HandleMenuExpandedChanged(bool value)
         {
             _expanded = value;
+            UpdateSnippets();
             return Task.CompletedTask;
         }
 
@@ -602,6 +602,7 @@ namespace BrinoRex.Workbench.Pages
         private Task HandleGroupExpandedChanged(bool value)
         {
             _groupExpanded = value;
+            UpdateSnippets();
             return Task.CompletedTask;
         }
 
@@ -612,6 +613,7 @@ namespace BrinoRex.Workbench.Pages
         private Task HandleGroupSelectedChanged(bool value)
         {
             _groupSelected = value;
+            UpdateSnippets();
             return Task.CompletedTask;
         }
 
@@ -622,6 +624,7 @@ namespace BrinoRex.Workbench.Pages
         private Task HandleLinkSelectedChanged(bool value)
         {
             _linkSelected = value;
+            UpdateSnippets();
             return Task.CompletedTask;
         }
 
@@ -976,7 +979,7 @@ namespace BrinoRex.Workbench.Pages
         {
             // Orientation is always written. Boolean settings are written only when true, so a
             // false flag simply has no attribute.
-            var menuAttrs = new List<string> { $"Orientation=\"{_orientation}\"" };
+            var menuAttrs = new List<string> { $"Orientation=\"Orientation.{_orientation}\"" };
             if (_collapsible) menuAttrs.Add("Collapsible=\"true\"");
             if (_collapsed) menuAttrs.Add("Collapsed=\"true\"");
             if (_expanded) menuAttrs.Add("Expanded=\"true\"");

@@ -192,10 +192,10 @@ public class SxComboboxPage : ComponentBase
         builder.AddComponentParameter(18, "Title", _title);
         builder.AddComponentParameter(19, "Value", _value);
         builder.AddComponentParameter(20, "ValueChanged",
-            EventCallback.Factory.Create<string>(this, new Action<string>(value => _value = value)));
+            EventCallback.Factory.Create<string>(this, new Action<string>(value => { _value = value; UpdateSnippets(); })));
         builder.AddComponentParameter(21, "Open", _open);
         builder.AddComponentParameter(22, "OpenChanged",
-            EventCallback.Factory.Create<bool>(this, new Action<bool>(value => _open = value)));
+            EventCallback.Factory.Create<bool>(this, new Action<bool>(value => { _open = value; UpdateSnippets(); })));
         builder.CloseComponent();
         builder.CloseElement();
     };
@@ -412,7 +412,7 @@ public class SxComboboxPage : ComponentBase
         string valStr = string.IsNullOrEmpty(_value) ? "" : $" Value=\"{_value}\"";
         string labelStr = string.IsNullOrEmpty(_label) ? "" : $" Label=\"{_label}\"";
         string phStr = string.IsNullOrEmpty(_placeholder) ? "" : $" Placeholder=\"{_placeholder}\"";
-        string appStr = $" Appearance=\"{_appearance}\"";
+        string appStr = $" Appearance=\"SxInputAppearance.{_appearance}\"";
         string disStr = _disabled ? " Disabled=\"true\"" : "";
         string roStr = _readOnly ? " ReadOnly=\"true\"" : "";
         string reqStr = _required ? " Required=\"true\"" : "";

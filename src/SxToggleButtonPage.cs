@@ -174,7 +174,7 @@ namespace BrinoRex.Workbench.Pages
             __builder.AddComponentParameter(49, "Style", _style);
             __builder.AddComponentParameter(50, "Title", _title);
             __builder.AddComponentParameter(51, "Value", _value);
-            __builder.AddComponentParameter(52, "ValueChanged", EventCallback.Factory.Create<bool>(this, value => { _value = value; }));
+            __builder.AddComponentParameter(52, "ValueChanged", EventCallback.Factory.Create<bool>(this, value => { _value = value; var item = _inspectorGroups.SelectMany(g => g.Properties).FirstOrDefault(p => p.Id == "value"); if (item != null) item.Value = value; UpdateSnippets(); }));
             __builder.CloseComponent();
             __builder.CloseElement();
         };
@@ -355,7 +355,7 @@ namespace BrinoRex.Workbench.Pages
             _htmlSnippet = _htmlBasicCode;
             _configSnippet = "No additional config preview.";
             var v = string.IsNullOrEmpty(_label) ? "" : $" Label=\"{_label}\"";
-            var a = _appearance != ButtonAppearance.Neutral ? $" Appearance=\"{_appearance}\"" : "";
+            var a = _appearance != ButtonAppearance.Neutral ? $" Appearance=\"ButtonAppearance.{_appearance}\"" : "";
             var d = _disabled ? " Disabled=\"true\"" : "";
             var val = _value ? " Value=\"true\"" : "";
             var al = string.IsNullOrEmpty(_ariaLabel) ? "" : $" AriaLabel=\"{_ariaLabel}\"";

@@ -406,9 +406,9 @@ public class TabsPage : ComponentBase
             artboard.AddComponentParameter(14, "HeaderSuffix", _showSuffix ? SuffixContent : null);
             artboard.AddComponentParameter(15, "ActiveTabId", _activeTabId);
             // Together with ActiveTabId this forms a two-way binding. Clicking a tab writes the
-            // new id back into the field, and the EventCallback re-render passes it in again, so
-            // the preview keeps the user's choice.
-            artboard.AddComponentParameter(16, "ActiveTabIdChanged", EventCallback.Factory.Create<string>(this, (string v) => { _activeTabId = v; }));
+            // new id back into the field and rebuilds the code, and the EventCallback re-render
+            // passes it in again, so the preview keeps the user's choice.
+            artboard.AddComponentParameter(16, "ActiveTabIdChanged", EventCallback.Factory.Create<string>(this, (string v) => { _activeTabId = v; UpdateSnippets(); }));
             artboard.AddComponentParameter(17, "ChildContent", (RenderFragment)(tabs =>
             {
                 // The ids tab1 to tab3 line up with the default _activeTabId. withContent is
@@ -825,11 +825,12 @@ public class TabsPage : ComponentBase
         _htmlSnippet = "<!-- HTML preview not available for SxTabs -->";
         _configSnippet = "No additional config preview.";
 
-        // Enum values format as their member names. For example, Vertical gives the text
-        // Orientation="Vertical" with a leading space, while Horizontal gives an empty string.
-        var oStr = _orientation != SxTabsOrientation.Horizontal ? $" Orientation=\"{_orientation}\"" : "";
-        var aStr = _appearance != TabsAppearance.Standard ? $" Appearance=\"{_appearance}\"" : "";
-        var alnStr = _alignment != TabsAlignment.Start ? $" Alignment=\"{_alignment}\"" : "";
+        // Enum values are written with their type name. For example, Vertical gives the text
+        // Orientation="SxTabsOrientation.Vertical" with a leading space, while Horizontal gives an
+        // empty string.
+        var oStr = _orientation != SxTabsOrientation.Horizontal ? $" Orientation=\"SxTabsOrientation.{_orientation}\"" : "";
+        var aStr = _appearance != TabsAppearance.Standard ? $" Appearance=\"TabsAppearance.{_appearance}\"" : "";
+        var alnStr = _alignment != TabsAlignment.Start ? $" Alignment=\"TabsAlignment.{_alignment}\"" : "";
         var tidStr = !string.IsNullOrEmpty(_activeTabId) ? $" ActiveTabId=\"{_activeTabId}\"" : "";
         var iStr = !_activeIndicator ? $" ActiveIndicator=\"false\"" : "";
         var vkhStr = _verticalKeepHorizontal ? $" VerticalKeepHorizontal=\"true\"" : "";
@@ -864,9 +865,9 @@ public class TabsPage : ComponentBase
                          $"<SxTabPanel Id=\"tab2\" Label=\"安全设置\">内容</SxTabPanel>";
 
         // Example: with Vertical orientation, the default "tab1" and only the prefix slot on, the
-        // result is <SxTabs Orientation="Vertical" ActiveTabId="tab1">, then the HeaderPrefix
-        // block, then a ChildContent element holding both panels at eight spaces, and finally
-        // </SxTabs>.
+        // result is <SxTabs Orientation="SxTabsOrientation.Vertical" ActiveTabId="tab1">, then the
+        // HeaderPrefix block, then a ChildContent element holding both panels at eight spaces, and
+        // finally </SxTabs>.
         _currentCode = $"<SxTabs{oStr}{aStr}{alnStr}{tidStr}{iStr}{vkhStr}{cStr}{adStr}{disStr}{idStr}{classStr}{styleStr}{titleStr}>{pre}{suf}{cStart}\n{panelIndent}{panelBlock}{cEnd}\n</SxTabs>";
     }
 }

@@ -304,9 +304,8 @@ namespace BrinoRex.Workbench.Pages
                 __builder2.AddComponentParameter(44, "Title", _title);
                 __builder2.AddComponentParameter(45, "Value", _value);
                 // Two-way binding: a click in the preview writes the new checked state into _value
-                // and re-renders this page. UpdateSnippets isn't called here, so the code text
-                // keeps its previous Value until the next panel edit.
-                __builder2.AddComponentParameter(46, "ValueChanged", EventCallback.Factory.Create<bool>(this, __value => { _value = __value; }));
+                // and the panel's value item, rebuilds the code text and re-renders this page.
+                __builder2.AddComponentParameter(46, "ValueChanged", EventCallback.Factory.Create<bool>(this, __value => { _value = __value; _inspectorGroups.SelectMany(g => g.Properties).First(p => p.Id == "value").Value = __value; UpdateSnippets(); }));
                 __builder2.CloseComponent();
             }));
             __builder.CloseComponent();
@@ -478,17 +477,17 @@ namespace BrinoRex.Workbench.Pages
 
             // An empty label omits Label entirely rather than writing an empty attribute.
             var labelStr = string.IsNullOrEmpty(_label) ? "" : $" Label=\"{_label}\"";
-            // Enums print by name, e.g. Outline gives Appearance="Outline", matching the names the
-            // panel offers.
-            var appearanceStr = _appearance != ButtonAppearance.Neutral ? $" Appearance=\"{_appearance}\"" : "";
-            var shapeStr = _shape != ButtonShape.Rounded ? $" Shape=\"{_shape}\"" : "";
-            var sizeStr = _size != ControlSize.Medium ? $" Size=\"{_size}\"" : "";
+            // Enums print with their type name, e.g. Outline gives
+            // Appearance="ButtonAppearance.Outline".
+            var appearanceStr = _appearance != ButtonAppearance.Neutral ? $" Appearance=\"ButtonAppearance.{_appearance}\"" : "";
+            var shapeStr = _shape != ButtonShape.Rounded ? $" Shape=\"ButtonShape.{_shape}\"" : "";
+            var sizeStr = _size != ControlSize.Medium ? $" Size=\"ControlSize.{_size}\"" : "";
             var disabledStr = _disabled ? " Disabled=\"true\"" : "";
             var valStr = _value ? " Value=\"true\"" : "";
             var fluidStr = _fluid ? " Fluid=\"true\"" : "";
             var iconStartStr = string.IsNullOrEmpty(_iconStart) ? "" : $" IconStart=\"{_iconStart}\"";
             var iconEndStr = string.IsNullOrEmpty(_iconEnd) ? "" : $" IconEnd=\"{_iconEnd}\"";
-            var iconStyleStr = _iconStyle != IconStyle.Regular ? $" IconStyle=\"{_iconStyle}\"" : "";
+            var iconStyleStr = _iconStyle != IconStyle.Regular ? $" IconStyle=\"IconStyle.{_iconStyle}\"" : "";
             var iconOnlyStr = _iconOnly ? " IconOnly=\"true\"" : "";
             var ariaStr = string.IsNullOrEmpty(_ariaLabel) ? "" : $" AriaLabel=\"{_ariaLabel}\"";
             var accessKeyStr = string.IsNullOrEmpty(_accessKey) ? "" : $" AccessKey=\"{_accessKey}\"";

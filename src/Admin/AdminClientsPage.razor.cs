@@ -91,7 +91,10 @@ public partial class AdminClientsPage : ComponentBase, IDisposable
     private async void OnContextChanged()
     {
         _selectedServer = ContextService.CurrentServer;
-        await LoadStatsAsync();
+        if (CurrentUser.IsAuthenticated && CurrentUser.Roles.Contains("admin"))
+        {
+            await LoadStatsAsync();
+        }
         await InvokeAsync(StateHasChanged);
     }
 
@@ -110,7 +113,7 @@ public partial class AdminClientsPage : ComponentBase, IDisposable
 
         _statsLoading = true;
         // Renders the progress rings before the fetch awaits.
-        StateHasChanged();
+        await InvokeAsync(StateHasChanged);
 
         try
         {
@@ -142,7 +145,7 @@ public partial class AdminClientsPage : ComponentBase, IDisposable
         {
             // Runs on both success and failure, so the rings never stay on.
             _statsLoading = false;
-            StateHasChanged();
+            await InvokeAsync(StateHasChanged);
         }
     }
 

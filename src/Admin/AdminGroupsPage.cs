@@ -308,7 +308,7 @@ public class AdminGroupsPage : ComponentBase, IDisposable
             RenderStatusCard(builder, 9, status =>
             {
                 status.OpenComponent<SxProgressRing>(0);
-                status.AddComponentParameter(1, "Size", "ControlSize.Large");
+                status.AddComponentParameter(1, "Size", ControlSize.Large);
                 status.CloseComponent();
                 RenderText(status, 2, TypographyVariant.Body1, "Loading groups...");
             });
@@ -707,7 +707,7 @@ public class AdminGroupsPage : ComponentBase, IDisposable
 
                 body.OpenComponent<SxSearch>(1);
                 body.AddComponentParameter(2, "Placeholder", "Search users...");
-                body.AddComponentParameter(3, "Immediate", "true");
+                body.AddComponentParameter(3, "Immediate", true);
                 body.AddComponentParameter(4, "Value", _userSearchText);
                 // Each change stores the text and awaits a server search. Because the
                 // EventCallback is bound to this page, Blazor re-renders it when the search
@@ -1196,7 +1196,7 @@ public class AdminGroupsPage : ComponentBase, IDisposable
         _error = null;
         // Rendering before the await lets the progress ring appear while the provider call is in
         // flight.
-        StateHasChanged();
+        await InvokeAsync(StateHasChanged);
 
         try
         {
@@ -1216,7 +1216,7 @@ public class AdminGroupsPage : ComponentBase, IDisposable
         finally
         {
             _loading = false;
-            StateHasChanged();
+            await InvokeAsync(StateHasChanged);
         }
     }
 
@@ -1399,7 +1399,7 @@ public class AdminGroupsPage : ComponentBase, IDisposable
             }
         }
 
-        StateHasChanged();
+        await InvokeAsync(StateHasChanged);
     }
 
     /// <summary>

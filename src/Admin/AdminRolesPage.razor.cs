@@ -82,7 +82,18 @@ public partial class AdminRolesPage : ComponentBase, IDisposable
     private async void OnContextChanged()
     {
         _selectedServer = ContextService.CurrentServer;
-        await LoadStatsAsync();
+        if (CurrentUser.IsAuthenticated && CurrentUser.Roles.Contains("admin"))
+        {
+            await LoadStatsAsync();
+        }
+        else
+        {
+            _totalRoles = 0;
+            _systemRoles = 0;
+            _compositeRoles = 0;
+            _customRoles = 0;
+            _statsLoading = false;
+        }
         await InvokeAsync(StateHasChanged);
     }
 
@@ -101,7 +112,7 @@ public partial class AdminRolesPage : ComponentBase, IDisposable
 
         // Rendering here shows the progress rings before the remote call is awaited.
         _statsLoading = true;
-        StateHasChanged();
+        await InvokeAsync(StateHasChanged);
 
         try
         {
@@ -127,7 +138,7 @@ public partial class AdminRolesPage : ComponentBase, IDisposable
         {
             // Clears loading on both success and failure, so the rings never stay visible.
             _statsLoading = false;
-            StateHasChanged();
+            await InvokeAsync(StateHasChanged);
         }
     }
 

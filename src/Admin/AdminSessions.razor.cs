@@ -253,7 +253,7 @@ public class AdminSessionsPage : ComponentBase, System.IDisposable
                                 if (_statsLoading)
                                 {
                                     stat.OpenComponent<SxProgressRing>(4);
-                                    stat.AddComponentParameter(5, "Size", "ControlSize.Small");
+                                    stat.AddComponentParameter(5, "Size", ControlSize.Small);
                                     stat.CloseComponent();
                                 }
                                 else
@@ -292,7 +292,7 @@ public class AdminSessionsPage : ComponentBase, System.IDisposable
                                 if (_statsLoading)
                                 {
                                     stat.OpenComponent<SxProgressRing>(4);
-                                    stat.AddComponentParameter(5, "Size", "ControlSize.Small");
+                                    stat.AddComponentParameter(5, "Size", ControlSize.Small);
                                     stat.CloseComponent();
                                 }
                                 else
@@ -330,7 +330,7 @@ public class AdminSessionsPage : ComponentBase, System.IDisposable
                                 if (_statsLoading)
                                 {
                                     stat.OpenComponent<SxProgressRing>(4);
-                                    stat.AddComponentParameter(5, "Size", "ControlSize.Small");
+                                    stat.AddComponentParameter(5, "Size", ControlSize.Small);
                                     stat.CloseComponent();
                                 }
                                 else
@@ -440,7 +440,7 @@ public class AdminSessionsPage : ComponentBase, System.IDisposable
                                 list.AddAttribute(7, "ChildContent", (RenderFragment)(loading =>
                                 {
                                     loading.OpenComponent<SxProgressRing>(0);
-                                    loading.AddComponentParameter(1, "Size", "ControlSize.Small");
+                                    loading.AddComponentParameter(1, "Size", ControlSize.Small);
                                     loading.CloseComponent();
                                     loading.OpenComponent<SxTypography>(2);
                                     loading.AddAttribute(3, "ChildContent", (RenderFragment)(text => text.AddContent(0, "Loading sessions...")));
@@ -458,7 +458,7 @@ public class AdminSessionsPage : ComponentBase, System.IDisposable
                             list.AddComponentParameter(9, "Items", FilteredSessions.AsQueryable());
                             list.AddComponentParameter(10, "ShowHover", true);
                             list.AddComponentParameter(11, "RowSize", DataGridRowSize.Medium);
-                            list.AddComponentParameter(12, "Sizing", "DataGridSizing.FillContainer");
+                            list.AddComponentParameter(12, "Sizing", DataGridSizing.FillContainer);
                             list.AddAttribute(13, "EmptyContent", (RenderFragment)(empty =>
                             {
                                 empty.OpenComponent<SxStack>(0);
@@ -747,35 +747,44 @@ public class AdminSessionsPage : ComponentBase, System.IDisposable
     /// <summary>
     /// Handles CurrentUser.Changed, so it is async void like the event's signature requires, and
     /// the caller does not await it. Gaining admin loads sessions; losing it drops the loaded list.
-    /// InvokeAsync routes the final StateHasChanged through the renderer's dispatcher because the
+    /// InvokeAsync routes the whole handler body through the renderer's dispatcher because the
     /// event may be raised from outside it.
     /// </summary>
     private async void OnUserChanged()
     {
-        if (CurrentUser.IsAuthenticated && CurrentUser.Roles.Contains("admin"))
+        await InvokeAsync(async () =>
         {
-            await LoadSessionsAsync();
-        }
-        else
-        {
-            // Only the list is replaced here and the counters keep their values. They sit inside
-            // the guarded content, which a non-admin no longer sees.
-            _sessions = new List<UserSessionRepresentation>();
-            _loading = false;
-            _statsLoading = false;
-        }
-        await InvokeAsync(StateHasChanged);
+            if (CurrentUser.IsAuthenticated && CurrentUser.Roles.Contains("admin"))
+            {
+                await LoadSessionsAsync();
+            }
+            else
+            {
+                // Only the list is replaced here and the counters keep their values. They sit inside
+                // the guarded content, which a non-admin no longer sees.
+                _sessions = new List<UserSessionRepresentation>();
+                _loading = false;
+                _statsLoading = false;
+            }
+            StateHasChanged();
+        });
     }
 
     /// <summary>
-    /// Handles ContextChanged. It picks up the new server for the selector and reloads from it; a
-    /// missing or non-Keycloak server ends with an empty list and zero counters.
+    /// Handles ContextChanged. It picks up the new server for the selector and, for an admin,
+    /// reloads from it; a missing or non-Keycloak server ends with an empty list and zero counters.
     /// </summary>
     private async void OnContextChanged()
     {
-        _selectedServer = ContextService.CurrentServer;
-        await LoadSessionsAsync();
-        await InvokeAsync(StateHasChanged);
+        await InvokeAsync(async () =>
+        {
+            _selectedServer = ContextService.CurrentServer;
+            if (CurrentUser.IsAuthenticated && CurrentUser.Roles.Contains("admin"))
+            {
+                await LoadSessionsAsync();
+            }
+            StateHasChanged();
+        });
     }
 
     /// <summary>

@@ -216,7 +216,7 @@ public class AdminUsersPage : ComponentBase, IDisposable
                 if (_statsLoading)
                 {
                     stack.OpenComponent<SxProgressRing>(4);
-                    stack.AddComponentParameter(5, "Size", "ControlSize.Small");
+                    stack.AddComponentParameter(5, "Size", ControlSize.Small);
                     stack.CloseComponent();
                 }
                 else
@@ -399,12 +399,15 @@ public class AdminUsersPage : ComponentBase, IDisposable
 
     /// <summary>
     /// Follows a server switch in the context service. It copies the new server into the selector's
-    /// value, reloads the counts for that server and rerenders.
+    /// value, reloads the counts for that server (for an admin only) and rerenders.
     /// </summary>
     private async void OnContextChanged()
     {
         _selectedServer = ContextService.CurrentServer;
-        await LoadStatsAsync();
+        if (CurrentUser.IsAuthenticated && CurrentUser.Roles.Contains("admin"))
+        {
+            await LoadStatsAsync();
+        }
         await InvokeAsync(StateHasChanged);
     }
 
@@ -426,7 +429,7 @@ public class AdminUsersPage : ComponentBase, IDisposable
         }
 
         _statsLoading = true;
-        StateHasChanged();
+        await InvokeAsync(StateHasChanged);
 
         try
         {
@@ -456,7 +459,7 @@ public class AdminUsersPage : ComponentBase, IDisposable
         finally
         {
             _statsLoading = false;
-            StateHasChanged();
+            await InvokeAsync(StateHasChanged);
         }
     }
 

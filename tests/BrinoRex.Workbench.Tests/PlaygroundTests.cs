@@ -1,6 +1,7 @@
 /*
  * Tests of the component playground family: the inspector of a real page drives its preview and
  * code, the date and list editors hand back the values pages read and an empty number box nothing,
+ * the code snippet page keeps its starting code's quotes inside the attribute,
  * the docs tab shows a component's doc, tabs switch (and a disabled tab set stays put), the
  * workbench panel's buttons change its state, and a disabled button raises nothing.
  */
@@ -48,11 +49,18 @@ public class PlaygroundTests : WorkbenchContext
     {
         var dates = Render<DateRangePickerPage>();
         dates.Find("input[type=datetime-local][data-prop-id=startValue]").Change("2024-05-06T07:08");
-        Assert.Contains("StartValue=\"2024-05-06\"", dates.Find(".sx-playground-code").TextContent);
+        Assert.Contains("StartValue=\"@(new DateTime(2024, 5, 6))\"", dates.Find(".sx-playground-code").TextContent);
 
         var overflow = Render<OverflowPage>();
         overflow.Find("input[type=text][data-prop-id=items]").Change("a, b,,c");
         Assert.Equal(["a", "b", "c"], overflow.FindAll(".sx-playground-preview .sx-overflow-item").Select(b => b.TextContent.Trim()));
+    }
+
+    [Fact]
+    public void CodeSnippetCodeKeepsItsQuotesInsideTheAttribute()
+    {
+        var cut = Render<CodeSnippetPage>();
+        Assert.Contains("Code=\"Console.WriteLine(&quot;Hello BrinoRex&quot;);\"", cut.Find(".sx-playground-code").TextContent);
     }
 
     [Fact]
