@@ -409,7 +409,7 @@ namespace BrinoRex.Workbench.Pages
             string idAttr = string.IsNullOrEmpty(_id) ? "" : $" Id=\"{_id}\"";
             string clsAttr = string.IsNullOrEmpty(_class) ? "" : $" Class=\"{_class}\"";
             string styAttr = string.IsNullOrEmpty(_style) ? "" : $" Style=\"{_style}\"";
-            string tttAttr = string.IsNullOrEmpty(_title) ? "" : $" Title=\"{_title}\"";
+            string titleAttr = string.IsNullOrEmpty(_title) ? "" : $" Title=\"{_title}\"";
             // Tests HasValue rather than zero, so a tab index of 0 is still written as
             // TabIndex="0".
             string tabAttr = _tabIndex.HasValue ? $" TabIndex=\"{_tabIndex}\"" : "";
@@ -418,7 +418,7 @@ namespace BrinoRex.Workbench.Pages
             // Attributes always appear in this fixed order. For example, label "A", _value true
             // and _tabIndex 3, with everything else empty or false, gives <SxCheckbox Label="A"
             // Value="true" TabIndex="3" />.
-            _currentCode = $"<SxCheckbox{labelAttr}{valueAttr}{indetAttr}{disAttr}{readAttr}{reqAttr}{nameAttr}{afAttr}{ariaAttr}{idAttr}{clsAttr}{styAttr}{tttAttr}{tabAttr}{accAttr} />";
+            _currentCode = $"<SxCheckbox{labelAttr}{valueAttr}{indetAttr}{disAttr}{readAttr}{reqAttr}{nameAttr}{afAttr}{ariaAttr}{idAttr}{clsAttr}{styAttr}{titleAttr}{tabAttr}{accAttr} />";
         }
     }
 }
