@@ -10,7 +10,7 @@ using BrinoRex.Core;
 namespace BrinoRex.Workbench.Pages;
 
 [Route("/settings")]
-public class SettingsPage2 : ComponentBase
+public class SettingsViewPage : ComponentBase
 {
     [Inject] private IBrinoRexLocalizer L { get; set; } = default!;
 
