@@ -833,18 +833,18 @@ public class ButtonPage : ComponentBase
         _htmlSnippet = $"<sx-button {string.Join(" ", parts)}></sx-button>";
 
         // Razor Snippet
-        string ifs = string.IsNullOrEmpty(_iconStart) ? "" : $" IconStart=\"{_iconStart}\"";
+        string iconStartAttr = string.IsNullOrEmpty(_iconStart) ? "" : $" IconStart=\"{_iconStart}\"";
         // Each Razor fragment starts with a space, so they can be concatenated directly. These
         // checks use IsNullOrEmpty rather than the whitespace test above. For example, an end icon
         // of " " is left out of the HTML snippet but written here as IconEnd=" ".
-        string iff = string.IsNullOrEmpty(_iconEnd) ? "" : $" IconEnd=\"{_iconEnd}\"";
+        string iconEndAttr = string.IsNullOrEmpty(_iconEnd) ? "" : $" IconEnd=\"{_iconEnd}\"";
         // IconStyle has no condition and is always written, even when it holds its default Regular
         // value.
-        string ifst = $" IconStyle=\"IconStyle.{_iconStyle}\"";
-        string fls = _fluid ? " Fluid=\"true\"" : "";
-        string lss = _loading ? " Loading=\"true\"" : "";
+        string iconStyleAttr = $" IconStyle=\"IconStyle.{_iconStyle}\"";
+        string fluidAttr = _fluid ? " Fluid=\"true\"" : "";
+        string loadingAttr = _loading ? " Loading=\"true\"" : "";
         string dis = _disabled ? " Disabled=\"true\"" : "";
-        string lut = string.IsNullOrEmpty(_loadingText) ? "" : $" LoadingText=\"{_loadingText}\"";
+        string loadingTextAttr = string.IsNullOrEmpty(_loadingText) ? "" : $" LoadingText=\"{_loadingText}\"";
         string hrefS = string.IsNullOrEmpty(_href) ? "" : $" Href=\"{_href}\"";
         string tgtS = string.IsNullOrEmpty(_target) ? "" : $" Target=\"{_target}\"";
         string arlS = string.IsNullOrEmpty(_ariaLabel) ? "" : $" AriaLabel=\"{_ariaLabel}\"";
@@ -869,7 +869,7 @@ public class ButtonPage : ComponentBase
         _currentCode = $@"<SxButton Type=""SxButtonType.{_type}""
           Appearance=""ButtonAppearance.{_appearance}"" 
           Shape=""ButtonShape.{_shape}"" 
-          Size=""ControlSize.{_size}""{ifs}{iff}{ifst}{fls}{lss}{dis}{lut}{hrefS}{tgtS}{arlS}{valS}{actS}{idS}{clsS}{styS}{titS}{tabS}{acsS}{stpS}>
+          Size=""ControlSize.{_size}""{iconStartAttr}{iconEndAttr}{iconStyleAttr}{fluidAttr}{loadingAttr}{dis}{loadingTextAttr}{hrefS}{tgtS}{arlS}{valS}{actS}{idS}{clsS}{styS}{titS}{tabS}{acsS}{stpS}>
     {_text}
 </SxButton>";
     }

@@ -395,10 +395,10 @@ public class GridPage : ComponentBase
         var idAttr = string.IsNullOrEmpty(_id) ? "" : $" Id=\"{_id}\"";
         var clsAttr = string.IsNullOrEmpty(_class) ? "" : $" Class=\"{_class}\"";
         var styAttr = string.IsNullOrEmpty(_style) ? "" : $" Style=\"{_style}\"";
-        var tltAttr = string.IsNullOrEmpty(_title) ? "" : $" Title=\"{_title}\"";
+        var titleAttr = string.IsNullOrEmpty(_title) ? "" : $" Title=\"{_title}\"";
 
         // The attribute order is fixed, and the body is always one Xs 12 item whatever the live
         // preview contains; \n line breaks and four-space indents lay out the snippet.
-        _currentCode = $"<SxGrid{spacingAttr}{justifyAttr}{alignAttr}{idAttr}{clsAttr}{styAttr}{tltAttr}>\n    <SxGridItem Xs=\"12\">Item</SxGridItem>\n</SxGrid>";
+        _currentCode = $"<SxGrid{spacingAttr}{justifyAttr}{alignAttr}{idAttr}{clsAttr}{styAttr}{titleAttr}>\n    <SxGridItem Xs=\"12\">Item</SxGridItem>\n</SxGrid>";
     }
 }

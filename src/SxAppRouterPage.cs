@@ -322,11 +322,11 @@ ctx.AddMarkupContent(15, "支持堆栈式导航与页面状态保留的路由容
         _htmlSnippet = _htmlBasicCode;
         _configSnippet = "No additional config preview.";
         
-        string p1 = !string.IsNullOrEmpty(_id) ? " Id=\"" + _id + "\"" : "";
-        string p2 = !string.IsNullOrEmpty(_class) ? " Class=\"" + _class + "\"" : "";
-        string p3 = !string.IsNullOrEmpty(_style) ? " Style=\"" + _style + "\"" : "";
-        string p4 = !string.IsNullOrEmpty(_title) ? " Title=\"" + _title + "\"" : "";
+        string idAttr = !string.IsNullOrEmpty(_id) ? " Id=\"" + _id + "\"" : "";
+        string classAttr = !string.IsNullOrEmpty(_class) ? " Class=\"" + _class + "\"" : "";
+        string styleAttr = !string.IsNullOrEmpty(_style) ? " Style=\"" + _style + "\"" : "";
+        string titleAttr = !string.IsNullOrEmpty(_title) ? " Title=\"" + _title + "\"" : "";
         
-        _currentCode = $"<SxAppRouter CurrentView=\"@Body\"{p1}{p2}{p3}{p4} />";
+        _currentCode = $"<SxAppRouter CurrentView=\"@Body\"{idAttr}{classAttr}{styleAttr}{titleAttr} />";
     }
 }

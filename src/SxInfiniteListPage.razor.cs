@@ -464,13 +464,13 @@ public class SxInfiniteListPage : ComponentBase
     {
         _htmlSnippet = _htmlBasicCode;
         _configSnippet = "No additional config preview.";
-        string text = ((_itemHeight != 3f) ? FormattableString.Invariant($" ItemHeight=\"{_itemHeight}\"") : "");
-        string text2 = ((_overscanCount != 5) ? $" OverscanCount=\"{_overscanCount}\"" : "");
-        string text3 = (_loading ? " Loading=\"true\"" : "");
-        string text4 = (string.IsNullOrEmpty(_id) ? "" : (" Id=\"" + _id + "\""));
-        string text5 = (string.IsNullOrEmpty(_class) ? "" : (" Class=\"" + _class + "\""));
-        string text6 = (string.IsNullOrEmpty(_style) ? "" : (" Style=\"" + _style + "\""));
-        string text7 = (string.IsNullOrEmpty(_title) ? "" : (" Title=\"" + _title + "\""));
-        _currentCode = "<SxInfiniteList" + text + text2 + text3 + text4 + text5 + text6 + text7 + ">\n    <ItemContent Context=\"item\">@item</ItemContent>\n</SxInfiniteList>";
+        string itemHeightAttr = ((_itemHeight != 3f) ? FormattableString.Invariant($" ItemHeight=\"{_itemHeight}\"") : "");
+        string overscanAttr = ((_overscanCount != 5) ? $" OverscanCount=\"{_overscanCount}\"" : "");
+        string loadingAttr = (_loading ? " Loading=\"true\"" : "");
+        string idAttr = (string.IsNullOrEmpty(_id) ? "" : (" Id=\"" + _id + "\""));
+        string classAttr = (string.IsNullOrEmpty(_class) ? "" : (" Class=\"" + _class + "\""));
+        string styleAttr = (string.IsNullOrEmpty(_style) ? "" : (" Style=\"" + _style + "\""));
+        string titleAttr = (string.IsNullOrEmpty(_title) ? "" : (" Title=\"" + _title + "\""));
+        _currentCode = "<SxInfiniteList" + itemHeightAttr + overscanAttr + loadingAttr + idAttr + classAttr + styleAttr + titleAttr + ">\n    <ItemContent Context=\"item\">@item</ItemContent>\n</SxInfiniteList>";
     }
 }
