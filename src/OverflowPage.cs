@@ -157,14 +157,14 @@ public class OverflowPage : ComponentBase
             // optional overflow template and the four base attributes.
             __builder2.OpenComponent<Blazor.Components.SxOverflow<string>>(29);
             __builder2.AddAttribute(30, "Items", (IEnumerable<string>)_items);
-            __builder2.AddAttribute(31, "ItemTemplate", (RenderFragment<string>)GetItemTemplate());
+            __builder2.AddAttribute(31, "ItemTemplate", GetItemTemplate());
             // GetOverflowTemplate is called on every render, so turning _showOverflow off passes
             // null here on the next render.
-            __builder2.AddAttribute(32, "OverflowTemplate", (RenderFragment<IEnumerable<string>>)GetOverflowTemplate());
-            __builder2.AddAttribute(33, "Id", (string)_id);
-            __builder2.AddAttribute(34, "Class", (string)_class);
-            __builder2.AddAttribute(35, "Style", (string)_style);
-            __builder2.AddAttribute(36, "Title", (string)_title);
+            __builder2.AddAttribute(32, "OverflowTemplate", GetOverflowTemplate());
+            __builder2.AddAttribute(33, "Id", _id);
+            __builder2.AddAttribute(34, "Class", _class);
+            __builder2.AddAttribute(35, "Style", _style);
+            __builder2.AddAttribute(36, "Title", _title);
             __builder2.CloseComponent();
 
             __builder2.CloseElement();
@@ -221,7 +221,7 @@ public class OverflowPage : ComponentBase
     {
         __builder.OpenComponent<SxOverflow<string>>(56);
         __builder.AddAttribute(57, "Items", (IEnumerable<string>)_items);
-        __builder.AddAttribute(58, "ItemTemplate", (RenderFragment<string>)GetItemTemplate());
+        __builder.AddAttribute(58, "ItemTemplate", GetItemTemplate());
         __builder.CloseComponent();
     };
 
@@ -233,8 +233,8 @@ public class OverflowPage : ComponentBase
     {
         __builder.OpenComponent<SxOverflow<string>>(59);
         __builder.AddAttribute(60, "Items", (IEnumerable<string>)_items);
-        __builder.AddAttribute(61, "ItemTemplate", (RenderFragment<string>)GetItemTemplate());
-        __builder.AddAttribute(62, "OverflowTemplate", (RenderFragment<IEnumerable<string>>)GetCustomOverflowTemplate());
+        __builder.AddAttribute(61, "ItemTemplate", GetItemTemplate());
+        __builder.AddAttribute(62, "OverflowTemplate", GetCustomOverflowTemplate());
         __builder.CloseComponent();
     };
 

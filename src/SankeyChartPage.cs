@@ -236,12 +236,12 @@ public class SankeyChartPage : ComponentBase
             __builder2.OpenComponent<BrinoRex.Blazor.Components.SxSankeyChart>(30);
             // Empty strings become null, so the chart receives no value rather than an empty one;
             // Class and Title follow the same rule.
-            __builder2.AddComponentParameter(31, "Id", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<string>(string.IsNullOrEmpty(_id) ? null : ((string)_id)));
-            __builder2.AddComponentParameter(32, "Class", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<string>(string.IsNullOrEmpty(_class) ? null : ((string)_class)));
+            __builder2.AddComponentParameter(31, "Id", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<string>(string.IsNullOrEmpty(_id) ? null : _id));
+            __builder2.AddComponentParameter(32, "Class", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<string>(string.IsNullOrEmpty(_class) ? null : _class));
             // A fixed style makes the chart fill the artboard. The inspector's Style value appears
             // only in the generated snippet.
             __builder2.AddComponentParameter(33, "Style", "width: 100%; height: 100%;");
-            __builder2.AddComponentParameter(34, "Title", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<string>(string.IsNullOrEmpty(_title) ? null : ((string)_title)));
+            __builder2.AddComponentParameter(34, "Title", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<string>(string.IsNullOrEmpty(_title) ? null : _title));
             __builder2.AddComponentParameter(35, "Disabled", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<bool>(_disabled));
             __builder2.CloseComponent();
         }));

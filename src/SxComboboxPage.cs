@@ -434,8 +434,7 @@ public class SxComboboxPage : ComponentBase
     private static IEnumerable<string> ParseItems(string raw)
     {
         if (string.IsNullOrWhiteSpace(raw)) return Array.Empty<string>();
-        var parts = raw.Split(',', StringSplitOptions.TrimEntries | StringSplitOptions.RemoveEmptyEntries);
-        return parts;
+        return raw.Split(',', StringSplitOptions.TrimEntries | StringSplitOptions.RemoveEmptyEntries);
     }
 
     private sealed class TestItem

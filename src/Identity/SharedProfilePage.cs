@@ -37,7 +37,7 @@ public class SharedProfilePage : ComponentBase, IDisposable
     /// These starting values equal the fallbacks in UpdateFormFromProfile, so the form shows the
     /// same selections before a load as after loading a profile whose fields are all null.
     /// </summary>
-    private string _selectedLanguage = "en-US";
+    private string _selectedLanguage = EnglishLang;
     private string _selectedTheme = "system";
     private string _selectedTimezone = "UTC";
     /// <summary>
