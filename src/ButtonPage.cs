@@ -14,7 +14,6 @@ using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
 using Microsoft.JSInterop;
 using BrinoRex.Blazor.Components;
-using static Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers;
 
 namespace BrinoRex.Workbench.Pages;
 
@@ -158,51 +157,48 @@ public class ButtonPage : ComponentBase
         // The page header takes only a fixed title and description. It does not depend on panel
         // state.
         __builder.OpenComponent<BrinoRex.Blazor.Components.SxPageHeader>(0);
-        __builder.AddComponentParameter(1, "Title", (object)"SxButton (按钮)");
-        __builder.AddComponentParameter(2, "Description", (object)"最基础的交互组件，遵循 Fluent UI Blazor API 规范，支持物理 1:1 纯图标锁定。");
+        __builder.AddComponentParameter(1, "Title", "SxButton (按钮)");
+        __builder.AddComponentParameter(2, "Description", "最基础的交互组件，遵循 Fluent UI Blazor API 规范，支持物理 1:1 纯图标锁定。");
         __builder.CloseComponent();
 
         // Inserts a literal whitespace markup node between the header and the section.
         __builder.AddMarkupContent(3, "\n\n");
 
         __builder.OpenComponent<BrinoRex.Blazor.Components.SxSection>(4);
-        // TypeCheck only returns its argument. It makes the C# compiler confirm that the value has
-        // the parameter's type, so a mismatch is reported at build time instead of when parameters
-        // are assigned.
-        __builder.AddComponentParameter(5, "GutterSize", (object)TypeCheck<BrinoRex.Blazor.Components.ControlSize>(ControlSize.None));
-        __builder.AddComponentParameter(6, "Fill", (object)TypeCheck<bool>(true));
+        __builder.AddComponentParameter(5, "GutterSize", ControlSize.None);
+        __builder.AddComponentParameter(6, "Fill", true);
         // ChildContent lambdas are not run here. Each one runs when its parent component renders
         // its content, so the section and the page box decide when the playground is built.
         __builder.AddAttribute(7, "ChildContent", (RenderFragment)(__builder2 =>
         {
             __builder2.OpenComponent<BrinoRex.Blazor.Components.SxPageBox>(8);
-            __builder2.AddComponentParameter(9, "Fill", (object)TypeCheck<bool>(true));
-            __builder2.AddComponentParameter(10, "PaddingSize", (object)TypeCheck<BrinoRex.Blazor.Components.ControlSize>(ControlSize.None));
-            __builder2.AddComponentParameter(11, "EnableSafeArea", (object)TypeCheck<bool>(false));
+            __builder2.AddComponentParameter(9, "Fill", true);
+            __builder2.AddComponentParameter(10, "PaddingSize", ControlSize.None);
+            __builder2.AddComponentParameter(11, "EnableSafeArea", false);
             __builder2.AddAttribute(12, "ChildContent", (RenderFragment)(__builder3 =>
             {
                 // The playground receives everything the page provides: two fragments (the
                 // examples and the live preview), three strings (HTML, config and current code),
                 // the code language, the panel groups, and the edit callback.
                 __builder3.OpenComponent<BrinoRex.App.Components.SxComponentPlayground>(13);
-                __builder3.AddComponentParameter(14, "ComponentName", (object)"SxButton");
+                __builder3.AddComponentParameter(14, "ComponentName", "SxButton");
                 // Reading these properties creates a fresh delegate each time. The delegate reads
                 // the fields only when the playground invokes it, so the preview always reflects
                 // the values at that render.
-                __builder3.AddComponentParameter(15, "Showcase", (object)RenderShowcase);
-                __builder3.AddComponentParameter(16, "BlazorPreview", (object)RenderBlazor);
+                __builder3.AddComponentParameter(15, "Showcase", RenderShowcase);
+                __builder3.AddComponentParameter(16, "BlazorPreview", RenderBlazor);
                 // The snippet strings are passed by value as of this render. Edits reach the
                 // playground only because HandleUpdate recomputes these strings before the
                 // re-render that the callback triggers.
-                __builder3.AddComponentParameter(17, "HtmlPreview", (object)TypeCheck<string>(_htmlSnippet));
-                __builder3.AddComponentParameter(18, "ConfigPreview", (object)TypeCheck<string>(_configSnippet));
-                __builder3.AddComponentParameter(19, "CurrentCode", (object)TypeCheck<string>(_currentCode));
-                __builder3.AddComponentParameter(20, "CodeLanguage", (object)TypeCheck<string>(_codeLang));
-                __builder3.AddComponentParameter(21, "InspectorGroups", (object)TypeCheck<List<BrinoRex.Blazor.Components.SxPropertyInspector.PropertyResultGroup>>(_inspectorGroups));
+                __builder3.AddComponentParameter(17, "HtmlPreview", _htmlSnippet);
+                __builder3.AddComponentParameter(18, "ConfigPreview", _configSnippet);
+                __builder3.AddComponentParameter(19, "CurrentCode", _currentCode);
+                __builder3.AddComponentParameter(20, "CodeLanguage", _codeLang);
+                __builder3.AddComponentParameter(21, "InspectorGroups", _inspectorGroups);
                 // The callback is created with this page as its receiver, so after HandleUpdate
                 // returns, Blazor re-renders this page. That re-render passes the updated preview
                 // and snippets down. HandleUpdate is synchronous, so it is wrapped in an Action.
-                __builder3.AddComponentParameter(22, "OnPropertyUpdate", (object)TypeCheck<EventCallback<BrinoRex.Blazor.Components.SxPropertyInspector.PropertyUpdateArgs>>(EventCallback.Factory.Create<BrinoRex.Blazor.Components.SxPropertyInspector.PropertyUpdateArgs>(this, new Action<BrinoRex.Blazor.Components.SxPropertyInspector.PropertyUpdateArgs>(HandleUpdate))));
+                __builder3.AddComponentParameter(22, "OnPropertyUpdate", EventCallback.Factory.Create<BrinoRex.Blazor.Components.SxPropertyInspector.PropertyUpdateArgs>(this, new Action<BrinoRex.Blazor.Components.SxPropertyInspector.PropertyUpdateArgs>(HandleUpdate)));
                 __builder3.CloseComponent();
             }));
             __builder2.CloseComponent();
@@ -420,66 +416,66 @@ public class ButtonPage : ComponentBase
         // ascending within this fragment; they do not have to be unique across different
         // fragments.
         __builder.OpenComponent<BrinoRex.Blazor.Components.SxStack>(23);
-        __builder.AddComponentParameter(24, "Orientation", (object)TypeCheck<BrinoRex.Blazor.Components.StackOrientation>(StackOrientation.Vertical));
-        __builder.AddComponentParameter(25, "Gap", (object)TypeCheck<BrinoRex.Blazor.Components.ControlSize>(ControlSize.Large));
+        __builder.AddComponentParameter(24, "Orientation", StackOrientation.Vertical);
+        __builder.AddComponentParameter(25, "Gap", ControlSize.Large);
         __builder.AddAttribute(26, "ChildContent", (RenderFragment)(__builder2 =>
         {
             __builder2.OpenComponent<BrinoRex.Workbench.Components.WorkbenchScenarioGroup>(27);
-            __builder2.AddComponentParameter(28, "Title", (object)"默认用法");
-            __builder2.AddComponentParameter(29, "Effect", (object)RenderDefault);
-            __builder2.AddComponentParameter(30, "Code", (object)TypeCheck<string>(_defaultCode));
-            __builder2.AddComponentParameter(31, "Language", (object)"razor");
+            __builder2.AddComponentParameter(28, "Title", "默认用法");
+            __builder2.AddComponentParameter(29, "Effect", RenderDefault);
+            __builder2.AddComponentParameter(30, "Code", _defaultCode);
+            __builder2.AddComponentParameter(31, "Language", "razor");
             __builder2.CloseComponent();
             // The whitespace markup between groups is a literal text node. It keeps the same
             // spacing on every render and carries its own sequence number.
             __builder2.AddMarkupContent(32, "\n            ");
             __builder2.OpenComponent<BrinoRex.Workbench.Components.WorkbenchScenarioGroup>(33);
-            __builder2.AddComponentParameter(34, "Title", (object)"外观样式");
-            __builder2.AddComponentParameter(35, "Effect", (object)RenderAppearance);
-            __builder2.AddComponentParameter(36, "Code", (object)TypeCheck<string>(_appearanceCode));
-            __builder2.AddComponentParameter(37, "Language", (object)"razor");
+            __builder2.AddComponentParameter(34, "Title", "外观样式");
+            __builder2.AddComponentParameter(35, "Effect", RenderAppearance);
+            __builder2.AddComponentParameter(36, "Code", _appearanceCode);
+            __builder2.AddComponentParameter(37, "Language", "razor");
             __builder2.CloseComponent();
             __builder2.AddMarkupContent(38, "\n            ");
             __builder2.OpenComponent<BrinoRex.Workbench.Components.WorkbenchScenarioGroup>(39);
-            __builder2.AddComponentParameter(40, "Title", (object)"形状");
-            __builder2.AddComponentParameter(41, "Effect", (object)RenderShape);
-            __builder2.AddComponentParameter(42, "Code", (object)TypeCheck<string>(_shapeCode));
-            __builder2.AddComponentParameter(43, "Language", (object)"razor");
+            __builder2.AddComponentParameter(40, "Title", "形状");
+            __builder2.AddComponentParameter(41, "Effect", RenderShape);
+            __builder2.AddComponentParameter(42, "Code", _shapeCode);
+            __builder2.AddComponentParameter(43, "Language", "razor");
             __builder2.CloseComponent();
             __builder2.AddMarkupContent(44, "\n            ");
             __builder2.OpenComponent<BrinoRex.Workbench.Components.WorkbenchScenarioGroup>(45);
-            __builder2.AddComponentParameter(46, "Title", (object)"图标");
-            __builder2.AddComponentParameter(47, "Effect", (object)RenderIcon);
-            __builder2.AddComponentParameter(48, "Code", (object)TypeCheck<string>(_iconCode));
-            __builder2.AddComponentParameter(49, "Language", (object)"razor");
+            __builder2.AddComponentParameter(46, "Title", "图标");
+            __builder2.AddComponentParameter(47, "Effect", RenderIcon);
+            __builder2.AddComponentParameter(48, "Code", _iconCode);
+            __builder2.AddComponentParameter(49, "Language", "razor");
             __builder2.CloseComponent();
             __builder2.AddMarkupContent(50, "\n            ");
             __builder2.OpenComponent<BrinoRex.Workbench.Components.WorkbenchScenarioGroup>(51);
-            __builder2.AddComponentParameter(52, "Title", (object)"尺寸");
-            __builder2.AddComponentParameter(53, "Effect", (object)RenderSize);
-            __builder2.AddComponentParameter(54, "Code", (object)TypeCheck<string>(_sizeCode));
-            __builder2.AddComponentParameter(55, "Language", (object)"razor");
+            __builder2.AddComponentParameter(52, "Title", "尺寸");
+            __builder2.AddComponentParameter(53, "Effect", RenderSize);
+            __builder2.AddComponentParameter(54, "Code", _sizeCode);
+            __builder2.AddComponentParameter(55, "Language", "razor");
             __builder2.CloseComponent();
             __builder2.AddMarkupContent(56, "\n            ");
             __builder2.OpenComponent<BrinoRex.Workbench.Components.WorkbenchScenarioGroup>(57);
-            __builder2.AddComponentParameter(58, "Title", (object)"禁用状态");
-            __builder2.AddComponentParameter(59, "Effect", (object)RenderDisabled);
-            __builder2.AddComponentParameter(60, "Code", (object)TypeCheck<string>(_disabledCode));
-            __builder2.AddComponentParameter(61, "Language", (object)"razor");
+            __builder2.AddComponentParameter(58, "Title", "禁用状态");
+            __builder2.AddComponentParameter(59, "Effect", RenderDisabled);
+            __builder2.AddComponentParameter(60, "Code", _disabledCode);
+            __builder2.AddComponentParameter(61, "Language", "razor");
             __builder2.CloseComponent();
             __builder2.AddMarkupContent(62, "\n            ");
             __builder2.OpenComponent<BrinoRex.Workbench.Components.WorkbenchScenarioGroup>(63);
-            __builder2.AddComponentParameter(64, "Title", (object)"加载状态");
-            __builder2.AddComponentParameter(65, "Effect", (object)RenderLoading);
-            __builder2.AddComponentParameter(66, "Code", (object)TypeCheck<string>(_loadingCode));
-            __builder2.AddComponentParameter(67, "Language", (object)"razor");
+            __builder2.AddComponentParameter(64, "Title", "加载状态");
+            __builder2.AddComponentParameter(65, "Effect", RenderLoading);
+            __builder2.AddComponentParameter(66, "Code", _loadingCode);
+            __builder2.AddComponentParameter(67, "Language", "razor");
             __builder2.CloseComponent();
             __builder2.AddMarkupContent(68, "\n            ");
             __builder2.OpenComponent<BrinoRex.Workbench.Components.WorkbenchScenarioGroup>(69);
-            __builder2.AddComponentParameter(70, "Title", (object)"流式宽度");
-            __builder2.AddComponentParameter(71, "Effect", (object)RenderFluid);
-            __builder2.AddComponentParameter(72, "Code", (object)TypeCheck<string>(_fluidCode));
-            __builder2.AddComponentParameter(73, "Language", (object)"razor");
+            __builder2.AddComponentParameter(70, "Title", "流式宽度");
+            __builder2.AddComponentParameter(71, "Effect", RenderFluid);
+            __builder2.AddComponentParameter(72, "Code", _fluidCode);
+            __builder2.AddComponentParameter(73, "Language", "razor");
             __builder2.CloseComponent();
         }));
         __builder.CloseComponent();
@@ -492,7 +488,7 @@ public class ButtonPage : ComponentBase
     private RenderFragment RenderDefault => __builder =>
     {
         __builder.OpenComponent<BrinoRex.Blazor.Components.SxButton>(74);
-        __builder.AddComponentParameter(75, "Appearance", (object)TypeCheck<BrinoRex.Blazor.Components.ButtonAppearance>(ButtonAppearance.Accent));
+        __builder.AddComponentParameter(75, "Appearance", ButtonAppearance.Accent);
         __builder.AddAttribute(76, "ChildContent", (RenderFragment)(__builder2 =>
         {
             __builder2.AddMarkupContent(77, "确认提交");
@@ -507,13 +503,13 @@ public class ButtonPage : ComponentBase
     private RenderFragment RenderAppearance => __builder =>
     {
         __builder.OpenComponent<BrinoRex.Blazor.Components.SxStack>(78);
-        __builder.AddComponentParameter(79, "Orientation", (object)TypeCheck<BrinoRex.Blazor.Components.StackOrientation>(StackOrientation.Horizontal));
-        __builder.AddComponentParameter(80, "Wrap", (object)TypeCheck<bool>(true));
-        __builder.AddComponentParameter(81, "Gap", (object)TypeCheck<BrinoRex.Blazor.Components.ControlSize>(ControlSize.Small));
+        __builder.AddComponentParameter(79, "Orientation", StackOrientation.Horizontal);
+        __builder.AddComponentParameter(80, "Wrap", true);
+        __builder.AddComponentParameter(81, "Gap", ControlSize.Small);
         __builder.AddAttribute(82, "ChildContent", (RenderFragment)(__builder2 =>
         {
             __builder2.OpenComponent<BrinoRex.Blazor.Components.SxButton>(83);
-            __builder2.AddComponentParameter(84, "Appearance", (object)TypeCheck<BrinoRex.Blazor.Components.ButtonAppearance>(ButtonAppearance.Accent));
+            __builder2.AddComponentParameter(84, "Appearance", ButtonAppearance.Accent);
             __builder2.AddAttribute(85, "ChildContent", (RenderFragment)(__builder3 =>
             {
                 // AddContent writes each label as plain text. Unlike the fixed labels elsewhere,
@@ -523,7 +519,7 @@ public class ButtonPage : ComponentBase
             __builder2.CloseComponent();
             __builder2.AddMarkupContent(87, "\n            ");
             __builder2.OpenComponent<BrinoRex.Blazor.Components.SxButton>(88);
-            __builder2.AddComponentParameter(89, "Appearance", (object)TypeCheck<BrinoRex.Blazor.Components.ButtonAppearance>(ButtonAppearance.Neutral));
+            __builder2.AddComponentParameter(89, "Appearance", ButtonAppearance.Neutral);
             __builder2.AddAttribute(90, "ChildContent", (RenderFragment)(__builder3 =>
             {
                 __builder3.AddContent(91, "Neutral");
@@ -531,7 +527,7 @@ public class ButtonPage : ComponentBase
             __builder2.CloseComponent();
             __builder2.AddMarkupContent(92, "\n            ");
             __builder2.OpenComponent<BrinoRex.Blazor.Components.SxButton>(93);
-            __builder2.AddComponentParameter(94, "Appearance", (object)TypeCheck<BrinoRex.Blazor.Components.ButtonAppearance>(ButtonAppearance.Outline));
+            __builder2.AddComponentParameter(94, "Appearance", ButtonAppearance.Outline);
             __builder2.AddAttribute(95, "ChildContent", (RenderFragment)(__builder3 =>
             {
                 __builder3.AddContent(96, "Outline");
@@ -539,7 +535,7 @@ public class ButtonPage : ComponentBase
             __builder2.CloseComponent();
             __builder2.AddMarkupContent(97, "\n            ");
             __builder2.OpenComponent<BrinoRex.Blazor.Components.SxButton>(98);
-            __builder2.AddComponentParameter(99, "Appearance", (object)TypeCheck<BrinoRex.Blazor.Components.ButtonAppearance>(ButtonAppearance.Lightweight));
+            __builder2.AddComponentParameter(99, "Appearance", ButtonAppearance.Lightweight);
             __builder2.AddAttribute(100, "ChildContent", (RenderFragment)(__builder3 =>
             {
                 __builder3.AddContent(101, "Lightweight");
@@ -547,7 +543,7 @@ public class ButtonPage : ComponentBase
             __builder2.CloseComponent();
             __builder2.AddMarkupContent(102, "\n            ");
             __builder2.OpenComponent<BrinoRex.Blazor.Components.SxButton>(103);
-            __builder2.AddComponentParameter(104, "Appearance", (object)TypeCheck<BrinoRex.Blazor.Components.ButtonAppearance>(ButtonAppearance.Stealth));
+            __builder2.AddComponentParameter(104, "Appearance", ButtonAppearance.Stealth);
             __builder2.AddAttribute(105, "ChildContent", (RenderFragment)(__builder3 =>
             {
                 __builder3.AddContent(106, "Stealth");
@@ -565,14 +561,14 @@ public class ButtonPage : ComponentBase
     private RenderFragment RenderShape => __builder =>
     {
         __builder.OpenComponent<BrinoRex.Blazor.Components.SxStack>(107);
-        __builder.AddComponentParameter(108, "Orientation", (object)TypeCheck<BrinoRex.Blazor.Components.StackOrientation>(StackOrientation.Horizontal));
-        __builder.AddComponentParameter(109, "Wrap", (object)TypeCheck<bool>(true));
-        __builder.AddComponentParameter(110, "Gap", (object)TypeCheck<BrinoRex.Blazor.Components.ControlSize>(ControlSize.Small));
-        __builder.AddComponentParameter(111, "VerticalAlignment", (object)TypeCheck<BrinoRex.Blazor.Components.VerticalAlignment>(VerticalAlignment.Center));
+        __builder.AddComponentParameter(108, "Orientation", StackOrientation.Horizontal);
+        __builder.AddComponentParameter(109, "Wrap", true);
+        __builder.AddComponentParameter(110, "Gap", ControlSize.Small);
+        __builder.AddComponentParameter(111, "VerticalAlignment", VerticalAlignment.Center);
         __builder.AddAttribute(112, "ChildContent", (RenderFragment)(__builder2 =>
         {
             __builder2.OpenComponent<BrinoRex.Blazor.Components.SxButton>(113);
-            __builder2.AddComponentParameter(114, "Shape", (object)TypeCheck<BrinoRex.Blazor.Components.ButtonShape>(ButtonShape.Rounded));
+            __builder2.AddComponentParameter(114, "Shape", ButtonShape.Rounded);
             __builder2.AddAttribute(115, "ChildContent", (RenderFragment)(__builder3 =>
             {
                 __builder3.AddContent(116, "Rounded");
@@ -580,7 +576,7 @@ public class ButtonPage : ComponentBase
             __builder2.CloseComponent();
             __builder2.AddMarkupContent(117, "\n            ");
             __builder2.OpenComponent<BrinoRex.Blazor.Components.SxButton>(118);
-            __builder2.AddComponentParameter(119, "Shape", (object)TypeCheck<BrinoRex.Blazor.Components.ButtonShape>(ButtonShape.Circular));
+            __builder2.AddComponentParameter(119, "Shape", ButtonShape.Circular);
             __builder2.AddAttribute(120, "ChildContent", (RenderFragment)(__builder3 =>
             {
                 __builder3.AddContent(121, "Circular");
@@ -588,13 +584,13 @@ public class ButtonPage : ComponentBase
             __builder2.CloseComponent();
             __builder2.AddMarkupContent(122, "\n            ");
             __builder2.OpenComponent<BrinoRex.Blazor.Components.SxButton>(123);
-            __builder2.AddComponentParameter(124, "Shape", (object)TypeCheck<BrinoRex.Blazor.Components.ButtonShape>(ButtonShape.Circular));
-            __builder2.AddComponentParameter(125, "IconStart", (object)"plus");
-            __builder2.AddComponentParameter(126, "AriaLabel", (object)"新增");
+            __builder2.AddComponentParameter(124, "Shape", ButtonShape.Circular);
+            __builder2.AddComponentParameter(125, "IconStart", "plus");
+            __builder2.AddComponentParameter(126, "AriaLabel", "新增");
             __builder2.CloseComponent();
             __builder2.AddMarkupContent(127, "\n            ");
             __builder2.OpenComponent<BrinoRex.Blazor.Components.SxButton>(128);
-            __builder2.AddComponentParameter(129, "Shape", (object)TypeCheck<BrinoRex.Blazor.Components.ButtonShape>(ButtonShape.Square));
+            __builder2.AddComponentParameter(129, "Shape", ButtonShape.Square);
             __builder2.AddAttribute(130, "ChildContent", (RenderFragment)(__builder3 =>
             {
                 __builder3.AddContent(131, "Square");
@@ -611,13 +607,13 @@ public class ButtonPage : ComponentBase
     private RenderFragment RenderIcon => __builder =>
     {
         __builder.OpenComponent<BrinoRex.Blazor.Components.SxStack>(132);
-        __builder.AddComponentParameter(133, "Orientation", (object)TypeCheck<BrinoRex.Blazor.Components.StackOrientation>(StackOrientation.Horizontal));
-        __builder.AddComponentParameter(134, "Wrap", (object)TypeCheck<bool>(true));
-        __builder.AddComponentParameter(135, "Gap", (object)TypeCheck<BrinoRex.Blazor.Components.ControlSize>(ControlSize.Small));
+        __builder.AddComponentParameter(133, "Orientation", StackOrientation.Horizontal);
+        __builder.AddComponentParameter(134, "Wrap", true);
+        __builder.AddComponentParameter(135, "Gap", ControlSize.Small);
         __builder.AddAttribute(136, "ChildContent", (RenderFragment)(__builder2 =>
         {
             __builder2.OpenComponent<BrinoRex.Blazor.Components.SxButton>(137);
-            __builder2.AddComponentParameter(138, "IconStart", (object)"check");
+            __builder2.AddComponentParameter(138, "IconStart", "check");
             __builder2.AddAttribute(139, "ChildContent", (RenderFragment)(__builder3 =>
             {
                 // Labels in this fragment are constant text, so they are inserted with
@@ -627,7 +623,7 @@ public class ButtonPage : ComponentBase
             __builder2.CloseComponent();
             __builder2.AddMarkupContent(141, "\n            ");
             __builder2.OpenComponent<BrinoRex.Blazor.Components.SxButton>(142);
-            __builder2.AddComponentParameter(143, "IconEnd", (object)"chevron-right");
+            __builder2.AddComponentParameter(143, "IconEnd", "chevron-right");
             __builder2.AddAttribute(144, "ChildContent", (RenderFragment)(__builder3 =>
             {
                 __builder3.AddMarkupContent(145, "后置图标");
@@ -635,8 +631,8 @@ public class ButtonPage : ComponentBase
             __builder2.CloseComponent();
             __builder2.AddMarkupContent(146, "\n            ");
             __builder2.OpenComponent<BrinoRex.Blazor.Components.SxButton>(147);
-            __builder2.AddComponentParameter(148, "IconStart", (object)"download");
-            __builder2.AddComponentParameter(149, "IconEnd", (object)"chevron-down");
+            __builder2.AddComponentParameter(148, "IconStart", "download");
+            __builder2.AddComponentParameter(149, "IconEnd", "chevron-down");
             __builder2.AddAttribute(150, "ChildContent", (RenderFragment)(__builder3 =>
             {
                 __builder3.AddMarkupContent(151, "双侧图标");
@@ -644,9 +640,9 @@ public class ButtonPage : ComponentBase
             __builder2.CloseComponent();
             __builder2.AddMarkupContent(152, "\n            ");
             __builder2.OpenComponent<BrinoRex.Blazor.Components.SxButton>(153);
-            __builder2.AddComponentParameter(154, "IconStart", (object)"gear");
-            __builder2.AddComponentParameter(155, "Appearance", (object)TypeCheck<BrinoRex.Blazor.Components.ButtonAppearance>(ButtonAppearance.Outline));
-            __builder2.AddComponentParameter(156, "AriaLabel", (object)"设置");
+            __builder2.AddComponentParameter(154, "IconStart", "gear");
+            __builder2.AddComponentParameter(155, "Appearance", ButtonAppearance.Outline);
+            __builder2.AddComponentParameter(156, "AriaLabel", "设置");
             __builder2.CloseComponent();
         }));
         __builder.CloseComponent();
@@ -659,14 +655,14 @@ public class ButtonPage : ComponentBase
     private RenderFragment RenderSize => __builder =>
     {
         __builder.OpenComponent<BrinoRex.Blazor.Components.SxStack>(157);
-        __builder.AddComponentParameter(158, "Orientation", (object)TypeCheck<BrinoRex.Blazor.Components.StackOrientation>(StackOrientation.Horizontal));
-        __builder.AddComponentParameter(159, "Wrap", (object)TypeCheck<bool>(true));
-        __builder.AddComponentParameter(160, "Gap", (object)TypeCheck<BrinoRex.Blazor.Components.ControlSize>(ControlSize.Small));
-        __builder.AddComponentParameter(161, "VerticalAlignment", (object)TypeCheck<BrinoRex.Blazor.Components.VerticalAlignment>(VerticalAlignment.Center));
+        __builder.AddComponentParameter(158, "Orientation", StackOrientation.Horizontal);
+        __builder.AddComponentParameter(159, "Wrap", true);
+        __builder.AddComponentParameter(160, "Gap", ControlSize.Small);
+        __builder.AddComponentParameter(161, "VerticalAlignment", VerticalAlignment.Center);
         __builder.AddAttribute(162, "ChildContent", (RenderFragment)(__builder2 =>
         {
             __builder2.OpenComponent<BrinoRex.Blazor.Components.SxButton>(163);
-            __builder2.AddComponentParameter(164, "Size", (object)TypeCheck<BrinoRex.Blazor.Components.ControlSize>(ControlSize.Small));
+            __builder2.AddComponentParameter(164, "Size", ControlSize.Small);
             __builder2.AddAttribute(165, "ChildContent", (RenderFragment)(__builder3 =>
             {
                 __builder3.AddContent(166, "Small");
@@ -674,7 +670,7 @@ public class ButtonPage : ComponentBase
             __builder2.CloseComponent();
             __builder2.AddMarkupContent(167, "\n            ");
             __builder2.OpenComponent<BrinoRex.Blazor.Components.SxButton>(168);
-            __builder2.AddComponentParameter(169, "Size", (object)TypeCheck<BrinoRex.Blazor.Components.ControlSize>(ControlSize.Medium));
+            __builder2.AddComponentParameter(169, "Size", ControlSize.Medium);
             __builder2.AddAttribute(170, "ChildContent", (RenderFragment)(__builder3 =>
             {
                 __builder3.AddContent(171, "Medium");
@@ -682,7 +678,7 @@ public class ButtonPage : ComponentBase
             __builder2.CloseComponent();
             __builder2.AddMarkupContent(172, "\n            ");
             __builder2.OpenComponent<BrinoRex.Blazor.Components.SxButton>(173);
-            __builder2.AddComponentParameter(174, "Size", (object)TypeCheck<BrinoRex.Blazor.Components.ControlSize>(ControlSize.Large));
+            __builder2.AddComponentParameter(174, "Size", ControlSize.Large);
             __builder2.AddAttribute(175, "ChildContent", (RenderFragment)(__builder3 =>
             {
                 __builder3.AddContent(176, "Large");
@@ -699,14 +695,14 @@ public class ButtonPage : ComponentBase
     private RenderFragment RenderDisabled => __builder =>
     {
         __builder.OpenComponent<BrinoRex.Blazor.Components.SxStack>(177);
-        __builder.AddComponentParameter(178, "Orientation", (object)TypeCheck<BrinoRex.Blazor.Components.StackOrientation>(StackOrientation.Horizontal));
-        __builder.AddComponentParameter(179, "Wrap", (object)TypeCheck<bool>(true));
-        __builder.AddComponentParameter(180, "Gap", (object)TypeCheck<BrinoRex.Blazor.Components.ControlSize>(ControlSize.Small));
+        __builder.AddComponentParameter(178, "Orientation", StackOrientation.Horizontal);
+        __builder.AddComponentParameter(179, "Wrap", true);
+        __builder.AddComponentParameter(180, "Gap", ControlSize.Small);
         __builder.AddAttribute(181, "ChildContent", (RenderFragment)(__builder2 =>
         {
             __builder2.OpenComponent<BrinoRex.Blazor.Components.SxButton>(182);
-            __builder2.AddComponentParameter(183, "Appearance", (object)TypeCheck<BrinoRex.Blazor.Components.ButtonAppearance>(ButtonAppearance.Accent));
-            __builder2.AddComponentParameter(184, "Disabled", (object)TypeCheck<bool>(true));
+            __builder2.AddComponentParameter(183, "Appearance", ButtonAppearance.Accent);
+            __builder2.AddComponentParameter(184, "Disabled", true);
             __builder2.AddAttribute(185, "ChildContent", (RenderFragment)(__builder3 =>
             {
                 __builder3.AddContent(186, "Accent");
@@ -714,8 +710,8 @@ public class ButtonPage : ComponentBase
             __builder2.CloseComponent();
             __builder2.AddMarkupContent(187, "\n            ");
             __builder2.OpenComponent<BrinoRex.Blazor.Components.SxButton>(188);
-            __builder2.AddComponentParameter(189, "Appearance", (object)TypeCheck<BrinoRex.Blazor.Components.ButtonAppearance>(ButtonAppearance.Outline));
-            __builder2.AddComponentParameter(190, "Disabled", (object)TypeCheck<bool>(true));
+            __builder2.AddComponentParameter(189, "Appearance", ButtonAppearance.Outline);
+            __builder2.AddComponentParameter(190, "Disabled", true);
             __builder2.AddAttribute(191, "ChildContent", (RenderFragment)(__builder3 =>
             {
                 __builder3.AddContent(192, "Outline");
@@ -723,8 +719,8 @@ public class ButtonPage : ComponentBase
             __builder2.CloseComponent();
             __builder2.AddMarkupContent(193, "\n            ");
             __builder2.OpenComponent<BrinoRex.Blazor.Components.SxButton>(194);
-            __builder2.AddComponentParameter(195, "Appearance", (object)TypeCheck<BrinoRex.Blazor.Components.ButtonAppearance>(ButtonAppearance.Lightweight));
-            __builder2.AddComponentParameter(196, "Disabled", (object)TypeCheck<bool>(true));
+            __builder2.AddComponentParameter(195, "Appearance", ButtonAppearance.Lightweight);
+            __builder2.AddComponentParameter(196, "Disabled", true);
             __builder2.AddAttribute(197, "ChildContent", (RenderFragment)(__builder3 =>
             {
                 __builder3.AddContent(198, "Lightweight");
@@ -741,14 +737,14 @@ public class ButtonPage : ComponentBase
     private RenderFragment RenderLoading => __builder =>
     {
         __builder.OpenComponent<BrinoRex.Blazor.Components.SxStack>(199);
-        __builder.AddComponentParameter(200, "Orientation", (object)TypeCheck<BrinoRex.Blazor.Components.StackOrientation>(StackOrientation.Horizontal));
-        __builder.AddComponentParameter(201, "Wrap", (object)TypeCheck<bool>(true));
-        __builder.AddComponentParameter(202, "Gap", (object)TypeCheck<BrinoRex.Blazor.Components.ControlSize>(ControlSize.Small));
+        __builder.AddComponentParameter(200, "Orientation", StackOrientation.Horizontal);
+        __builder.AddComponentParameter(201, "Wrap", true);
+        __builder.AddComponentParameter(202, "Gap", ControlSize.Small);
         __builder.AddAttribute(203, "ChildContent", (RenderFragment)(__builder2 =>
         {
             __builder2.OpenComponent<BrinoRex.Blazor.Components.SxButton>(204);
-            __builder2.AddComponentParameter(205, "Loading", (object)TypeCheck<bool>(true));
-            __builder2.AddComponentParameter(206, "LoadingText", (object)"发送中...");
+            __builder2.AddComponentParameter(205, "Loading", true);
+            __builder2.AddComponentParameter(206, "LoadingText", "发送中...");
             __builder2.AddAttribute(207, "ChildContent", (RenderFragment)(__builder3 =>
             {
                 __builder3.AddMarkupContent(208, "发送");
@@ -756,8 +752,8 @@ public class ButtonPage : ComponentBase
             __builder2.CloseComponent();
             __builder2.AddMarkupContent(209, "\n            ");
             __builder2.OpenComponent<BrinoRex.Blazor.Components.SxButton>(210);
-            __builder2.AddComponentParameter(211, "Loading", (object)TypeCheck<bool>(true));
-            __builder2.AddComponentParameter(212, "Appearance", (object)TypeCheck<BrinoRex.Blazor.Components.ButtonAppearance>(ButtonAppearance.Outline));
+            __builder2.AddComponentParameter(211, "Loading", true);
+            __builder2.AddComponentParameter(212, "Appearance", ButtonAppearance.Outline);
             __builder2.AddAttribute(213, "ChildContent", (RenderFragment)(__builder3 =>
             {
                 __builder3.AddMarkupContent(214, "加载中");
@@ -773,13 +769,13 @@ public class ButtonPage : ComponentBase
     private RenderFragment RenderFluid => __builder =>
     {
         __builder.OpenComponent<BrinoRex.Blazor.Components.SxStack>(215);
-        __builder.AddComponentParameter(216, "Orientation", (object)TypeCheck<BrinoRex.Blazor.Components.StackOrientation>(StackOrientation.Vertical));
-        __builder.AddComponentParameter(217, "Gap", (object)TypeCheck<BrinoRex.Blazor.Components.ControlSize>(ControlSize.Small));
+        __builder.AddComponentParameter(216, "Orientation", StackOrientation.Vertical);
+        __builder.AddComponentParameter(217, "Gap", ControlSize.Small);
         __builder.AddAttribute(218, "ChildContent", (RenderFragment)(__builder2 =>
         {
             __builder2.OpenComponent<BrinoRex.Blazor.Components.SxButton>(219);
-            __builder2.AddComponentParameter(220, "Fluid", (object)TypeCheck<bool>(true));
-            __builder2.AddComponentParameter(221, "Appearance", (object)TypeCheck<BrinoRex.Blazor.Components.ButtonAppearance>(ButtonAppearance.Accent));
+            __builder2.AddComponentParameter(220, "Fluid", true);
+            __builder2.AddComponentParameter(221, "Appearance", ButtonAppearance.Accent);
             __builder2.AddAttribute(222, "ChildContent", (RenderFragment)(__builder3 =>
             {
                 __builder3.AddMarkupContent(223, "全宽按钮");
@@ -787,8 +783,8 @@ public class ButtonPage : ComponentBase
             __builder2.CloseComponent();
             __builder2.AddMarkupContent(224, "\n            ");
             __builder2.OpenComponent<BrinoRex.Blazor.Components.SxButton>(225);
-            __builder2.AddComponentParameter(226, "Fluid", (object)TypeCheck<bool>(true));
-            __builder2.AddComponentParameter(227, "Appearance", (object)TypeCheck<BrinoRex.Blazor.Components.ButtonAppearance>(ButtonAppearance.Outline));
+            __builder2.AddComponentParameter(226, "Fluid", true);
+            __builder2.AddComponentParameter(227, "Appearance", ButtonAppearance.Outline);
             __builder2.AddAttribute(228, "ChildContent", (RenderFragment)(__builder3 =>
             {
                 __builder3.AddMarkupContent(229, "全宽按钮");
