@@ -37,51 +37,45 @@ namespace BrinoRex.Workbench.Pages
             // frames between renders. The numbers must stay fixed and in ascending order within
             // this method for diffing to work.
             __builder.OpenComponent<global::BrinoRex.Blazor.Components.SxPageHeader>(0);
-            __builder.AddComponentParameter(1, "Title", (object?)("SxPopover 弹出框"));
-            __builder.AddComponentParameter(2, "Description", (object?)("点击触发的弹出内容容器。"));
+            __builder.AddComponentParameter(1, "Title", "SxPopover 弹出框");
+            __builder.AddComponentParameter(2, "Description", "点击触发的弹出内容容器。");
             __builder.CloseComponent();
             __builder.AddMarkupContent(3, "\n\n");
             __builder.OpenComponent<global::BrinoRex.Blazor.Components.SxSection>(4);
-            __builder.AddComponentParameter(5, "GutterSize", (object?)(global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<global::BrinoRex.Blazor.Components.ControlSize>(global::BrinoRex.Blazor.Components.ControlSize.ExtraSmall)));
-            __builder.AddComponentParameter(6, "Fill", (object?)(global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<global::System.Boolean>(
-                            true
-                        )));
+            __builder.AddComponentParameter(5, "GutterSize", global::BrinoRex.Blazor.Components.ControlSize.ExtraSmall);
+            __builder.AddComponentParameter(6, "Fill", true);
             // ChildContent is passed as a RenderFragment delegate, so the section invokes it when
             // it renders its body, not at this point.
             __builder.AddAttribute(7, "ChildContent", (global::Microsoft.AspNetCore.Components.RenderFragment)((__builder2) => {
                 __builder2.OpenComponent<global::BrinoRex.Blazor.Components.SxPageBox>(8);
-                __builder2.AddComponentParameter(9, "Fill", (object?)(global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<global::System.Boolean>(
-                            true
-                        )));
-                __builder2.AddComponentParameter(10, "PaddingSize", (object?)(global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<global::BrinoRex.Blazor.Components.ControlSize>(global::BrinoRex.Blazor.Components.ControlSize.ExtraSmall)));
-                __builder2.AddComponentParameter(11, "EnableSafeArea", (object?)(global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<global::System.Boolean>(
-                            false
-                        )));
+                __builder2.AddComponentParameter(9, "Fill", true);
+                __builder2.AddComponentParameter(10, "PaddingSize", global::BrinoRex.Blazor.Components.ControlSize.ExtraSmall);
+                __builder2.AddComponentParameter(11, "EnableSafeArea", false);
                 __builder2.AddAttribute(12, "ChildContent", (global::Microsoft.AspNetCore.Components.RenderFragment)((__builder3) => {
                     // Every argument to the playground is read from the fields at render time, so
                     // after an event re-renders the page the playground receives the latest
                     // _currentCode and inspector state.
                     __builder3.OpenComponent<global::BrinoRex.App.Components.SxComponentPlayground>(13);
-                    __builder3.AddComponentParameter(14, "ComponentName", (object?)("SxPopover"));
+                    __builder3.AddComponentParameter(14, "ComponentName", "SxPopover");
                     // RenderShowcase and RenderBlazor are expression-bodied properties, so each
                     // access here returns a new delegate bound to this instance.
-                    __builder3.AddComponentParameter(15, "Showcase", (object?)(RenderShowcase));
-                    __builder3.AddComponentParameter(16, "BlazorPreview", (object?)(RenderBlazor));
+                    __builder3.AddComponentParameter(15, "Showcase", (RenderShowcase));
+                    __builder3.AddComponentParameter(16, "BlazorPreview", (RenderBlazor));
                     // Both the HTML and config previews are fixed texts that UpdateSnippets
                     // assigns, so they do not change as properties are edited.
-                    __builder3.AddComponentParameter(17, "HtmlPreview", (object?)(global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<global::System.String>(_htmlSnippet)));
-                    __builder3.AddComponentParameter(18, "ConfigPreview", (object?)(global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<global::System.String>(_configSnippet)));
+                    __builder3.AddComponentParameter(17, "HtmlPreview", _htmlSnippet);
+                    __builder3.AddComponentParameter(18, "ConfigPreview", _configSnippet);
                     // Holds the markup that UpdateSnippets last built from the current field
                     // values.
-                    __builder3.AddComponentParameter(19, "CurrentCode", (object?)(global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<global::System.String>(_currentCode)));
-                    __builder3.AddComponentParameter(20, "CodeLanguage", (object?)(global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<global::System.String>(_codeLang)));
+                    __builder3.AddComponentParameter(19, "CurrentCode", _currentCode);
+                    __builder3.AddComponentParameter(20, "CodeLanguage", _codeLang);
                     // Passes the same list instance that OnInitialized built; this page never
                     // replaces or edits it afterwards.
-                    __builder3.AddComponentParameter(21, "InspectorGroups", (object?)(global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<global::System.Collections.Generic.List<global::BrinoRex.Blazor.Components.SxPropertyInspector.PropertyResultGroup>>(_inspectorGroups)));
+                    __builder3.AddComponentParameter(21, "InspectorGroups", _inspectorGroups);
                     // The callback is created with this page as its receiver, so after
                     // HandleUpdate runs, ComponentBase re-renders the page and the preview picks
                     // up the changed fields.
-                    __builder3.AddComponentParameter(22, "OnPropertyUpdate", (object?)(global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<global::Microsoft.AspNetCore.Components.EventCallback<global::BrinoRex.Blazor.Components.SxPropertyInspector.PropertyUpdateArgs>>(global::Microsoft.AspNetCore.Components.EventCallback.Factory.Create<global::BrinoRex.Blazor.Components.SxPropertyInspector.PropertyUpdateArgs>(this, HandleUpdate))));
+                    __builder3.AddComponentParameter(22, "OnPropertyUpdate", global::Microsoft.AspNetCore.Components.EventCallback.Factory.Create<global::BrinoRex.Blazor.Components.SxPropertyInspector.PropertyUpdateArgs>(this, HandleUpdate));
                     __builder3.CloseComponent();
                 }
                 ));
@@ -181,7 +175,7 @@ namespace BrinoRex.Workbench.Pages
         private RenderFragment RenderBlazor => __builder =>
         {
             __builder.OpenComponent<global::BrinoRex.Blazor.Components.SxArtboard>(23);
-            __builder.AddComponentParameter(24, "ContentMode", (object?)(global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<global::BrinoRex.Blazor.Components.ArtboardContentMode>(ArtboardContentMode.Residence)));
+            __builder.AddComponentParameter(24, "ContentMode", ArtboardContentMode.Residence);
             __builder.AddAttribute(25, "ChildContent", (global::Microsoft.AspNetCore.Components.RenderFragment)((__builder2) => {
                 __builder2.OpenElement(26, "div");
                 __builder2.AddAttribute(27, "class", "sx-popover-preview");
@@ -189,22 +183,22 @@ namespace BrinoRex.Workbench.Pages
                 __builder2.OpenComponent<global::BrinoRex.Blazor.Components.SxPopover>(29);
                 // Open and OpenChanged form a two-way pair. If the popover opens itself on click,
                 // HandleOpenChanged records it and the next render passes true back.
-                __builder2.AddComponentParameter(30, "Open", (object?)(global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<global::System.Boolean>(_open)));
-                __builder2.AddComponentParameter(31, "OpenChanged", (object?)(global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<global::Microsoft.AspNetCore.Components.EventCallback<global::System.Boolean>>(global::Microsoft.AspNetCore.Components.EventCallback.Factory.Create<global::System.Boolean>(this, HandleOpenChanged))));
-                __builder2.AddComponentParameter(32, "Position", (object?)(global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<global::BrinoRex.Blazor.Components.TooltipPosition>(_position)));
-                __builder2.AddComponentParameter(33, "WithArrow", (object?)(global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<global::System.Boolean>(_withArrow)));
-                __builder2.AddComponentParameter(34, "AutoSize", (object?)(global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<global::System.Boolean>(_autoSize)));
+                __builder2.AddComponentParameter(30, "Open", _open);
+                __builder2.AddComponentParameter(31, "OpenChanged", global::Microsoft.AspNetCore.Components.EventCallback.Factory.Create<global::System.Boolean>(this, HandleOpenChanged));
+                __builder2.AddComponentParameter(32, "Position", _position);
+                __builder2.AddComponentParameter(33, "WithArrow", _withArrow);
+                __builder2.AddComponentParameter(34, "AutoSize", _autoSize);
                 // Empty strings pass straight through to these parameters; only the code snippet
                 // drops them.
-                __builder2.AddComponentParameter(35, "Id", (object?)(global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<global::System.String?>(_id)));
-                __builder2.AddComponentParameter(36, "Class", (object?)(global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<global::System.String?>(_class)));
-                __builder2.AddComponentParameter(37, "Style", (object?)(global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<global::System.String?>(_style)));
-                __builder2.AddComponentParameter(38, "Title", (object?)(global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<global::System.String?>(_title)));
+                __builder2.AddComponentParameter(35, "Id", _id);
+                __builder2.AddComponentParameter(36, "Class", _class);
+                __builder2.AddComponentParameter(37, "Style", _style);
+                __builder2.AddComponentParameter(38, "Title", _title);
                 // The trigger is a fixed button; only the popover's parameters come from the
                 // inspector.
                 __builder2.AddAttribute(39, "TriggerContent", (global::Microsoft.AspNetCore.Components.RenderFragment)((__builder3) => {
                     __builder3.OpenComponent<global::BrinoRex.Blazor.Components.SxButton>(40);
-                    __builder3.AddComponentParameter(41, "Appearance", (object?)(global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<global::BrinoRex.Blazor.Components.ButtonAppearance>(ButtonAppearance.Subtle)));
+                    __builder3.AddComponentParameter(41, "Appearance", ButtonAppearance.Subtle);
                     __builder3.AddAttribute(42, "ChildContent", (global::Microsoft.AspNetCore.Components.RenderFragment)((__builder4) => {
                         __builder4.AddMarkupContent(43, "点击弹出");
                     }
@@ -215,7 +209,7 @@ namespace BrinoRex.Workbench.Pages
                 // The popover body is fixed text; the inspector cannot change it.
                 __builder2.AddAttribute(44, "ChildContent", (global::Microsoft.AspNetCore.Components.RenderFragment)((__builder3) => {
                     __builder3.OpenComponent<global::BrinoRex.Blazor.Components.SxTypography>(45);
-                    __builder3.AddComponentParameter(46, "Variant", (object?)(global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<global::BrinoRex.Blazor.Components.TypographyVariant>(TypographyVariant.Body2)));
+                    __builder3.AddComponentParameter(46, "Variant", TypographyVariant.Body2);
                     __builder3.AddAttribute(47, "ChildContent", (global::Microsoft.AspNetCore.Components.RenderFragment)((__builder4) => {
                         __builder4.AddMarkupContent(48, "弹出框内容区域");
                     }
@@ -226,7 +220,7 @@ namespace BrinoRex.Workbench.Pages
                 __builder2.CloseComponent();
                 __builder2.AddMarkupContent(49, "\n                ");
                 __builder2.OpenComponent<global::BrinoRex.Blazor.Components.SxTypography>(50);
-                __builder2.AddComponentParameter(51, "Variant", (object?)(global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<global::BrinoRex.Blazor.Components.TypographyVariant>(TypographyVariant.Caption1)));
+                __builder2.AddComponentParameter(51, "Variant", TypographyVariant.Caption1);
                 __builder2.AddAttribute(52, "ChildContent", (global::Microsoft.AspNetCore.Components.RenderFragment)((__builder3) => {
                     // Shows the text HandleOpenChanged last wrote, or the waiting message until
                     // the first OpenChanged arrives.
@@ -248,35 +242,35 @@ namespace BrinoRex.Workbench.Pages
         private RenderFragment RenderShowcase => __builder =>
         {
             __builder.OpenComponent<global::BrinoRex.Blazor.Components.SxStack>(54);
-            __builder.AddComponentParameter(55, "Orientation", (object?)(global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<global::BrinoRex.Blazor.Components.StackOrientation>(StackOrientation.Vertical)));
-            __builder.AddComponentParameter(56, "Gap", (object?)(global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<global::BrinoRex.Blazor.Components.ControlSize>(ControlSize.ExtraLarge)));
+            __builder.AddComponentParameter(55, "Orientation", StackOrientation.Vertical);
+            __builder.AddComponentParameter(56, "Gap", ControlSize.ExtraLarge);
             __builder.AddAttribute(57, "ChildContent", (global::Microsoft.AspNetCore.Components.RenderFragment)((__builder2) => {
                 __builder2.OpenComponent<global::BrinoRex.Workbench.Components.WorkbenchScenarioGroup>(58);
-                __builder2.AddComponentParameter(59, "Title", (object?)("位置展示"));
-                __builder2.AddComponentParameter(60, "Effect", (object?)(RenderPositions));
-                __builder2.AddComponentParameter(61, "Code", (object?)(global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<global::System.String>(_positionsCode)));
-                __builder2.AddComponentParameter(62, "Language", (object?)("razor"));
+                __builder2.AddComponentParameter(59, "Title", "位置展示");
+                __builder2.AddComponentParameter(60, "Effect", (RenderPositions));
+                __builder2.AddComponentParameter(61, "Code", _positionsCode);
+                __builder2.AddComponentParameter(62, "Language", "razor");
                 __builder2.CloseComponent();
                 __builder2.AddMarkupContent(63, "\n            ");
                 __builder2.OpenComponent<global::BrinoRex.Workbench.Components.WorkbenchScenarioGroup>(64);
-                __builder2.AddComponentParameter(65, "Title", (object?)("带箭头 (WithArrow)"));
-                __builder2.AddComponentParameter(66, "Effect", (object?)(RenderWithArrow));
-                __builder2.AddComponentParameter(67, "Code", (object?)(global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<global::System.String>(_withArrowCode)));
-                __builder2.AddComponentParameter(68, "Language", (object?)("razor"));
+                __builder2.AddComponentParameter(65, "Title", "带箭头 (WithArrow)");
+                __builder2.AddComponentParameter(66, "Effect", (RenderWithArrow));
+                __builder2.AddComponentParameter(67, "Code", _withArrowCode);
+                __builder2.AddComponentParameter(68, "Language", "razor");
                 __builder2.CloseComponent();
                 __builder2.AddMarkupContent(69, "\n            ");
                 __builder2.OpenComponent<global::BrinoRex.Workbench.Components.WorkbenchScenarioGroup>(70);
-                __builder2.AddComponentParameter(71, "Title", (object?)("自适应宽度 (AutoSize)"));
-                __builder2.AddComponentParameter(72, "Effect", (object?)(RenderAutoSize));
-                __builder2.AddComponentParameter(73, "Code", (object?)(global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<global::System.String>(_autoSizeCode)));
-                __builder2.AddComponentParameter(74, "Language", (object?)("razor"));
+                __builder2.AddComponentParameter(71, "Title", "自适应宽度 (AutoSize)");
+                __builder2.AddComponentParameter(72, "Effect", (RenderAutoSize));
+                __builder2.AddComponentParameter(73, "Code", _autoSizeCode);
+                __builder2.AddComponentParameter(74, "Language", "razor");
                 __builder2.CloseComponent();
                 __builder2.AddMarkupContent(75, "\n            ");
                 __builder2.OpenComponent<global::BrinoRex.Workbench.Components.WorkbenchScenarioGroup>(76);
-                __builder2.AddComponentParameter(77, "Title", (object?)("禁用状态"));
-                __builder2.AddComponentParameter(78, "Effect", (object?)(RenderDisabled));
-                __builder2.AddComponentParameter(79, "Code", (object?)(global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<global::System.String>(_disabledCode)));
-                __builder2.AddComponentParameter(80, "Language", (object?)("razor"));
+                __builder2.AddComponentParameter(77, "Title", "禁用状态");
+                __builder2.AddComponentParameter(78, "Effect", (RenderDisabled));
+                __builder2.AddComponentParameter(79, "Code", _disabledCode);
+                __builder2.AddComponentParameter(80, "Language", "razor");
                 __builder2.CloseComponent();
             }
             ));
@@ -297,10 +291,10 @@ namespace BrinoRex.Workbench.Pages
             foreach (var position in Enum.GetValues<TooltipPosition>())
             {
                 __builder.OpenComponent<global::BrinoRex.Blazor.Components.SxPopover>(84);
-                __builder.AddComponentParameter(85, "Position", (object?)(global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<global::BrinoRex.Blazor.Components.TooltipPosition>(position)));
+                __builder.AddComponentParameter(85, "Position", position);
                 __builder.AddAttribute(86, "TriggerContent", (global::Microsoft.AspNetCore.Components.RenderFragment)((__builder2) => {
                     __builder2.OpenComponent<global::BrinoRex.Blazor.Components.SxButton>(87);
-                    __builder2.AddComponentParameter(88, "Appearance", (object?)(global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<global::BrinoRex.Blazor.Components.ButtonAppearance>(ButtonAppearance.Secondary)));
+                    __builder2.AddComponentParameter(88, "Appearance", ButtonAppearance.Secondary);
                     __builder2.AddAttribute(89, "ChildContent", (global::Microsoft.AspNetCore.Components.RenderFragment)((__builder3) => {
                         // Adding an enum value as content renders its name, so each button is
                         // labelled with its own position.
@@ -312,7 +306,7 @@ namespace BrinoRex.Workbench.Pages
                 ));
                 __builder.AddAttribute(91, "ChildContent", (global::Microsoft.AspNetCore.Components.RenderFragment)((__builder2) => {
                     __builder2.OpenComponent<global::BrinoRex.Blazor.Components.SxTypography>(92);
-                    __builder2.AddComponentParameter(93, "Variant", (object?)(global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<global::BrinoRex.Blazor.Components.TypographyVariant>(TypographyVariant.Body2)));
+                    __builder2.AddComponentParameter(93, "Variant", TypographyVariant.Body2);
                     __builder2.AddAttribute(94, "ChildContent", (global::Microsoft.AspNetCore.Components.RenderFragment)((__builder3) => {
                         __builder3.AddContent(95, position);
                         __builder3.AddMarkupContent(96, " 弹出框内容");
@@ -338,13 +332,11 @@ namespace BrinoRex.Workbench.Pages
             foreach (var position in Enum.GetValues<TooltipPosition>())
             {
                 __builder.OpenComponent<global::BrinoRex.Blazor.Components.SxPopover>(100);
-                __builder.AddComponentParameter(101, "Position", (object?)(global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<global::BrinoRex.Blazor.Components.TooltipPosition>(position)));
-                __builder.AddComponentParameter(102, "WithArrow", (object?)(global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<global::System.Boolean>(
-                                true
-                            )));
+                __builder.AddComponentParameter(101, "Position", position);
+                __builder.AddComponentParameter(102, "WithArrow", true);
                 __builder.AddAttribute(103, "TriggerContent", (global::Microsoft.AspNetCore.Components.RenderFragment)((__builder2) => {
                     __builder2.OpenComponent<global::BrinoRex.Blazor.Components.SxButton>(104);
-                    __builder2.AddComponentParameter(105, "Appearance", (object?)(global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<global::BrinoRex.Blazor.Components.ButtonAppearance>(ButtonAppearance.Secondary)));
+                    __builder2.AddComponentParameter(105, "Appearance", ButtonAppearance.Secondary);
                     __builder2.AddAttribute(106, "ChildContent", (global::Microsoft.AspNetCore.Components.RenderFragment)((__builder3) => {
                         __builder3.AddContent(107, position);
                     }
@@ -354,7 +346,7 @@ namespace BrinoRex.Workbench.Pages
                 ));
                 __builder.AddAttribute(108, "ChildContent", (global::Microsoft.AspNetCore.Components.RenderFragment)((__builder2) => {
                     __builder2.OpenComponent<global::BrinoRex.Blazor.Components.SxTypography>(109);
-                    __builder2.AddComponentParameter(110, "Variant", (object?)(global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<global::BrinoRex.Blazor.Components.TypographyVariant>(TypographyVariant.Body2)));
+                    __builder2.AddComponentParameter(110, "Variant", TypographyVariant.Body2);
                     __builder2.AddAttribute(111, "ChildContent", (global::Microsoft.AspNetCore.Components.RenderFragment)((__builder3) => {
                         __builder3.AddMarkupContent(112, "带箭头 ");
                         __builder3.AddContent(113, position);
@@ -378,17 +370,13 @@ namespace BrinoRex.Workbench.Pages
             __builder.AddAttribute(115, "class", "sx-popover-grid");
             __builder.AddAttribute(116, "b-4bywg327ic");
             __builder.OpenComponent<global::BrinoRex.Blazor.Components.SxPopover>(117);
-            __builder.AddComponentParameter(118, "AutoSize", (object?)(global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<global::System.Boolean>(
-                            true
-                        )));
-            __builder.AddComponentParameter(119, "WithArrow", (object?)(global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<global::System.Boolean>(
-                            true
-                        )));
+            __builder.AddComponentParameter(118, "AutoSize", true);
+            __builder.AddComponentParameter(119, "WithArrow", true);
             __builder.AddAttribute(120, "TriggerContent", (global::Microsoft.AspNetCore.Components.RenderFragment)((__builder2) => {
                 __builder2.OpenComponent<global::BrinoRex.Blazor.Components.SxButton>(121);
-                __builder2.AddComponentParameter(122, "Appearance", (object?)(global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<global::BrinoRex.Blazor.Components.ButtonAppearance>(ButtonAppearance.Subtle)));
+                __builder2.AddComponentParameter(122, "Appearance", ButtonAppearance.Subtle);
                 // This fixed trigger width is the value the AutoSize popover is meant to follow.
-                __builder2.AddComponentParameter(123, "Style", (object?)(global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<global::System.String?>("width: 12rem")));
+                __builder2.AddComponentParameter(123, "Style", "width: 12rem");
                 __builder2.AddAttribute(124, "ChildContent", (global::Microsoft.AspNetCore.Components.RenderFragment)((__builder3) => {
                     __builder3.AddMarkupContent(125, "宽按钮触发");
                 }
@@ -398,7 +386,7 @@ namespace BrinoRex.Workbench.Pages
             ));
             __builder.AddAttribute(126, "ChildContent", (global::Microsoft.AspNetCore.Components.RenderFragment)((__builder2) => {
                 __builder2.OpenComponent<global::BrinoRex.Blazor.Components.SxTypography>(127);
-                __builder2.AddComponentParameter(128, "Variant", (object?)(global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<global::BrinoRex.Blazor.Components.TypographyVariant>(TypographyVariant.Body2)));
+                __builder2.AddComponentParameter(128, "Variant", TypographyVariant.Body2);
                 __builder2.AddAttribute(129, "ChildContent", (global::Microsoft.AspNetCore.Components.RenderFragment)((__builder3) => {
                     __builder3.AddMarkupContent(130, "宽度自动匹配触发元素");
                 }
@@ -417,15 +405,11 @@ namespace BrinoRex.Workbench.Pages
         private RenderFragment RenderDisabled => __builder =>
         {
             __builder.OpenComponent<global::BrinoRex.Blazor.Components.SxPopover>(131);
-            __builder.AddComponentParameter(132, "Disabled", (object?)(global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<global::System.Boolean>(
-                            true
-                        )));
+            __builder.AddComponentParameter(132, "Disabled", true);
             __builder.AddAttribute(133, "TriggerContent", (global::Microsoft.AspNetCore.Components.RenderFragment)((__builder2) => {
                 __builder2.OpenComponent<global::BrinoRex.Blazor.Components.SxButton>(134);
-                __builder2.AddComponentParameter(135, "Appearance", (object?)(global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<global::BrinoRex.Blazor.Components.ButtonAppearance>(ButtonAppearance.Secondary)));
-                __builder2.AddComponentParameter(136, "Disabled", (object?)(global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<global::System.Boolean>(
-                            true
-                        )));
+                __builder2.AddComponentParameter(135, "Appearance", ButtonAppearance.Secondary);
+                __builder2.AddComponentParameter(136, "Disabled", true);
                 __builder2.AddAttribute(137, "ChildContent", (global::Microsoft.AspNetCore.Components.RenderFragment)((__builder3) => {
                     __builder3.AddMarkupContent(138, "禁用按钮");
                 }
@@ -435,7 +419,7 @@ namespace BrinoRex.Workbench.Pages
             ));
             __builder.AddAttribute(139, "ChildContent", (global::Microsoft.AspNetCore.Components.RenderFragment)((__builder2) => {
                 __builder2.OpenComponent<global::BrinoRex.Blazor.Components.SxTypography>(140);
-                __builder2.AddComponentParameter(141, "Variant", (object?)(global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<global::BrinoRex.Blazor.Components.TypographyVariant>(TypographyVariant.Body2)));
+                __builder2.AddComponentParameter(141, "Variant", TypographyVariant.Body2);
                 __builder2.AddAttribute(142, "ChildContent", (global::Microsoft.AspNetCore.Components.RenderFragment)((__builder3) => {
                     __builder3.AddMarkupContent(143, "该内容不会显示");
                 }
