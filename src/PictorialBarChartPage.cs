@@ -32,40 +32,40 @@ namespace BrinoRex.Workbench.Pages
         protected override void BuildRenderTree(Microsoft.AspNetCore.Components.Rendering.RenderTreeBuilder __builder)
         {
             __builder.OpenComponent<SxPageHeader>(0);
-            __builder.AddComponentParameter(1, "Title", (object)"SxPictorialBarChart 象形柱图");
-            __builder.AddComponentParameter(2, "Description", (object)"基于 ECharts 的象形柱图组件，用图片或符号代替传统柱形图的柱子。可用于创建更生动、直观的数据可视化效果。");
+            __builder.AddComponentParameter(1, "Title", "SxPictorialBarChart 象形柱图");
+            __builder.AddComponentParameter(2, "Description", "基于 ECharts 的象形柱图组件，用图片或符号代替传统柱形图的柱子。可用于创建更生动、直观的数据可视化效果。");
             __builder.CloseComponent();
             __builder.AddMarkupContent(3, "\n\n");
             __builder.OpenComponent<SxSection>(4);
-            __builder.AddComponentParameter(5, "GutterSize", (object)RuntimeHelpers.TypeCheck<ControlSize>(ControlSize.ExtraSmall));
-            __builder.AddComponentParameter(6, "Fill", (object)RuntimeHelpers.TypeCheck<bool>(true));
+            __builder.AddComponentParameter(5, "GutterSize", ControlSize.ExtraSmall);
+            __builder.AddComponentParameter(6, "Fill", true);
             // The section and page box each take their content as a nested render fragment, which
             // is why a second and third builder appear inside this method.
             __builder.AddAttribute(7, "ChildContent", (RenderFragment)(__builder2 =>
             {
                 __builder2.OpenComponent<SxPageBox>(8);
-                __builder2.AddComponentParameter(9, "Fill", (object)RuntimeHelpers.TypeCheck<bool>(true));
-                __builder2.AddComponentParameter(10, "PaddingSize", (object)RuntimeHelpers.TypeCheck<ControlSize>(ControlSize.ExtraSmall));
-                __builder2.AddComponentParameter(11, "EnableSafeArea", (object)RuntimeHelpers.TypeCheck<bool>(false));
+                __builder2.AddComponentParameter(9, "Fill", true);
+                __builder2.AddComponentParameter(10, "PaddingSize", ControlSize.ExtraSmall);
+                __builder2.AddComponentParameter(11, "EnableSafeArea", false);
                 __builder2.AddAttribute(12, "ChildContent", (RenderFragment)(__builder3 =>
                 {
                     __builder3.OpenComponent<SxComponentPlayground>(13);
-                    __builder3.AddComponentParameter(14, "ComponentName", (object)"SxPictorialBarChart");
+                    __builder3.AddComponentParameter(14, "ComponentName", "SxPictorialBarChart");
                     // The showcase and the preview are passed as render fragments rather than
                     // rendered here, so the playground decides where and when they appear. Both
                     // are properties that read the current fields each time they are invoked.
-                    __builder3.AddComponentParameter(15, "Showcase", (object)RenderShowcase);
-                    __builder3.AddComponentParameter(16, "BlazorPreview", (object)RenderBlazor);
+                    __builder3.AddComponentParameter(15, "Showcase", RenderShowcase);
+                    __builder3.AddComponentParameter(16, "BlazorPreview", RenderBlazor);
                     // These three strings are produced by UpdateSnippets. They are read on every
                     // render, so an inspector edit shows up here after the next re-render.
-                    __builder3.AddComponentParameter(17, "ConfigPreview", (object)RuntimeHelpers.TypeCheck<string>(_configSnippet));
-                    __builder3.AddComponentParameter(18, "CurrentCode", (object)RuntimeHelpers.TypeCheck<string>(_currentCode));
-                    __builder3.AddComponentParameter(19, "CodeLanguage", (object)RuntimeHelpers.TypeCheck<string>(_codeLang));
-                    __builder3.AddComponentParameter(20, "InspectorGroups", (object)RuntimeHelpers.TypeCheck<List<SxPropertyInspector.PropertyResultGroup>>(_inspectorGroups));
+                    __builder3.AddComponentParameter(17, "ConfigPreview", _configSnippet);
+                    __builder3.AddComponentParameter(18, "CurrentCode", _currentCode);
+                    __builder3.AddComponentParameter(19, "CodeLanguage", _codeLang);
+                    __builder3.AddComponentParameter(20, "InspectorGroups", _inspectorGroups);
                     // An EventCallback created with this page as the receiver triggers a re-render
                     // of the page after HandleUpdate returns, which is how the new field values
                     // reach the preview and the code panel.
-                    __builder3.AddComponentParameter(21, "OnPropertyUpdate", (object)RuntimeHelpers.TypeCheck<EventCallback<SxPropertyInspector.PropertyUpdateArgs>>(EventCallback.Factory.Create(this, new Action<SxPropertyInspector.PropertyUpdateArgs>(HandleUpdate))));
+                    __builder3.AddComponentParameter(21, "OnPropertyUpdate", EventCallback.Factory.Create(this, new Action<SxPropertyInspector.PropertyUpdateArgs>(HandleUpdate)));
                     __builder3.CloseComponent();
                 }));
                 __builder2.CloseComponent();
@@ -129,22 +129,22 @@ namespace BrinoRex.Workbench.Pages
         RenderFragment RenderBlazor => __builder =>
         {
             __builder.OpenComponent<SxArtboard>(22);
-            __builder.AddComponentParameter(23, "DefaultWidth", (object)RuntimeHelpers.TypeCheck<double>(600));
-            __builder.AddComponentParameter(24, "DefaultHeight", (object)RuntimeHelpers.TypeCheck<double>(320));
-            __builder.AddComponentParameter(25, "MinWidth", (object)RuntimeHelpers.TypeCheck<double>(50));
-            __builder.AddComponentParameter(26, "MinHeight", (object)RuntimeHelpers.TypeCheck<double>(50));
-            __builder.AddComponentParameter(27, "ContentMode", (object)RuntimeHelpers.TypeCheck<ArtboardContentMode>(ArtboardContentMode.Stretch));
+            __builder.AddComponentParameter(23, "DefaultWidth", 600d);
+            __builder.AddComponentParameter(24, "DefaultHeight", 320d);
+            __builder.AddComponentParameter(25, "MinWidth", 50d);
+            __builder.AddComponentParameter(26, "MinHeight", 50d);
+            __builder.AddComponentParameter(27, "ContentMode", ArtboardContentMode.Stretch);
             __builder.AddAttribute(28, "ChildContent", (RenderFragment)(__b => {
                 __b.OpenComponent<SxPictorialBarChart>(29);
                 // Empty strings are passed as null, so the chart receives no Id, Class or Title at
                 // all rather than an empty attribute.
-                __b.AddComponentParameter(30, "Id", (object)RuntimeHelpers.TypeCheck<string?>(string.IsNullOrEmpty(_id) ? null : _id));
-                __b.AddComponentParameter(31, "Class", (object)RuntimeHelpers.TypeCheck<string?>(string.IsNullOrEmpty(_class) ? null : _class));
+                __b.AddComponentParameter(30, "Id", string.IsNullOrEmpty(_id) ? null : _id);
+                __b.AddComponentParameter(31, "Class", string.IsNullOrEmpty(_class) ? null : _class);
                 // The preview always uses this fixed style so the chart fills the artboard. The
                 // inspector's style value only appears in the generated markup.
-                __b.AddComponentParameter(32, "Style", (object)"width: 100%; height: 100%;");
-                __b.AddComponentParameter(33, "Title", (object)RuntimeHelpers.TypeCheck<string?>(string.IsNullOrEmpty(_title) ? null : _title));
-                __b.AddComponentParameter(34, "Disabled", (object)RuntimeHelpers.TypeCheck<bool>(_disabled));
+                __b.AddComponentParameter(32, "Style", "width: 100%; height: 100%;");
+                __b.AddComponentParameter(33, "Title", string.IsNullOrEmpty(_title) ? null : _title);
+                __b.AddComponentParameter(34, "Disabled", _disabled);
                 __b.CloseComponent();
             }));
             __builder.CloseComponent();
@@ -157,45 +157,45 @@ namespace BrinoRex.Workbench.Pages
         RenderFragment RenderShowcase => __builder =>
         {
             __builder.OpenComponent<SxStack>(35);
-            __builder.AddComponentParameter(36, "Orientation", (object)RuntimeHelpers.TypeCheck<StackOrientation>(StackOrientation.Vertical));
-            __builder.AddComponentParameter(37, "Gap", (object)RuntimeHelpers.TypeCheck<ControlSize>(ControlSize.Medium));
+            __builder.AddComponentParameter(36, "Orientation", StackOrientation.Vertical);
+            __builder.AddComponentParameter(37, "Gap", ControlSize.Medium);
             __builder.AddAttribute(38, "ChildContent", (RenderFragment)(__builder2 =>
             {
                 // Effect and Code come from separate members, so changing an example's options
                 // does not change its displayed code. Each pair has to be edited together.
                 __builder2.OpenComponent<WorkbenchScenarioGroup>(39);
-                __builder2.AddComponentParameter(40, "Title", (object)"基础象形柱图");
-                __builder2.AddComponentParameter(41, "Effect", (object)RenderBasicEffect);
-                __builder2.AddComponentParameter(42, "Code", (object)RuntimeHelpers.TypeCheck<string>(_blazorBasicCode));
-                __builder2.AddComponentParameter(43, "Language", (object)"razor");
+                __builder2.AddComponentParameter(40, "Title", "基础象形柱图");
+                __builder2.AddComponentParameter(41, "Effect", RenderBasicEffect);
+                __builder2.AddComponentParameter(42, "Code", _blazorBasicCode);
+                __builder2.AddComponentParameter(43, "Language", "razor");
                 __builder2.CloseComponent();
                 __builder2.AddMarkupContent(44, "\n            ");
                 __builder2.OpenComponent<WorkbenchScenarioGroup>(45);
-                __builder2.AddComponentParameter(46, "Title", (object)"精灵图柱状图");
-                __builder2.AddComponentParameter(47, "Effect", (object)RenderSpriteEffect);
-                __builder2.AddComponentParameter(48, "Code", (object)RuntimeHelpers.TypeCheck<string>(_blazorSpriteCode));
-                __builder2.AddComponentParameter(49, "Language", (object)"razor");
+                __builder2.AddComponentParameter(46, "Title", "精灵图柱状图");
+                __builder2.AddComponentParameter(47, "Effect", RenderSpriteEffect);
+                __builder2.AddComponentParameter(48, "Code", _blazorSpriteCode);
+                __builder2.AddComponentParameter(49, "Language", "razor");
                 __builder2.CloseComponent();
                 __builder2.AddMarkupContent(50, "\n            ");
                 __builder2.OpenComponent<WorkbenchScenarioGroup>(51);
-                __builder2.AddComponentParameter(52, "Title", (object)"符号重复柱图");
-                __builder2.AddComponentParameter(53, "Effect", (object)RenderRepeatEffect);
-                __builder2.AddComponentParameter(54, "Code", (object)RuntimeHelpers.TypeCheck<string>(_blazorRepeatCode));
-                __builder2.AddComponentParameter(55, "Language", (object)"razor");
+                __builder2.AddComponentParameter(52, "Title", "符号重复柱图");
+                __builder2.AddComponentParameter(53, "Effect", RenderRepeatEffect);
+                __builder2.AddComponentParameter(54, "Code", _blazorRepeatCode);
+                __builder2.AddComponentParameter(55, "Language", "razor");
                 __builder2.CloseComponent();
                 __builder2.AddMarkupContent(56, "\n            ");
                 __builder2.OpenComponent<WorkbenchScenarioGroup>(57);
-                __builder2.AddComponentParameter(58, "Title", (object)"动态进度条");
-                __builder2.AddComponentParameter(59, "Effect", (object)RenderProgressEffect);
-                __builder2.AddComponentParameter(60, "Code", (object)RuntimeHelpers.TypeCheck<string>(_blazorProgressCode));
-                __builder2.AddComponentParameter(61, "Language", (object)"razor");
+                __builder2.AddComponentParameter(58, "Title", "动态进度条");
+                __builder2.AddComponentParameter(59, "Effect", RenderProgressEffect);
+                __builder2.AddComponentParameter(60, "Code", _blazorProgressCode);
+                __builder2.AddComponentParameter(61, "Language", "razor");
                 __builder2.CloseComponent();
                 __builder2.AddMarkupContent(62, "\n            ");
                 __builder2.OpenComponent<WorkbenchScenarioGroup>(63);
-                __builder2.AddComponentParameter(64, "Title", (object)"水平象形柱图");
-                __builder2.AddComponentParameter(65, "Effect", (object)RenderHorizontalEffect);
-                __builder2.AddComponentParameter(66, "Code", (object)RuntimeHelpers.TypeCheck<string>(_blazorHorizontalCode));
-                __builder2.AddComponentParameter(67, "Language", (object)"razor");
+                __builder2.AddComponentParameter(64, "Title", "水平象形柱图");
+                __builder2.AddComponentParameter(65, "Effect", RenderHorizontalEffect);
+                __builder2.AddComponentParameter(66, "Code", _blazorHorizontalCode);
+                __builder2.AddComponentParameter(67, "Language", "razor");
                 __builder2.CloseComponent();
             }));
             __builder.CloseComponent();
@@ -239,7 +239,7 @@ namespace BrinoRex.Workbench.Pages
             __builder.OpenElement(71, "div");
             __builder.AddAttribute(72, "style", "height: 300px; width: 100%;");
             __builder.OpenComponent<SxPictorialBarChart>(73);
-            __builder.AddComponentParameter(74, "Options", (object)RuntimeHelpers.TypeCheck<object>(spriteOptions));
+            __builder.AddComponentParameter(74, "Options", spriteOptions);
             __builder.CloseComponent();
             __builder.CloseElement();
         };
@@ -271,8 +271,8 @@ namespace BrinoRex.Workbench.Pages
             __builder.OpenElement(75, "div");
             __builder.AddAttribute(76, "style", "height: 350px; width: 100%;");
             __builder.OpenComponent<SxPictorialBarChart>(77);
-            __builder.AddComponentParameter(78, "Options", (object)RuntimeHelpers.TypeCheck<object>(repeatOptions));
-            __builder.AddComponentParameter(79, "ChartTitle", (object)"符号重复柱图");
+            __builder.AddComponentParameter(78, "Options", repeatOptions);
+            __builder.AddComponentParameter(79, "ChartTitle", "符号重复柱图");
             __builder.CloseComponent();
             __builder.CloseElement();
         };
@@ -320,8 +320,8 @@ namespace BrinoRex.Workbench.Pages
             __builder.OpenElement(80, "div");
             __builder.AddAttribute(81, "style", "height: 280px; width: 100%;");
             __builder.OpenComponent<SxPictorialBarChart>(82);
-            __builder.AddComponentParameter(83, "Options", (object)RuntimeHelpers.TypeCheck<object>(progressOptions));
-            __builder.AddComponentParameter(84, "ChartTitle", (object)"动态进度条");
+            __builder.AddComponentParameter(83, "Options", progressOptions);
+            __builder.AddComponentParameter(84, "ChartTitle", "动态进度条");
             __builder.CloseComponent();
             __builder.CloseElement();
         };
@@ -359,8 +359,8 @@ namespace BrinoRex.Workbench.Pages
             __builder.OpenElement(85, "div");
             __builder.AddAttribute(86, "style", "height: 300px; width: 100%;");
             __builder.OpenComponent<SxPictorialBarChart>(87);
-            __builder.AddComponentParameter(88, "Options", (object)RuntimeHelpers.TypeCheck<object>(horizontalOptions));
-            __builder.AddComponentParameter(89, "ChartTitle", (object)"水平象形柱图");
+            __builder.AddComponentParameter(88, "Options", horizontalOptions);
+            __builder.AddComponentParameter(89, "ChartTitle", "水平象形柱图");
             __builder.CloseComponent();
             __builder.CloseElement();
         };

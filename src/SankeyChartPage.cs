@@ -130,39 +130,39 @@ public class SankeyChartPage : ComponentBase
     protected override void BuildRenderTree(Microsoft.AspNetCore.Components.Rendering.RenderTreeBuilder __builder)
     {
         __builder.OpenComponent<BrinoRex.Blazor.Components.SxPageHeader>(0);
-        __builder.AddComponentParameter(1, "Title", (object)"SxSankeyChart 桑基图");
-        __builder.AddComponentParameter(2, "Description", (object)"基于 ECharts 的桑基图组件，用于展示流量或能量的流动关系。桑基图常用于能源分析、用户行为流等场景。");
+        __builder.AddComponentParameter(1, "Title", "SxSankeyChart 桑基图");
+        __builder.AddComponentParameter(2, "Description", "基于 ECharts 的桑基图组件，用于展示流量或能量的流动关系。桑基图常用于能源分析、用户行为流等场景。");
         __builder.CloseComponent();
         __builder.AddMarkupContent(3, "\n\n");
 
         __builder.OpenComponent<BrinoRex.Blazor.Components.SxSection>(4);
-        __builder.AddComponentParameter(5, "GutterSize", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<BrinoRex.Blazor.Components.ControlSize>(BrinoRex.Blazor.Components.ControlSize.Medium));
-        __builder.AddComponentParameter(6, "Fill", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<bool>(true));
+        __builder.AddComponentParameter(5, "GutterSize", BrinoRex.Blazor.Components.ControlSize.Medium);
+        __builder.AddComponentParameter(6, "Fill", true);
         __builder.AddAttribute(7, "ChildContent", (Microsoft.AspNetCore.Components.RenderFragment)((__builder2) =>
         {
             __builder2.OpenComponent<BrinoRex.Blazor.Components.SxPageBox>(8);
-            __builder2.AddComponentParameter(9, "Fill", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<bool>(true));
-            __builder2.AddComponentParameter(10, "PaddingSize", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<BrinoRex.Blazor.Components.ControlSize>(BrinoRex.Blazor.Components.ControlSize.Medium));
-            __builder2.AddComponentParameter(11, "EnableSafeArea", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<bool>(false));
+            __builder2.AddComponentParameter(9, "Fill", true);
+            __builder2.AddComponentParameter(10, "PaddingSize", BrinoRex.Blazor.Components.ControlSize.Medium);
+            __builder2.AddComponentParameter(11, "EnableSafeArea", false);
             __builder2.AddAttribute(12, "ChildContent", (Microsoft.AspNetCore.Components.RenderFragment)((__builder3) =>
             {
                 // The showcase and preview arguments read the fragment properties, so each render
                 // hands the playground a new delegate that captures the current field values.
                 __builder3.OpenComponent<BrinoRex.App.Components.SxComponentPlayground>(13);
-                __builder3.AddComponentParameter(14, "ComponentName", (object)"SxSankeyChart");
-                __builder3.AddComponentParameter(15, "Showcase", (object)RenderShowcase);
-                __builder3.AddComponentParameter(16, "BlazorPreview", (object)RenderBlazor);
+                __builder3.AddComponentParameter(14, "ComponentName", "SxSankeyChart");
+                __builder3.AddComponentParameter(15, "Showcase", RenderShowcase);
+                __builder3.AddComponentParameter(16, "BlazorPreview", RenderBlazor);
                 // These string arguments are read at render time, so they always reflect the most
                 // recent UpdateSnippets call.
-                __builder3.AddComponentParameter(17, "HtmlPreview", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<string>(_htmlSnippet));
-                __builder3.AddComponentParameter(18, "ConfigPreview", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<string>(_configSnippet));
-                __builder3.AddComponentParameter(19, "CurrentCode", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<string>(_currentCode));
-                __builder3.AddComponentParameter(20, "CodeLanguage", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<string>(_codeLang));
-                __builder3.AddComponentParameter(21, "InspectorGroups", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<List<SxPropertyInspector.PropertyResultGroup>>(_inspectorGroups));
+                __builder3.AddComponentParameter(17, "HtmlPreview", _htmlSnippet);
+                __builder3.AddComponentParameter(18, "ConfigPreview", _configSnippet);
+                __builder3.AddComponentParameter(19, "CurrentCode", _currentCode);
+                __builder3.AddComponentParameter(20, "CodeLanguage", _codeLang);
+                __builder3.AddComponentParameter(21, "InspectorGroups", _inspectorGroups);
                 // The callback is created with this page as its receiver. After HandleUpdate
                 // returns, Blazor re-renders the page, and the re-render pushes the new snippet
                 // and the new preview down to the playground.
-                __builder3.AddComponentParameter(22, "OnPropertyUpdate", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<Microsoft.AspNetCore.Components.EventCallback<SxPropertyInspector.PropertyUpdateArgs>>(Microsoft.AspNetCore.Components.EventCallback.Factory.Create<SxPropertyInspector.PropertyUpdateArgs>((object)this, HandleUpdate)));
+                __builder3.AddComponentParameter(22, "OnPropertyUpdate", Microsoft.AspNetCore.Components.EventCallback.Factory.Create<SxPropertyInspector.PropertyUpdateArgs>((object)this, HandleUpdate));
                 __builder3.CloseComponent();
             }));
             __builder2.CloseComponent();
@@ -226,23 +226,23 @@ public class SankeyChartPage : ComponentBase
         __builder.OpenComponent<BrinoRex.Blazor.Components.SxArtboard>(23);
         // The artboard starts at 600 by 320 and cannot shrink below 50 in either direction; the
         // sizes are passed as doubles.
-        __builder.AddComponentParameter(24, "DefaultWidth", (object)600d);
-        __builder.AddComponentParameter(25, "DefaultHeight", (object)320d);
-        __builder.AddComponentParameter(26, "MinWidth", (object)50d);
-        __builder.AddComponentParameter(27, "MinHeight", (object)50d);
-        __builder.AddComponentParameter(28, "ContentMode", (object)BrinoRex.Blazor.Components.ArtboardContentMode.Auto);
+        __builder.AddComponentParameter(24, "DefaultWidth", 600d);
+        __builder.AddComponentParameter(25, "DefaultHeight", 320d);
+        __builder.AddComponentParameter(26, "MinWidth", 50d);
+        __builder.AddComponentParameter(27, "MinHeight", 50d);
+        __builder.AddComponentParameter(28, "ContentMode", BrinoRex.Blazor.Components.ArtboardContentMode.Auto);
         __builder.AddAttribute(29, "ChildContent", (Microsoft.AspNetCore.Components.RenderFragment)((__builder2) =>
         {
             __builder2.OpenComponent<BrinoRex.Blazor.Components.SxSankeyChart>(30);
             // Empty strings become null, so the chart receives no value rather than an empty one;
             // Class and Title follow the same rule.
-            __builder2.AddComponentParameter(31, "Id", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<string>(string.IsNullOrEmpty(_id) ? null : _id));
-            __builder2.AddComponentParameter(32, "Class", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<string>(string.IsNullOrEmpty(_class) ? null : _class));
+            __builder2.AddComponentParameter(31, "Id", string.IsNullOrEmpty(_id) ? null : _id);
+            __builder2.AddComponentParameter(32, "Class", string.IsNullOrEmpty(_class) ? null : _class);
             // A fixed style makes the chart fill the artboard. The inspector's Style value appears
             // only in the generated snippet.
             __builder2.AddComponentParameter(33, "Style", "width: 100%; height: 100%;");
-            __builder2.AddComponentParameter(34, "Title", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<string>(string.IsNullOrEmpty(_title) ? null : _title));
-            __builder2.AddComponentParameter(35, "Disabled", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<bool>(_disabled));
+            __builder2.AddComponentParameter(34, "Title", string.IsNullOrEmpty(_title) ? null : _title);
+            __builder2.AddComponentParameter(35, "Disabled", _disabled);
             __builder2.CloseComponent();
         }));
         __builder.CloseComponent();
@@ -255,30 +255,30 @@ public class SankeyChartPage : ComponentBase
     private RenderFragment RenderShowcase => __builder =>
     {
         __builder.OpenComponent<BrinoRex.Blazor.Components.SxStack>(36);
-        __builder.AddComponentParameter(37, "Orientation", (object)BrinoRex.Blazor.Components.StackOrientation.Vertical);
-        __builder.AddComponentParameter(38, "Gap", (object)BrinoRex.Blazor.Components.ControlSize.XLarge);
+        __builder.AddComponentParameter(37, "Orientation", BrinoRex.Blazor.Components.StackOrientation.Vertical);
+        __builder.AddComponentParameter(38, "Gap", BrinoRex.Blazor.Components.ControlSize.XLarge);
         __builder.AddAttribute(39, "ChildContent", (Microsoft.AspNetCore.Components.RenderFragment)((__builder2) =>
         {
             __builder2.OpenComponent<BrinoRex.Workbench.Components.WorkbenchScenarioGroup>(40);
-            __builder2.AddComponentParameter(41, "Title", (object)"基础桑基图");
-            __builder2.AddComponentParameter(42, "Effect", (object)RenderBasicEffect);
-            __builder2.AddComponentParameter(43, "Code", (object)_blazorBasicCode);
-            __builder2.AddComponentParameter(44, "Language", (object)"razor");
+            __builder2.AddComponentParameter(41, "Title", "基础桑基图");
+            __builder2.AddComponentParameter(42, "Effect", RenderBasicEffect);
+            __builder2.AddComponentParameter(43, "Code", _blazorBasicCode);
+            __builder2.AddComponentParameter(44, "Language", "razor");
             __builder2.CloseComponent();
             // Whitespace markup between groups; it has no effect on layout logic.
             __builder2.AddMarkupContent(45, "\n            ");
             __builder2.OpenComponent<BrinoRex.Workbench.Components.WorkbenchScenarioGroup>(46);
-            __builder2.AddComponentParameter(47, "Title", (object)"能源流向图");
-            __builder2.AddComponentParameter(48, "Effect", (object)RenderEnergyEffect);
-            __builder2.AddComponentParameter(49, "Code", (object)_blazorEnergyCode);
-            __builder2.AddComponentParameter(50, "Language", (object)"razor");
+            __builder2.AddComponentParameter(47, "Title", "能源流向图");
+            __builder2.AddComponentParameter(48, "Effect", RenderEnergyEffect);
+            __builder2.AddComponentParameter(49, "Code", _blazorEnergyCode);
+            __builder2.AddComponentParameter(50, "Language", "razor");
             __builder2.CloseComponent();
             __builder2.AddMarkupContent(51, "\n            ");
             __builder2.OpenComponent<BrinoRex.Workbench.Components.WorkbenchScenarioGroup>(52);
-            __builder2.AddComponentParameter(53, "Title", (object)"垂直桑基图");
-            __builder2.AddComponentParameter(54, "Effect", (object)RenderVerticalEffect);
-            __builder2.AddComponentParameter(55, "Code", (object)_blazorVerticalCode);
-            __builder2.AddComponentParameter(56, "Language", (object)"razor");
+            __builder2.AddComponentParameter(53, "Title", "垂直桑基图");
+            __builder2.AddComponentParameter(54, "Effect", RenderVerticalEffect);
+            __builder2.AddComponentParameter(55, "Code", _blazorVerticalCode);
+            __builder2.AddComponentParameter(56, "Language", "razor");
             __builder2.CloseComponent();
         }));
         __builder.CloseComponent();
@@ -338,7 +338,7 @@ public class SankeyChartPage : ComponentBase
         __builder.OpenElement(60, "div");
         __builder.AddAttribute(61, "style", "height: 400px; width: 100%;");
         __builder.OpenComponent<BrinoRex.Blazor.Components.SxSankeyChart>(62);
-        __builder.AddComponentParameter(63, "Options", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<object>(energyOptions));
+        __builder.AddComponentParameter(63, "Options", energyOptions);
         __builder.CloseComponent();
         __builder.CloseElement();
     };
@@ -378,8 +378,8 @@ public class SankeyChartPage : ComponentBase
         __builder.OpenElement(64, "div");
         __builder.AddAttribute(65, "style", "height: 450px; width: 100%;");
         __builder.OpenComponent<BrinoRex.Blazor.Components.SxSankeyChart>(66);
-        __builder.AddComponentParameter(67, "Options", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<object>(verticalOptions));
-        __builder.AddComponentParameter(68, "ChartTitle", (object)"垂直桑基图");
+        __builder.AddComponentParameter(67, "Options", verticalOptions);
+        __builder.AddComponentParameter(68, "ChartTitle", "垂直桑基图");
         __builder.CloseComponent();
         __builder.CloseElement();
     };
