@@ -37,22 +37,20 @@ public class NavBarSlotStandalonePage : ComponentBase
         // carries no content.
         __builder.AddMarkupContent(3, "\n\n");
         __builder.OpenComponent<global::BrinoRex.Blazor.Components.SxSection>(4);
-        // TypeCheck<ControlSize> returns its argument unchanged and only ties the value to the
-        // parameter's type; None asks the section for no gutter, while the box inside asks for
-        // Small padding.
-        __builder.AddComponentParameter(5, "GutterSize", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<global::BrinoRex.Blazor.Components.ControlSize>(global::BrinoRex.Blazor.Components.ControlSize.None));
+        // None asks the section for no gutter, while the box inside asks for Small padding.
+        __builder.AddComponentParameter(5, "GutterSize", global::BrinoRex.Blazor.Components.ControlSize.None);
         // ChildContent is passed through AddAttribute as a RenderFragment cast; the lambda runs
         // whenever the receiving component renders it, with a fresh builder whose name counts up
         // with nesting depth.
         __builder.AddAttribute(6, "ChildContent", (Microsoft.AspNetCore.Components.RenderFragment)((__builder2) => {
             __builder2.OpenComponent<global::BrinoRex.Blazor.Components.SxPageBox>(7);
-            __builder2.AddComponentParameter(8, "PaddingSize", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<global::BrinoRex.Blazor.Components.ControlSize>(global::BrinoRex.Blazor.Components.ControlSize.Small));
+            __builder2.AddComponentParameter(8, "PaddingSize", global::BrinoRex.Blazor.Components.ControlSize.Small);
             __builder2.AddAttribute(9, "ChildContent", (Microsoft.AspNetCore.Components.RenderFragment)((__builder3) => {
                 // This outer vertical stack uses a Medium gap to separate the two cards; the
                 // stacks inside the cards use Small and Tiny gaps, so spacing shrinks inward.
                 __builder3.OpenComponent<global::BrinoRex.Blazor.Components.SxStack>(10);
-                __builder3.AddComponentParameter(11, "Orientation", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<global::BrinoRex.Blazor.Components.StackOrientation>(global::BrinoRex.Blazor.Components.StackOrientation.Vertical));
-                __builder3.AddComponentParameter(12, "Gap", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<global::BrinoRex.Blazor.Components.ControlSize>(global::BrinoRex.Blazor.Components.ControlSize.Medium));
+                __builder3.AddComponentParameter(11, "Orientation", global::BrinoRex.Blazor.Components.StackOrientation.Vertical);
+                __builder3.AddComponentParameter(12, "Gap", global::BrinoRex.Blazor.Components.ControlSize.Medium);
                 __builder3.AddAttribute(13, "ChildContent", (Microsoft.AspNetCore.Components.RenderFragment)((__builder4) => {
                     // The first card holds an H3 heading and two body paragraphs: the page runs
                     // without SxAppShell, so the header above shows in place, and in the Workbench
@@ -60,11 +58,11 @@ public class NavBarSlotStandalonePage : ComponentBase
                     __builder4.OpenComponent<global::BrinoRex.Blazor.Components.SxCard>(14);
                     __builder4.AddAttribute(15, "ChildContent", (Microsoft.AspNetCore.Components.RenderFragment)((__builder5) => {
                         __builder5.OpenComponent<global::BrinoRex.Blazor.Components.SxStack>(16);
-                        __builder5.AddComponentParameter(17, "Orientation", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<global::BrinoRex.Blazor.Components.StackOrientation>(global::BrinoRex.Blazor.Components.StackOrientation.Vertical));
-                        __builder5.AddComponentParameter(18, "Gap", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<global::BrinoRex.Blazor.Components.ControlSize>(global::BrinoRex.Blazor.Components.ControlSize.Small));
+                        __builder5.AddComponentParameter(17, "Orientation", global::BrinoRex.Blazor.Components.StackOrientation.Vertical);
+                        __builder5.AddComponentParameter(18, "Gap", global::BrinoRex.Blazor.Components.ControlSize.Small);
                         __builder5.AddAttribute(19, "ChildContent", (Microsoft.AspNetCore.Components.RenderFragment)((__builder6) => {
                             __builder6.OpenComponent<global::BrinoRex.Blazor.Components.SxTypography>(20);
-                            __builder6.AddComponentParameter(21, "Variant", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<global::BrinoRex.Blazor.Components.TypographyVariant>(global::BrinoRex.Blazor.Components.TypographyVariant.H3));
+                            __builder6.AddComponentParameter(21, "Variant", global::BrinoRex.Blazor.Components.TypographyVariant.H3);
                             __builder6.AddAttribute(22, "ChildContent", (Microsoft.AspNetCore.Components.RenderFragment)((__builder7) => {
                                 // AddMarkupContent inserts its string as raw markup without HTML
                                 // encoding, so the strong tags in the two captions further down
@@ -74,7 +72,7 @@ public class NavBarSlotStandalonePage : ComponentBase
                             __builder6.CloseComponent();
                             __builder6.AddMarkupContent(24, "\n                    ");
                             __builder6.OpenComponent<global::BrinoRex.Blazor.Components.SxTypography>(25);
-                            __builder6.AddComponentParameter(26, "Variant", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<global::BrinoRex.Blazor.Components.TypographyVariant>(global::BrinoRex.Blazor.Components.TypographyVariant.Body));
+                            __builder6.AddComponentParameter(26, "Variant", global::BrinoRex.Blazor.Components.TypographyVariant.Body);
                             __builder6.AddAttribute(27, "ChildContent", (Microsoft.AspNetCore.Components.RenderFragment)((__builder7) => {
                                 // The newlines and indentation inside this literal are kept in the
                                 // markup; HTML collapses them to single spaces unless styling
@@ -84,7 +82,7 @@ public class NavBarSlotStandalonePage : ComponentBase
                             __builder6.CloseComponent();
                             __builder6.AddMarkupContent(29, "\n                    ");
                             __builder6.OpenComponent<global::BrinoRex.Blazor.Components.SxTypography>(30);
-                            __builder6.AddComponentParameter(31, "Variant", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<global::BrinoRex.Blazor.Components.TypographyVariant>(global::BrinoRex.Blazor.Components.TypographyVariant.Body));
+                            __builder6.AddComponentParameter(31, "Variant", global::BrinoRex.Blazor.Components.TypographyVariant.Body);
                             __builder6.AddAttribute(32, "ChildContent", (Microsoft.AspNetCore.Components.RenderFragment)((__builder7) => {
                                 __builder7.AddMarkupContent(33, "\n                        对比效果：在 Workbench 中打开同一页面时，标题和描述会自动传送到 NavBar 的 Center 和 Bottom 区域，此处的头部区域不再显示。\n                    ");
                             }));
@@ -100,22 +98,22 @@ public class NavBarSlotStandalonePage : ComponentBase
                     __builder4.OpenComponent<global::BrinoRex.Blazor.Components.SxCard>(35);
                     __builder4.AddAttribute(36, "ChildContent", (Microsoft.AspNetCore.Components.RenderFragment)((__builder5) => {
                         __builder5.OpenComponent<global::BrinoRex.Blazor.Components.SxStack>(37);
-                        __builder5.AddComponentParameter(38, "Orientation", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<global::BrinoRex.Blazor.Components.StackOrientation>(global::BrinoRex.Blazor.Components.StackOrientation.Vertical));
-                        __builder5.AddComponentParameter(39, "Gap", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<global::BrinoRex.Blazor.Components.ControlSize>(global::BrinoRex.Blazor.Components.ControlSize.Tiny));
+                        __builder5.AddComponentParameter(38, "Orientation", global::BrinoRex.Blazor.Components.StackOrientation.Vertical);
+                        __builder5.AddComponentParameter(39, "Gap", global::BrinoRex.Blazor.Components.ControlSize.Tiny);
                         __builder5.AddAttribute(40, "ChildContent", (Microsoft.AspNetCore.Components.RenderFragment)((__builder6) => {
                             __builder6.OpenComponent<global::BrinoRex.Blazor.Components.SxTypography>(41);
-                            __builder6.AddComponentParameter(42, "Variant", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<global::BrinoRex.Blazor.Components.TypographyVariant>(global::BrinoRex.Blazor.Components.TypographyVariant.H3));
+                            __builder6.AddComponentParameter(42, "Variant", global::BrinoRex.Blazor.Components.TypographyVariant.H3);
                             __builder6.AddAttribute(43, "ChildContent", (Microsoft.AspNetCore.Components.RenderFragment)((__builder7) => {
                                 __builder7.AddMarkupContent(44, "SxPageHeader 行为");
                             }));
                             __builder6.CloseComponent();
                             __builder6.AddMarkupContent(45, "\n                    ");
                             __builder6.OpenComponent<global::BrinoRex.Blazor.Components.SxStack>(46);
-                            __builder6.AddComponentParameter(47, "Orientation", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<global::BrinoRex.Blazor.Components.StackOrientation>(global::BrinoRex.Blazor.Components.StackOrientation.Vertical));
-                            __builder6.AddComponentParameter(48, "Gap", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<global::BrinoRex.Blazor.Components.ControlSize>(global::BrinoRex.Blazor.Components.ControlSize.Tiny));
+                            __builder6.AddComponentParameter(47, "Orientation", global::BrinoRex.Blazor.Components.StackOrientation.Vertical);
+                            __builder6.AddComponentParameter(48, "Gap", global::BrinoRex.Blazor.Components.ControlSize.Tiny);
                             __builder6.AddAttribute(49, "ChildContent", (Microsoft.AspNetCore.Components.RenderFragment)((__builder7) => {
                                 __builder7.OpenComponent<global::BrinoRex.Blazor.Components.SxTypography>(50);
-                                __builder7.AddComponentParameter(51, "Variant", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<global::BrinoRex.Blazor.Components.TypographyVariant>(global::BrinoRex.Blazor.Components.TypographyVariant.Caption));
+                                __builder7.AddComponentParameter(51, "Variant", global::BrinoRex.Blazor.Components.TypographyVariant.Caption);
                                 __builder7.AddAttribute(52, "ChildContent", (Microsoft.AspNetCore.Components.RenderFragment)((__builder8) => {
                                     // This caption covers the shell case: Title goes to the NavBar
                                     // Center, Description to the NavBar Bottom, and nothing
@@ -125,7 +123,7 @@ public class NavBarSlotStandalonePage : ComponentBase
                                 __builder7.CloseComponent();
                                 __builder7.AddMarkupContent(54, "\n                        ");
                                 __builder7.OpenComponent<global::BrinoRex.Blazor.Components.SxTypography>(55);
-                                __builder7.AddComponentParameter(56, "Variant", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<global::BrinoRex.Blazor.Components.TypographyVariant>(global::BrinoRex.Blazor.Components.TypographyVariant.Caption));
+                                __builder7.AddComponentParameter(56, "Variant", global::BrinoRex.Blazor.Components.TypographyVariant.Caption);
                                 __builder7.AddAttribute(57, "ChildContent", (Microsoft.AspNetCore.Components.RenderFragment)((__builder8) => {
                                     // This caption covers the standalone case: Title becomes an H3
                                     // and Description body text, and the arrow note marks this as

@@ -70,37 +70,37 @@ public class RatingPage : ComponentBase
     protected override void BuildRenderTree(Microsoft.AspNetCore.Components.Rendering.RenderTreeBuilder __builder)
     {
         __builder.OpenComponent<BrinoRex.Blazor.Components.SxPageHeader>(0);
-        __builder.AddComponentParameter(1, "Title", (object)"SxRating 评分");
-        __builder.AddComponentParameter(2, "Description", (object)"用于内容星级评分。");
+        __builder.AddComponentParameter(1, "Title", "SxRating 评分");
+        __builder.AddComponentParameter(2, "Description", "用于内容星级评分。");
         __builder.CloseComponent();
         __builder.AddMarkupContent(3, "\n\n");
         __builder.OpenComponent<BrinoRex.Blazor.Components.SxSection>(4);
-        __builder.AddComponentParameter(5,"GutterSize",(object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<BrinoRex.Blazor.Components.ControlSize>(ControlSize.Medium));
-        __builder.AddComponentParameter(6, "Fill", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<bool>(true));
+        __builder.AddComponentParameter(5,"GutterSize",ControlSize.Medium);
+        __builder.AddComponentParameter(6, "Fill", true);
         __builder.AddAttribute(7, "ChildContent", (RenderFragment)((Microsoft.AspNetCore.Components.Rendering.RenderTreeBuilder __builder2) =>
         {
             __builder2.OpenComponent<BrinoRex.Blazor.Components.SxPageBox>(8);
-            __builder2.AddComponentParameter(9, "Fill", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck(true));
-            __builder2.AddComponentParameter(10, "PaddingSize", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck(ControlSize.Medium));
-            __builder2.AddComponentParameter(11, "EnableSafeArea", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck(false));
+            __builder2.AddComponentParameter(9, "Fill", true);
+            __builder2.AddComponentParameter(10, "PaddingSize", ControlSize.Medium);
+            __builder2.AddComponentParameter(11, "EnableSafeArea", false);
             __builder2.AddAttribute(12, "ChildContent", (RenderFragment)((Microsoft.AspNetCore.Components.Rendering.RenderTreeBuilder __builder3) =>
             {
                 // The playground gets two render fragments plus the current snippet strings and
                 // panel groups; because the strings are read at render time, a re-render after
                 // UpdateSnippets shows the new code.
                 __builder3.OpenComponent<BrinoRex.App.Components.SxComponentPlayground>(13);
-                __builder3.AddComponentParameter(14, "ComponentName", (object)"SxRating");
-                __builder3.AddComponentParameter(15, "Showcase", (object)this.RenderShowcase);
-                __builder3.AddComponentParameter(16, "BlazorPreview", (object)this.RenderBlazor);
-                __builder3.AddComponentParameter(17, "HtmlPreview", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck(this._htmlSnippet));
-                __builder3.AddComponentParameter(18, "ConfigPreview", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck(this._configSnippet));
-                __builder3.AddComponentParameter(19, "CurrentCode", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck(this._currentCode));
-                __builder3.AddComponentParameter(20, "CodeLanguage", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck(this._codeLang));
-                __builder3.AddComponentParameter(21, "InspectorGroups", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck(this._inspectorGroups));
+                __builder3.AddComponentParameter(14, "ComponentName", "SxRating");
+                __builder3.AddComponentParameter(15, "Showcase", this.RenderShowcase);
+                __builder3.AddComponentParameter(16, "BlazorPreview", this.RenderBlazor);
+                __builder3.AddComponentParameter(17, "HtmlPreview", this._htmlSnippet);
+                __builder3.AddComponentParameter(18, "ConfigPreview", this._configSnippet);
+                __builder3.AddComponentParameter(19, "CurrentCode", this._currentCode);
+                __builder3.AddComponentParameter(20, "CodeLanguage", this._codeLang);
+                __builder3.AddComponentParameter(21, "InspectorGroups", this._inspectorGroups);
                 // The callback is created with this page as receiver, so after HandleUpdate
                 // returns Blazor re-renders this page and the new field values reach the preview
                 // and code view.
-                __builder3.AddComponentParameter(22, "OnPropertyUpdate", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck(EventCallback.Factory.Create<BrinoRex.Blazor.Components.SxPropertyInspector.PropertyUpdateArgs>((object)this, new Action<BrinoRex.Blazor.Components.SxPropertyInspector.PropertyUpdateArgs>(this.HandleUpdate))));
+                __builder3.AddComponentParameter(22, "OnPropertyUpdate", EventCallback.Factory.Create<BrinoRex.Blazor.Components.SxPropertyInspector.PropertyUpdateArgs>((object)this, new Action<BrinoRex.Blazor.Components.SxPropertyInspector.PropertyUpdateArgs>(this.HandleUpdate)));
                 __builder3.CloseComponent();
             }));
             __builder2.CloseComponent();
@@ -191,7 +191,7 @@ public class RatingPage : ComponentBase
     private RenderFragment RenderBlazor => builder =>
     {
         builder.OpenComponent<BrinoRex.Blazor.Components.SxArtboard>(23);
-        builder.AddComponentParameter(24, "ContentMode", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck(ArtboardContentMode.Centered));
+        builder.AddComponentParameter(24, "ContentMode", ArtboardContentMode.Centered);
         builder.AddAttribute(25, "ChildContent", (RenderFragment)((Microsoft.AspNetCore.Components.Rendering.RenderTreeBuilder __builder2) =>
         {
             __builder2.OpenElement(26, "div");
@@ -200,18 +200,18 @@ public class RatingPage : ComponentBase
             // Every panel-driven field is passed, so the preview shows exactly what the snippet
             // describes.
             __builder2.OpenComponent<BrinoRex.Blazor.Components.SxRating>(29);
-            __builder2.AddComponentParameter(30, "Max", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<int>(this._max));
-            __builder2.AddComponentParameter(31, "Icon", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<string>(this._icon));
-            __builder2.AddComponentParameter(32, "ReadOnly", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<bool>(this._readOnly));
-            __builder2.AddComponentParameter(33, "Disabled", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<bool>(this._disabled));
-            __builder2.AddComponentParameter(34, "Id", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<string>(this._id));
-            __builder2.AddComponentParameter(35, "Class", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<string>(this._class));
-            __builder2.AddComponentParameter(36, "Style", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<string>(this._style));
-            __builder2.AddComponentParameter(37, "Title", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<string>(this._title));
-            __builder2.AddComponentParameter(38, "Value", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<int>(this._value));
+            __builder2.AddComponentParameter(30, "Max", this._max);
+            __builder2.AddComponentParameter(31, "Icon", this._icon);
+            __builder2.AddComponentParameter(32, "ReadOnly", this._readOnly);
+            __builder2.AddComponentParameter(33, "Disabled", this._disabled);
+            __builder2.AddComponentParameter(34, "Id", this._id);
+            __builder2.AddComponentParameter(35, "Class", this._class);
+            __builder2.AddComponentParameter(36, "Style", this._style);
+            __builder2.AddComponentParameter(37, "Title", this._title);
+            __builder2.AddComponentParameter(38, "Value", this._value);
             // Clicking a star in the preview stores the new score in _value, which gives the
             // preview two-way binding like the @bind-Value in the snippet.
-            __builder2.AddComponentParameter(39, "ValueChanged", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck(Microsoft.AspNetCore.Components.EventCallback.Factory.Create<int>((object)this, Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.CreateInferredEventCallback((object)this, __value => this._value = __value, this._value))));
+            __builder2.AddComponentParameter(39, "ValueChanged", Microsoft.AspNetCore.Components.EventCallback.Factory.Create<int>((object)this, Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.CreateInferredEventCallback((object)this, __value => this._value = __value, this._value)));
             __builder2.CloseComponent();
             __builder2.CloseElement();
         }));
@@ -225,22 +225,22 @@ public class RatingPage : ComponentBase
     private RenderFragment RenderShowcase => builder =>
     {
         builder.OpenComponent<BrinoRex.Blazor.Components.SxStack>(40);
-        builder.AddComponentParameter(41, "Orientation", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck(StackOrientation.Vertical));
-        builder.AddComponentParameter(42, "Gap", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck(ControlSize.Large));
+        builder.AddComponentParameter(41, "Orientation", StackOrientation.Vertical);
+        builder.AddComponentParameter(42, "Gap", ControlSize.Large);
         builder.AddAttribute(43, "ChildContent", (RenderFragment)((Microsoft.AspNetCore.Components.Rendering.RenderTreeBuilder __builder2) =>
         {
             __builder2.OpenComponent<BrinoRex.Workbench.Components.WorkbenchScenarioGroup>(44);
-            __builder2.AddComponentParameter(45, "Title", (object)"基础评分");
-            __builder2.AddComponentParameter(46, "Effect", (object)this.RenderBasic);
-            __builder2.AddComponentParameter(47, "Code", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<string>(this._basicCode));
-            __builder2.AddComponentParameter(48, "Language", (object)"razor");
+            __builder2.AddComponentParameter(45, "Title", "基础评分");
+            __builder2.AddComponentParameter(46, "Effect", this.RenderBasic);
+            __builder2.AddComponentParameter(47, "Code", this._basicCode);
+            __builder2.AddComponentParameter(48, "Language", "razor");
             __builder2.CloseComponent();
             __builder2.AddMarkupContent(49, "\n            ");
             __builder2.OpenComponent<BrinoRex.Workbench.Components.WorkbenchScenarioGroup>(50);
-            __builder2.AddComponentParameter(51, "Title", (object)"只读展示");
-            __builder2.AddComponentParameter(52, "Effect", (object)this.RenderReadOnly);
-            __builder2.AddComponentParameter(53, "Code", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<string>(this._readOnlyCode));
-            __builder2.AddComponentParameter(54, "Language", (object)"razor");
+            __builder2.AddComponentParameter(51, "Title", "只读展示");
+            __builder2.AddComponentParameter(52, "Effect", this.RenderReadOnly);
+            __builder2.AddComponentParameter(53, "Code", this._readOnlyCode);
+            __builder2.AddComponentParameter(54, "Language", "razor");
             __builder2.CloseComponent();
         }));
         builder.CloseComponent();
@@ -253,7 +253,7 @@ public class RatingPage : ComponentBase
     private RenderFragment RenderBasic => builder =>
     {
         builder.OpenComponent<BrinoRex.Blazor.Components.SxRating>(55);
-        builder.AddComponentParameter(56, "Value", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<int>(3));
+        builder.AddComponentParameter(56, "Value", 3);
         builder.CloseComponent();
     };
 
@@ -263,8 +263,8 @@ public class RatingPage : ComponentBase
     private RenderFragment RenderReadOnly => builder =>
     {
         builder.OpenComponent<BrinoRex.Blazor.Components.SxRating>(57);
-        builder.AddComponentParameter(58, "Value", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<int>(4));
-        builder.AddComponentParameter(59, "ReadOnly", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<bool>(true));
+        builder.AddComponentParameter(58, "Value", 4);
+        builder.AddComponentParameter(59, "ReadOnly", true);
         builder.CloseComponent();
     };
 

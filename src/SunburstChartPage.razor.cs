@@ -70,15 +70,13 @@ public class SunburstChartPage : ComponentBase
         __builder.AddContent(3, "\n\n");
         {
             __builder.OpenComponent<Blazor.Components.SxSection>(4);
-            // TypeCheck returns its argument unchanged; it only makes sure the value has the
-            // parameter's declared type.
-            __builder.AddAttribute(5, "GutterSize", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<Blazor.Components.ControlSize>(Blazor.Components.ControlSize.Small));
-            __builder.AddAttribute(6, "Fill", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<bool>(true));
+            __builder.AddAttribute(5, "GutterSize", Blazor.Components.ControlSize.Small);
+            __builder.AddAttribute(6, "Fill", true);
             __builder.AddAttribute(7, "ChildContent", (Microsoft.AspNetCore.Components.RenderFragment)((__builder2) => {
                 __builder2.OpenComponent<Blazor.Components.SxPageBox>(8);
-                __builder2.AddAttribute(9, "Fill", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<bool>(true));
-                __builder2.AddAttribute(10, "PaddingSize", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<Blazor.Components.ControlSize>(Blazor.Components.ControlSize.Small));
-                __builder2.AddAttribute(11, "EnableSafeArea", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<bool>(false));
+                __builder2.AddAttribute(9, "Fill", true);
+                __builder2.AddAttribute(10, "PaddingSize", Blazor.Components.ControlSize.Small);
+                __builder2.AddAttribute(11, "EnableSafeArea", false);
                 __builder2.AddAttribute(12, "ChildContent", (Microsoft.AspNetCore.Components.RenderFragment)((__builder3) => {
                     // The playground gets two kinds of input: render fragments for the examples
                     // and the live preview, and plain strings for the code panes and inspector.
@@ -89,18 +87,18 @@ public class SunburstChartPage : ComponentBase
                     __builder3.AddAttribute(16, "BlazorPreview", RenderBlazor);
                     // These strings are read on every render. HandleUpdate sets them before the
                     // callback's re-render, so the code pane and the preview stay in step.
-                    __builder3.AddAttribute(17, "HtmlPreview", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<string>(_htmlSnippet));
-                    __builder3.AddAttribute(18, "ConfigPreview", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<string>(_configSnippet));
-                    __builder3.AddAttribute(19, "CurrentCode", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<string>(_currentCode));
-                    __builder3.AddAttribute(20, "CodeLanguage", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<string>(_codeLang));
+                    __builder3.AddAttribute(17, "HtmlPreview", _htmlSnippet);
+                    __builder3.AddAttribute(18, "ConfigPreview", _configSnippet);
+                    __builder3.AddAttribute(19, "CurrentCode", _currentCode);
+                    __builder3.AddAttribute(20, "CodeLanguage", _codeLang);
                     // This passes the same list object that OnInitialized built. The inspector
                     // reads its groups from here, while edits come back only through
                     // OnPropertyUpdate.
-                    __builder3.AddAttribute(21, "InspectorGroups", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<List<Blazor.Components.SxPropertyInspector.PropertyResultGroup>>(_inspectorGroups));
+                    __builder3.AddAttribute(21, "InspectorGroups", _inspectorGroups);
                     // The callback is created with this page as its receiver. After HandleUpdate
                     // returns, Blazor re-renders this page, and the new field values reach the
                     // chart and the snippet.
-                    __builder3.AddAttribute(22, "OnPropertyUpdate", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<EventCallback<Blazor.Components.SxPropertyInspector.PropertyUpdateArgs>>(EventCallback.Factory.Create<Blazor.Components.SxPropertyInspector.PropertyUpdateArgs>(this, HandleUpdate)));
+                    __builder3.AddAttribute(22, "OnPropertyUpdate", EventCallback.Factory.Create<Blazor.Components.SxPropertyInspector.PropertyUpdateArgs>(this, HandleUpdate));
                     __builder3.CloseComponent();
                 }));
                 __builder2.CloseComponent();
@@ -163,23 +161,23 @@ public class SunburstChartPage : ComponentBase
         __builder.OpenComponent<Blazor.Components.SxArtboard>(23);
         // The artboard starts at 600 by 320 and cannot shrink below 50 in either direction, so the
         // chart always gets a non-zero area.
-        __builder.AddAttribute(24, "DefaultWidth", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<double>(600d));
-        __builder.AddAttribute(25, "DefaultHeight", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<double>(320d));
-        __builder.AddAttribute(26, "MinWidth", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<double>(50d));
-        __builder.AddAttribute(27, "MinHeight", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<double>(50d));
-        __builder.AddAttribute(28, "ContentMode", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<Blazor.Components.ArtboardContentMode>(Blazor.Components.ArtboardContentMode.Natural));
+        __builder.AddAttribute(24, "DefaultWidth", 600d);
+        __builder.AddAttribute(25, "DefaultHeight", 320d);
+        __builder.AddAttribute(26, "MinWidth", 50d);
+        __builder.AddAttribute(27, "MinHeight", 50d);
+        __builder.AddAttribute(28, "ContentMode", Blazor.Components.ArtboardContentMode.Natural);
         __builder.AddAttribute(29, "ChildContent", (Microsoft.AspNetCore.Components.RenderFragment)((__builder2) => {
             // The chart gets no Options here, so the inspector can only change its Id, Class,
             // Title and Disabled parameters.
             __builder2.OpenComponent<BrinoRex.Blazor.Components.SxSunburstChart>(30);
             // An empty string becomes null, so clearing the Id field in the inspector sends null
             // instead of an empty Id. Class and Title below work the same way.
-            __builder2.AddAttribute(31, "Id", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<string>(string.IsNullOrEmpty(_id) ? null : _id));
-            __builder2.AddAttribute(32, "Class", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<string>(string.IsNullOrEmpty(_class) ? null : _class));
+            __builder2.AddAttribute(31, "Id", string.IsNullOrEmpty(_id) ? null : _id);
+            __builder2.AddAttribute(32, "Class", string.IsNullOrEmpty(_class) ? null : _class);
             // This fixed style lets the chart fill whatever size the artboard is currently set to.
             __builder2.AddAttribute(33, "Style", "width: 100%; height: 100%;");
-            __builder2.AddAttribute(34, "Title", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<string>(string.IsNullOrEmpty(_title) ? null : _title));
-            __builder2.AddAttribute(35, "Disabled", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<bool>(_disabled));
+            __builder2.AddAttribute(34, "Title", string.IsNullOrEmpty(_title) ? null : _title);
+            __builder2.AddAttribute(35, "Disabled", _disabled);
             __builder2.CloseComponent();
         }));
         __builder.CloseComponent();
@@ -192,14 +190,14 @@ public class SunburstChartPage : ComponentBase
     private RenderFragment RenderShowcase => __builder =>
     {
         __builder.OpenComponent<Blazor.Components.SxStack>(36);
-        __builder.AddAttribute(37, "Orientation", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<Blazor.Components.StackOrientation>(Blazor.Components.StackOrientation.Vertical));
-        __builder.AddAttribute(38, "Gap", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<Blazor.Components.ControlSize>(Blazor.Components.ControlSize.Medium));
+        __builder.AddAttribute(37, "Orientation", Blazor.Components.StackOrientation.Vertical);
+        __builder.AddAttribute(38, "Gap", Blazor.Components.ControlSize.Medium);
         __builder.AddAttribute(39, "ChildContent", (Microsoft.AspNetCore.Components.RenderFragment)((__builder2) => {
             // 基础旭日图
             __builder2.OpenComponent<Workbench.Components.WorkbenchScenarioGroup>(40);
             __builder2.AddAttribute(41, "Title", "基础旭日图");
             __builder2.AddAttribute(42, "Effect", RenderBasicEffect);
-            __builder2.AddAttribute(43, "Code", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<string>(_blazorBasicCode));
+            __builder2.AddAttribute(43, "Code", _blazorBasicCode);
             __builder2.AddAttribute(44, "Language", "razor");
             __builder2.CloseComponent();
             // A whitespace-only markup node separates the example groups and carries no content.
@@ -209,7 +207,7 @@ public class SunburstChartPage : ComponentBase
             __builder2.OpenComponent<Workbench.Components.WorkbenchScenarioGroup>(46);
             __builder2.AddAttribute(47, "Title", "多层级旭日图");
             __builder2.AddAttribute(48, "Effect", RenderMultiLevelEffect);
-            __builder2.AddAttribute(49, "Code", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<string>(_blazorMultiLevelCode));
+            __builder2.AddAttribute(49, "Code", _blazorMultiLevelCode);
             __builder2.AddAttribute(50, "Language", "razor");
             __builder2.CloseComponent();
             __builder2.AddMarkupContent(51, "\n            ");
@@ -218,7 +216,7 @@ public class SunburstChartPage : ComponentBase
             __builder2.OpenComponent<Workbench.Components.WorkbenchScenarioGroup>(52);
             __builder2.AddAttribute(53, "Title", "可下钻旭日图");
             __builder2.AddAttribute(54, "Effect", RenderDrilldownEffect);
-            __builder2.AddAttribute(55, "Code", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<string>(_blazorDrilldownCode));
+            __builder2.AddAttribute(55, "Code", _blazorDrilldownCode);
             __builder2.AddAttribute(56, "Language", "razor");
             __builder2.CloseComponent();
             __builder2.AddMarkupContent(57, "\n            ");
@@ -227,7 +225,7 @@ public class SunburstChartPage : ComponentBase
             __builder2.OpenComponent<Workbench.Components.WorkbenchScenarioGroup>(58);
             __builder2.AddAttribute(59, "Title", "圆角旭日图");
             __builder2.AddAttribute(60, "Effect", RenderRoundedEffect);
-            __builder2.AddAttribute(61, "Code", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<string>(_blazorRoundedCode));
+            __builder2.AddAttribute(61, "Code", _blazorRoundedCode);
             __builder2.AddAttribute(62, "Language", "razor");
             __builder2.CloseComponent();
         }));
@@ -298,7 +296,7 @@ public class SunburstChartPage : ComponentBase
         __builder.OpenElement(66, "div");
         __builder.AddAttribute(67, "style", "height: 350px; width: 100%;");
         __builder.OpenComponent<BrinoRex.Blazor.Components.SxSunburstChart>(68);
-        __builder.AddAttribute(69, "Options", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<object>(options));
+        __builder.AddAttribute(69, "Options", options);
         __builder.CloseComponent();
         __builder.CloseElement();
     };
@@ -351,7 +349,7 @@ public class SunburstChartPage : ComponentBase
         __builder.OpenElement(70, "div");
         __builder.AddAttribute(71, "style", "height: 380px; width: 100%;");
         __builder.OpenComponent<BrinoRex.Blazor.Components.SxSunburstChart>(72);
-        __builder.AddAttribute(73, "Options", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<object>(options));
+        __builder.AddAttribute(73, "Options", options);
         // ChartTitle is a parameter separate from Title; the live preview sets only Title.
         __builder.AddAttribute(74, "ChartTitle", "可下钻旭日图");
         __builder.CloseComponent();
@@ -400,7 +398,7 @@ public class SunburstChartPage : ComponentBase
         __builder.OpenElement(75, "div");
         __builder.AddAttribute(76, "style", "height: 380px; width: 100%;");
         __builder.OpenComponent<BrinoRex.Blazor.Components.SxSunburstChart>(77);
-        __builder.AddAttribute(78, "Options", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<object>(options));
+        __builder.AddAttribute(78, "Options", options);
         __builder.AddAttribute(79, "ChartTitle", "圆角旭日图");
         __builder.CloseComponent();
         __builder.CloseElement();

@@ -30,16 +30,14 @@ public class TokensPage : ComponentBase
 // Parameters are matched by name and passed boxed as object, so the header component must expose
 // parameter properties named Title and Description. Otherwise assigning parameters fails at
 // runtime when the header is rendered.
-__builder.AddComponentParameter(1, "Title", (object)("Design Tokens"));
-__builder.AddComponentParameter(2, "Description", (object)("BrinoRex 使用 Design Tokens 作为样式的单一真理源。所有的颜色、间距、圆角等均通过 CSS 变量定义，确保设计系统的一致性与可维护性。"));
+__builder.AddComponentParameter(1, "Title", "Design Tokens");
+__builder.AddComponentParameter(2, "Description", "BrinoRex 使用 Design Tokens 作为样式的单一真理源。所有的颜色、间距、圆角等均通过 CSS 变量定义，确保设计系统的一致性与可维护性。");
 __builder.CloseComponent();
 // Emits only whitespace text between the header and the section; it carries no elements or styles.
 __builder.AddMarkupContent(3, "\n\n");
 __builder.OpenComponent<BrinoRex.Blazor.Components.SxSection>(4);
-// TypeCheck returns its argument typed as ControlSize, so passing a value of another type fails to
-// build rather than failing when parameters are assigned.
-__builder.AddComponentParameter(5, "GutterSize", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<BrinoRex.Blazor.Components.ControlSize>(BrinoRex.Blazor.Components.ControlSize.Md));
-__builder.AddComponentParameter(6, "Fill", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<System.Boolean>(true));
+__builder.AddComponentParameter(5, "GutterSize", BrinoRex.Blazor.Components.ControlSize.Md);
+__builder.AddComponentParameter(6, "Fill", true);
 // The section's content is passed as a RenderFragment delegate, not as frames. This lambda
 // therefore runs only when the section renders its child content, and it writes through __builder2
 // rather than this method's builder.
@@ -47,7 +45,7 @@ __builder.AddAttribute(7, "ChildContent", (Microsoft.AspNetCore.Components.Rende
 __builder2.OpenComponent<BrinoRex.Blazor.Components.SxPageBox>(8);
 // Fill is checked as a bool the same way GutterSize was checked as a ControlSize, and the page
 // box's own content is again a delegate, this time taking __builder3.
-__builder2.AddComponentParameter(9, "Fill", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<System.Boolean>(true));
+__builder2.AddComponentParameter(9, "Fill", true);
 __builder2.AddAttribute(10, "ChildContent", (Microsoft.AspNetCore.Components.RenderFragment)((__builder3) => {
 // Wraps all seven cards. The .sx-token-sections rule at the end caps this wrapper at 1200px, which
 // limits how many columns the grids inside can form.
@@ -57,16 +55,16 @@ __builder3.AddAttribute(12, "class", "sx-token-sections");
 // Inside that div come a Body note, then samples or name lists. A new card must close in the same
 // order: the inner div with CloseElement, then the card with CloseComponent.
 __builder3.OpenComponent<BrinoRex.Blazor.Components.SxCard>(13);
-__builder3.AddComponentParameter(14, "HeaderText", (object)("中性色 (Neutral Colors)"));
-__builder3.AddComponentParameter(15, "Class", (object)("mb-4"));
+__builder3.AddComponentParameter(14, "HeaderText", "中性色 (Neutral Colors)");
+__builder3.AddComponentParameter(15, "Class", "mb-4");
 __builder3.AddAttribute(16, "ChildContent", (Microsoft.AspNetCore.Components.RenderFragment)((__builder4) => {
 __builder4.OpenElement(17, "div");
 __builder4.AddAttribute(18, "class", "p-3");
 // The note text is itself a fragment given to the typography component, so that component decides
 // where it goes. It is not written straight into the p-3 div.
 __builder4.OpenComponent<BrinoRex.Blazor.Components.SxTypography>(19);
-__builder4.AddComponentParameter(20, "Variant", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<BrinoRex.Blazor.Components.TypographyVariant>(BrinoRex.Blazor.Components.TypographyVariant.Body));
-__builder4.AddComponentParameter(21, "Class", (object)("mb-3"));
+__builder4.AddComponentParameter(20, "Variant", BrinoRex.Blazor.Components.TypographyVariant.Body);
+__builder4.AddComponentParameter(21, "Class", "mb-3");
 __builder4.AddAttribute(22, "ChildContent", (Microsoft.AspNetCore.Components.RenderFragment)((__builder5) => {
 // The leading and trailing newlines and indentation are part of the markup text and reach the
 // output as whitespace around the sentence.
@@ -89,14 +87,14 @@ __builder4.CloseElement();
 __builder3.CloseComponent();
 __builder3.AddMarkupContent(26, "\n\n            \n            ");
 __builder3.OpenComponent<BrinoRex.Blazor.Components.SxCard>(27);
-__builder3.AddComponentParameter(28, "HeaderText", (object)("主题色/品牌色 (Primary/Brand Colors)"));
-__builder3.AddComponentParameter(29, "Class", (object)("mb-4"));
+__builder3.AddComponentParameter(28, "HeaderText", "主题色/品牌色 (Primary/Brand Colors)");
+__builder3.AddComponentParameter(29, "Class", "mb-4");
 __builder3.AddAttribute(30, "ChildContent", (Microsoft.AspNetCore.Components.RenderFragment)((__builder4) => {
 __builder4.OpenElement(31, "div");
 __builder4.AddAttribute(32, "class", "p-3");
 __builder4.OpenComponent<BrinoRex.Blazor.Components.SxTypography>(33);
-__builder4.AddComponentParameter(34, "Variant", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<BrinoRex.Blazor.Components.TypographyVariant>(BrinoRex.Blazor.Components.TypographyVariant.Body));
-__builder4.AddComponentParameter(35, "Class", (object)("mb-3"));
+__builder4.AddComponentParameter(34, "Variant", BrinoRex.Blazor.Components.TypographyVariant.Body);
+__builder4.AddComponentParameter(35, "Class", "mb-3");
 __builder4.AddAttribute(36, "ChildContent", (Microsoft.AspNetCore.Components.RenderFragment)((__builder5) => {
 // These swatches read --sx-primary-* values when the page is displayed, so they show whatever
 // palette is current when the page is viewed. If a step is undefined, its background is treated as
@@ -116,14 +114,14 @@ __builder4.CloseElement();
 __builder3.CloseComponent();
 __builder3.AddMarkupContent(40, "\n\n            \n            ");
 __builder3.OpenComponent<BrinoRex.Blazor.Components.SxCard>(41);
-__builder3.AddComponentParameter(42, "HeaderText", (object)("状态色 (Status Colors)"));
-__builder3.AddComponentParameter(43, "Class", (object)("mb-4"));
+__builder3.AddComponentParameter(42, "HeaderText", "状态色 (Status Colors)");
+__builder3.AddComponentParameter(43, "Class", "mb-4");
 __builder3.AddAttribute(44, "ChildContent", (Microsoft.AspNetCore.Components.RenderFragment)((__builder4) => {
 __builder4.OpenElement(45, "div");
 __builder4.AddAttribute(46, "class", "p-3");
 __builder4.OpenComponent<BrinoRex.Blazor.Components.SxTypography>(47);
-__builder4.AddComponentParameter(48, "Variant", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<BrinoRex.Blazor.Components.TypographyVariant>(BrinoRex.Blazor.Components.TypographyVariant.Body));
-__builder4.AddComponentParameter(49, "Class", (object)("mb-3"));
+__builder4.AddComponentParameter(48, "Variant", BrinoRex.Blazor.Components.TypographyVariant.Body);
+__builder4.AddComponentParameter(49, "Class", "mb-3");
 __builder4.AddAttribute(50, "ChildContent", (Microsoft.AspNetCore.Components.RenderFragment)((__builder5) => {
 __builder5.AddMarkupContent(51, "\n                        用于表示成功、警告、错误等状态的语义化颜色。\n                    ");
 }
@@ -141,14 +139,14 @@ __builder4.CloseElement();
 __builder3.CloseComponent();
 __builder3.AddMarkupContent(54, "\n\n            \n            ");
 __builder3.OpenComponent<BrinoRex.Blazor.Components.SxCard>(55);
-__builder3.AddComponentParameter(56, "HeaderText", (object)("间距 (Spacing)"));
-__builder3.AddComponentParameter(57, "Class", (object)("mb-4"));
+__builder3.AddComponentParameter(56, "HeaderText", "间距 (Spacing)");
+__builder3.AddComponentParameter(57, "Class", "mb-4");
 __builder3.AddAttribute(58, "ChildContent", (Microsoft.AspNetCore.Components.RenderFragment)((__builder4) => {
 __builder4.OpenElement(59, "div");
 __builder4.AddAttribute(60, "class", "p-3");
 __builder4.OpenComponent<BrinoRex.Blazor.Components.SxTypography>(61);
-__builder4.AddComponentParameter(62, "Variant", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<BrinoRex.Blazor.Components.TypographyVariant>(BrinoRex.Blazor.Components.TypographyVariant.Body));
-__builder4.AddComponentParameter(63, "Class", (object)("mb-3"));
+__builder4.AddComponentParameter(62, "Variant", BrinoRex.Blazor.Components.TypographyVariant.Body);
+__builder4.AddComponentParameter(63, "Class", "mb-3");
 __builder4.AddAttribute(64, "ChildContent", (Microsoft.AspNetCore.Components.RenderFragment)((__builder5) => {
 // Per this note, the spacing tokens scale with --sx-density-scale. The bars below therefore change
 // length when density changes, with no re-render of this component.
@@ -169,8 +167,8 @@ __builder4.AddAttribute(69, "class", "mt-3");
 __builder4.OpenComponent<BrinoRex.Blazor.Components.SxTypography>(70);
 // The Small variant with mb-2 sets this label apart from the Body notes. The .mb-2 rule gives it a
 // bottom margin of --sx-spacing-sm.
-__builder4.AddComponentParameter(71, "Variant", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<BrinoRex.Blazor.Components.TypographyVariant>(BrinoRex.Blazor.Components.TypographyVariant.Small));
-__builder4.AddComponentParameter(72, "Class", (object)("mb-2"));
+__builder4.AddComponentParameter(71, "Variant", BrinoRex.Blazor.Components.TypographyVariant.Small);
+__builder4.AddComponentParameter(72, "Class", "mb-2");
 __builder4.AddAttribute(73, "ChildContent", (Microsoft.AspNetCore.Components.RenderFragment)((__builder5) => {
 __builder5.AddMarkupContent(74, "语义化间距：");
 }
@@ -189,14 +187,14 @@ __builder4.CloseElement();
 __builder3.CloseComponent();
 __builder3.AddMarkupContent(77, "\n\n            \n            ");
 __builder3.OpenComponent<BrinoRex.Blazor.Components.SxCard>(78);
-__builder3.AddComponentParameter(79, "HeaderText", (object)("字体与排版 (Typography)"));
-__builder3.AddComponentParameter(80, "Class", (object)("mb-4"));
+__builder3.AddComponentParameter(79, "HeaderText", "字体与排版 (Typography)");
+__builder3.AddComponentParameter(80, "Class", "mb-4");
 __builder3.AddAttribute(81, "ChildContent", (Microsoft.AspNetCore.Components.RenderFragment)((__builder4) => {
 __builder4.OpenElement(82, "div");
 __builder4.AddAttribute(83, "class", "p-3");
 __builder4.OpenComponent<BrinoRex.Blazor.Components.SxTypography>(84);
-__builder4.AddComponentParameter(85, "Variant", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<BrinoRex.Blazor.Components.TypographyVariant>(BrinoRex.Blazor.Components.TypographyVariant.Body));
-__builder4.AddComponentParameter(86, "Class", (object)("mb-3"));
+__builder4.AddComponentParameter(85, "Variant", BrinoRex.Blazor.Components.TypographyVariant.Body);
+__builder4.AddComponentParameter(86, "Class", "mb-3");
 __builder4.AddAttribute(87, "ChildContent", (Microsoft.AspNetCore.Components.RenderFragment)((__builder5) => {
 // Per this note, font sizes follow --sx-font-scale. Since the sample rows below read those sizes
 // directly, they grow and shrink with the scale.
@@ -213,8 +211,8 @@ __builder4.AddMarkupContent(90, "<div class=\"typography-demo\"><div class=\"typ
 __builder4.OpenElement(91, "div");
 __builder4.AddAttribute(92, "class", "mt-3");
 __builder4.OpenComponent<BrinoRex.Blazor.Components.SxTypography>(93);
-__builder4.AddComponentParameter(94, "Variant", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<BrinoRex.Blazor.Components.TypographyVariant>(BrinoRex.Blazor.Components.TypographyVariant.Small));
-__builder4.AddComponentParameter(95, "Class", (object)("mb-2"));
+__builder4.AddComponentParameter(94, "Variant", BrinoRex.Blazor.Components.TypographyVariant.Small);
+__builder4.AddComponentParameter(95, "Class", "mb-2");
 __builder4.AddAttribute(96, "ChildContent", (Microsoft.AspNetCore.Components.RenderFragment)((__builder5) => {
 __builder5.AddMarkupContent(97, "字体粗细：");
 }
@@ -231,14 +229,14 @@ __builder4.CloseElement();
 __builder3.CloseComponent();
 __builder3.AddMarkupContent(100, "\n\n            \n            ");
 __builder3.OpenComponent<BrinoRex.Blazor.Components.SxCard>(101);
-__builder3.AddComponentParameter(102, "HeaderText", (object)("几何变量 (Geometry Tokens)"));
-__builder3.AddComponentParameter(103, "Class", (object)("mb-4"));
+__builder3.AddComponentParameter(102, "HeaderText", "几何变量 (Geometry Tokens)");
+__builder3.AddComponentParameter(103, "Class", "mb-4");
 __builder3.AddAttribute(104, "ChildContent", (Microsoft.AspNetCore.Components.RenderFragment)((__builder4) => {
 __builder4.OpenElement(105, "div");
 __builder4.AddAttribute(106, "class", "p-3");
 __builder4.OpenComponent<BrinoRex.Blazor.Components.SxTypography>(107);
-__builder4.AddComponentParameter(108, "Variant", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<BrinoRex.Blazor.Components.TypographyVariant>(BrinoRex.Blazor.Components.TypographyVariant.Body));
-__builder4.AddComponentParameter(109, "Class", (object)("mb-3"));
+__builder4.AddComponentParameter(108, "Variant", BrinoRex.Blazor.Components.TypographyVariant.Body);
+__builder4.AddComponentParameter(109, "Class", "mb-3");
 __builder4.AddAttribute(110, "ChildContent", (Microsoft.AspNetCore.Components.RenderFragment)((__builder5) => {
 // Per this note, radius and border width are not scaled by density. The samples below draw them
 // from the tokens at their literal values.
@@ -255,8 +253,8 @@ __builder4.AddMarkupContent(113, "<div class=\"geometry-demo\"><div class=\"geom
 __builder4.OpenElement(114, "div");
 __builder4.AddAttribute(115, "class", "mt-3");
 __builder4.OpenComponent<BrinoRex.Blazor.Components.SxTypography>(116);
-__builder4.AddComponentParameter(117, "Variant", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<BrinoRex.Blazor.Components.TypographyVariant>(BrinoRex.Blazor.Components.TypographyVariant.Small));
-__builder4.AddComponentParameter(118, "Class", (object)("mb-2"));
+__builder4.AddComponentParameter(117, "Variant", BrinoRex.Blazor.Components.TypographyVariant.Small);
+__builder4.AddComponentParameter(118, "Class", "mb-2");
 __builder4.AddAttribute(119, "ChildContent", (Microsoft.AspNetCore.Components.RenderFragment)((__builder5) => {
 __builder5.AddMarkupContent(120, "边框宽度：");
 }
@@ -274,8 +272,8 @@ __builder4.AddMarkupContent(123, "\n                    ");
 __builder4.OpenElement(124, "div");
 __builder4.AddAttribute(125, "class", "mt-3");
 __builder4.OpenComponent<BrinoRex.Blazor.Components.SxTypography>(126);
-__builder4.AddComponentParameter(127, "Variant", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<BrinoRex.Blazor.Components.TypographyVariant>(BrinoRex.Blazor.Components.TypographyVariant.Small));
-__builder4.AddComponentParameter(128, "Class", (object)("mb-2"));
+__builder4.AddComponentParameter(127, "Variant", BrinoRex.Blazor.Components.TypographyVariant.Small);
+__builder4.AddComponentParameter(128, "Class", "mb-2");
 __builder4.AddAttribute(129, "ChildContent", (Microsoft.AspNetCore.Components.RenderFragment)((__builder5) => {
 // Per this label, the control heights follow density only in part. This page lists the names
 // without drawing the heights, so no sample here shows that behaviour.
@@ -295,14 +293,14 @@ __builder4.CloseElement();
 __builder3.CloseComponent();
 __builder3.AddMarkupContent(133, "\n\n            \n            ");
 __builder3.OpenComponent<BrinoRex.Blazor.Components.SxCard>(134);
-__builder3.AddComponentParameter(135, "HeaderText", (object)("其他变量 (Other Tokens)"));
-__builder3.AddComponentParameter(136, "Class", (object)("mb-4"));
+__builder3.AddComponentParameter(135, "HeaderText", "其他变量 (Other Tokens)");
+__builder3.AddComponentParameter(136, "Class", "mb-4");
 __builder3.AddAttribute(137, "ChildContent", (Microsoft.AspNetCore.Components.RenderFragment)((__builder4) => {
 __builder4.OpenElement(138, "div");
 __builder4.AddAttribute(139, "class", "p-3");
 __builder4.OpenComponent<BrinoRex.Blazor.Components.SxTypography>(140);
-__builder4.AddComponentParameter(141, "Variant", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<BrinoRex.Blazor.Components.TypographyVariant>(BrinoRex.Blazor.Components.TypographyVariant.Body));
-__builder4.AddComponentParameter(142, "Class", (object)("mb-3"));
+__builder4.AddComponentParameter(141, "Variant", BrinoRex.Blazor.Components.TypographyVariant.Body);
+__builder4.AddComponentParameter(142, "Class", "mb-3");
 __builder4.AddAttribute(143, "ChildContent", (Microsoft.AspNetCore.Components.RenderFragment)((__builder5) => {
 // This card has no sample grid after its note. All three groups below are mt-3 blocks with a Small
 // label.
@@ -314,8 +312,8 @@ __builder4.AddMarkupContent(145, "\n                    ");
 __builder4.OpenElement(146, "div");
 __builder4.AddAttribute(147, "class", "mt-3");
 __builder4.OpenComponent<BrinoRex.Blazor.Components.SxTypography>(148);
-__builder4.AddComponentParameter(149, "Variant", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<BrinoRex.Blazor.Components.TypographyVariant>(BrinoRex.Blazor.Components.TypographyVariant.Small));
-__builder4.AddComponentParameter(150, "Class", (object)("mb-2"));
+__builder4.AddComponentParameter(149, "Variant", BrinoRex.Blazor.Components.TypographyVariant.Small);
+__builder4.AddComponentParameter(150, "Class", "mb-2");
 __builder4.AddAttribute(151, "ChildContent", (Microsoft.AspNetCore.Components.RenderFragment)((__builder5) => {
 // Per this label, icon sizes follow font scaling. Like the semantic spacing, they appear only as
 // names.
@@ -330,8 +328,8 @@ __builder4.AddMarkupContent(155, "\n                    ");
 __builder4.OpenElement(156, "div");
 __builder4.AddAttribute(157, "class", "mt-3");
 __builder4.OpenComponent<BrinoRex.Blazor.Components.SxTypography>(158);
-__builder4.AddComponentParameter(159, "Variant", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<BrinoRex.Blazor.Components.TypographyVariant>(BrinoRex.Blazor.Components.TypographyVariant.Small));
-__builder4.AddComponentParameter(160, "Class", (object)("mb-2"));
+__builder4.AddComponentParameter(159, "Variant", BrinoRex.Blazor.Components.TypographyVariant.Small);
+__builder4.AddComponentParameter(160, "Class", "mb-2");
 __builder4.AddAttribute(161, "ChildContent", (Microsoft.AspNetCore.Components.RenderFragment)((__builder5) => {
 __builder5.AddMarkupContent(162, "阴影（支持暗色模式）：");
 }
@@ -348,8 +346,8 @@ __builder4.AddMarkupContent(165, "\n                    ");
 __builder4.OpenElement(166, "div");
 __builder4.AddAttribute(167, "class", "mt-3");
 __builder4.OpenComponent<BrinoRex.Blazor.Components.SxTypography>(168);
-__builder4.AddComponentParameter(169, "Variant", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<BrinoRex.Blazor.Components.TypographyVariant>(BrinoRex.Blazor.Components.TypographyVariant.Small));
-__builder4.AddComponentParameter(170, "Class", (object)("mb-2"));
+__builder4.AddComponentParameter(169, "Variant", BrinoRex.Blazor.Components.TypographyVariant.Small);
+__builder4.AddComponentParameter(170, "Class", "mb-2");
 __builder4.AddAttribute(171, "ChildContent", (Microsoft.AspNetCore.Components.RenderFragment)((__builder5) => {
 __builder5.AddMarkupContent(172, "其他：");
 }
