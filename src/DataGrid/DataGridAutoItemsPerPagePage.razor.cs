@@ -91,37 +91,31 @@ public class DataGridAutoItemsPerPagePage : ComponentBase
         __builder.AddMarkupContent(3, "\n\n");
         __builder.OpenComponent<SxSection>(4);
         __builder.AddComponentParameter(5, "GutterSize", 
-            global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck(global::BrinoRex.Blazor.Components.ControlSize.None));
+            global::BrinoRex.Blazor.Components.ControlSize.None);
         __builder.AddComponentParameter(6, "Fill", 
-                global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck(
-                    true));
+                true);
         // ChildContent is passed as a lambda that writes through its own builder parameter. Each
         // nesting level uses a fresh builder name, so inner frames go into the child fragment and
         // not into the outer tree.
         __builder.AddAttribute(7, "ChildContent", (global::Microsoft.AspNetCore.Components.RenderFragment)((__builder2) => {
             __builder2.OpenComponent<SxPageBox>(8);
             __builder2.AddComponentParameter(9, "Fill", 
-                    global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck(
-                        true));
-            __builder2.AddComponentParameter(10, "PaddingSize", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck(global::BrinoRex.Blazor.Components.ControlSize.None));
+                    true);
+            __builder2.AddComponentParameter(10, "PaddingSize", global::BrinoRex.Blazor.Components.ControlSize.None);
             __builder2.AddComponentParameter(11, "EnableSafeArea", 
-                    global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck(
-                        false));
+                    false);
             __builder2.AddAttribute(12, "ChildContent", (global::Microsoft.AspNetCore.Components.RenderFragment)((__builder3) => {
                 __builder3.OpenComponent<BrinoRex.App.Components.SxComponentPlayground>(13);
                 __builder3.AddComponentParameter(14, "ComponentName", @"SxDataGrid");
                 __builder3.AddComponentParameter(15, "Showcase", this.RenderShowcase);
                 __builder3.AddComponentParameter(16, "BlazorPreview", this.RenderBlazor);
                 __builder3.AddComponentParameter(17, "CurrentCode", 
-                                    global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck(
-                                        _currentCode));
+                                    _currentCode);
                 __builder3.AddComponentParameter(18, "CodeLanguage", @"razor");
                 __builder3.AddComponentParameter(19, "InspectorGroups", 
-                                    global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck(
-                                        _inspectorGroups));
+                                    _inspectorGroups);
                 __builder3.AddComponentParameter(20, "OnPropertyUpdate", 
-                                    global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck(
-                                        global::Microsoft.AspNetCore.Components.EventCallback.Factory.Create<global::BrinoRex.Blazor.Components.SxPropertyInspector.PropertyUpdateArgs>(this, HandleUpdate)));
+                                    global::Microsoft.AspNetCore.Components.EventCallback.Factory.Create<global::BrinoRex.Blazor.Components.SxPropertyInspector.PropertyUpdateArgs>(this, HandleUpdate));
                 __builder3.CloseComponent();
             }));
             __builder2.CloseComponent();

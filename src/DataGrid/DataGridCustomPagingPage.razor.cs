@@ -50,14 +50,12 @@ public class DataGridCustomPagingPage : ComponentBase
         __builder.CloseComponent();
 
 __builder.AddMarkupContent(3, "\n\n");__builder.OpenComponent<global::BrinoRex.Blazor.Components.SxSection>(4);
-// TypeCheck only fixes the argument's static type for the parameter; the value passes through
-// unchanged.
-__builder.AddAttribute(5, "GutterSize", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<global::BrinoRex.Blazor.Components.ControlSize>(global::BrinoRex.Blazor.Components.ControlSize.None));
-__builder.AddAttribute(6, "Fill", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<bool>(true));
+__builder.AddAttribute(5, "GutterSize", global::BrinoRex.Blazor.Components.ControlSize.None);
+__builder.AddAttribute(6, "Fill", true);
 __builder.AddAttribute(7, "ChildContent", (RenderFragment)((__builder2) => {__builder2.OpenComponent<global::BrinoRex.Blazor.Components.SxPageBox>(8);
-__builder2.AddAttribute(9, "Fill", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<bool>(true));
-__builder2.AddAttribute(10, "PaddingSize", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<global::BrinoRex.Blazor.Components.ControlSize>(global::BrinoRex.Blazor.Components.ControlSize.None));
-__builder2.AddAttribute(11, "EnableSafeArea", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<bool>(false));
+__builder2.AddAttribute(9, "Fill", true);
+__builder2.AddAttribute(10, "PaddingSize", global::BrinoRex.Blazor.Components.ControlSize.None);
+__builder2.AddAttribute(11, "EnableSafeArea", false);
 __builder2.AddAttribute(12, "ChildContent", (RenderFragment)((__builder3) => {__builder3.OpenComponent<global::BrinoRex.App.Components.SxComponentPlayground>(13);
 __builder3.AddAttribute(14, "ComponentName", "SxDataGrid");
 // Showcase and BlazorPreview receive the properties' delegates. Because those lambdas read fields
@@ -65,12 +63,12 @@ __builder3.AddAttribute(14, "ComponentName", "SxDataGrid");
 // values.
 __builder3.AddAttribute(15, "Showcase", RenderShowcase);
 __builder3.AddAttribute(16, "BlazorPreview", RenderBlazor);
-__builder3.AddAttribute(17, "CurrentCode", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<string>(_currentCode));
+__builder3.AddAttribute(17, "CurrentCode", _currentCode);
 __builder3.AddAttribute(18, "CodeLanguage", "razor");
-__builder3.AddAttribute(19, "InspectorGroups", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<global::System.Collections.Generic.List<global::BrinoRex.Blazor.Components.SxPropertyInspector.PropertyResultGroup>>(_inspectorGroups));
+__builder3.AddAttribute(19, "InspectorGroups", _inspectorGroups);
 // Creating the callback with this as receiver makes Blazor re-render this component after
 // HandleUpdate returns, which is why HandleUpdate never calls StateHasChanged itself.
-__builder3.AddAttribute(20, "OnPropertyUpdate", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<global::Microsoft.AspNetCore.Components.EventCallback<global::BrinoRex.Blazor.Components.SxPropertyInspector.PropertyUpdateArgs>>(global::Microsoft.AspNetCore.Components.EventCallback.Factory.Create<global::BrinoRex.Blazor.Components.SxPropertyInspector.PropertyUpdateArgs>(this, HandleUpdate)));
+__builder3.AddAttribute(20, "OnPropertyUpdate", global::Microsoft.AspNetCore.Components.EventCallback.Factory.Create<global::BrinoRex.Blazor.Components.SxPropertyInspector.PropertyUpdateArgs>(this, HandleUpdate));
 __builder3.CloseComponent();
 }
 ));

@@ -43,13 +43,13 @@ namespace BrinoRex.Workbench.Pages.DataGrid
 
             __builder.AddMarkupContent(3, "\n\n");
             __builder.OpenComponent<global::BrinoRex.Blazor.Components.SxSection>(4);
-            __builder.AddComponentParameter(5, "GutterSize", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<global::BrinoRex.Blazor.Components.ControlSize>(default));
-            __builder.AddComponentParameter(6, "Fill", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<System.Boolean>(true));
+            __builder.AddComponentParameter(5, "GutterSize", default(global::BrinoRex.Blazor.Components.ControlSize));
+            __builder.AddComponentParameter(6, "Fill", true);
             __builder.AddAttribute(7, "ChildContent", (global::Microsoft.AspNetCore.Components.RenderFragment)((__builder2) => {
                 __builder2.OpenComponent<global::BrinoRex.Blazor.Components.SxPageBox>(8);
-                __builder2.AddComponentParameter(9, "Fill", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<System.Boolean>(true));
-                __builder2.AddComponentParameter(10, "PaddingSize", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<global::BrinoRex.Blazor.Components.ControlSize>(default));
-                __builder2.AddComponentParameter(11, "EnableSafeArea", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<System.Boolean>(false));
+                __builder2.AddComponentParameter(9, "Fill", true);
+                __builder2.AddComponentParameter(10, "PaddingSize", default(global::BrinoRex.Blazor.Components.ControlSize));
+                __builder2.AddComponentParameter(11, "EnableSafeArea", false);
                 __builder2.AddAttribute(12, "ChildContent", (global::Microsoft.AspNetCore.Components.RenderFragment)((__builder3) => {
                     __builder3.OpenComponent<global::BrinoRex.App.Components.SxComponentPlayground>(13);
                     __builder3.AddComponentParameter(14, "ComponentName", "SxDataGrid");
@@ -60,15 +60,15 @@ namespace BrinoRex.Workbench.Pages.DataGrid
                     __builder3.AddComponentParameter(16, "BlazorPreview", this.RenderBlazor);
                     // The snippet strings are read on each render, so text rebuilt by
                     // UpdateSnippets reaches the playground on the next render of this page.
-                    __builder3.AddComponentParameter(17, "HtmlPreview", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<System.String>(_htmlSnippet));
-                    __builder3.AddComponentParameter(18, "ConfigPreview", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<System.String>(_configSnippet));
-                    __builder3.AddComponentParameter(19, "CurrentCode", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<System.String>(_currentCode));
-                    __builder3.AddComponentParameter(20, "CodeLanguage", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<System.String>(_codeLang));
-                    __builder3.AddComponentParameter(21, "InspectorGroups", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<System.Collections.Generic.List<BrinoRex.Blazor.Components.SxPropertyInspector.PropertyResultGroup>>(_inspectorGroups));
+                    __builder3.AddComponentParameter(17, "HtmlPreview", _htmlSnippet);
+                    __builder3.AddComponentParameter(18, "ConfigPreview", _configSnippet);
+                    __builder3.AddComponentParameter(19, "CurrentCode", _currentCode);
+                    __builder3.AddComponentParameter(20, "CodeLanguage", _codeLang);
+                    __builder3.AddComponentParameter(21, "InspectorGroups", _inspectorGroups);
                     // Creating the callback with this page as receiver makes Blazor re-render the
                     // page after HandleUpdate returns, so an edited inspector value reaches the
                     // grid parameters in RenderBlazor.
-                    __builder3.AddComponentParameter(22, "OnPropertyUpdate", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<global::Microsoft.AspNetCore.Components.EventCallback<global::BrinoRex.Blazor.Components.SxPropertyInspector.PropertyUpdateArgs>>(global::Microsoft.AspNetCore.Components.EventCallback.Factory.Create<BrinoRex.Blazor.Components.SxPropertyInspector.PropertyUpdateArgs>(this, HandleUpdate)));
+                    __builder3.AddComponentParameter(22, "OnPropertyUpdate", global::Microsoft.AspNetCore.Components.EventCallback.Factory.Create<BrinoRex.Blazor.Components.SxPropertyInspector.PropertyUpdateArgs>(this, HandleUpdate));
                     __builder3.CloseComponent();
                 }
                 ));
