@@ -203,7 +203,7 @@ public class AreaChartPage : ComponentBase
         __builder.AddAttribute(29, "ChildContent", (RenderFragment)(__builder2 =>
         {
             __builder2.OpenComponent<SxAreaChart>(30);
-            __builder2.AddComponentParameter(31, "Data", (object)_data);
+            __builder2.AddComponentParameter(31, "Data", _data);
             __builder2.AddComponentParameter(32, "Labels", _labels);
             __builder2.AddComponentParameter(33, "Smooth", _smooth);
             __builder2.AddComponentParameter(34, "ShowSymbol", _showSymbol);
@@ -264,7 +264,7 @@ public class AreaChartPage : ComponentBase
         __builder.OpenElement(62, "div");
         __builder.AddAttribute(63, "style", "height: 300px; width: 100%;");
         __builder.OpenComponent<SxAreaChart>(64);
-        __builder.AddComponentParameter(65, "Data", (object)_data);
+        __builder.AddComponentParameter(65, "Data", _data);
         __builder.AddComponentParameter(66, "Labels", _labels);
         __builder.CloseComponent();
         __builder.CloseElement();
@@ -286,7 +286,7 @@ public class AreaChartPage : ComponentBase
         __builder.OpenElement(67, "div");
         __builder.AddAttribute(68, "style", "height: 300px; width: 100%;");
         __builder.OpenComponent<SxAreaChart>(69);
-        __builder.AddComponentParameter(70, "Options", (object)basicOptions);
+        __builder.AddComponentParameter(70, "Options", basicOptions);
         __builder.CloseComponent();
         __builder.CloseElement();
     };
@@ -310,7 +310,7 @@ public class AreaChartPage : ComponentBase
         __builder.OpenElement(71, "div");
         __builder.AddAttribute(72, "style", "height: 300px; width: 100%;");
         __builder.OpenComponent<SxAreaChart>(73);
-        __builder.AddComponentParameter(74, "Options", (object)stackedOptions);
+        __builder.AddComponentParameter(74, "Options", stackedOptions);
         __builder.CloseComponent();
         __builder.CloseElement();
     };

@@ -255,7 +255,7 @@ namespace BrinoRex.Workbench.Pages
                   builder.OpenElement(59, "div");
                   builder.AddAttribute(60, "style", "height: 350px; width: 100%;");
                   builder.OpenComponent<SxBoxplotChart>(61);
-                  builder.AddComponentParameter(62, "Options", (object)multiGroupOptions);
+                  builder.AddComponentParameter(62, "Options", multiGroupOptions);
                   builder.CloseComponent();
                   builder.CloseElement();
             };
@@ -282,7 +282,7 @@ namespace BrinoRex.Workbench.Pages
                   builder.OpenElement(63, "div");
                   builder.AddAttribute(64, "style", "height: 350px; width: 100%;");
                   builder.OpenComponent<SxBoxplotChart>(65);
-                  builder.AddComponentParameter(66, "Options", (object)horizontalOptions);
+                  builder.AddComponentParameter(66, "Options", horizontalOptions);
                   // ChartTitle is passed separately because this options object has no title of
                   // its own.
                   builder.AddComponentParameter(67, "ChartTitle", "水平箱线图");

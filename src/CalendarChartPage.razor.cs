@@ -244,7 +244,7 @@ public class CalendarChartPage : ComponentBase
         builder.AddAttribute(66, "style", "height: 220px; width: 100%;");
         builder.OpenComponent<SxCalendarChart>(67);
         // The anonymous type has no name, so it is passed as a plain object parameter.
-        builder.AddComponentParameter(68, "Options", (object)options);
+        builder.AddComponentParameter(68, "Options", options);
         builder.CloseComponent();
         builder.CloseElement();
     };
@@ -298,7 +298,7 @@ public class CalendarChartPage : ComponentBase
         // the first.
         builder.AddAttribute(70, "style", "height: 320px; width: 100%;");
         builder.OpenComponent<SxCalendarChart>(71);
-        builder.AddComponentParameter(72, "Options", (object)options);
+        builder.AddComponentParameter(72, "Options", options);
         // This demo and the scatter demo also pass a chart title; the other demos do not.
         builder.AddComponentParameter(73, "ChartTitle", "多年份日历");
         builder.CloseComponent();
@@ -374,7 +374,7 @@ public class CalendarChartPage : ComponentBase
         // Seven 20px rows starting at top 80 end near 220px, which fits inside the 250px wrapper.
         builder.AddAttribute(75, "style", "height: 250px; width: 100%;");
         builder.OpenComponent<SxCalendarChart>(76);
-        builder.AddComponentParameter(77, "Options", (object)options);
+        builder.AddComponentParameter(77, "Options", options);
         builder.AddComponentParameter(78, "ChartTitle", "日历散点图");
         builder.CloseComponent();
         builder.CloseElement();

@@ -240,7 +240,7 @@ namespace BrinoRex.Workbench.Pages
             __builder.OpenElement(66, "div");
             __builder.AddAttribute(67, "style", "height: 300px; width: 100%;");
             __builder.OpenComponent<SxFunnelChart>(68);
-            __builder.AddComponentParameter(69, "Options", (object)salesOptions);
+            __builder.AddComponentParameter(69, "Options", salesOptions);
             __builder.CloseComponent();
             __builder.CloseElement();
         };
@@ -262,7 +262,7 @@ namespace BrinoRex.Workbench.Pages
             __builder.OpenElement(70, "div");
             __builder.AddAttribute(71, "style", "height: 300px; width: 100%;");
             __builder.OpenComponent<SxFunnelChart>(72);
-            __builder.AddComponentParameter(73, "Options", (object)compareOptions);
+            __builder.AddComponentParameter(73, "Options", compareOptions);
             __builder.CloseComponent();
             __builder.CloseElement();
         };
@@ -292,7 +292,7 @@ namespace BrinoRex.Workbench.Pages
             __builder.OpenElement(74, "div");
             __builder.AddAttribute(75, "style", "height: 350px; width: 100%;");
             __builder.OpenComponent<SxFunnelChart>(76);
-            __builder.AddComponentParameter(77, "Options", (object)pyramidOptions);
+            __builder.AddComponentParameter(77, "Options", pyramidOptions);
             // The title is passed through the separate ChartTitle parameter rather than inside the
             // options object.
             __builder.AddComponentParameter(78, "ChartTitle", "金字塔图");

@@ -270,7 +270,7 @@ public class LinesChartPage : ComponentBase
         builder.AddAttribute(57, "style", "height: 300px; width: 100%;");
         builder.OpenComponent<SxLinesChart>(58);
         // The cast makes the anonymous-type value go in as a plain object parameter.
-        builder.AddComponentParameter(59, "Options", (object)options);
+        builder.AddComponentParameter(59, "Options", options);
         builder.CloseComponent();
         builder.CloseElement();
     };
@@ -336,7 +336,7 @@ public class LinesChartPage : ComponentBase
         builder.OpenElement(60, "div");
         builder.AddAttribute(61, "style", "height: 300px; width: 100%;");
         builder.OpenComponent<SxLinesChart>(62);
-        builder.AddComponentParameter(63, "Options", (object)options);
+        builder.AddComponentParameter(63, "Options", options);
         builder.CloseComponent();
         builder.CloseElement();
     };
@@ -428,7 +428,7 @@ public class LinesChartPage : ComponentBase
         builder.OpenElement(64, "div");
         builder.AddAttribute(65, "style", "height: 350px; width: 100%;");
         builder.OpenComponent<SxLinesChart>(66);
-        builder.AddComponentParameter(67, "Options", (object)options);
+        builder.AddComponentParameter(67, "Options", options);
         builder.CloseComponent();
         builder.CloseElement();
     };

@@ -294,7 +294,7 @@ public class MapChartPage : ComponentBase
         __builder.OpenElement(90, "div");
         __builder.AddAttribute(91, "style", "height: 350px; width: 100%;");
         __builder.OpenComponent<SxMapChart>(92);
-        __builder.AddComponentParameter(93, "Options", (object)options);
+        __builder.AddComponentParameter(93, "Options", options);
         __builder.CloseComponent();
         __builder.CloseElement();
     };
@@ -343,7 +343,7 @@ public class MapChartPage : ComponentBase
         __builder.OpenElement(94, "div");
         __builder.AddAttribute(95, "style", "height: 350px; width: 100%;");
         __builder.OpenComponent<SxMapChart>(96);
-        __builder.AddComponentParameter(97, "Options", (object)options);
+        __builder.AddComponentParameter(97, "Options", options);
         __builder.CloseComponent();
         __builder.CloseElement();
     };

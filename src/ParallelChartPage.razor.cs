@@ -335,7 +335,7 @@ public class ParallelChartPage : ComponentBase
         builder.OpenElement(59, "div");
         builder.AddAttribute(60, "style", "height: 350px; width: 100%;");
         builder.OpenComponent<SxParallelChart>(61);
-        builder.AddComponentParameter(62, "Options", (object)productOptions);
+        builder.AddComponentParameter(62, "Options", productOptions);
         builder.CloseComponent();
         builder.CloseElement();
     };
@@ -387,7 +387,7 @@ public class ParallelChartPage : ComponentBase
         builder.OpenElement(63, "div");
         builder.AddAttribute(64, "style", "height: 380px; width: 100%;");
         builder.OpenComponent<SxParallelChart>(65);
-        builder.AddComponentParameter(66, "Options", (object)largeDataOptions);
+        builder.AddComponentParameter(66, "Options", largeDataOptions);
         // ChartTitle is passed in addition to the options; it is a separate parameter from the
         // Title used by the preview.
         builder.AddComponentParameter(67, "ChartTitle", "大数据量平行坐标");

@@ -421,7 +421,7 @@ namespace BrinoRex.Workbench.Pages
             __builder.AddAttribute(6, "ChildContent", (RenderFragment)(artboard =>
             {
                 artboard.OpenComponent<SxPieChart>(0);
-                artboard.AddComponentParameter(1, "Data", (object)_data);
+                artboard.AddComponentParameter(1, "Data", _data);
                 artboard.AddComponentParameter(2, "Labels", _labels);
                 artboard.AddComponentParameter(3, "Radius", _radius);
                 // An empty inner radius is sent as null, so the chart receives no value rather
@@ -484,7 +484,7 @@ namespace BrinoRex.Workbench.Pages
             __builder.OpenElement(0, "div");
             __builder.AddAttribute(1, "class", "sx-pie-chart-wrapper");
             __builder.OpenComponent<SxPieChart>(2);
-            __builder.AddComponentParameter(3, "Data", (object)_data);
+            __builder.AddComponentParameter(3, "Data", _data);
             __builder.AddComponentParameter(4, "Labels", _labels);
             __builder.AddComponentParameter(5, "ChartTitle", "基础饼图");
             __builder.AddComponentParameter(6, "Class", "sx-pie-chart-preview");
@@ -508,7 +508,7 @@ namespace BrinoRex.Workbench.Pages
                 stack.AddAttribute(1, "class", "sx-pie-chart-wrapper");
                 stack.AddAttribute(2, "style", "flex: 1;");
                 stack.OpenComponent<SxPieChart>(3);
-                stack.AddComponentParameter(4, "Data", (object)_data);
+                stack.AddComponentParameter(4, "Data", _data);
                 stack.AddComponentParameter(5, "Labels", _labels);
                 stack.AddComponentParameter(6, "InnerRadius", "40%");
                 stack.AddComponentParameter(7, "ChartTitle", "环形图");
@@ -522,7 +522,7 @@ namespace BrinoRex.Workbench.Pages
                 stack.AddAttribute(10, "class", "sx-pie-chart-wrapper");
                 stack.AddAttribute(11, "style", "flex: 1;");
                 stack.OpenComponent<SxPieChart>(12);
-                stack.AddComponentParameter(13, "Data", (object)_data);
+                stack.AddComponentParameter(13, "Data", _data);
                 stack.AddComponentParameter(14, "Labels", _labels);
                 stack.AddComponentParameter(15, "InnerRadius", "50%");
                 stack.AddComponentParameter(16, "Radius", "80%");
@@ -543,7 +543,7 @@ namespace BrinoRex.Workbench.Pages
             __builder.OpenElement(0, "div");
             __builder.AddAttribute(1, "class", "sx-pie-chart-wrapper");
             __builder.OpenComponent<SxPieChart>(2);
-            __builder.AddComponentParameter(3, "Data", (object)_data);
+            __builder.AddComponentParameter(3, "Data", _data);
             __builder.AddComponentParameter(4, "Labels", _labels);
             __builder.AddComponentParameter(5, "RoseType", true);
             __builder.AddComponentParameter(6, "ChartTitle", "南丁格尔玫瑰图");
@@ -596,7 +596,7 @@ namespace BrinoRex.Workbench.Pages
             __builder.OpenElement(0, "div");
             __builder.AddAttribute(1, "class", "sx-pie-chart-wrapper");
             __builder.OpenComponent<SxPieChart>(2);
-            __builder.AddComponentParameter(3, "Options", (object)nestedOptions);
+            __builder.AddComponentParameter(3, "Options", nestedOptions);
             __builder.AddComponentParameter(4, "ChartTitle", "嵌套环形图");
             __builder.AddComponentParameter(5, "Class", "sx-pie-chart-preview");
             __builder.CloseComponent();
@@ -632,7 +632,7 @@ namespace BrinoRex.Workbench.Pages
             __builder.OpenElement(0, "div");
             __builder.AddAttribute(1, "class", "sx-pie-chart-wrapper");
             __builder.OpenComponent<SxPieChart>(2);
-            __builder.AddComponentParameter(3, "Options", (object)halfPieOptions);
+            __builder.AddComponentParameter(3, "Options", halfPieOptions);
             __builder.AddComponentParameter(4, "ChartTitle", "半圆饼图");
             __builder.AddComponentParameter(5, "Class", "sx-pie-chart-preview");
             __builder.CloseComponent();

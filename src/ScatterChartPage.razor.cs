@@ -216,7 +216,7 @@ public class ScatterChartPage : ComponentBase
         __builder.OpenComponent<SxScatterChart>(76);
         // The anonymous options object is passed as a plain object, so the chart receives it
         // without any typed model.
-        __builder.AddComponentParameter(77, "Options", (object)bubbleOptions);
+        __builder.AddComponentParameter(77, "Options", bubbleOptions);
         __builder.CloseComponent();
         __builder.CloseElement();
     };
@@ -256,7 +256,7 @@ public class ScatterChartPage : ComponentBase
         __builder.OpenElement(78, "div");
         __builder.AddAttribute(79, "style", "height: 300px; width: 100%;");
         __builder.OpenComponent<SxScatterChart>(80);
-        __builder.AddComponentParameter(81, "Options", (object)multiSeriesOptions);
+        __builder.AddComponentParameter(81, "Options", multiSeriesOptions);
         __builder.CloseComponent();
         __builder.CloseElement();
     };
@@ -288,7 +288,7 @@ public class ScatterChartPage : ComponentBase
         __builder.OpenElement(82, "div");
         __builder.AddAttribute(83, "style", "height: 300px; width: 100%;");
         __builder.OpenComponent<SxScatterChart>(84);
-        __builder.AddComponentParameter(85, "Options", (object)effectOptions);
+        __builder.AddComponentParameter(85, "Options", effectOptions);
         // ChartTitle is set here as well as the options; the first two scenarios set no title.
         __builder.AddComponentParameter(86, "ChartTitle", "涟漪散点图");
         __builder.CloseComponent();
@@ -343,7 +343,7 @@ public class ScatterChartPage : ComponentBase
         // This scenario is 50px taller than the others.
         __builder.AddAttribute(88, "style", "height: 350px; width: 100%;");
         __builder.OpenComponent<SxScatterChart>(89);
-        __builder.AddComponentParameter(90, "Options", (object)categoryOptions);
+        __builder.AddComponentParameter(90, "Options", categoryOptions);
         __builder.AddComponentParameter(91, "ChartTitle", "分类散点图");
         __builder.CloseComponent();
         __builder.CloseElement();

@@ -338,9 +338,7 @@ namespace BrinoRex.Workbench.Pages
             builder.OpenElement(59, "div");
             builder.AddAttribute(60, "style", "height: 350px; width: 100%;");
             builder.OpenComponent<SxThemeRiverChart>(61);
-            // The cast to object matches the Options parameter type, because the anonymous type
-            // has no name to declare it with.
-            builder.AddComponentParameter(62, "Options", (object)topicOptions);
+            builder.AddComponentParameter(62, "Options", topicOptions);
             builder.CloseComponent();
             builder.CloseElement();
         };
@@ -400,7 +398,7 @@ namespace BrinoRex.Workbench.Pages
             builder.OpenElement(63, "div");
             builder.AddAttribute(64, "style", "height: 350px; width: 100%;");
             builder.OpenComponent<SxThemeRiverChart>(65);
-            builder.AddComponentParameter(66, "Options", (object)productOptions);
+            builder.AddComponentParameter(66, "Options", productOptions);
             builder.CloseComponent();
             builder.CloseElement();
         };

@@ -360,7 +360,7 @@ public class TreeChartPage : ComponentBase
         __builder.OpenComponent<SxTreeChart>(2);
         // The cast selects the object overload, so SxTreeChart receives the anonymous options
         // object unchanged.
-        __builder.AddComponentParameter(3, "Options", (object)radialOptions);
+        __builder.AddComponentParameter(3, "Options", radialOptions);
         __builder.CloseComponent();
         __builder.CloseElement();
     };
@@ -420,7 +420,7 @@ public class TreeChartPage : ComponentBase
         __builder.OpenElement(0, "div");
         __builder.AddAttribute(1, "style", "height: 400px; width: 100%;");
         __builder.OpenComponent<SxTreeChart>(2);
-        __builder.AddComponentParameter(3, "Options", (object)collapsibleOptions);
+        __builder.AddComponentParameter(3, "Options", collapsibleOptions);
         __builder.AddComponentParameter(4, "ChartTitle", "可折叠树图");
         __builder.CloseComponent();
         __builder.CloseElement();
@@ -471,7 +471,7 @@ public class TreeChartPage : ComponentBase
         __builder.OpenElement(0, "div");
         __builder.AddAttribute(1, "style", "height: 350px; width: 100%;");
         __builder.OpenComponent<SxTreeChart>(2);
-        __builder.AddComponentParameter(3, "Options", (object)verticalOptions);
+        __builder.AddComponentParameter(3, "Options", verticalOptions);
         __builder.AddComponentParameter(4, "ChartTitle", "垂直布局树图");
         __builder.CloseComponent();
         __builder.CloseElement();
