@@ -94,9 +94,9 @@ public class SxInfiniteListPage : ComponentBase
             __builder2.AddAttribute(57, "ChildContent", (global::Microsoft.AspNetCore.Components.RenderFragment)delegate (global::Microsoft.AspNetCore.Components.Rendering.RenderTreeBuilder __builder3)
             {
                 __builder3.OpenComponent<SxTabPanel>(58);
-                __builder3.AddComponentParameter(59, "Id", (object)"blazor-group");
-                __builder3.AddComponentParameter(60, "Label", (object)"Blazor");
-                __builder3.AddComponentParameter(61, "ContentPadding", (object)"var(--sx-spacing-md) 0");
+                __builder3.AddComponentParameter(59, "Id", "blazor-group");
+                __builder3.AddComponentParameter(60, "Label", "Blazor");
+                __builder3.AddComponentParameter(61, "ContentPadding", "var(--sx-spacing-md) 0");
                 __builder3.AddAttribute(62, "ChildContent", (global::Microsoft.AspNetCore.Components.RenderFragment)delegate (global::Microsoft.AspNetCore.Components.Rendering.RenderTreeBuilder __builder4)
                 {
                     __builder4.OpenComponent<SxStack>(63);
@@ -106,24 +106,24 @@ public class SxInfiniteListPage : ComponentBase
                     __builder4.AddAttribute(67, "ChildContent", (global::Microsoft.AspNetCore.Components.RenderFragment)delegate (global::Microsoft.AspNetCore.Components.Rendering.RenderTreeBuilder __builder5)
                     {
                         __builder5.OpenComponent<WorkbenchScenarioGroup>(68);
-                        __builder5.AddComponentParameter(69, "Title", (object)"基础使用场景");
-                        __builder5.AddComponentParameter(70, "Effect", (object)RenderBlazorBasicEffect);
-                        __builder5.AddComponentParameter(71, "Code", (object)_blazorBasicCode);
-                        __builder5.AddComponentParameter(72, "Language", (object)"razor");
+                        __builder5.AddComponentParameter(69, "Title", "基础使用场景");
+                        __builder5.AddComponentParameter(70, "Effect", RenderBlazorBasicEffect);
+                        __builder5.AddComponentParameter(71, "Code", _blazorBasicCode);
+                        __builder5.AddComponentParameter(72, "Language", "razor");
                         __builder5.CloseComponent();
                         __builder5.AddMarkupContent(73, "\n                        ");
                         __builder5.OpenComponent<WorkbenchScenarioGroup>(74);
-                        __builder5.AddComponentParameter(75, "Title", (object)"状态与异常场景");
-                        __builder5.AddComponentParameter(76, "Effect", (object)RenderBlazorStateEffect);
-                        __builder5.AddComponentParameter(77, "Code", (object)_blazorStateCode);
-                        __builder5.AddComponentParameter(78, "Language", (object)"razor");
+                        __builder5.AddComponentParameter(75, "Title", "状态与异常场景");
+                        __builder5.AddComponentParameter(76, "Effect", RenderBlazorStateEffect);
+                        __builder5.AddComponentParameter(77, "Code", _blazorStateCode);
+                        __builder5.AddComponentParameter(78, "Language", "razor");
                         __builder5.CloseComponent();
                         __builder5.AddMarkupContent(79, "\n                        ");
                         __builder5.OpenComponent<WorkbenchScenarioGroup>(80);
-                        __builder5.AddComponentParameter(81, "Title", (object)"组合与高级场景");
-                        __builder5.AddComponentParameter(82, "Effect", (object)RenderBlazorAdvancedEffect);
-                        __builder5.AddComponentParameter(83, "Code", (object)_blazorAdvancedCode);
-                        __builder5.AddComponentParameter(84, "Language", (object)"razor");
+                        __builder5.AddComponentParameter(81, "Title", "组合与高级场景");
+                        __builder5.AddComponentParameter(82, "Effect", RenderBlazorAdvancedEffect);
+                        __builder5.AddComponentParameter(83, "Code", _blazorAdvancedCode);
+                        __builder5.AddComponentParameter(84, "Language", "razor");
                         __builder5.CloseComponent();
                     });
                     __builder4.CloseComponent();
@@ -131,9 +131,9 @@ public class SxInfiniteListPage : ComponentBase
                 __builder3.CloseComponent();
                 __builder3.AddMarkupContent(85, "\n                ");
                 __builder3.OpenComponent<SxTabPanel>(86);
-                __builder3.AddComponentParameter(87, "Id", (object)"html-group");
-                __builder3.AddComponentParameter(88, "Label", (object)"HTML");
-                __builder3.AddComponentParameter(89, "ContentPadding", (object)"var(--sx-spacing-md) 0");
+                __builder3.AddComponentParameter(87, "Id", "html-group");
+                __builder3.AddComponentParameter(88, "Label", "HTML");
+                __builder3.AddComponentParameter(89, "ContentPadding", "var(--sx-spacing-md) 0");
                 __builder3.AddAttribute(90, "ChildContent", (global::Microsoft.AspNetCore.Components.RenderFragment)delegate (global::Microsoft.AspNetCore.Components.Rendering.RenderTreeBuilder __builder4)
                 {
                     __builder4.OpenComponent<SxStack>(91);
@@ -143,24 +143,24 @@ public class SxInfiniteListPage : ComponentBase
                     __builder4.AddAttribute(95, "ChildContent", (global::Microsoft.AspNetCore.Components.RenderFragment)delegate (global::Microsoft.AspNetCore.Components.Rendering.RenderTreeBuilder __builder5)
                     {
                         __builder5.OpenComponent<WorkbenchScenarioGroup>(96);
-                        __builder5.AddComponentParameter(97, "Title", (object)"基础使用场景");
-                        __builder5.AddComponentParameter(98, "Effect", (object)RenderHtmlBasicEffect);
-                        __builder5.AddComponentParameter(99, "Code", (object)_htmlBasicCode);
-                        __builder5.AddComponentParameter(100, "Language", (object)"html");
+                        __builder5.AddComponentParameter(97, "Title", "基础使用场景");
+                        __builder5.AddComponentParameter(98, "Effect", RenderHtmlBasicEffect);
+                        __builder5.AddComponentParameter(99, "Code", _htmlBasicCode);
+                        __builder5.AddComponentParameter(100, "Language", "html");
                         __builder5.CloseComponent();
                         __builder5.AddMarkupContent(101, "\n                        ");
                         __builder5.OpenComponent<WorkbenchScenarioGroup>(102);
-                        __builder5.AddComponentParameter(103, "Title", (object)"状态与异常场景");
-                        __builder5.AddComponentParameter(104, "Effect", (object)RenderHtmlStateEffect);
-                        __builder5.AddComponentParameter(105, "Code", (object)_htmlStateCode);
-                        __builder5.AddComponentParameter(106, "Language", (object)"html");
+                        __builder5.AddComponentParameter(103, "Title", "状态与异常场景");
+                        __builder5.AddComponentParameter(104, "Effect", RenderHtmlStateEffect);
+                        __builder5.AddComponentParameter(105, "Code", _htmlStateCode);
+                        __builder5.AddComponentParameter(106, "Language", "html");
                         __builder5.CloseComponent();
                         __builder5.AddMarkupContent(107, "\n                        ");
                         __builder5.OpenComponent<WorkbenchScenarioGroup>(108);
-                        __builder5.AddComponentParameter(109, "Title", (object)"组合与高级场景");
-                        __builder5.AddComponentParameter(110, "Effect", (object)RenderHtmlAdvancedEffect);
-                        __builder5.AddComponentParameter(111, "Code", (object)_htmlAdvancedCode);
-                        __builder5.AddComponentParameter(112, "Language", (object)"html");
+                        __builder5.AddComponentParameter(109, "Title", "组合与高级场景");
+                        __builder5.AddComponentParameter(110, "Effect", RenderHtmlAdvancedEffect);
+                        __builder5.AddComponentParameter(111, "Code", _htmlAdvancedCode);
+                        __builder5.AddComponentParameter(112, "Language", "html");
                         __builder5.CloseComponent();
                     });
                     __builder4.CloseComponent();
@@ -271,7 +271,7 @@ public class SxInfiniteListPage : ComponentBase
     protected override void BuildRenderTree(RenderTreeBuilder __builder)
     {
         __builder.OpenComponent<SxSection>(0);
-        __builder.AddComponentParameter(1, "Background", (object)"var(--sx-colorNeutralBackground2)");
+        __builder.AddComponentParameter(1, "Background", "var(--sx-colorNeutralBackground2)");
         __builder.AddComponentParameter(2, "GutterSize", ControlSize.None);
         __builder.AddAttribute(3, "ChildContent", (RenderFragment)delegate (RenderTreeBuilder __builder2)
         {
@@ -311,14 +311,14 @@ public class SxInfiniteListPage : ComponentBase
             __builder2.AddAttribute(25, "ChildContent", (RenderFragment)delegate (RenderTreeBuilder __builder3)
             {
                 __builder3.OpenComponent<SxComponentPlayground>(26);
-                __builder3.AddComponentParameter(27, "ComponentName", (object)"SxInfiniteList");
-                __builder3.AddComponentParameter(28, "Showcase", (object)RenderShowcase);
-                __builder3.AddComponentParameter(29, "BlazorPreview", (object)RenderBlazor);
-                __builder3.AddComponentParameter(30, "HtmlPreview", (object)_htmlSnippet);
-                __builder3.AddComponentParameter(31, "ConfigPreview", (object)_configSnippet);
-                __builder3.AddComponentParameter(32, "CurrentCode", (object)_currentCode);
-                __builder3.AddComponentParameter(33, "CodeLanguage", (object)_codeLang);
-                __builder3.AddComponentParameter(34, "InspectorGroups", (object)_inspectorGroups);
+                __builder3.AddComponentParameter(27, "ComponentName", "SxInfiniteList");
+                __builder3.AddComponentParameter(28, "Showcase", RenderShowcase);
+                __builder3.AddComponentParameter(29, "BlazorPreview", RenderBlazor);
+                __builder3.AddComponentParameter(30, "HtmlPreview", _htmlSnippet);
+                __builder3.AddComponentParameter(31, "ConfigPreview", _configSnippet);
+                __builder3.AddComponentParameter(32, "CurrentCode", _currentCode);
+                __builder3.AddComponentParameter(33, "CodeLanguage", _codeLang);
+                __builder3.AddComponentParameter(34, "InspectorGroups", _inspectorGroups);
                 __builder3.AddComponentParameter(35, "OnPropertyUpdate", EventCallback.Factory.Create<SxPropertyInspector.PropertyUpdateArgs>(this, HandleUpdate));
                 __builder3.CloseComponent();
             });
@@ -413,13 +413,13 @@ public class SxInfiniteListPage : ComponentBase
         switch (args.Id)
         {
             case "itemHeight":
-                _itemHeight = Convert.ToSingle(args.Value ?? ((object)3f));
+                _itemHeight = Convert.ToSingle(args.Value ?? 3f);
                 break;
             case "overscan":
-                _overscanCount = Convert.ToInt32(args.Value ?? ((object)5));
+                _overscanCount = Convert.ToInt32(args.Value ?? 5);
                 break;
             case "loading":
-                _loading = (bool)(args.Value ?? ((object)false));
+                _loading = (bool)(args.Value ?? false);
                 break;
             case "id":
                 _id = args.Value?.ToString() ?? "";
