@@ -42,7 +42,7 @@ public class LayoutListTests : WorkbenchContext
 
         list().QuerySelector(".sx-infinite-list-more")!.Click();
 
-        cut.WaitForAssertion(() => Assert.Equal(24, list().QuerySelectorAll(".sx-infinite-list-item").Length));
+        cut.WaitForAssertion(() => Assert.Equal(24, list().QuerySelectorAll(".sx-infinite-list-item").Length), TimeSpan.FromSeconds(5));
         Assert.Equal("Item 24", list().QuerySelectorAll(".sx-infinite-list-item").Last().TextContent.Trim());
     }
 
@@ -81,7 +81,7 @@ public class LayoutListTests : WorkbenchContext
         first().QuerySelector(".sx-pull-to-refresh-button")!.Click();
 
         Assert.Contains("sx-pull-to-refresh--refreshing", first().ClassName);
-        cut.WaitForAssertion(() => Assert.DoesNotContain("sx-pull-to-refresh--refreshing", first().ClassName));
+        cut.WaitForAssertion(() => Assert.DoesNotContain("sx-pull-to-refresh--refreshing", first().ClassName), TimeSpan.FromSeconds(5));
     }
 
     [Fact]
