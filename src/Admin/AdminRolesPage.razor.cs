@@ -79,22 +79,10 @@ public partial class AdminRolesPage : ComponentBase, IDisposable
         await InvokeAsync(StateHasChanged);
     }
 
-    private async void OnContextChanged()
+    private void OnContextChanged()
     {
         _selectedServer = ContextService.CurrentServer;
-        if (CurrentUser.IsAuthenticated && CurrentUser.Roles.Contains("admin"))
-        {
-            await LoadStatsAsync();
-        }
-        else
-        {
-            _totalRoles = 0;
-            _systemRoles = 0;
-            _compositeRoles = 0;
-            _customRoles = 0;
-            _statsLoading = false;
-        }
-        await InvokeAsync(StateHasChanged);
+        OnUserChanged();
     }
 
     private async Task LoadStatsAsync()
