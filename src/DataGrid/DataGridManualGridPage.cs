@@ -43,12 +43,12 @@ namespace BrinoRex.Workbench.Pages.DataGrid
 
             __builder.AddMarkupContent(3, "\n\n");
             __builder.OpenComponent<global::BrinoRex.Blazor.Components.SxSection>(4);
-            __builder.AddComponentParameter(5, "GutterSize", default(global::BrinoRex.Blazor.Components.ControlSize));
+            __builder.AddComponentParameter(5, "GutterSize", default(ControlSize));
             __builder.AddComponentParameter(6, "Fill", true);
             __builder.AddAttribute(7, "ChildContent", (global::Microsoft.AspNetCore.Components.RenderFragment)((__builder2) => {
                 __builder2.OpenComponent<global::BrinoRex.Blazor.Components.SxPageBox>(8);
                 __builder2.AddComponentParameter(9, "Fill", true);
-                __builder2.AddComponentParameter(10, "PaddingSize", default(global::BrinoRex.Blazor.Components.ControlSize));
+                __builder2.AddComponentParameter(10, "PaddingSize", default(ControlSize));
                 __builder2.AddComponentParameter(11, "EnableSafeArea", false);
                 __builder2.AddAttribute(12, "ChildContent", (global::Microsoft.AspNetCore.Components.RenderFragment)((__builder3) => {
                     __builder3.OpenComponent<global::BrinoRex.App.Components.SxComponentPlayground>(13);
