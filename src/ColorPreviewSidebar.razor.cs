@@ -259,10 +259,7 @@ public class ColorPreviewSidebar : ComponentBase, IDisposable
     private void ApplyToGlobal()
     {
         ThemeState.SetPrimarySeedHex(State.PrimarySeedHex, true);
-        // A null preview background is not sent, so after clearing the background the global
-        // background keeps its old value.
-        if (State.BackgroundSeedHex is not null)
-            ThemeState.SetBackgroundSeedHex(State.BackgroundSeedHex);
+        ThemeState.SetBackgroundSeedHex(State.BackgroundSeedHex);
     }
 
     private void ResetToOriginal()

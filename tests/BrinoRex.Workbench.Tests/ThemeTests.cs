@@ -27,6 +27,13 @@ public class ThemeTests : WorkbenchContext
 
         cut.FindAll("button").Single(b => b.TextContent.Contains("应用到全局")).Click();
         Assert.Equal("#0078D4", Services.GetRequiredService<IThemeState>().PrimarySeedHex);
+
+        cut.Find(".color-sidebar-section:nth-of-type(2) .preset-btn").Click();
+        cut.FindAll("button").Single(b => b.TextContent.Contains("应用到全局")).Click();
+        Assert.NotNull(Services.GetRequiredService<IThemeState>().BackgroundSeedHex);
+        cut.FindAll("button").Single(b => b.TextContent.Contains("清除背景色")).Click();
+        cut.FindAll("button").Single(b => b.TextContent.Contains("应用到全局")).Click();
+        Assert.Null(Services.GetRequiredService<IThemeState>().BackgroundSeedHex);
     }
 
     [Fact]
