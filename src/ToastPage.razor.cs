@@ -467,8 +467,8 @@ public class ToastPage : ComponentBase
     /// <summary>
     /// Rebuilds the code text from the current fields. It writes only the arguments that differ
     /// from Neutral style, 3000 ms and the enum's default position. For example, Success, 3000 and
-    /// the default position give a call ending in ToastAppearance.Success); with 8000 ms, ", 8000"
-    /// follows that style part.
+    /// the default position give a call ending in ToastAppearance.Success); with 8000 ms,
+    /// ", timeout: 8000" follows that style part.
     /// </summary>
     private void UpdateSnippets()
     {
@@ -476,8 +476,8 @@ public class ToastPage : ComponentBase
         _htmlSnippet = "<!-- HTML preview not available for SxToast -->";
         _configSnippet = "No additional config preview.";
         var appearancePart = _appearance != ToastAppearance.Neutral ? $", ToastAppearance.{_appearance}" : "";
-        var durationPart = _duration != 3000 ? $", {_duration}" : "";
-        var positionPart = _position != default(ToastPosition) ? $", ToastPosition.{_position}" : "";
+        var durationPart = _duration != 3000 ? $", timeout: {_duration}" : "";
+        var positionPart = _position != default(ToastPosition) ? $", position: ToastPosition.{_position}" : "";
         // The snippet always includes the message and title, even when either is empty. It then
         // adds the optional parts in the order style, duration, position, each prefixed by a
         // comma.

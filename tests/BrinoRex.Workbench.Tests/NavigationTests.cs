@@ -1,8 +1,8 @@
 /*
  * Navigation, menu, overlay and toast pages as a user tries them: overlays open and close, the
  * accordion switches, a menu item's or nav menu link's click reaches the page, pagination shows
- * another page, toasts appear with the typed title and go away, the nav-test page goes a level
- * deeper; and the rules these rest on.
+ * another page, toasts appear with the typed title and go away, the toast code names the optional
+ * arguments it writes, the nav-test page goes a level deeper; and the rules these rest on.
  */
 using AngleSharp.Dom;
 using BrinoRex.Workbench.Pages;
@@ -152,6 +152,10 @@ public class NavigationTests : WorkbenchContext
         Button(cut, "触发通知").Click();
 
         cut.WaitForAssertion(() => Assert.Equal("已保存草稿", cut.Find(".sx-toast-host .sx-toast-title").TextContent));
+
+        cut.Find("[data-prop-id=appearance]").Change("Neutral");
+        cut.Find("[data-prop-id=duration]").Change("8000");
+        Assert.Contains("\"已保存草稿\", timeout: 8000);", cut.Markup);
     }
 
     [Fact]
