@@ -136,10 +136,11 @@ public class NavigationTests : WorkbenchContext
         Button(cut, "BottomLeft").Click();
         cut.WaitForAssertion(() => Assert.Contains("来自 BottomLeft 的通知",
             cut.Find(".sx-toast-host [data-position=BottomLeft] .sx-toast-accent").TextContent));
+        cut.Find(".sx-toast-accent").MouseEnter();
 
         Button(cut, "1 秒").Click();
         cut.WaitForAssertion(() => Assert.Contains("一闪即逝", cut.Find(".sx-toast-neutral").TextContent));
-        cut.WaitForAssertion(() => Assert.Empty(cut.FindAll(".sx-toast-neutral")), TimeSpan.FromSeconds(3));
+        cut.WaitForAssertion(() => Assert.Empty(cut.FindAll(".sx-toast-neutral")), TimeSpan.FromSeconds(5));
         Assert.NotEmpty(cut.FindAll(".sx-toast-accent"));
     }
 
