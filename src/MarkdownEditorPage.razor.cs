@@ -253,9 +253,7 @@ public class MarkdownEditorPage : ComponentBase
     private void HandleValueChanged(string value)
     {
         _value = value ?? "";
-        foreach (var group in _inspectorGroups)
-            foreach (var item in group.Properties)
-                if (item.Id == "value") item.Value = _value;
+        _inspectorGroups.SelectMany(g => g.Properties).First(p => p.Id == "value").Value = _value;
         UpdateSnippets();
     }
 

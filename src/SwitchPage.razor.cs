@@ -177,16 +177,14 @@ public class SwitchPage : ComponentBase
         UpdateSnippets();
     }
 
+    /// <summary>
+    /// Target of the preview's and the scenarios' ValueChanged: stores the state, shows it in the
+    /// inspector's value item and regenerates the code.
+    /// </summary>
     private void HandleValueChanged(bool value)
     {
         _value = value;
-        foreach (var group in _inspectorGroups)
-        {
-            foreach (var item in group.Properties)
-            {
-                if (item.Id == "value") item.Value = value;
-            }
-        }
+        _inspectorGroups.SelectMany(g => g.Properties).First(p => p.Id == "value").Value = value;
         UpdateSnippets();
     }
 
