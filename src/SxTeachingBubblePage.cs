@@ -154,7 +154,8 @@ public class SxTeachingBubblePage : ComponentBase
     private void HandleDismiss()
     {
         _visible = false;
-        OnInitialized();
+        _inspectorGroups.SelectMany(g => g.Properties).First(p => p.Id == "visible").Value = false;
+        UpdateSnippets();
     }
 
     private RenderFragment RenderBlazor => __builder =>
